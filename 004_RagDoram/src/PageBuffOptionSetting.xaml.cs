@@ -1,0 +1,78 @@
+using System.Windows;
+using System.Windows.Controls;
+using RagDoramSimulator;
+
+namespace RagDoram
+{
+    /// <summary>
+    /// PageBuffOptionSetting.xaml에 대한 상호 작용 논리
+    /// </summary>
+    public partial class PageBuffOptionSetting : Page
+    {
+        /// <summary>
+        /// Both child pages are created once with this page and reused; frames receive them on
+        /// load.
+        /// </summary>
+        public PageBuffOptionSettingSearch pageOpSearch  = new PageBuffOptionSettingSearch();
+        public PageBuffOptionSettingAddModify pageOpSetting   = new PageBuffOptionSettingAddModify();
+
+        public PageBuffOptionSetting()
+        {
+            InitializeComponent();
+        }
+
+        /// <summary>
+        /// Routes to the add, modify or search child page and switches tab; INVALID only changes
+        /// the mode and leaves the current tab.
+        /// </summary>
+        public void SelectPage(SELECT_PAGE page, OptionInfo option)
+        {
+            try
+            {
+                if (page == SELECT_PAGE.ADD)
+                {
+                    this.pageOpSetting.SetOpMode(SELECT_PAGE.ADD);
+                    this.tabitem_option_setting.IsSelected = true;
+                }
+                else if (page == SELECT_PAGE.MODIFY)
+                {
+                    // Option info is handed over before the mode switch, so the MODIFY mode sees
+                    // the option.
+                    this.pageOpSetting.SetModifyOptionInfo(option);
+                    this.pageOpSetting.SetOpMode(SELECT_PAGE.MODIFY);
+                    this.tabitem_option_setting.IsSelected = true;
+                }
+                else if (page == SELECT_PAGE.SEARCH)
+                {
+                    // Needs a non-null option for SEARCH; a null one throws and is swallowed,
+                    // leaving the tab unchanged.
+                    this.pageOpSearch.SearchOption(option.option_name);
+                    this.tabitem_option_search.IsSelected = true;
+                }
+                else if (page == SELECT_PAGE.INVALID)
+                {
+                    this.pageOpSetting.SetOpMode(SELECT_PAGE.INVALID);
+                }
+            }
+            catch (System.Exception ex)
+            {
+            }
+        }
+
+        /// <summary>
+        /// Content is assigned here rather than in the constructor, once the frames exist in the
+        /// loaded tree; a repeated Loaded reassigns the same instances.
+        /// </summary>
+        private void Page_Loaded(object sender, RoutedEventArgs e)
+        {
+            try
+            {
+                this.frameEquipSelect.Content = this.pageOpSearch;
+                this.frameEquipSetting.Content = this.pageOpSetting;
+            }
+            catch (System.Exception ex)
+            {
+            }
+        }
+    }
+}
