@@ -6,6 +6,7 @@ using System.Windows;
 using System.Windows.Controls;
 
 namespace RagDoram {
+    using SQLiteWrapHelper;
 
     /// <summary>
     /// PageAddItem.xaml에 대한 상호 작용 논리
@@ -135,7 +136,7 @@ namespace RagDoram {
 
                 // The ID is checked in order: empty, then non-numeric, then out of range. Each
                 // failure shows one message and stops the save before any field is read.
-                if (!GlobalRagInfo.IsNumeric(this.txtID.Text)) {
+                if (!RagDoramUtil.IsNumeric(this.txtID.Text)) {
                     window.ErrorMessage = "아이템 ID는 숫자만 가능합니다.";
                     window.ShowDialog();
                     return;
@@ -171,12 +172,12 @@ namespace RagDoram {
 
                 // 아이템 타입
                 string itemType = this.comboBoxItemType.Text;
-                itemInfo.ItemType = GlobalRagInfo.ITEM_TYPE.ITEM_NONE;
+                itemInfo.ItemType = GlobalRagInfo.ITEM_TYPE.GENERAL;
 
                 int nInt;
                 foreach (GlobalRagInfo.ITEM_TYPE enumData in (GlobalRagInfo.ITEM_TYPE[])Enum.GetValues(typeof(GlobalRagInfo.ITEM_TYPE))) {
                     // Matching is case-insensitive against each enum's string value. Text that
-                    // matches no value leaves the type as ITEM_NONE, and that value also picks the
+                    // matches no value leaves the type as GENERAL, and that value also picks the
                     // image subfolder.
                     if (string.Equals(itemType, GlobalRagInfo.StringEnum.GetStringValue(enumData), StringComparison.OrdinalIgnoreCase)) {
                         itemInfo.ItemType = enumData;
@@ -209,7 +210,7 @@ namespace RagDoram {
                 itemInfo.ItemDefense = this.txtDefense.Text;
 
                 // 상세 설명
-                string data = GlobalRagInfo.EndlineToHTML(this.txtDetail.Text);
+                string data = RagDoramUtil.EndlineToHTML(this.txtDetail.Text);
                 // Line breaks in the description are stored in HTML form through EndlineToHTML.
                 itemInfo.ItemDetail = data;
 
@@ -322,7 +323,7 @@ namespace RagDoram {
             try {
 
                 if (this.comboBoxItemType.SelectedItem != null) {
-                    GlobalRagInfo.ITEM_TYPE itemType = GlobalRagInfo.ITEM_TYPE.ITEM_NONE;
+                    GlobalRagInfo.ITEM_TYPE itemType = GlobalRagInfo.ITEM_TYPE.GENERAL;
                     string findText = (this.comboBoxItemType.SelectedItem as ComboBoxItem).Content.ToString();
                     foreach (GlobalRagInfo.ITEM_TYPE enumData in (GlobalRagInfo.ITEM_TYPE[])Enum.GetValues(typeof(GlobalRagInfo.ITEM_TYPE))) {
                         // Unlike the save path, this lookup is case-sensitive and reads the
@@ -355,22 +356,22 @@ namespace RagDoram {
 
                 // Only weapon, armor, cloth and shadow types have sub-categories; every other type
                 // falls through with no entries.
-                if (type == GlobalRagInfo.ITEM_TYPE.ITEM_WEAPON) {
+                if (type == GlobalRagInfo.ITEM_TYPE.WEAPON) {
                     foreach (GlobalRagInfo.CATEGORY_WEAPON enumData in (GlobalRagInfo.CATEGORY_WEAPON[])Enum.GetValues(typeof(GlobalRagInfo.CATEGORY_WEAPON))) {
                         spriteList.Add(GlobalRagInfo.StringEnum.GetStringValue(enumData));
                     }
                 }
-                else if (type == GlobalRagInfo.ITEM_TYPE.ITEM_ARMOR) {
+                else if (type == GlobalRagInfo.ITEM_TYPE.ARMOR) {
                     foreach (GlobalRagInfo.CATEGORY_ARMOR enumData in (GlobalRagInfo.CATEGORY_ARMOR[])Enum.GetValues(typeof(GlobalRagInfo.CATEGORY_ARMOR))) {
                         spriteList.Add(GlobalRagInfo.StringEnum.GetStringValue(enumData));
                     }
                 }
-                else if (type == GlobalRagInfo.ITEM_TYPE.ITEM_CLOTH) {
+                else if (type == GlobalRagInfo.ITEM_TYPE.CLOTH) {
                     foreach (GlobalRagInfo.CATEGORY_CLOTH enumData in (GlobalRagInfo.CATEGORY_CLOTH[])Enum.GetValues(typeof(GlobalRagInfo.CATEGORY_CLOTH))) {
                         spriteList.Add(GlobalRagInfo.StringEnum.GetStringValue(enumData));
                     }
                 }
-                else if (type == GlobalRagInfo.ITEM_TYPE.ITEM_SHADOW) {
+                else if (type == GlobalRagInfo.ITEM_TYPE.SHADOW) {
                     foreach (GlobalRagInfo.CATEGORY_SHADOW enumData in (GlobalRagInfo.CATEGORY_SHADOW[])Enum.GetValues(typeof(GlobalRagInfo.CATEGORY_SHADOW))) {
                         spriteList.Add(GlobalRagInfo.StringEnum.GetStringValue(enumData));
                     }

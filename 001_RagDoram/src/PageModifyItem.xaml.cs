@@ -8,6 +8,7 @@ using GlobalRagInfo;
 
 namespace RagDoram
 {
+    using SQLiteWrapHelper;
     /// <summary>
     /// Interaction logic for PageModifyItem.xaml
     /// </summary>
@@ -213,7 +214,7 @@ namespace RagDoram
                     return;
                 }
                 // Check Numberic or not
-                if (GlobalRagInfo.IsNumeric(this.txtID.Text) == false)
+                if (RagDoramUtil.IsNumeric(this.txtID.Text) == false)
                 {
                     errmsg.ErrorMessage = "아이템 ID는 숫자만 가능합니다.";
                     errmsg.ShowDialog();
@@ -266,7 +267,7 @@ namespace RagDoram
                 newItemInfo.ItemAttack = txtAttack.Text;
                 newItemInfo.ItemDefense = txtDefense.Text;
                 // Line breaks are stored in HTML form.
-                string detailString = GlobalRagInfo.EndlineToHTML(txtDetail.Text);
+                string detailString = RagDoramUtil.EndlineToHTML(txtDetail.Text);
                 newItemInfo.ItemDetail = detailString;
 
                 // A clash is reported only when the ID actually changed, so saving under the

@@ -359,7 +359,7 @@ namespace RagDoram
                     {
                         textbox_request_time.Text = "100";
                     }
-                    else if (!GlobalRagInfo.IsNumeric(textbox_request_time.Text))
+                    else if (!RagDoramUtil.IsNumeric(textbox_request_time.Text))
                     {
                         WindowErrorMessage message = new WindowErrorMessage();
                         message.ErrorMessage = "숫자를 입력해주세요.";
@@ -551,7 +551,7 @@ namespace RagDoram
                 dataCountCard.Text = db.SelectAllItemCount(GlobalRagInfo.ITEM_TYPE.CARD).ToString();
                 dataCountCloth.Text = db.SelectAllItemCount(GlobalRagInfo.ITEM_TYPE.CLOTH).ToString();
                 dataCountConsume.Text = db.SelectAllItemCount(GlobalRagInfo.ITEM_TYPE.CONSUME).ToString();
-                dataCountDefense.Text = db.SelectAllItemCount(GlobalRagInfo.ITEM_TYPE.DEFENSE).ToString();
+                dataCountDefense.Text = db.SelectAllItemCount(GlobalRagInfo.ITEM_TYPE.ARMOR).ToString();
                 dataCountEtc.Text = db.SelectAllItemCount(GlobalRagInfo.ITEM_TYPE.ETC).ToString();
                 dataCountShadow.Text = db.SelectAllItemCount(GlobalRagInfo.ITEM_TYPE.SHADOW).ToString();
                 dataCountWeapon.Text = db.SelectAllItemCount(GlobalRagInfo.ITEM_TYPE.WEAPON).ToString();

@@ -25,6 +25,7 @@ using RagnarokWindows;
 
 namespace RagDoram
 {
+    using SQLiteWrapHelper;
     /// <summary>
     /// PageSyncDatabaseByDbFile.xaml에 대한 상호 작용 논리
     /// </summary>

@@ -1,4 +1,5 @@
 namespace RagDoram {
+    using SQLiteWrapHelper;
     using System;
     using System.IO;
     using System.Collections.Generic;
@@ -130,7 +131,7 @@ namespace RagDoram {
                         item.ItemImage = RagDoramUtil.BitmapFromUri(path);
                     // Stripping HTML overwrites ItemDetail on the item itself, so the grid shows
                     // plain text.
-                    item.ItemDetail = GlobalRagInfo.StripHTML(item.ItemDetail);
+                    item.ItemDetail = RagDoramUtil.StripHTML(item.ItemDetail);
                 }
             }
             catch (Exception) { }
@@ -275,7 +276,7 @@ namespace RagDoram {
                     win.WindowStartupLocation = WindowStartupLocation.CenterScreen;
                     win.Owner = System.Windows.Application.Current.MainWindow;
                     win.ShowInTaskbar = false;
-                    win.SetSelectedTab(GlobalRagInfo.ItemSettingPage.ITEM);
+                    win.SetSelectedTab(GlobalRagInfo.ItemSettingPage.ITEM_ADD);
                     // ShowDialog returns bool?, and the list is refreshed only when the dialog
                     // closes with true.
                     if ((bool)win.ShowDialog())
@@ -292,7 +293,7 @@ namespace RagDoram {
                     win.WindowStartupLocation = WindowStartupLocation.CenterScreen;
                     win.Owner = System.Windows.Application.Current.MainWindow;
                     win.ShowInTaskbar = false;
-                    win.SetSelectedTab(GlobalRagInfo.ItemSettingPage.ITEM_INDIVISUAL);
+                    win.SetSelectedTab(GlobalRagInfo.ItemSettingPage.ITEM_MODIFY);
                     win.SetSelectedItemInfo(item);
 
                     if ((bool)win.ShowDialog())
@@ -332,7 +333,7 @@ namespace RagDoram {
                 else if (btnTemp.Tag.Equals("ItemInfo"))
                 {
                     DBItemInfo info = dataGridItemList.SelectedItem as DBItemInfo;
-                    info.ItemDetail = GlobalRagInfo.StripHTML( info.ItemDetail);
+                    info.ItemDetail = RagDoramUtil.StripHTML( info.ItemDetail);
                     ItemInfoWindow infoWindow = new ItemInfoWindow() { itemInfo = info };
                     infoWindow.WindowStartupLocation = WindowStartupLocation.CenterScreen;
                     infoWindow.Owner = System.Windows.Application.Current.MainWindow;

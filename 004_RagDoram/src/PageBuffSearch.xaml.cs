@@ -12,6 +12,7 @@ using RagDoramSimulator;
 
 namespace RagDoram
 {
+    using SQLiteWrapHelper;
     /// <summary>
     /// PageBuffSearch.xaml에 대한 상호 작용 논리
     /// </summary>

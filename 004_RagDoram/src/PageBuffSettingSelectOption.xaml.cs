@@ -11,6 +11,7 @@ using RagDoramSimulator;
 
 namespace RagDoram
 {
+    using SQLiteWrapHelper;
 	/// <summary>
 	/// PageBuffSettingSelectOption.xaml에 대한 상호 작용 논리
 	/// </summary>

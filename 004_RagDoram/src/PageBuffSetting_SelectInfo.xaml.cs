@@ -15,6 +15,7 @@ using RagDoramSimulator;
 
 namespace RagDoram
 {
+    using SQLiteWrapHelper;
     public partial class PageBuffSettingSelectInfo : Page
     {
         PageBuffSetting parentWindow;
@@ -255,7 +256,7 @@ namespace RagDoram
 
                         // Strips HTML from the detail so the grid column and the info popup show
                         // plain text.
-                        item.buff_detail = GlobalRagInfo.StripHTML(item.buff_detail);
+                        item.buff_detail = RagDoramUtil.StripHTML(item.buff_detail);
 
                     }
                     else if (item.buff_type == 2)
@@ -271,7 +272,7 @@ namespace RagDoram
                             item.buff_image = RagDoramUtil.BitmapFromUri(imoPath);
                         }
 
-                        item.buff_detail = GlobalRagInfo.StripHTML(item.buff_detail);
+                        item.buff_detail = RagDoramUtil.StripHTML(item.buff_detail);
 
                     }
 

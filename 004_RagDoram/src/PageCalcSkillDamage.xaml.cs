@@ -7,6 +7,7 @@ using RagDoramSimulator;
 
 namespace RagDoram
 {
+    using SQLiteWrapHelper;
     /// <summary>
     /// PageCalcSkillDamage.xaml에 대한 상호 작용 논리
     /// </summary>

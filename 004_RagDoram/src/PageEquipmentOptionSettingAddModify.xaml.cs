@@ -5,6 +5,7 @@ using RagDoramSimulator;
 
 namespace RagDoram
 {
+    using SQLiteWrapHelper;
     /// <summary>
     /// PageEquipmentOptionSettingAddModify.xaml에 대한 상호 작용 논리
     /// </summary>

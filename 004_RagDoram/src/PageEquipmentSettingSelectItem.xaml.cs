@@ -14,6 +14,7 @@ using System.Windows.Shapes;
 
 namespace RagDoram
 {
+    using SQLiteWrapHelper;
     /// <summary>
     /// PageEquipmentSettingSelectItem.xaml에 대한 상호 작용 논리
     /// </summary>
@@ -181,7 +182,7 @@ namespace RagDoram
 
                     // ItemDetail is overwritten with its HTML-stripped text every time a page is
                     // loaded.
-                    item.ItemDetail = GlobalRagInfo.StripHTML(item.ItemDetail);
+                    item.ItemDetail = RagDoramUtil.StripHTML(item.ItemDetail);
                 }
             }
             catch (Exception)
@@ -396,7 +397,7 @@ namespace RagDoram
                 else if (btn.Tag != null && btn.Tag.Equals("ItemInfo"))
                 {
                     // 장착하지 않고 창만 띄우기
-                    item.ItemDetail = GlobalRagInfo.StripHTML(item.ItemDetail);
+                    item.ItemDetail = RagDoramUtil.StripHTML(item.ItemDetail);
 
                     ItemInfoWindow newWindow = new ItemInfoWindow();
                     newWindow.itemInfo = item;

@@ -12,6 +12,7 @@ using System.Windows.Media.Imaging;
 
 namespace RagDoram
 {
+    using SQLiteWrapHelper;
 	/// <summary>
 	/// PageEquipmentSettingSelectOption.xaml에 대한 상호 작용 논리
 	/// </summary>
@@ -275,7 +276,7 @@ namespace RagDoram
 				{
 					// ItemDetail is overwritten in place on the shared item object, so its HTML
 					// stays stripped for later use too.
-					this.workingItem.ItemDetail = GlobalRagInfo.StripHTML(this.workingItem.ItemDetail);
+					this.workingItem.ItemDetail = RagDoramUtil.StripHTML(this.workingItem.ItemDetail);
 
 					ItemInfoWindow infowindow = new ItemInfoWindow();
 					infowindow.itemInfo = this.workingItem;

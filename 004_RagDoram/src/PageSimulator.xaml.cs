@@ -12,6 +12,7 @@ using GlobalRagInfo;
 
 namespace RagDoram
 {
+    using SQLiteWrapHelper;
     /// <summary>
     /// Interaction logic for PageSimulator.xaml
     /// </summary>

@@ -18,6 +18,7 @@ using RagDoramInfo;
 
 namespace RagDoram
 {
+    using SQLiteWrapHelper;
     /// <summary>
     /// PageSkillSearch.xaml에 대한 상호 작용 논리
     /// </summary>

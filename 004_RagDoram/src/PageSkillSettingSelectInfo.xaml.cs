@@ -13,6 +13,7 @@ using System.IO;
 
 namespace RagDoram
 {
+    using SQLiteWrapHelper;
     /// <summary>
     /// PageSkillSettingSelectInfo.xaml에 대한 상호 작용 논리
     /// </summary>

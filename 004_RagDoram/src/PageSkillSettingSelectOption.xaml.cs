@@ -8,6 +8,7 @@ using System.Windows.Media.Imaging;
 
 namespace RagDoram
 {
+    using SQLiteWrapHelper;
 	/// <summary>
 	/// Interaction logic for PageSkillSettingSelectOption.xaml
 	/// </summary>

@@ -11,6 +11,7 @@ using System.Windows.Media.Imaging;
 
 namespace RagDoram
 {
+    using SQLiteWrapHelper;
     /// <summary>
     /// WindowAspdInfo.xaml에 대한 상호 작용 논리
     /// </summary>

@@ -15,6 +15,7 @@ using GlobalRagInfo;
 
 namespace RagDoram
 {
+    using SQLiteWrapHelper;
     public partial class PageBlackListInfo : Page
     {
         public int currPageNum = 0;

@@ -13,6 +13,7 @@ using System.Windows.Media.Imaging;
 
 namespace RagDoram
 {
+    using SQLiteWrapHelper;
 	/// <summary>
 	/// PageSearchCharacter.xaml에 대한 상호 작용 논리
 	/// </summary>
