@@ -42,6 +42,11 @@ CREATE TABLE IF NOT EXISTS buff_option_list (
 -- [동기화]
 
 -- [캐릭터 검색, 블랙리스트]
+CREATE TABLE IF NOT EXISTS aid_black_list (
+    aid INTEGER PRIMARY KEY,
+    detail TEXT,
+    extraInfo TEXT
+);
 
 -- [직업]
 

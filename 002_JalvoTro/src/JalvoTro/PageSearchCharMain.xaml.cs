@@ -11,6 +11,8 @@ namespace JalvoTro
         public PageSearchCharMain()
         {
             InitializeComponent();
+            frameAdd.Content = new RagDoram.PageSearchCharacter();
+            frameModify.Content = new RagDoram.PageBlackListInfo();
         }
 
         /// <summary>

@@ -12,6 +12,7 @@ using Newtonsoft.Json;
 using Brushes = System.Windows.Media.Brushes;
 using RagDoram;
 using GlobalRagInfo;
+using JalvoTro;
 
 namespace RagDoram
 {
@@ -798,7 +799,7 @@ namespace RagDoram
             try
             {
                 // An empty JSON array inserts nothing.
-                ObservableCollection<RagAccountInfo.AID> list = Newtonsoft.Json.JsonConvert.DeserializeObject<ObservableCollection<RagAccountInfo.AID>>(json);
+                ObservableCollection<RagAccountInfo.AID> list = Newtonsoft.Json.JsonConvert.DeserializeObject<ObservableCollection<RagAccountInfo.AID>>(json) ?? new ObservableCollection<RagAccountInfo.AID>();
                 // Clearing this flag makes searches triggered during the import show the busy
                 // message instead of reading a half-filled table.
                 bIsSearchFinished = false;

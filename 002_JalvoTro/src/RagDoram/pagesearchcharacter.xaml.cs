@@ -1,3 +1,4 @@
+using JalvoTro;
 using RagAccountInfo;
 using System;
 using System.Collections.ObjectModel;
@@ -96,7 +97,7 @@ namespace RagDoram
 
                     // The server and keyword are captured once here, and all later paging and row
                     // actions reuse them rather than rereading the combo box or text box.
-                    currSearchInfo.Server = GlobalRagInfo.CheckServerIdFromServerName(this.comboBoxSelectServer.Text);
+                    currSearchInfo.Server = GlobalRagInfo.RagServer.CheckServerIdFromServerName(this.comboBoxSelectServer.Text);
                     currSearchInfo.SearchKeyword = this.textBoxUserID.Text;
 
                     await Task.Run(() =>
@@ -120,7 +121,7 @@ namespace RagDoram
                 int maxPage = 0;
                 int minPage = 0;
 
-                RagAccountInfo.Server server = GlobalRagInfo.ConvertServerName(currSearchInfo.Server);
+                RagAccountInfo.Server server = GlobalRagInfo.RagServer.ConvertServerName(currSearchInfo.Server);
 
                 ObservableCollection<CharacterInfo> list = UpdateCharacterInfoList(ref minPage, ref maxPage, ref bIsCurrResultNextPageExist, server);
 
@@ -383,7 +384,7 @@ namespace RagDoram
                 int maxPageNum = 0;
                 int minPageNum = 0;
 
-                RagAccountInfo.Server server = GlobalRagInfo.ConvertServerName(currSearchInfo.Server);
+                RagAccountInfo.Server server = GlobalRagInfo.RagServer.ConvertServerName(currSearchInfo.Server);
 
                 ObservableCollection<CharacterInfo> list = UpdateCharacterInfoList(ref minPageNum, ref maxPageNum, ref bIsCurrResultNextPageExist, server);
 
@@ -448,7 +449,7 @@ namespace RagDoram
                         int maxPageNum = 0;
                         int minPageNum = 0;
 
-                        RagAccountInfo.Server server = GlobalRagInfo.ConvertServerName(currSearchInfo.Server);
+                        RagAccountInfo.Server server = GlobalRagInfo.RagServer.ConvertServerName(currSearchInfo.Server);
 
                         // The list is reassigned inside the worker lambda, and its grids and
                         // buttons are built back on the UI thread after the await.
@@ -517,7 +518,7 @@ namespace RagDoram
                         int maxPageNum = 0;
                         int minPageNum = 0;
 
-                        RagAccountInfo.Server server = GlobalRagInfo.ConvertServerName(currSearchInfo.Server);
+                        RagAccountInfo.Server server = GlobalRagInfo.RagServer.ConvertServerName(currSearchInfo.Server);
 
                         ObservableCollection<CharacterInfo> list = new ObservableCollection<CharacterInfo>();
                         await Task.Run(() =>
@@ -776,7 +777,7 @@ namespace RagDoram
 
                 RagDoramHelper helper = new RagDoramHelper();
 
-                RagAccountInfo.Server server = GlobalRagInfo.ConvertServerName(currSearchInfo.Server);
+                RagAccountInfo.Server server = GlobalRagInfo.RagServer.ConvertServerName(currSearchInfo.Server);
                 ObservableCollection<CharacterInfo> list = new ObservableCollection<CharacterInfo>();
                 await Task.Run(() =>
                 {
@@ -813,7 +814,7 @@ namespace RagDoram
 
                 RagDoramHelper helper = new RagDoramHelper();
 
-                RagAccountInfo.Server server = GlobalRagInfo.ConvertServerName(currSearchInfo.Server);
+                RagAccountInfo.Server server = GlobalRagInfo.RagServer.ConvertServerName(currSearchInfo.Server);
                 // This first result is replaced by the worker call below before the window uses
                 // it.
                 ObservableCollection<CharacterInfo> list = helper.SearchGuildInfo(charInfo.charid, charInfo.guildID, server);
