@@ -16,5 +16,25 @@ namespace RagDoram
         {
             frameMain.Navigate(new PageDatabaseItemControl());
         }
+
+        private void menuItemSearchChar_Click(object sender, RoutedEventArgs e)
+        {
+            ShowSearchCharMain(GlobalRagInfo.PageSelectOption.SearchChar);
+        }
+
+        private void menuItemBlackList_Click(object sender, RoutedEventArgs e)
+        {
+            ShowSearchCharMain(GlobalRagInfo.PageSelectOption.BlackList);
+        }
+
+        /// <summary>
+        /// 캐릭터 검색 / 블랙리스트 탭 페이지를 보여준다
+        /// </summary>
+        private void ShowSearchCharMain(GlobalRagInfo.PageSelectOption option)
+        {
+            JalvoTro.PageSearchCharMain page = new JalvoTro.PageSearchCharMain();
+            frameMain.Navigate(page);
+            page.SelectPage(option);
+        }
     }
 }
