@@ -132,6 +132,8 @@ namespace RagDoram
                 int num = 1;
                 while (true)
                 {
+                    // 중단 요청이 있으면 수집을 종료한다
+                    if (thread.CancellationPending) break;
                     // 아이템 리스트 페이지의 HTML을 획득한다
                     htmlHelper.SetHtmlInfo(strMainUrl + num.ToString(), HttpRequestType.GET, Encoding.GetEncoding("UTF-8"), null);
                     strBasicHtml = htmlHelper.ReadHtml();
@@ -146,6 +148,7 @@ namespace RagDoram
                     // 아이템 리스트를 이용해 상세 페이지로 이동한 뒤 세부 정보를 가져온다
                     foreach (DBItemInfo itemInfo in listBasicItemInfo)
                     {
+                        if (thread.CancellationPending) break;
                         // 아이템 상세 페이지의 HTML을 획득한다
                         htmlHelper.SetHtmlInfo("http://ro.gnjoy.com/guide/runemidgarts/itemview.asp?itemSeq="
                             + Convert.ToInt32(itemInfo.ItemType).ToString()

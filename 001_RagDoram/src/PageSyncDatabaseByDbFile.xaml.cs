@@ -21,7 +21,6 @@ using System.Windows.Media.TextFormatting;
 using System.Windows.Threading;
 using Microsoft.Win32;
 using GlobalRagInfo;
-using RagnarokWindows;
 
 namespace RagDoram
 {

@@ -40,6 +40,17 @@ CREATE TABLE IF NOT EXISTS buff_option_list (
 );
 
 -- [동기화]
+CREATE TABLE IF NOT EXISTS costume_item (
+    item_id INTEGER PRIMARY KEY,
+    item_category TEXT
+);
+
+CREATE TABLE IF NOT EXISTS costume_character_option (
+    item_id INTEGER,
+    option_id INTEGER,
+    option_value INTEGER,
+    PRIMARY KEY (item_id, option_id)
+);
 
 -- [캐릭터 검색, 블랙리스트]
 
