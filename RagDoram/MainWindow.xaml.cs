@@ -17,6 +17,16 @@ namespace RagDoram
             frameMain.Navigate(new PageDatabaseItemControl());
         }
 
+        private void menuItemWebSync_Click(object sender, RoutedEventArgs e)
+        {
+            frameMain.Navigate(new PageSyncDatabaseInfo(GlobalRagInfo.PageSelectOption.MENU_DATA_COLLECT_WEAPON));
+        }
+
+        private void menuItemDbFileSync_Click(object sender, RoutedEventArgs e)
+        {
+            frameMain.Navigate(new PageSyncDatabaseInfo(GlobalRagInfo.PageSelectOption.MENU_DATA_INPUT_WEAPON));
+        }
+
         private void menuItemSearchChar_Click(object sender, RoutedEventArgs e)
         {
             ShowSearchCharMain(GlobalRagInfo.PageSelectOption.SearchChar);
