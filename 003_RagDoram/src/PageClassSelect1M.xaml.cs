@@ -41,132 +41,132 @@ namespace RagDoram
                 Button b = sender as Button;
                 // This starting value is always overwritten by the chain below, because the final
                 // else also assigns a value.
-                CLASS_INFO Class_Info = CLASS_INFO.Novice;
+                CLASS_INFO Class_Info = CLASS_INFO.NOVICE;
                
                 // Tag is an object, so Equals only matches when the Tag holds a string equal to
                 // that class's string value. A non-string Tag matches nothing and ends in the
                 // final else. The first match in this chain wins, so two classes with the same
                 // string value would resolve to the earlier one. A new class needs its own branch
                 // here, or its button falls through to Summoner.
-                if (b.Tag.Equals(CLASS_INFO.Novice.GetStringValue()))
-                { Class_Info = CLASS_INFO.Novice; }
-                else if (b.Tag.Equals(CLASS_INFO.Acolyte.GetStringValue()))
-                { Class_Info = CLASS_INFO.Acolyte; }
-                else if (b.Tag.Equals(CLASS_INFO.Archer.GetStringValue()))
-                { Class_Info = CLASS_INFO.Archer; }
-                else if (b.Tag.Equals(CLASS_INFO.Gunslinger.GetStringValue()))
-                { Class_Info = CLASS_INFO.Gunslinger; }
-                else if (b.Tag.Equals(CLASS_INFO.Mage.GetStringValue()))
-                { Class_Info = CLASS_INFO.Mage; }
-                else if (b.Tag.Equals(CLASS_INFO.Merchant.GetStringValue()))
-                { Class_Info = CLASS_INFO.Merchant; }
-                else if (b.Tag.Equals(CLASS_INFO.Ninja.GetStringValue()))
-                { Class_Info = CLASS_INFO.Ninja; }
-                else if (b.Tag.Equals(CLASS_INFO.Swordsman.GetStringValue()))
-                { Class_Info = CLASS_INFO.Swordsman; }
-                else if (b.Tag.Equals(CLASS_INFO.Taekwon.GetStringValue()))
-                { Class_Info = CLASS_INFO.Taekwon; }
-                else if (b.Tag.Equals(CLASS_INFO.Thief.GetStringValue()))
-                { Class_Info = CLASS_INFO.Thief; }
-                else if (b.Tag.Equals(CLASS_INFO.Alchemist.GetStringValue()))
-                { Class_Info = CLASS_INFO.Alchemist; }
-                else if (b.Tag.Equals(CLASS_INFO.Assassin.GetStringValue()))
-                { Class_Info = CLASS_INFO.Assassin; }
-                else if (b.Tag.Equals(CLASS_INFO.Bard.GetStringValue()))
-                { Class_Info = CLASS_INFO.Bard; }
-                else if (b.Tag.Equals(CLASS_INFO.Blacksmith.GetStringValue()))
-                { Class_Info = CLASS_INFO.Blacksmith; }
-                else if (b.Tag.Equals(CLASS_INFO.Crusader.GetStringValue()))
-                { Class_Info = CLASS_INFO.Crusader; }
-                else if (b.Tag.Equals(CLASS_INFO.Dancer.GetStringValue()))
-                { Class_Info = CLASS_INFO.Dancer; }
-                else if (b.Tag.Equals(CLASS_INFO.Hunter.GetStringValue()))
-                { Class_Info = CLASS_INFO.Hunter; }
-                else if (b.Tag.Equals(CLASS_INFO.Knight.GetStringValue()))
-                { Class_Info = CLASS_INFO.Knight; }
-                else if (b.Tag.Equals(CLASS_INFO.Monk.GetStringValue()))
-                { Class_Info = CLASS_INFO.Monk; }
-                else if (b.Tag.Equals(CLASS_INFO.Priest.GetStringValue()))
-                { Class_Info = CLASS_INFO.Priest; }
-                else if (b.Tag.Equals(CLASS_INFO.Rogue.GetStringValue()))
-                { Class_Info = CLASS_INFO.Rogue; }
-                else if (b.Tag.Equals(CLASS_INFO.Sage.GetStringValue()))
-                { Class_Info = CLASS_INFO.Sage; }
-                else if (b.Tag.Equals(CLASS_INFO.Soul_Linker.GetStringValue()))
-                { Class_Info = CLASS_INFO.Soul_Linker; }
-                else if (b.Tag.Equals(CLASS_INFO.Super_Novice.GetStringValue()))
-                { Class_Info = CLASS_INFO.Super_Novice; }
-                else if (b.Tag.Equals(CLASS_INFO.Star_Gladiator.GetStringValue()))
-                { Class_Info = CLASS_INFO.Star_Gladiator; }
-                else if (b.Tag.Equals(CLASS_INFO.Wizard.GetStringValue()))
-                { Class_Info = CLASS_INFO.Wizard; }
-                else if (b.Tag.Equals(CLASS_INFO.Arch_Bishop.GetStringValue()))
-                { Class_Info = CLASS_INFO.Arch_Bishop; }
-                else if (b.Tag.Equals(CLASS_INFO.Genetic.GetStringValue()))
-                { Class_Info = CLASS_INFO.Genetic; }
-                else if (b.Tag.Equals(CLASS_INFO.Guillotine_Cross.GetStringValue()))
-                { Class_Info = CLASS_INFO.Guillotine_Cross; }
-                else if (b.Tag.Equals(CLASS_INFO.Kagerou.GetStringValue()))
-                { Class_Info = CLASS_INFO.Kagerou; }
-                else if (b.Tag.Equals(CLASS_INFO.Minstrel.GetStringValue()))
-                { Class_Info = CLASS_INFO.Minstrel; }
-                else if (b.Tag.Equals(CLASS_INFO.Mechanic.GetStringValue()))
-                { Class_Info = CLASS_INFO.Mechanic; }
-                else if (b.Tag.Equals(CLASS_INFO.Oboro.GetStringValue()))
-                { Class_Info = CLASS_INFO.Oboro; }
-                else if (b.Tag.Equals(CLASS_INFO.Ranger.GetStringValue()))
-                { Class_Info = CLASS_INFO.Ranger; }
-                else if (b.Tag.Equals(CLASS_INFO.Rebellion.GetStringValue()))
-                { Class_Info = CLASS_INFO.Rebellion; }
-                else if (b.Tag.Equals(CLASS_INFO.Royal_Guard.GetStringValue()))
-                { Class_Info = CLASS_INFO.Royal_Guard; }
-                else if (b.Tag.Equals(CLASS_INFO.Rune_Knight.GetStringValue()))
-                { Class_Info = CLASS_INFO.Rune_Knight; }
-                else if (b.Tag.Equals(CLASS_INFO.Shadow_Chaser.GetStringValue()))
-                { Class_Info = CLASS_INFO.Shadow_Chaser; }
-                else if (b.Tag.Equals(CLASS_INFO.Sorcerer.GetStringValue()))
-                { Class_Info = CLASS_INFO.Sorcerer; }
-                else if (b.Tag.Equals(CLASS_INFO.Soul_Reaper.GetStringValue()))
-                { Class_Info = CLASS_INFO.Soul_Reaper; }
-                else if (b.Tag.Equals(CLASS_INFO.Star_Emperor.GetStringValue()))
-                { Class_Info = CLASS_INFO.Star_Emperor; }
-                else if (b.Tag.Equals(CLASS_INFO.Summoner.GetStringValue()))
-                { Class_Info = CLASS_INFO.Summoner; }
-                else if (b.Tag.Equals(CLASS_INFO.Super_Novice_Expanded.GetStringValue()))
-                { Class_Info = CLASS_INFO.Super_Novice_Expanded; }
-                else if (b.Tag.Equals(CLASS_INFO.Sura.GetStringValue()))
-                { Class_Info = CLASS_INFO.Sura; }
-                else if (b.Tag.Equals(CLASS_INFO.Assassin_Cross.GetStringValue()))
-                { Class_Info = CLASS_INFO.Assassin_Cross; }
-                else if (b.Tag.Equals(CLASS_INFO.Champion.GetStringValue()))
-                { Class_Info = CLASS_INFO.Champion; }
-                else if (b.Tag.Equals(CLASS_INFO.Creator.GetStringValue()))
-                { Class_Info = CLASS_INFO.Creator; }
-                else if (b.Tag.Equals(CLASS_INFO.Clown.GetStringValue()))
-                { Class_Info = CLASS_INFO.Clown; }
-                else if (b.Tag.Equals(CLASS_INFO.Gypsy.GetStringValue()))
-                { Class_Info = CLASS_INFO.Gypsy; }
-                else if (b.Tag.Equals(CLASS_INFO.High_Priest.GetStringValue()))
-                { Class_Info = CLASS_INFO.High_Priest; }
-                else if (b.Tag.Equals(CLASS_INFO.High_Wizard.GetStringValue()))
-                { Class_Info = CLASS_INFO.High_Wizard; }
-                else if (b.Tag.Equals(CLASS_INFO.Lord_Knight.GetStringValue()))
-                { Class_Info = CLASS_INFO.Lord_Knight; }
-                else if (b.Tag.Equals(CLASS_INFO.Paladin.GetStringValue()))
-                { Class_Info = CLASS_INFO.Paladin; }
-                else if (b.Tag.Equals(CLASS_INFO.Professor.GetStringValue()))
-                { Class_Info = CLASS_INFO.Professor; }
-                else if (b.Tag.Equals(CLASS_INFO.Sniper.GetStringValue()))
-                { Class_Info = CLASS_INFO.Sniper; }
-                else if (b.Tag.Equals(CLASS_INFO.Stalker.GetStringValue()))
-                { Class_Info = CLASS_INFO.Stalker; }
-                else if (b.Tag.Equals(CLASS_INFO.Whitesmith.GetStringValue()))
-                { Class_Info = CLASS_INFO.Whitesmith; }
-                else if (b.Tag.Equals(CLASS_INFO.Wanderer.GetStringValue()))
-                { Class_Info = CLASS_INFO.Wanderer; }
-                else if (b.Tag.Equals(CLASS_INFO.Warlock.GetStringValue()))
-                { Class_Info = CLASS_INFO.Warlock; }
-                else { Class_Info = CLASS_INFO.Summoner; }
+                if (b.Tag.Equals(CLASS_INFO.NOVICE.GetStringValue()))
+                { Class_Info = CLASS_INFO.NOVICE; }
+                else if (b.Tag.Equals(CLASS_INFO.ACOLYTE.GetStringValue()))
+                { Class_Info = CLASS_INFO.ACOLYTE; }
+                else if (b.Tag.Equals(CLASS_INFO.ARCHER.GetStringValue()))
+                { Class_Info = CLASS_INFO.ARCHER; }
+                else if (b.Tag.Equals(CLASS_INFO.GUNSLINGER.GetStringValue()))
+                { Class_Info = CLASS_INFO.GUNSLINGER; }
+                else if (b.Tag.Equals(CLASS_INFO.MAGICIAN.GetStringValue()))
+                { Class_Info = CLASS_INFO.MAGICIAN; }
+                else if (b.Tag.Equals(CLASS_INFO.MERCHANT.GetStringValue()))
+                { Class_Info = CLASS_INFO.MERCHANT; }
+                else if (b.Tag.Equals(CLASS_INFO.NINJA.GetStringValue()))
+                { Class_Info = CLASS_INFO.NINJA; }
+                else if (b.Tag.Equals(CLASS_INFO.SWORDMAN.GetStringValue()))
+                { Class_Info = CLASS_INFO.SWORDMAN; }
+                else if (b.Tag.Equals(CLASS_INFO.TAEKWON.GetStringValue()))
+                { Class_Info = CLASS_INFO.TAEKWON; }
+                else if (b.Tag.Equals(CLASS_INFO.THIEF.GetStringValue()))
+                { Class_Info = CLASS_INFO.THIEF; }
+                else if (b.Tag.Equals(CLASS_INFO.ALCHEMIST.GetStringValue()))
+                { Class_Info = CLASS_INFO.ALCHEMIST; }
+                else if (b.Tag.Equals(CLASS_INFO.ASSASSIN.GetStringValue()))
+                { Class_Info = CLASS_INFO.ASSASSIN; }
+                else if (b.Tag.Equals(CLASS_INFO.BARD.GetStringValue()))
+                { Class_Info = CLASS_INFO.BARD; }
+                else if (b.Tag.Equals(CLASS_INFO.BLACKSMITH.GetStringValue()))
+                { Class_Info = CLASS_INFO.BLACKSMITH; }
+                else if (b.Tag.Equals(CLASS_INFO.CRUSADER.GetStringValue()))
+                { Class_Info = CLASS_INFO.CRUSADER; }
+                else if (b.Tag.Equals(CLASS_INFO.DANCER.GetStringValue()))
+                { Class_Info = CLASS_INFO.DANCER; }
+                else if (b.Tag.Equals(CLASS_INFO.HUNTER.GetStringValue()))
+                { Class_Info = CLASS_INFO.HUNTER; }
+                else if (b.Tag.Equals(CLASS_INFO.KNIGHT.GetStringValue()))
+                { Class_Info = CLASS_INFO.KNIGHT; }
+                else if (b.Tag.Equals(CLASS_INFO.MONK.GetStringValue()))
+                { Class_Info = CLASS_INFO.MONK; }
+                else if (b.Tag.Equals(CLASS_INFO.PRIEST.GetStringValue()))
+                { Class_Info = CLASS_INFO.PRIEST; }
+                else if (b.Tag.Equals(CLASS_INFO.ROGUE.GetStringValue()))
+                { Class_Info = CLASS_INFO.ROGUE; }
+                else if (b.Tag.Equals(CLASS_INFO.SAGE.GetStringValue()))
+                { Class_Info = CLASS_INFO.SAGE; }
+                else if (b.Tag.Equals(CLASS_INFO.SOUL_LINKER.GetStringValue()))
+                { Class_Info = CLASS_INFO.SOUL_LINKER; }
+                else if (b.Tag.Equals(CLASS_INFO.SUPER_NOVICE.GetStringValue()))
+                { Class_Info = CLASS_INFO.SUPER_NOVICE; }
+                else if (b.Tag.Equals(CLASS_INFO.STAR_GLADIATOR.GetStringValue()))
+                { Class_Info = CLASS_INFO.STAR_GLADIATOR; }
+                else if (b.Tag.Equals(CLASS_INFO.WIZARD.GetStringValue()))
+                { Class_Info = CLASS_INFO.WIZARD; }
+                else if (b.Tag.Equals(CLASS_INFO.ARCH_BISHOP.GetStringValue()))
+                { Class_Info = CLASS_INFO.ARCH_BISHOP; }
+                else if (b.Tag.Equals(CLASS_INFO.GENETIC.GetStringValue()))
+                { Class_Info = CLASS_INFO.GENETIC; }
+                else if (b.Tag.Equals(CLASS_INFO.GUILLOTINE_CROSS.GetStringValue()))
+                { Class_Info = CLASS_INFO.GUILLOTINE_CROSS; }
+                else if (b.Tag.Equals(CLASS_INFO.KAGEROU.GetStringValue()))
+                { Class_Info = CLASS_INFO.KAGEROU; }
+                else if (b.Tag.Equals(CLASS_INFO.MINSTREL.GetStringValue()))
+                { Class_Info = CLASS_INFO.MINSTREL; }
+                else if (b.Tag.Equals(CLASS_INFO.MECHANIC.GetStringValue()))
+                { Class_Info = CLASS_INFO.MECHANIC; }
+                else if (b.Tag.Equals(CLASS_INFO.OBORO.GetStringValue()))
+                { Class_Info = CLASS_INFO.OBORO; }
+                else if (b.Tag.Equals(CLASS_INFO.RANGER.GetStringValue()))
+                { Class_Info = CLASS_INFO.RANGER; }
+                else if (b.Tag.Equals(CLASS_INFO.REBELLION.GetStringValue()))
+                { Class_Info = CLASS_INFO.REBELLION; }
+                else if (b.Tag.Equals(CLASS_INFO.ROYAL_GUARD.GetStringValue()))
+                { Class_Info = CLASS_INFO.ROYAL_GUARD; }
+                else if (b.Tag.Equals(CLASS_INFO.RUNE_KNIGHT.GetStringValue()))
+                { Class_Info = CLASS_INFO.RUNE_KNIGHT; }
+                else if (b.Tag.Equals(CLASS_INFO.SHADOW_CHASER.GetStringValue()))
+                { Class_Info = CLASS_INFO.SHADOW_CHASER; }
+                else if (b.Tag.Equals(CLASS_INFO.SORCERER.GetStringValue()))
+                { Class_Info = CLASS_INFO.SORCERER; }
+                else if (b.Tag.Equals(CLASS_INFO.SOUL_REAPER.GetStringValue()))
+                { Class_Info = CLASS_INFO.SOUL_REAPER; }
+                else if (b.Tag.Equals(CLASS_INFO.STAR_EMPEROR.GetStringValue()))
+                { Class_Info = CLASS_INFO.STAR_EMPEROR; }
+                else if (b.Tag.Equals(CLASS_INFO.SUMMONER.GetStringValue()))
+                { Class_Info = CLASS_INFO.SUMMONER; }
+                else if (b.Tag.Equals(CLASS_INFO.SUPER_NOVICE_EXPANDED.GetStringValue()))
+                { Class_Info = CLASS_INFO.SUPER_NOVICE_EXPANDED; }
+                else if (b.Tag.Equals(CLASS_INFO.SURA.GetStringValue()))
+                { Class_Info = CLASS_INFO.SURA; }
+                else if (b.Tag.Equals(CLASS_INFO.ASSASSIN_CROSS.GetStringValue()))
+                { Class_Info = CLASS_INFO.ASSASSIN_CROSS; }
+                else if (b.Tag.Equals(CLASS_INFO.CHAMPION.GetStringValue()))
+                { Class_Info = CLASS_INFO.CHAMPION; }
+                else if (b.Tag.Equals(CLASS_INFO.CREATOR.GetStringValue()))
+                { Class_Info = CLASS_INFO.CREATOR; }
+                else if (b.Tag.Equals(CLASS_INFO.CLOWN.GetStringValue()))
+                { Class_Info = CLASS_INFO.CLOWN; }
+                else if (b.Tag.Equals(CLASS_INFO.GYPSY.GetStringValue()))
+                { Class_Info = CLASS_INFO.GYPSY; }
+                else if (b.Tag.Equals(CLASS_INFO.HIGH_PRIEST.GetStringValue()))
+                { Class_Info = CLASS_INFO.HIGH_PRIEST; }
+                else if (b.Tag.Equals(CLASS_INFO.HIGH_WIZARD.GetStringValue()))
+                { Class_Info = CLASS_INFO.HIGH_WIZARD; }
+                else if (b.Tag.Equals(CLASS_INFO.LORD_KNIGHT.GetStringValue()))
+                { Class_Info = CLASS_INFO.LORD_KNIGHT; }
+                else if (b.Tag.Equals(CLASS_INFO.PALADIN.GetStringValue()))
+                { Class_Info = CLASS_INFO.PALADIN; }
+                else if (b.Tag.Equals(CLASS_INFO.PROFESSOR.GetStringValue()))
+                { Class_Info = CLASS_INFO.PROFESSOR; }
+                else if (b.Tag.Equals(CLASS_INFO.SNIPER.GetStringValue()))
+                { Class_Info = CLASS_INFO.SNIPER; }
+                else if (b.Tag.Equals(CLASS_INFO.STALKER.GetStringValue()))
+                { Class_Info = CLASS_INFO.STALKER; }
+                else if (b.Tag.Equals(CLASS_INFO.WHITESMITH.GetStringValue()))
+                { Class_Info = CLASS_INFO.WHITESMITH; }
+                else if (b.Tag.Equals(CLASS_INFO.WANDERER.GetStringValue()))
+                { Class_Info = CLASS_INFO.WANDERER; }
+                else if (b.Tag.Equals(CLASS_INFO.WARLOCK.GetStringValue()))
+                { Class_Info = CLASS_INFO.WARLOCK; }
+                else { Class_Info = CLASS_INFO.SUMMONER; }
 
                 // The new object is created only after the class has been resolved, so a failure
                 // while matching leaves the previous classInfo in place.

@@ -140,9 +140,9 @@ namespace RagDoram
                 {
                     ci = CLASS_INFO.SOUL_LINKER;
                 }
-                else if (btn.Tag.Equals(StringEnum.GetStringValue(CLASS_INFO.SUPERNOVICE)))
+                else if (btn.Tag.Equals(StringEnum.GetStringValue(CLASS_INFO.SUPER_NOVICE)))
                 {
-                    ci = CLASS_INFO.SUPERNOVICE;
+                    ci = CLASS_INFO.SUPER_NOVICE;
                 }
                 else if (btn.Tag.Equals(StringEnum.GetStringValue(CLASS_INFO.STAR_GLADIATOR)))
                 {
@@ -168,9 +168,9 @@ namespace RagDoram
                 {
                     ci = CLASS_INFO.KAGEROU;
                 }
-                else if (btn.Tag.Equals(StringEnum.GetStringValue(CLASS_INFO.MINSTRAL)))
+                else if (btn.Tag.Equals(StringEnum.GetStringValue(CLASS_INFO.MINSTREL)))
                 {
-                    ci = CLASS_INFO.MINSTRAL;
+                    ci = CLASS_INFO.MINSTREL;
                 }
                 else if (btn.Tag.Equals(StringEnum.GetStringValue(CLASS_INFO.MECHANIC)))
                 {

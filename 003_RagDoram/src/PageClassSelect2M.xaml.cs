@@ -40,75 +40,75 @@ namespace RagDoram
                 Button s = (Button)sender;
                 // This starting value is never the result. Every path below assigns rClassInfo,
                 // and a Tag that matches nothing ends in the final else, which picks
-                // RAG2M_SUMMONER.
-                CLASS_INFO rClassInfo = CLASS_INFO.RAG2M_NOVICE;
+                // SUMMONER.
+                CLASS_INFO rClassInfo = CLASS_INFO.NOVICE;
 
                 // Tag is an object, so Equals matches only when the Tag is equal to the class's
                 // string value. A Tag of any other type never matches and falls through to the
                 // final else. A null Tag throws here and is swallowed by the catch, which leaves
                 // the window open. The first matching branch wins, so two classes sharing one
                 // string value would always resolve to the earlier one.
-                if (s.Tag.Equals(StringEnum.GetStringValue(CLASS_INFO.RAG2M_NOVICE))) { rClassInfo = CLASS_INFO.RAG2M_NOVICE; }
-                else if (s.Tag.Equals(StringEnum.GetStringValue(CLASS_INFO.RAG2M_ACOLYTE))) { rClassInfo = CLASS_INFO.RAG2M_ACOLYTE; }
-                else if (s.Tag.Equals(StringEnum.GetStringValue(CLASS_INFO.RAG2M_ARCHER))) { rClassInfo = CLASS_INFO.RAG2M_ARCHER; }
-                else if (s.Tag.Equals(StringEnum.GetStringValue(CLASS_INFO.RAG2M_GUNSLINGER))) { rClassInfo = CLASS_INFO.RAG2M_GUNSLINGER; }
-                else if (s.Tag.Equals(StringEnum.GetStringValue(CLASS_INFO.RAG2M_MAGICIAN))) { rClassInfo = CLASS_INFO.RAG2M_MAGICIAN; }
-                else if (s.Tag.Equals(StringEnum.GetStringValue(CLASS_INFO.RAG2M_MERCHANT))) { rClassInfo = CLASS_INFO.RAG2M_MERCHANT; }
-                else if (s.Tag.Equals(StringEnum.GetStringValue(CLASS_INFO.RAG2M_NINJA))) { rClassInfo = CLASS_INFO.RAG2M_NINJA; }
-                else if (s.Tag.Equals(StringEnum.GetStringValue(CLASS_INFO.RAG2M_SWORDSMAN))) { rClassInfo = CLASS_INFO.RAG2M_SWORDSMAN; }
-                else if (s.Tag.Equals(StringEnum.GetStringValue(CLASS_INFO.RAG2M_TAEKWON))) { rClassInfo = CLASS_INFO.RAG2M_TAEKWON; }
-                else if (s.Tag.Equals(StringEnum.GetStringValue(CLASS_INFO.RAG2M_THIEF))) { rClassInfo = CLASS_INFO.RAG2M_THIEF; }
-                else if (s.Tag.Equals(StringEnum.GetStringValue(CLASS_INFO.RAG2M_ALCHEMIST))) { rClassInfo = CLASS_INFO.RAG2M_ALCHEMIST; }
-                else if (s.Tag.Equals(StringEnum.GetStringValue(CLASS_INFO.RAG2M_ASSASSIN))) { rClassInfo = CLASS_INFO.RAG2M_ASSASSIN; }
-                else if (s.Tag.Equals(StringEnum.GetStringValue(CLASS_INFO.RAG2M_BARD))) { rClassInfo = CLASS_INFO.RAG2M_BARD; }
-                else if (s.Tag.Equals(StringEnum.GetStringValue(CLASS_INFO.RAG2M_BLACKSMITH))) { rClassInfo = CLASS_INFO.RAG2M_BLACKSMITH; }
-                else if (s.Tag.Equals(StringEnum.GetStringValue(CLASS_INFO.RAG2M_CRUSADER))) { rClassInfo = CLASS_INFO.RAG2M_CRUSADER; }
-                else if (s.Tag.Equals(StringEnum.GetStringValue(CLASS_INFO.RAG2M_DANCER))) { rClassInfo = CLASS_INFO.RAG2M_DANCER; }
-                else if (s.Tag.Equals(StringEnum.GetStringValue(CLASS_INFO.RAG2M_HUNTER))) { rClassInfo = CLASS_INFO.RAG2M_HUNTER; }
-                else if (s.Tag.Equals(StringEnum.GetStringValue(CLASS_INFO.RAG2M_KNIGHT))) { rClassInfo = CLASS_INFO.RAG2M_KNIGHT; }
-                else if (s.Tag.Equals(StringEnum.GetStringValue(CLASS_INFO.RAG2M_MONK))) { rClassInfo = CLASS_INFO.RAG2M_MONK; }
-                else if (s.Tag.Equals(StringEnum.GetStringValue(CLASS_INFO.RAG2M_PRIEST))) { rClassInfo = CLASS_INFO.RAG2M_PRIEST; }
-                else if (s.Tag.Equals(StringEnum.GetStringValue(CLASS_INFO.RAG2M_ROGUE))) { rClassInfo = CLASS_INFO.RAG2M_ROGUE; }
-                else if (s.Tag.Equals(StringEnum.GetStringValue(CLASS_INFO.RAG2M_SAGE))) { rClassInfo = CLASS_INFO.RAG2M_SAGE; }
-                else if (s.Tag.Equals(StringEnum.GetStringValue(CLASS_INFO.RAG2M_SOUL_LINKER))) { rClassInfo = CLASS_INFO.RAG2M_SOUL_LINKER; }
-                else if (s.Tag.Equals(StringEnum.GetStringValue(CLASS_INFO.RAG2M_SUPER_NOVICE))) { rClassInfo = CLASS_INFO.RAG2M_SUPER_NOVICE; }
-                else if (s.Tag.Equals(StringEnum.GetStringValue(CLASS_INFO.RAG2M_STAR_GLADIATOR))) { rClassInfo = CLASS_INFO.RAG2M_STAR_GLADIATOR; }
-                else if (s.Tag.Equals(StringEnum.GetStringValue(CLASS_INFO.RAG2M_WIZARD))) { rClassInfo = CLASS_INFO.RAG2M_WIZARD; }
+                if (s.Tag.Equals(StringEnum.GetStringValue(CLASS_INFO.NOVICE))) { rClassInfo = CLASS_INFO.NOVICE; }
+                else if (s.Tag.Equals(StringEnum.GetStringValue(CLASS_INFO.ACOLYTE))) { rClassInfo = CLASS_INFO.ACOLYTE; }
+                else if (s.Tag.Equals(StringEnum.GetStringValue(CLASS_INFO.ARCHER))) { rClassInfo = CLASS_INFO.ARCHER; }
+                else if (s.Tag.Equals(StringEnum.GetStringValue(CLASS_INFO.GUNSLINGER))) { rClassInfo = CLASS_INFO.GUNSLINGER; }
+                else if (s.Tag.Equals(StringEnum.GetStringValue(CLASS_INFO.MAGICIAN))) { rClassInfo = CLASS_INFO.MAGICIAN; }
+                else if (s.Tag.Equals(StringEnum.GetStringValue(CLASS_INFO.MERCHANT))) { rClassInfo = CLASS_INFO.MERCHANT; }
+                else if (s.Tag.Equals(StringEnum.GetStringValue(CLASS_INFO.NINJA))) { rClassInfo = CLASS_INFO.NINJA; }
+                else if (s.Tag.Equals(StringEnum.GetStringValue(CLASS_INFO.SWORDMAN))) { rClassInfo = CLASS_INFO.SWORDMAN; }
+                else if (s.Tag.Equals(StringEnum.GetStringValue(CLASS_INFO.TAEKWON))) { rClassInfo = CLASS_INFO.TAEKWON; }
+                else if (s.Tag.Equals(StringEnum.GetStringValue(CLASS_INFO.THIEF))) { rClassInfo = CLASS_INFO.THIEF; }
+                else if (s.Tag.Equals(StringEnum.GetStringValue(CLASS_INFO.ALCHEMIST))) { rClassInfo = CLASS_INFO.ALCHEMIST; }
+                else if (s.Tag.Equals(StringEnum.GetStringValue(CLASS_INFO.ASSASSIN))) { rClassInfo = CLASS_INFO.ASSASSIN; }
+                else if (s.Tag.Equals(StringEnum.GetStringValue(CLASS_INFO.BARD))) { rClassInfo = CLASS_INFO.BARD; }
+                else if (s.Tag.Equals(StringEnum.GetStringValue(CLASS_INFO.BLACKSMITH))) { rClassInfo = CLASS_INFO.BLACKSMITH; }
+                else if (s.Tag.Equals(StringEnum.GetStringValue(CLASS_INFO.CRUSADER))) { rClassInfo = CLASS_INFO.CRUSADER; }
+                else if (s.Tag.Equals(StringEnum.GetStringValue(CLASS_INFO.DANCER))) { rClassInfo = CLASS_INFO.DANCER; }
+                else if (s.Tag.Equals(StringEnum.GetStringValue(CLASS_INFO.HUNTER))) { rClassInfo = CLASS_INFO.HUNTER; }
+                else if (s.Tag.Equals(StringEnum.GetStringValue(CLASS_INFO.KNIGHT))) { rClassInfo = CLASS_INFO.KNIGHT; }
+                else if (s.Tag.Equals(StringEnum.GetStringValue(CLASS_INFO.MONK))) { rClassInfo = CLASS_INFO.MONK; }
+                else if (s.Tag.Equals(StringEnum.GetStringValue(CLASS_INFO.PRIEST))) { rClassInfo = CLASS_INFO.PRIEST; }
+                else if (s.Tag.Equals(StringEnum.GetStringValue(CLASS_INFO.ROGUE))) { rClassInfo = CLASS_INFO.ROGUE; }
+                else if (s.Tag.Equals(StringEnum.GetStringValue(CLASS_INFO.SAGE))) { rClassInfo = CLASS_INFO.SAGE; }
+                else if (s.Tag.Equals(StringEnum.GetStringValue(CLASS_INFO.SOUL_LINKER))) { rClassInfo = CLASS_INFO.SOUL_LINKER; }
+                else if (s.Tag.Equals(StringEnum.GetStringValue(CLASS_INFO.SUPER_NOVICE))) { rClassInfo = CLASS_INFO.SUPER_NOVICE; }
+                else if (s.Tag.Equals(StringEnum.GetStringValue(CLASS_INFO.STAR_GLADIATOR))) { rClassInfo = CLASS_INFO.STAR_GLADIATOR; }
+                else if (s.Tag.Equals(StringEnum.GetStringValue(CLASS_INFO.WIZARD))) { rClassInfo = CLASS_INFO.WIZARD; }
 
-                else if (s.Tag.Equals(StringEnum.GetStringValue(CLASS_INFO.RAG2M_ARCHBISHOP))) { rClassInfo = CLASS_INFO.RAG2M_ARCHBISHOP; }
-                else if (s.Tag.Equals(StringEnum.GetStringValue(CLASS_INFO.RAG2M_GENETIC))) { rClassInfo = CLASS_INFO.RAG2M_GENETIC; }
-                else if (s.Tag.Equals(StringEnum.GetStringValue(CLASS_INFO.RAG2M_GUILLOTINE_CROSS))) { rClassInfo = CLASS_INFO.RAG2M_GUILLOTINE_CROSS; }
-                else if (s.Tag.Equals(StringEnum.GetStringValue(CLASS_INFO.RAG2M_KAGEROU))) { rClassInfo = CLASS_INFO.RAG2M_KAGEROU; }
-                else if (s.Tag.Equals(StringEnum.GetStringValue(CLASS_INFO.RAG2M_MINSTREL))) { rClassInfo = CLASS_INFO.RAG2M_MINSTREL; }
-                else if (s.Tag.Equals(StringEnum.GetStringValue(CLASS_INFO.RAG2M_MECHANIC))) { rClassInfo = CLASS_INFO.RAG2M_MECHANIC; }
-                else if (s.Tag.Equals(StringEnum.GetStringValue(CLASS_INFO.RAG2M_OBORO))) { rClassInfo = CLASS_INFO.RAG2M_OBORO; }
-                else if (s.Tag.Equals(StringEnum.GetStringValue(CLASS_INFO.RAG2M_RANGER))) { rClassInfo = CLASS_INFO.RAG2M_RANGER; }
-                else if (s.Tag.Equals(StringEnum.GetStringValue(CLASS_INFO.RAG2M_REBELLION))) { rClassInfo = CLASS_INFO.RAG2M_REBELLION; }
-                else if (s.Tag.Equals(StringEnum.GetStringValue(CLASS_INFO.RAG2M_ROYAL_GUARD))) { rClassInfo = CLASS_INFO.RAG2M_ROYAL_GUARD; }
-                else if (s.Tag.Equals(StringEnum.GetStringValue(CLASS_INFO.RAG2M_RUNE_KNIGHT))) { rClassInfo = CLASS_INFO.RAG2M_RUNE_KNIGHT; }
-                else if (s.Tag.Equals(StringEnum.GetStringValue(CLASS_INFO.RAG2M_SHADOW_CHASER))) { rClassInfo = CLASS_INFO.RAG2M_SHADOW_CHASER; }
-                else if (s.Tag.Equals(StringEnum.GetStringValue(CLASS_INFO.RAG2M_SORCERER))) { rClassInfo = CLASS_INFO.RAG2M_SORCERER; }
-                else if (s.Tag.Equals(StringEnum.GetStringValue(CLASS_INFO.RAG2M_SOUL_REAPER))) { rClassInfo = CLASS_INFO.RAG2M_SOUL_REAPER; }
-                else if (s.Tag.Equals(StringEnum.GetStringValue(CLASS_INFO.RAG2M_STAR_EMPEROR))) { rClassInfo = CLASS_INFO.RAG2M_STAR_EMPEROR; }
-                else if (s.Tag.Equals(StringEnum.GetStringValue(CLASS_INFO.RAG2M_SUMMONER))) { rClassInfo = CLASS_INFO.RAG2M_SUMMONER; }
-                else if (s.Tag.Equals(StringEnum.GetStringValue(CLASS_INFO.RAG2M_SUPER_NOVICE_EXPANDED))) { rClassInfo = CLASS_INFO.RAG2M_SUPER_NOVICE_EXPANDED; }
-                else if (s.Tag.Equals(StringEnum.GetStringValue(CLASS_INFO.RAG2M_SURA))) { rClassInfo = CLASS_INFO.RAG2M_SURA; }
-                else if (s.Tag.Equals(StringEnum.GetStringValue(CLASS_INFO.RAG2M_ASSASSIN_CROSS))) { rClassInfo = CLASS_INFO.RAG2M_ASSASSIN_CROSS; }
-                else if (s.Tag.Equals(StringEnum.GetStringValue(CLASS_INFO.RAG2M_CHAMPION))) { rClassInfo = CLASS_INFO.RAG2M_CHAMPION; }
-                else if (s.Tag.Equals(StringEnum.GetStringValue(CLASS_INFO.RAG2M_CREATOR))) { rClassInfo = CLASS_INFO.RAG2M_CREATOR; }
-                else if (s.Tag.Equals(StringEnum.GetStringValue(CLASS_INFO.RAG2M_CLOWN))) { rClassInfo = CLASS_INFO.RAG2M_CLOWN; }
-                else if (s.Tag.Equals(StringEnum.GetStringValue(CLASS_INFO.RAG2M_GYPSY))) { rClassInfo = CLASS_INFO.RAG2M_GYPSY; }
-                else if (s.Tag.Equals(StringEnum.GetStringValue(CLASS_INFO.RAG2M_HIGH_PRIEST))) { rClassInfo = CLASS_INFO.RAG2M_HIGH_PRIEST; }
-                else if (s.Tag.Equals(StringEnum.GetStringValue(CLASS_INFO.RAG2M_HIGH_WIZARD))) { rClassInfo = CLASS_INFO.RAG2M_HIGH_WIZARD; }
-                else if (s.Tag.Equals(StringEnum.GetStringValue(CLASS_INFO.RAG2M_LORD_KNIGHT))) { rClassInfo = CLASS_INFO.RAG2M_LORD_KNIGHT; }
-                else if (s.Tag.Equals(StringEnum.GetStringValue(CLASS_INFO.RAG2M_PALADIN))) { rClassInfo = CLASS_INFO.RAG2M_PALADIN; }
-                else if (s.Tag.Equals(StringEnum.GetStringValue(CLASS_INFO.RAG2M_PROFESSOR))) { rClassInfo = CLASS_INFO.RAG2M_PROFESSOR; }
-                else if (s.Tag.Equals(StringEnum.GetStringValue(CLASS_INFO.RAG2M_SNIPER))) { rClassInfo = CLASS_INFO.RAG2M_SNIPER; }
-                else if (s.Tag.Equals(StringEnum.GetStringValue(CLASS_INFO.RAG2M_STALKER))) { rClassInfo = CLASS_INFO.RAG2M_STALKER; }
-                else if (s.Tag.Equals(StringEnum.GetStringValue(CLASS_INFO.RAG2M_WHITE_SMITH))) { rClassInfo = CLASS_INFO.RAG2M_WHITE_SMITH; }
-                else if (s.Tag.Equals(StringEnum.GetStringValue(CLASS_INFO.RAG2M_WANDERER))) { rClassInfo = CLASS_INFO.RAG2M_WANDERER; }
-                else if (s.Tag.Equals(StringEnum.GetStringValue(CLASS_INFO.RAG2M_WARLOCK))) { rClassInfo = CLASS_INFO.RAG2M_WARLOCK; }
-                else { rClassInfo = CLASS_INFO.RAG2M_SUMMONER; }
+                else if (s.Tag.Equals(StringEnum.GetStringValue(CLASS_INFO.ARCH_BISHOP))) { rClassInfo = CLASS_INFO.ARCH_BISHOP; }
+                else if (s.Tag.Equals(StringEnum.GetStringValue(CLASS_INFO.GENETIC))) { rClassInfo = CLASS_INFO.GENETIC; }
+                else if (s.Tag.Equals(StringEnum.GetStringValue(CLASS_INFO.GUILLOTINE_CROSS))) { rClassInfo = CLASS_INFO.GUILLOTINE_CROSS; }
+                else if (s.Tag.Equals(StringEnum.GetStringValue(CLASS_INFO.KAGEROU))) { rClassInfo = CLASS_INFO.KAGEROU; }
+                else if (s.Tag.Equals(StringEnum.GetStringValue(CLASS_INFO.MINSTREL))) { rClassInfo = CLASS_INFO.MINSTREL; }
+                else if (s.Tag.Equals(StringEnum.GetStringValue(CLASS_INFO.MECHANIC))) { rClassInfo = CLASS_INFO.MECHANIC; }
+                else if (s.Tag.Equals(StringEnum.GetStringValue(CLASS_INFO.OBORO))) { rClassInfo = CLASS_INFO.OBORO; }
+                else if (s.Tag.Equals(StringEnum.GetStringValue(CLASS_INFO.RANGER))) { rClassInfo = CLASS_INFO.RANGER; }
+                else if (s.Tag.Equals(StringEnum.GetStringValue(CLASS_INFO.REBELLION))) { rClassInfo = CLASS_INFO.REBELLION; }
+                else if (s.Tag.Equals(StringEnum.GetStringValue(CLASS_INFO.ROYAL_GUARD))) { rClassInfo = CLASS_INFO.ROYAL_GUARD; }
+                else if (s.Tag.Equals(StringEnum.GetStringValue(CLASS_INFO.RUNE_KNIGHT))) { rClassInfo = CLASS_INFO.RUNE_KNIGHT; }
+                else if (s.Tag.Equals(StringEnum.GetStringValue(CLASS_INFO.SHADOW_CHASER))) { rClassInfo = CLASS_INFO.SHADOW_CHASER; }
+                else if (s.Tag.Equals(StringEnum.GetStringValue(CLASS_INFO.SORCERER))) { rClassInfo = CLASS_INFO.SORCERER; }
+                else if (s.Tag.Equals(StringEnum.GetStringValue(CLASS_INFO.SOUL_REAPER))) { rClassInfo = CLASS_INFO.SOUL_REAPER; }
+                else if (s.Tag.Equals(StringEnum.GetStringValue(CLASS_INFO.STAR_EMPEROR))) { rClassInfo = CLASS_INFO.STAR_EMPEROR; }
+                else if (s.Tag.Equals(StringEnum.GetStringValue(CLASS_INFO.SUMMONER))) { rClassInfo = CLASS_INFO.SUMMONER; }
+                else if (s.Tag.Equals(StringEnum.GetStringValue(CLASS_INFO.SUPER_NOVICE_EXPANDED))) { rClassInfo = CLASS_INFO.SUPER_NOVICE_EXPANDED; }
+                else if (s.Tag.Equals(StringEnum.GetStringValue(CLASS_INFO.SURA))) { rClassInfo = CLASS_INFO.SURA; }
+                else if (s.Tag.Equals(StringEnum.GetStringValue(CLASS_INFO.ASSASSIN_CROSS))) { rClassInfo = CLASS_INFO.ASSASSIN_CROSS; }
+                else if (s.Tag.Equals(StringEnum.GetStringValue(CLASS_INFO.CHAMPION))) { rClassInfo = CLASS_INFO.CHAMPION; }
+                else if (s.Tag.Equals(StringEnum.GetStringValue(CLASS_INFO.CREATOR))) { rClassInfo = CLASS_INFO.CREATOR; }
+                else if (s.Tag.Equals(StringEnum.GetStringValue(CLASS_INFO.CLOWN))) { rClassInfo = CLASS_INFO.CLOWN; }
+                else if (s.Tag.Equals(StringEnum.GetStringValue(CLASS_INFO.GYPSY))) { rClassInfo = CLASS_INFO.GYPSY; }
+                else if (s.Tag.Equals(StringEnum.GetStringValue(CLASS_INFO.HIGH_PRIEST))) { rClassInfo = CLASS_INFO.HIGH_PRIEST; }
+                else if (s.Tag.Equals(StringEnum.GetStringValue(CLASS_INFO.HIGH_WIZARD))) { rClassInfo = CLASS_INFO.HIGH_WIZARD; }
+                else if (s.Tag.Equals(StringEnum.GetStringValue(CLASS_INFO.LORD_KNIGHT))) { rClassInfo = CLASS_INFO.LORD_KNIGHT; }
+                else if (s.Tag.Equals(StringEnum.GetStringValue(CLASS_INFO.PALADIN))) { rClassInfo = CLASS_INFO.PALADIN; }
+                else if (s.Tag.Equals(StringEnum.GetStringValue(CLASS_INFO.PROFESSOR))) { rClassInfo = CLASS_INFO.PROFESSOR; }
+                else if (s.Tag.Equals(StringEnum.GetStringValue(CLASS_INFO.SNIPER))) { rClassInfo = CLASS_INFO.SNIPER; }
+                else if (s.Tag.Equals(StringEnum.GetStringValue(CLASS_INFO.STALKER))) { rClassInfo = CLASS_INFO.STALKER; }
+                else if (s.Tag.Equals(StringEnum.GetStringValue(CLASS_INFO.WHITESMITH))) { rClassInfo = CLASS_INFO.WHITESMITH; }
+                else if (s.Tag.Equals(StringEnum.GetStringValue(CLASS_INFO.WANDERER))) { rClassInfo = CLASS_INFO.WANDERER; }
+                else if (s.Tag.Equals(StringEnum.GetStringValue(CLASS_INFO.WARLOCK))) { rClassInfo = CLASS_INFO.WARLOCK; }
+                else { rClassInfo = CLASS_INFO.SUMMONER; }
 
                 // classInfo is replaced with a fresh object on each successful click. It is set
                 // before the window closes, so code that reads it after the window has closed sees

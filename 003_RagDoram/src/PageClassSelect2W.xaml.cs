@@ -38,131 +38,131 @@ namespace RagDoram {
 
                 // This starting value is always overwritten, because every path through the chain
                 // below assigns cInfo.
-                CLASS_INFO cInfo = CLASS_INFO.JOB_NOVICE;
+                CLASS_INFO cInfo = CLASS_INFO.NOVICE;
                 // Tag is compared through object.Equals. A string Tag is matched ordinally and
                 // case-sensitively against the StringEnum value. A Tag of another type matches
                 // nothing and falls through to the final else. A null Tag throws here, and the
                 // catch below swallows it.
-                if (btn.Tag.Equals(StringEnum.GetStringValue(CLASS_INFO.JOB_NOVICE))) {
-                    cInfo = CLASS_INFO.JOB_NOVICE;
-                } else if (btn.Tag.Equals(StringEnum.GetStringValue(CLASS_INFO.JOB_ACOLYTE))) {
-                    cInfo = CLASS_INFO.JOB_ACOLYTE;
-                } else if (btn.Tag.Equals(StringEnum.GetStringValue(CLASS_INFO.JOB_ARCHER))) {
-                    cInfo = CLASS_INFO.JOB_ARCHER;
-                } else if (btn.Tag.Equals(StringEnum.GetStringValue(CLASS_INFO.JOB_GUNSLINGER))) {
-                    cInfo = CLASS_INFO.JOB_GUNSLINGER;
-                } else if (btn.Tag.Equals(StringEnum.GetStringValue(CLASS_INFO.JOB_MAGE))) {
-                    cInfo = CLASS_INFO.JOB_MAGE;
-                } else if (btn.Tag.Equals(StringEnum.GetStringValue(CLASS_INFO.JOB_MERCHANT))) {
-                    cInfo = CLASS_INFO.JOB_MERCHANT;
-                } else if (btn.Tag.Equals(StringEnum.GetStringValue(CLASS_INFO.JOB_NINJA))) {
-                    cInfo = CLASS_INFO.JOB_NINJA;
-                } else if (btn.Tag.Equals(StringEnum.GetStringValue(CLASS_INFO.JOB_SWORDMAN))) {
-                    cInfo = CLASS_INFO.JOB_SWORDMAN;
-                } else if (btn.Tag.Equals(StringEnum.GetStringValue(CLASS_INFO.JOB_TAEKWON))) {
-                    cInfo = CLASS_INFO.JOB_TAEKWON;
-                } else if (btn.Tag.Equals(StringEnum.GetStringValue(CLASS_INFO.JOB_THIEF))) {
-                    cInfo = CLASS_INFO.JOB_THIEF;
-                } else if (btn.Tag.Equals(StringEnum.GetStringValue(CLASS_INFO.JOB_ALCHEMIST))) {
-                    cInfo = CLASS_INFO.JOB_ALCHEMIST;
-                } else if (btn.Tag.Equals(StringEnum.GetStringValue(CLASS_INFO.JOB_ASSASSIN))) {
-                    cInfo = CLASS_INFO.JOB_ASSASSIN;
-                } else if (btn.Tag.Equals(StringEnum.GetStringValue(CLASS_INFO.JOB_BARD))) {
-                    cInfo = CLASS_INFO.JOB_BARD;
-                } else if (btn.Tag.Equals(StringEnum.GetStringValue(CLASS_INFO.JOB_BLACKSMITH))) {
-                    cInfo = CLASS_INFO.JOB_BLACKSMITH;
-                } else if (btn.Tag.Equals(StringEnum.GetStringValue(CLASS_INFO.JOB_CRUSADER))) {
-                    cInfo = CLASS_INFO.JOB_CRUSADER;
-                } else if (btn.Tag.Equals(StringEnum.GetStringValue(CLASS_INFO.JOB_DANCER))) {
-                    cInfo = CLASS_INFO.JOB_DANCER;
-                } else if (btn.Tag.Equals(StringEnum.GetStringValue(CLASS_INFO.JOB_HUNTER))) {
-                    cInfo = CLASS_INFO.JOB_HUNTER;
-                } else if (btn.Tag.Equals(StringEnum.GetStringValue(CLASS_INFO.JOB_KNIGHT))) {
-                    cInfo = CLASS_INFO.JOB_KNIGHT;
-                } else if (btn.Tag.Equals(StringEnum.GetStringValue(CLASS_INFO.JOB_MONK))) {
-                    cInfo = CLASS_INFO.JOB_MONK;
-                } else if (btn.Tag.Equals(StringEnum.GetStringValue(CLASS_INFO.JOB_PRIEST))) {
-                    cInfo = CLASS_INFO.JOB_PRIEST;
-                } else if (btn.Tag.Equals(StringEnum.GetStringValue(CLASS_INFO.JOB_ROGUE))) {
-                    cInfo = CLASS_INFO.JOB_ROGUE;
-                } else if (btn.Tag.Equals(StringEnum.GetStringValue(CLASS_INFO.JOB_SAGE))) {
-                    cInfo = CLASS_INFO.JOB_SAGE;
-                } else if (btn.Tag.Equals(StringEnum.GetStringValue(CLASS_INFO.JOB_SOUL_LINKER))) {
-                    cInfo = CLASS_INFO.JOB_SOUL_LINKER;
-                } else if (btn.Tag.Equals(StringEnum.GetStringValue(CLASS_INFO.JOB_SUPERNOVICE))) {
-                    cInfo = CLASS_INFO.JOB_SUPERNOVICE;
-                } else if (btn.Tag.Equals(StringEnum.GetStringValue(CLASS_INFO.JOB_STAR))) {
-                    cInfo = CLASS_INFO.JOB_STAR;
-                } else if (btn.Tag.Equals(StringEnum.GetStringValue(CLASS_INFO.JOB_WIZARD))) {
-                    cInfo = CLASS_INFO.JOB_WIZARD;
-                } else if (btn.Tag.Equals(StringEnum.GetStringValue(CLASS_INFO.JOB_ARCH_BISHOP))) {
-                    cInfo = CLASS_INFO.JOB_ARCH_BISHOP;
-                } else if (btn.Tag.Equals(StringEnum.GetStringValue(CLASS_INFO.JOB_GENETIC))) {
-                    cInfo = CLASS_INFO.JOB_GENETIC;
-                } else if (btn.Tag.Equals(StringEnum.GetStringValue(CLASS_INFO.JOB_GUILLOTINE_CROSS))) {
-                    cInfo = CLASS_INFO.JOB_GUILLOTINE_CROSS;
-                } else if (btn.Tag.Equals(StringEnum.GetStringValue(CLASS_INFO.JOB_KAGEROU))) {
-                    cInfo = CLASS_INFO.JOB_KAGEROU;
-                } else if (btn.Tag.Equals(StringEnum.GetStringValue(CLASS_INFO.JOB_MINSTREL))) {
-                    cInfo = CLASS_INFO.JOB_MINSTREL;
-                } else if (btn.Tag.Equals(StringEnum.GetStringValue(CLASS_INFO.JOB_MECHANIC))) {
-                    cInfo = CLASS_INFO.JOB_MECHANIC;
-                } else if (btn.Tag.Equals(StringEnum.GetStringValue(CLASS_INFO.JOB_OBORO))) {
-                    cInfo = CLASS_INFO.JOB_OBORO;
-                } else if (btn.Tag.Equals(StringEnum.GetStringValue(CLASS_INFO.JOB_RANGER))) {
-                    cInfo = CLASS_INFO.JOB_RANGER;
-                } else if (btn.Tag.Equals(StringEnum.GetStringValue(CLASS_INFO.JOB_REBELLION))) {
-                    cInfo = CLASS_INFO.JOB_REBELLION;
-                } else if (btn.Tag.Equals(StringEnum.GetStringValue(CLASS_INFO.JOB_ROYAL_GUARD))) {
-                    cInfo = CLASS_INFO.JOB_ROYAL_GUARD;
-                } else if (btn.Tag.Equals(StringEnum.GetStringValue(CLASS_INFO.JOB_RUNE_KNIGHT))) {
-                    cInfo = CLASS_INFO.JOB_RUNE_KNIGHT;
-                } else if (btn.Tag.Equals(StringEnum.GetStringValue(CLASS_INFO.JOB_SHADOW_CHASER))) {
-                    cInfo = CLASS_INFO.JOB_SHADOW_CHASER;
-                } else if (btn.Tag.Equals(StringEnum.GetStringValue(CLASS_INFO.JOB_SORCERER))) {
-                    cInfo = CLASS_INFO.JOB_SORCERER;
-                } else if (btn.Tag.Equals(StringEnum.GetStringValue(CLASS_INFO.JOB_SOUL_REAPER))) {
-                    cInfo = CLASS_INFO.JOB_SOUL_REAPER;
-                } else if (btn.Tag.Equals(StringEnum.GetStringValue(CLASS_INFO.JOB_STAR_EMPEROR))) {
-                    cInfo = CLASS_INFO.JOB_STAR_EMPEROR;
-                } else if (btn.Tag.Equals(StringEnum.GetStringValue(CLASS_INFO.JOB_SUMMONER))) {
-                    cInfo = CLASS_INFO.JOB_SUMMONER;
-                } else if (btn.Tag.Equals(StringEnum.GetStringValue(CLASS_INFO.JOB_SUPERNOVICE_E))) {
-                    cInfo = CLASS_INFO.JOB_SUPERNOVICE_E;
-                } else if (btn.Tag.Equals(StringEnum.GetStringValue(CLASS_INFO.JOB_SURA))) {
-                    cInfo = CLASS_INFO.JOB_SURA;
-                } else if (btn.Tag.Equals(StringEnum.GetStringValue(CLASS_INFO.JOB_ASSASSIN_CROSS))) {
-                    cInfo = CLASS_INFO.JOB_ASSASSIN_CROSS;
-                } else if (btn.Tag.Equals(StringEnum.GetStringValue(CLASS_INFO.JOB_CHAMPION))) {
-                    cInfo = CLASS_INFO.JOB_CHAMPION;
-                } else if (btn.Tag.Equals(StringEnum.GetStringValue(CLASS_INFO.JOB_CREATOR))) {
-                    cInfo = CLASS_INFO.JOB_CREATOR;
-                } else if (btn.Tag.Equals(StringEnum.GetStringValue(CLASS_INFO.JOB_CLOWN))) {
-                    cInfo = CLASS_INFO.JOB_CLOWN;
-                } else if (btn.Tag.Equals(StringEnum.GetStringValue(CLASS_INFO.JOB_GYPSY))) {
-                    cInfo = CLASS_INFO.JOB_GYPSY;
-                } else if (btn.Tag.Equals(StringEnum.GetStringValue(CLASS_INFO.JOB_HIGH_PRIEST))) {
-                    cInfo = CLASS_INFO.JOB_HIGH_PRIEST;
-                } else if (btn.Tag.Equals(StringEnum.GetStringValue(CLASS_INFO.JOB_HIGH_WIZARD))) {
-                    cInfo = CLASS_INFO.JOB_HIGH_WIZARD;
-                } else if (btn.Tag.Equals(StringEnum.GetStringValue(CLASS_INFO.JOB_LORD_KNIGHT))) {
-                    cInfo = CLASS_INFO.JOB_LORD_KNIGHT;
-                } else if (btn.Tag.Equals(StringEnum.GetStringValue(CLASS_INFO.JOB_PALADIN))) {
-                    cInfo = CLASS_INFO.JOB_PALADIN;
-                } else if (btn.Tag.Equals(StringEnum.GetStringValue(CLASS_INFO.JOB_PROFESSOR))) {
-                    cInfo = CLASS_INFO.JOB_PROFESSOR;
-                } else if (btn.Tag.Equals(StringEnum.GetStringValue(CLASS_INFO.JOB_SNIPER))) {
-                    cInfo = CLASS_INFO.JOB_SNIPER;
-                } else if (btn.Tag.Equals(StringEnum.GetStringValue(CLASS_INFO.JOB_STALKER))) {
-                    cInfo = CLASS_INFO.JOB_STALKER;
-                } else if (btn.Tag.Equals(StringEnum.GetStringValue(CLASS_INFO.JOB_WHITESMITH))) {
-                    cInfo = CLASS_INFO.JOB_WHITESMITH;
-                } else if (btn.Tag.Equals(StringEnum.GetStringValue(CLASS_INFO.JOB_WANDERER))) {
-                    cInfo = CLASS_INFO.JOB_WANDERER;
-                } else if (btn.Tag.Equals(StringEnum.GetStringValue(CLASS_INFO.JOB_WARLOCK))) {
-                    cInfo = CLASS_INFO.JOB_WARLOCK;
+                if (btn.Tag.Equals(StringEnum.GetStringValue(CLASS_INFO.NOVICE))) {
+                    cInfo = CLASS_INFO.NOVICE;
+                } else if (btn.Tag.Equals(StringEnum.GetStringValue(CLASS_INFO.ACOLYTE))) {
+                    cInfo = CLASS_INFO.ACOLYTE;
+                } else if (btn.Tag.Equals(StringEnum.GetStringValue(CLASS_INFO.ARCHER))) {
+                    cInfo = CLASS_INFO.ARCHER;
+                } else if (btn.Tag.Equals(StringEnum.GetStringValue(CLASS_INFO.GUNSLINGER))) {
+                    cInfo = CLASS_INFO.GUNSLINGER;
+                } else if (btn.Tag.Equals(StringEnum.GetStringValue(CLASS_INFO.MAGICIAN))) {
+                    cInfo = CLASS_INFO.MAGICIAN;
+                } else if (btn.Tag.Equals(StringEnum.GetStringValue(CLASS_INFO.MERCHANT))) {
+                    cInfo = CLASS_INFO.MERCHANT;
+                } else if (btn.Tag.Equals(StringEnum.GetStringValue(CLASS_INFO.NINJA))) {
+                    cInfo = CLASS_INFO.NINJA;
+                } else if (btn.Tag.Equals(StringEnum.GetStringValue(CLASS_INFO.SWORDMAN))) {
+                    cInfo = CLASS_INFO.SWORDMAN;
+                } else if (btn.Tag.Equals(StringEnum.GetStringValue(CLASS_INFO.TAEKWON))) {
+                    cInfo = CLASS_INFO.TAEKWON;
+                } else if (btn.Tag.Equals(StringEnum.GetStringValue(CLASS_INFO.THIEF))) {
+                    cInfo = CLASS_INFO.THIEF;
+                } else if (btn.Tag.Equals(StringEnum.GetStringValue(CLASS_INFO.ALCHEMIST))) {
+                    cInfo = CLASS_INFO.ALCHEMIST;
+                } else if (btn.Tag.Equals(StringEnum.GetStringValue(CLASS_INFO.ASSASSIN))) {
+                    cInfo = CLASS_INFO.ASSASSIN;
+                } else if (btn.Tag.Equals(StringEnum.GetStringValue(CLASS_INFO.BARD))) {
+                    cInfo = CLASS_INFO.BARD;
+                } else if (btn.Tag.Equals(StringEnum.GetStringValue(CLASS_INFO.BLACKSMITH))) {
+                    cInfo = CLASS_INFO.BLACKSMITH;
+                } else if (btn.Tag.Equals(StringEnum.GetStringValue(CLASS_INFO.CRUSADER))) {
+                    cInfo = CLASS_INFO.CRUSADER;
+                } else if (btn.Tag.Equals(StringEnum.GetStringValue(CLASS_INFO.DANCER))) {
+                    cInfo = CLASS_INFO.DANCER;
+                } else if (btn.Tag.Equals(StringEnum.GetStringValue(CLASS_INFO.HUNTER))) {
+                    cInfo = CLASS_INFO.HUNTER;
+                } else if (btn.Tag.Equals(StringEnum.GetStringValue(CLASS_INFO.KNIGHT))) {
+                    cInfo = CLASS_INFO.KNIGHT;
+                } else if (btn.Tag.Equals(StringEnum.GetStringValue(CLASS_INFO.MONK))) {
+                    cInfo = CLASS_INFO.MONK;
+                } else if (btn.Tag.Equals(StringEnum.GetStringValue(CLASS_INFO.PRIEST))) {
+                    cInfo = CLASS_INFO.PRIEST;
+                } else if (btn.Tag.Equals(StringEnum.GetStringValue(CLASS_INFO.ROGUE))) {
+                    cInfo = CLASS_INFO.ROGUE;
+                } else if (btn.Tag.Equals(StringEnum.GetStringValue(CLASS_INFO.SAGE))) {
+                    cInfo = CLASS_INFO.SAGE;
+                } else if (btn.Tag.Equals(StringEnum.GetStringValue(CLASS_INFO.SOUL_LINKER))) {
+                    cInfo = CLASS_INFO.SOUL_LINKER;
+                } else if (btn.Tag.Equals(StringEnum.GetStringValue(CLASS_INFO.SUPER_NOVICE))) {
+                    cInfo = CLASS_INFO.SUPER_NOVICE;
+                } else if (btn.Tag.Equals(StringEnum.GetStringValue(CLASS_INFO.STAR_GLADIATOR))) {
+                    cInfo = CLASS_INFO.STAR_GLADIATOR;
+                } else if (btn.Tag.Equals(StringEnum.GetStringValue(CLASS_INFO.WIZARD))) {
+                    cInfo = CLASS_INFO.WIZARD;
+                } else if (btn.Tag.Equals(StringEnum.GetStringValue(CLASS_INFO.ARCH_BISHOP))) {
+                    cInfo = CLASS_INFO.ARCH_BISHOP;
+                } else if (btn.Tag.Equals(StringEnum.GetStringValue(CLASS_INFO.GENETIC))) {
+                    cInfo = CLASS_INFO.GENETIC;
+                } else if (btn.Tag.Equals(StringEnum.GetStringValue(CLASS_INFO.GUILLOTINE_CROSS))) {
+                    cInfo = CLASS_INFO.GUILLOTINE_CROSS;
+                } else if (btn.Tag.Equals(StringEnum.GetStringValue(CLASS_INFO.KAGEROU))) {
+                    cInfo = CLASS_INFO.KAGEROU;
+                } else if (btn.Tag.Equals(StringEnum.GetStringValue(CLASS_INFO.MINSTREL))) {
+                    cInfo = CLASS_INFO.MINSTREL;
+                } else if (btn.Tag.Equals(StringEnum.GetStringValue(CLASS_INFO.MECHANIC))) {
+                    cInfo = CLASS_INFO.MECHANIC;
+                } else if (btn.Tag.Equals(StringEnum.GetStringValue(CLASS_INFO.OBORO))) {
+                    cInfo = CLASS_INFO.OBORO;
+                } else if (btn.Tag.Equals(StringEnum.GetStringValue(CLASS_INFO.RANGER))) {
+                    cInfo = CLASS_INFO.RANGER;
+                } else if (btn.Tag.Equals(StringEnum.GetStringValue(CLASS_INFO.REBELLION))) {
+                    cInfo = CLASS_INFO.REBELLION;
+                } else if (btn.Tag.Equals(StringEnum.GetStringValue(CLASS_INFO.ROYAL_GUARD))) {
+                    cInfo = CLASS_INFO.ROYAL_GUARD;
+                } else if (btn.Tag.Equals(StringEnum.GetStringValue(CLASS_INFO.RUNE_KNIGHT))) {
+                    cInfo = CLASS_INFO.RUNE_KNIGHT;
+                } else if (btn.Tag.Equals(StringEnum.GetStringValue(CLASS_INFO.SHADOW_CHASER))) {
+                    cInfo = CLASS_INFO.SHADOW_CHASER;
+                } else if (btn.Tag.Equals(StringEnum.GetStringValue(CLASS_INFO.SORCERER))) {
+                    cInfo = CLASS_INFO.SORCERER;
+                } else if (btn.Tag.Equals(StringEnum.GetStringValue(CLASS_INFO.SOUL_REAPER))) {
+                    cInfo = CLASS_INFO.SOUL_REAPER;
+                } else if (btn.Tag.Equals(StringEnum.GetStringValue(CLASS_INFO.STAR_EMPEROR))) {
+                    cInfo = CLASS_INFO.STAR_EMPEROR;
+                } else if (btn.Tag.Equals(StringEnum.GetStringValue(CLASS_INFO.SUMMONER))) {
+                    cInfo = CLASS_INFO.SUMMONER;
+                } else if (btn.Tag.Equals(StringEnum.GetStringValue(CLASS_INFO.SUPER_NOVICE_EXPANDED))) {
+                    cInfo = CLASS_INFO.SUPER_NOVICE_EXPANDED;
+                } else if (btn.Tag.Equals(StringEnum.GetStringValue(CLASS_INFO.SURA))) {
+                    cInfo = CLASS_INFO.SURA;
+                } else if (btn.Tag.Equals(StringEnum.GetStringValue(CLASS_INFO.ASSASSIN_CROSS))) {
+                    cInfo = CLASS_INFO.ASSASSIN_CROSS;
+                } else if (btn.Tag.Equals(StringEnum.GetStringValue(CLASS_INFO.CHAMPION))) {
+                    cInfo = CLASS_INFO.CHAMPION;
+                } else if (btn.Tag.Equals(StringEnum.GetStringValue(CLASS_INFO.CREATOR))) {
+                    cInfo = CLASS_INFO.CREATOR;
+                } else if (btn.Tag.Equals(StringEnum.GetStringValue(CLASS_INFO.CLOWN))) {
+                    cInfo = CLASS_INFO.CLOWN;
+                } else if (btn.Tag.Equals(StringEnum.GetStringValue(CLASS_INFO.GYPSY))) {
+                    cInfo = CLASS_INFO.GYPSY;
+                } else if (btn.Tag.Equals(StringEnum.GetStringValue(CLASS_INFO.HIGH_PRIEST))) {
+                    cInfo = CLASS_INFO.HIGH_PRIEST;
+                } else if (btn.Tag.Equals(StringEnum.GetStringValue(CLASS_INFO.HIGH_WIZARD))) {
+                    cInfo = CLASS_INFO.HIGH_WIZARD;
+                } else if (btn.Tag.Equals(StringEnum.GetStringValue(CLASS_INFO.LORD_KNIGHT))) {
+                    cInfo = CLASS_INFO.LORD_KNIGHT;
+                } else if (btn.Tag.Equals(StringEnum.GetStringValue(CLASS_INFO.PALADIN))) {
+                    cInfo = CLASS_INFO.PALADIN;
+                } else if (btn.Tag.Equals(StringEnum.GetStringValue(CLASS_INFO.PROFESSOR))) {
+                    cInfo = CLASS_INFO.PROFESSOR;
+                } else if (btn.Tag.Equals(StringEnum.GetStringValue(CLASS_INFO.SNIPER))) {
+                    cInfo = CLASS_INFO.SNIPER;
+                } else if (btn.Tag.Equals(StringEnum.GetStringValue(CLASS_INFO.STALKER))) {
+                    cInfo = CLASS_INFO.STALKER;
+                } else if (btn.Tag.Equals(StringEnum.GetStringValue(CLASS_INFO.WHITESMITH))) {
+                    cInfo = CLASS_INFO.WHITESMITH;
+                } else if (btn.Tag.Equals(StringEnum.GetStringValue(CLASS_INFO.WANDERER))) {
+                    cInfo = CLASS_INFO.WANDERER;
+                } else if (btn.Tag.Equals(StringEnum.GetStringValue(CLASS_INFO.WARLOCK))) {
+                    cInfo = CLASS_INFO.WARLOCK;
                 } else {
-                    cInfo = CLASS_INFO.JOB_SUMMONER;
+                    cInfo = CLASS_INFO.SUMMONER;
                 }
 
                 // A fresh instance is created on each click rather than mutating the old one. Any

@@ -47,252 +47,252 @@ namespace RagDoram
                 Button clickBtn = (Button)sender;
                 // This starting value is always replaced by one of the branches below, including
                 // the final else.
-                CLASS_INFO tmpClassCode = CLASS_INFO.Nov;
+                CLASS_INFO tmpClassCode = CLASS_INFO.NOVICE;
                 // The Tag is compared with object.Equals, so it only matches when it is a string
                 // equal to the enum's string value. A Tag of another type never matches. A null
                 // Tag throws here and the click is swallowed by the catch.
-                if (clickBtn.Tag.Equals(StringEnum.GetStringValue(CLASS_INFO.Nov)))
+                if (clickBtn.Tag.Equals(StringEnum.GetStringValue(CLASS_INFO.NOVICE)))
                 {
-                    tmpClassCode = CLASS_INFO.Nov;
+                    tmpClassCode = CLASS_INFO.NOVICE;
                 }
-                else if (clickBtn.Tag.Equals(StringEnum.GetStringValue(CLASS_INFO.Swd)))
+                else if (clickBtn.Tag.Equals(StringEnum.GetStringValue(CLASS_INFO.ACOLYTE)))
                 {
-                    tmpClassCode = CLASS_INFO.Swd;
+                    tmpClassCode = CLASS_INFO.ACOLYTE;
                 }
-                else if (clickBtn.Tag.Equals(StringEnum.GetStringValue(CLASS_INFO.Mag)))
+                else if (clickBtn.Tag.Equals(StringEnum.GetStringValue(CLASS_INFO.ARCHER)))
                 {
-                    tmpClassCode = CLASS_INFO.Mag;
+                    tmpClassCode = CLASS_INFO.ARCHER;
                 }
-                else if (clickBtn.Tag.Equals(StringEnum.GetStringValue(CLASS_INFO.Mer)))
+                else if (clickBtn.Tag.Equals(StringEnum.GetStringValue(CLASS_INFO.GUNSLINGER)))
                 {
-                    tmpClassCode = CLASS_INFO.Mer;
+                    tmpClassCode = CLASS_INFO.GUNSLINGER;
                 }
-                else if (clickBtn.Tag.Equals(StringEnum.GetStringValue(CLASS_INFO.Thi)))
+                else if (clickBtn.Tag.Equals(StringEnum.GetStringValue(CLASS_INFO.MAGICIAN)))
                 {
-                    tmpClassCode = CLASS_INFO.Thi;
+                    tmpClassCode = CLASS_INFO.MAGICIAN;
                 }
-                else if (clickBtn.Tag.Equals(StringEnum.GetStringValue(CLASS_INFO.Aco)))
+                else if (clickBtn.Tag.Equals(StringEnum.GetStringValue(CLASS_INFO.MERCHANT)))
                 {
-                    tmpClassCode = CLASS_INFO.Aco;
+                    tmpClassCode = CLASS_INFO.MERCHANT;
                 }
-                else if (clickBtn.Tag.Equals(StringEnum.GetStringValue(CLASS_INFO.Tag)))
+                else if (clickBtn.Tag.Equals(StringEnum.GetStringValue(CLASS_INFO.NINJA)))
                 {
-                    tmpClassCode = CLASS_INFO.Tag;
+                    tmpClassCode = CLASS_INFO.NINJA;
                 }
-                else if (clickBtn.Tag.Equals(StringEnum.GetStringValue(CLASS_INFO.Arc)))
+                else if (clickBtn.Tag.Equals(StringEnum.GetStringValue(CLASS_INFO.SWORDMAN)))
                 {
-                    tmpClassCode = CLASS_INFO.Arc;
+                    tmpClassCode = CLASS_INFO.SWORDMAN;
                 }
-                else if (clickBtn.Tag.Equals(StringEnum.GetStringValue(CLASS_INFO.RkW)))
+                else if (clickBtn.Tag.Equals(StringEnum.GetStringValue(CLASS_INFO.TAEKWON)))
                 {
-                    tmpClassCode = CLASS_INFO.RkW;
+                    tmpClassCode = CLASS_INFO.TAEKWON;
                 }
-                else if (clickBtn.Tag.Equals(StringEnum.GetStringValue(CLASS_INFO.Acw)))
+                else if (clickBtn.Tag.Equals(StringEnum.GetStringValue(CLASS_INFO.THIEF)))
                 {
-                    tmpClassCode = CLASS_INFO.Acw;
+                    tmpClassCode = CLASS_INFO.THIEF;
                 }
-                else if (clickBtn.Tag.Equals(StringEnum.GetStringValue(CLASS_INFO.Maw)))
+                else if (clickBtn.Tag.Equals(StringEnum.GetStringValue(CLASS_INFO.ALCHEMIST)))
                 {
-                    tmpClassCode = CLASS_INFO.Maw;
+                    tmpClassCode = CLASS_INFO.ALCHEMIST;
                 }
-                else if (clickBtn.Tag.Equals(StringEnum.GetStringValue(CLASS_INFO.Taw)))
+                else if (clickBtn.Tag.Equals(StringEnum.GetStringValue(CLASS_INFO.ASSASSIN)))
                 {
-                    tmpClassCode = CLASS_INFO.Taw;
+                    tmpClassCode = CLASS_INFO.ASSASSIN;
                 }
-                else if (clickBtn.Tag.Equals(StringEnum.GetStringValue(CLASS_INFO.Mew)))
+                else if (clickBtn.Tag.Equals(StringEnum.GetStringValue(CLASS_INFO.BARD)))
                 {
-                    tmpClassCode = CLASS_INFO.Mew;
+                    tmpClassCode = CLASS_INFO.BARD;
                 }
-                else if (clickBtn.Tag.Equals(StringEnum.GetStringValue(CLASS_INFO.Thw)))
+                else if (clickBtn.Tag.Equals(StringEnum.GetStringValue(CLASS_INFO.BLACKSMITH)))
                 {
-                    tmpClassCode = CLASS_INFO.Thw;
+                    tmpClassCode = CLASS_INFO.BLACKSMITH;
                 }
-                else if (clickBtn.Tag.Equals(StringEnum.GetStringValue(CLASS_INFO.Bow)))
+                else if (clickBtn.Tag.Equals(StringEnum.GetStringValue(CLASS_INFO.CRUSADER)))
                 {
-                    tmpClassCode = CLASS_INFO.Bow;
+                    tmpClassCode = CLASS_INFO.CRUSADER;
                 }
-                else if (clickBtn.Tag.Equals(StringEnum.GetStringValue(CLASS_INFO.Cow)))
+                else if (clickBtn.Tag.Equals(StringEnum.GetStringValue(CLASS_INFO.DANCER)))
                 {
-                    tmpClassCode = CLASS_INFO.Cow;
+                    tmpClassCode = CLASS_INFO.DANCER;
                 }
-                else if (clickBtn.Tag.Equals(StringEnum.GetStringValue(CLASS_INFO.Ncw)))
+                else if (clickBtn.Tag.Equals(StringEnum.GetStringValue(CLASS_INFO.HUNTER)))
                 {
-                    tmpClassCode = CLASS_INFO.Ncw;
+                    tmpClassCode = CLASS_INFO.HUNTER;
                 }
-                else if (clickBtn.Tag.Equals(StringEnum.GetStringValue(CLASS_INFO.Swm)))
+                else if (clickBtn.Tag.Equals(StringEnum.GetStringValue(CLASS_INFO.KNIGHT)))
                 {
-                    tmpClassCode = CLASS_INFO.Swm;
+                    tmpClassCode = CLASS_INFO.KNIGHT;
                 }
-                else if (clickBtn.Tag.Equals(StringEnum.GetStringValue(CLASS_INFO.Mam)))
+                else if (clickBtn.Tag.Equals(StringEnum.GetStringValue(CLASS_INFO.MONK)))
                 {
-                    tmpClassCode = CLASS_INFO.Mam;
+                    tmpClassCode = CLASS_INFO.MONK;
                 }
-                else if (clickBtn.Tag.Equals(StringEnum.GetStringValue(CLASS_INFO.Tam)))
+                else if (clickBtn.Tag.Equals(StringEnum.GetStringValue(CLASS_INFO.PRIEST)))
                 {
-                    tmpClassCode = CLASS_INFO.Tam;
+                    tmpClassCode = CLASS_INFO.PRIEST;
                 }
-                else if (clickBtn.Tag.Equals(StringEnum.GetStringValue(CLASS_INFO.Atm)))
+                else if (clickBtn.Tag.Equals(StringEnum.GetStringValue(CLASS_INFO.ROGUE)))
                 {
-                    tmpClassCode = CLASS_INFO.Atm;
+                    tmpClassCode = CLASS_INFO.ROGUE;
                 }
-                else if (clickBtn.Tag.Equals(StringEnum.GetStringValue(CLASS_INFO.Tom)))
+                else if (clickBtn.Tag.Equals(StringEnum.GetStringValue(CLASS_INFO.SAGE)))
                 {
-                    tmpClassCode = CLASS_INFO.Tom;
+                    tmpClassCode = CLASS_INFO.SAGE;
                 }
-                else if (clickBtn.Tag.Equals(StringEnum.GetStringValue(CLASS_INFO.LkM)))
+                else if (clickBtn.Tag.Equals(StringEnum.GetStringValue(CLASS_INFO.SOUL_LINKER)))
                 {
-                    tmpClassCode = CLASS_INFO.LkM;
+                    tmpClassCode = CLASS_INFO.SOUL_LINKER;
                 }
-                else if (clickBtn.Tag.Equals(StringEnum.GetStringValue(CLASS_INFO.Acm)))
+                else if (clickBtn.Tag.Equals(StringEnum.GetStringValue(CLASS_INFO.SUPER_NOVICE)))
                 {
-                    tmpClassCode = CLASS_INFO.Acm;
+                    tmpClassCode = CLASS_INFO.SUPER_NOVICE;
                 }
-                else if (clickBtn.Tag.Equals(StringEnum.GetStringValue(CLASS_INFO.RkM)))
+                else if (clickBtn.Tag.Equals(StringEnum.GetStringValue(CLASS_INFO.STAR_GLADIATOR)))
                 {
-                    tmpClassCode = CLASS_INFO.RkM;
+                    tmpClassCode = CLASS_INFO.STAR_GLADIATOR;
                 }
-                else if (clickBtn.Tag.Equals(StringEnum.GetStringValue(CLASS_INFO.Arm)))
+                else if (clickBtn.Tag.Equals(StringEnum.GetStringValue(CLASS_INFO.WIZARD)))
                 {
-                    tmpClassCode = CLASS_INFO.Arm;
+                    tmpClassCode = CLASS_INFO.WIZARD;
                 }
-                else if (clickBtn.Tag.Equals(StringEnum.GetStringValue(CLASS_INFO.Msm)))
+                else if (clickBtn.Tag.Equals(StringEnum.GetStringValue(CLASS_INFO.ARCH_BISHOP)))
                 {
-                    tmpClassCode = CLASS_INFO.Msm;
+                    tmpClassCode = CLASS_INFO.ARCH_BISHOP;
                 }
-                else if (clickBtn.Tag.Equals(StringEnum.GetStringValue(CLASS_INFO.Cru)))
+                else if (clickBtn.Tag.Equals(StringEnum.GetStringValue(CLASS_INFO.GENETIC)))
                 {
-                    tmpClassCode = CLASS_INFO.Cru;
+                    tmpClassCode = CLASS_INFO.GENETIC;
                 }
-                else if (clickBtn.Tag.Equals(StringEnum.GetStringValue(CLASS_INFO.Mom)))
+                else if (clickBtn.Tag.Equals(StringEnum.GetStringValue(CLASS_INFO.GUILLOTINE_CROSS)))
                 {
-                    tmpClassCode = CLASS_INFO.Mom;
+                    tmpClassCode = CLASS_INFO.GUILLOTINE_CROSS;
                 }
-                else if (clickBtn.Tag.Equals(StringEnum.GetStringValue(CLASS_INFO.Cow2)))
+                else if (clickBtn.Tag.Equals(StringEnum.GetStringValue(CLASS_INFO.KAGEROU)))
                 {
-                    tmpClassCode = CLASS_INFO.Cow2;
+                    tmpClassCode = CLASS_INFO.KAGEROU;
                 }
-                else if (clickBtn.Tag.Equals(StringEnum.GetStringValue(CLASS_INFO.Ninja)))
+                else if (clickBtn.Tag.Equals(StringEnum.GetStringValue(CLASS_INFO.MINSTREL)))
                 {
-                    tmpClassCode = CLASS_INFO.Ninja;
+                    tmpClassCode = CLASS_INFO.MINSTREL;
                 }
-                else if (clickBtn.Tag.Equals(StringEnum.GetStringValue(CLASS_INFO.Msw)))
+                else if (clickBtn.Tag.Equals(StringEnum.GetStringValue(CLASS_INFO.MECHANIC)))
                 {
-                    tmpClassCode = CLASS_INFO.Msw;
+                    tmpClassCode = CLASS_INFO.MECHANIC;
                 }
-                else if (clickBtn.Tag.Equals(StringEnum.GetStringValue(CLASS_INFO.Cow3)))
+                else if (clickBtn.Tag.Equals(StringEnum.GetStringValue(CLASS_INFO.OBORO)))
                 {
-                    tmpClassCode = CLASS_INFO.Cow3;
+                    tmpClassCode = CLASS_INFO.OBORO;
                 }
-                else if (clickBtn.Tag.Equals(StringEnum.GetStringValue(CLASS_INFO.KaiSwd)))
+                else if (clickBtn.Tag.Equals(StringEnum.GetStringValue(CLASS_INFO.RANGER)))
                 {
-                    tmpClassCode = CLASS_INFO.KaiSwd;
+                    tmpClassCode = CLASS_INFO.RANGER;
                 }
-                else if (clickBtn.Tag.Equals(StringEnum.GetStringValue(CLASS_INFO.Dragon)))
+                else if (clickBtn.Tag.Equals(StringEnum.GetStringValue(CLASS_INFO.REBELLION)))
                 {
-                    tmpClassCode = CLASS_INFO.Dragon;
+                    tmpClassCode = CLASS_INFO.REBELLION;
                 }
-                else if (clickBtn.Tag.Equals(StringEnum.GetStringValue(CLASS_INFO.Rebellion)))
+                else if (clickBtn.Tag.Equals(StringEnum.GetStringValue(CLASS_INFO.ROYAL_GUARD)))
                 {
-                    tmpClassCode = CLASS_INFO.Rebellion;
+                    tmpClassCode = CLASS_INFO.ROYAL_GUARD;
                 }
-                else if (clickBtn.Tag.Equals(StringEnum.GetStringValue(CLASS_INFO.Mainframe)))
+                else if (clickBtn.Tag.Equals(StringEnum.GetStringValue(CLASS_INFO.RUNE_KNIGHT)))
                 {
-                    tmpClassCode = CLASS_INFO.Mainframe;
+                    tmpClassCode = CLASS_INFO.RUNE_KNIGHT;
                 }
-                else if (clickBtn.Tag.Equals(StringEnum.GetStringValue(CLASS_INFO.Abyss)))
+                else if (clickBtn.Tag.Equals(StringEnum.GetStringValue(CLASS_INFO.SHADOW_CHASER)))
                 {
-                    tmpClassCode = CLASS_INFO.Abyss;
+                    tmpClassCode = CLASS_INFO.SHADOW_CHASER;
                 }
-                else if (clickBtn.Tag.Equals(StringEnum.GetStringValue(CLASS_INFO.Stellar)))
+                else if (clickBtn.Tag.Equals(StringEnum.GetStringValue(CLASS_INFO.SORCERER)))
                 {
-                    tmpClassCode = CLASS_INFO.Stellar;
+                    tmpClassCode = CLASS_INFO.SORCERER;
                 }
-                else if (clickBtn.Tag.Equals(StringEnum.GetStringValue(CLASS_INFO.Summoner)))
+                else if (clickBtn.Tag.Equals(StringEnum.GetStringValue(CLASS_INFO.SOUL_REAPER)))
                 {
-                    tmpClassCode = CLASS_INFO.Summoner;
+                    tmpClassCode = CLASS_INFO.SOUL_REAPER;
                 }
-                else if (clickBtn.Tag.Equals(StringEnum.GetStringValue(CLASS_INFO.Summoner2)))
+                else if (clickBtn.Tag.Equals(StringEnum.GetStringValue(CLASS_INFO.STAR_EMPEROR)))
                 {
-                    tmpClassCode = CLASS_INFO.Summoner2;
+                    tmpClassCode = CLASS_INFO.STAR_EMPEROR;
                 }
-                else if (clickBtn.Tag.Equals(StringEnum.GetStringValue(CLASS_INFO.Gunslinger)))
+                else if (clickBtn.Tag.Equals(StringEnum.GetStringValue(CLASS_INFO.SUMMONER)))
                 {
-                    tmpClassCode = CLASS_INFO.Gunslinger;
+                    tmpClassCode = CLASS_INFO.SUMMONER;
                 }
-                else if (clickBtn.Tag.Equals(StringEnum.GetStringValue(CLASS_INFO.NW)))
+                else if (clickBtn.Tag.Equals(StringEnum.GetStringValue(CLASS_INFO.SUPER_NOVICE_EXPANDED)))
                 {
-                    tmpClassCode = CLASS_INFO.NW;
+                    tmpClassCode = CLASS_INFO.SUPER_NOVICE_EXPANDED;
                 }
-                else if (clickBtn.Tag.Equals(StringEnum.GetStringValue(CLASS_INFO.Nightmare)))
+                else if (clickBtn.Tag.Equals(StringEnum.GetStringValue(CLASS_INFO.SURA)))
                 {
-                    tmpClassCode = CLASS_INFO.Nightmare;
+                    tmpClassCode = CLASS_INFO.SURA;
                 }
-                else if (clickBtn.Tag.Equals(StringEnum.GetStringValue(CLASS_INFO.SpiritHanbok)))
+                else if (clickBtn.Tag.Equals(StringEnum.GetStringValue(CLASS_INFO.ASSASSIN_CROSS)))
                 {
-                    tmpClassCode = CLASS_INFO.SpiritHanbok;
+                    tmpClassCode = CLASS_INFO.ASSASSIN_CROSS;
                 }
-                else if (clickBtn.Tag.Equals(StringEnum.GetStringValue(CLASS_INFO.StarHanbok)))
+                else if (clickBtn.Tag.Equals(StringEnum.GetStringValue(CLASS_INFO.CHAMPION)))
                 {
-                    tmpClassCode = CLASS_INFO.StarHanbok;
+                    tmpClassCode = CLASS_INFO.CHAMPION;
                 }
-                else if (clickBtn.Tag.Equals(StringEnum.GetStringValue(CLASS_INFO.GodHanbok)))
+                else if (clickBtn.Tag.Equals(StringEnum.GetStringValue(CLASS_INFO.CREATOR)))
                 {
-                    tmpClassCode = CLASS_INFO.GodHanbok;
+                    tmpClassCode = CLASS_INFO.CREATOR;
                 }
-                else if (clickBtn.Tag.Equals(StringEnum.GetStringValue(CLASS_INFO.MiracleHanbok)))
+                else if (clickBtn.Tag.Equals(StringEnum.GetStringValue(CLASS_INFO.CLOWN)))
                 {
-                    tmpClassCode = CLASS_INFO.MiracleHanbok;
+                    tmpClassCode = CLASS_INFO.CLOWN;
                 }
-                else if (clickBtn.Tag.Equals(StringEnum.GetStringValue(CLASS_INFO.SagaHanbok)))
+                else if (clickBtn.Tag.Equals(StringEnum.GetStringValue(CLASS_INFO.GYPSY)))
                 {
-                    tmpClassCode = CLASS_INFO.SagaHanbok;
+                    tmpClassCode = CLASS_INFO.GYPSY;
                 }
-                else if (clickBtn.Tag.Equals(StringEnum.GetStringValue(CLASS_INFO.GM)))
+                else if (clickBtn.Tag.Equals(StringEnum.GetStringValue(CLASS_INFO.HIGH_PRIEST)))
                 {
-                    tmpClassCode = CLASS_INFO.GM;
+                    tmpClassCode = CLASS_INFO.HIGH_PRIEST;
                 }
-                else if (clickBtn.Tag.Equals(StringEnum.GetStringValue(CLASS_INFO.Wedding)))
+                else if (clickBtn.Tag.Equals(StringEnum.GetStringValue(CLASS_INFO.HIGH_WIZARD)))
                 {
-                    tmpClassCode = CLASS_INFO.Wedding;
+                    tmpClassCode = CLASS_INFO.HIGH_WIZARD;
                 }
-                else if (clickBtn.Tag.Equals(StringEnum.GetStringValue(CLASS_INFO.Baby)))
+                else if (clickBtn.Tag.Equals(StringEnum.GetStringValue(CLASS_INFO.LORD_KNIGHT)))
                 {
-                    tmpClassCode = CLASS_INFO.Baby;
+                    tmpClassCode = CLASS_INFO.LORD_KNIGHT;
                 }
-                else if (clickBtn.Tag.Equals(StringEnum.GetStringValue(CLASS_INFO.SpiritHanbok2)))
+                else if (clickBtn.Tag.Equals(StringEnum.GetStringValue(CLASS_INFO.PALADIN)))
                 {
-                    tmpClassCode = CLASS_INFO.SpiritHanbok2;
+                    tmpClassCode = CLASS_INFO.PALADIN;
                 }
-                else if (clickBtn.Tag.Equals(StringEnum.GetStringValue(CLASS_INFO.StarHanbok2)))
+                else if (clickBtn.Tag.Equals(StringEnum.GetStringValue(CLASS_INFO.PROFESSOR)))
                 {
-                    tmpClassCode = CLASS_INFO.StarHanbok2;
+                    tmpClassCode = CLASS_INFO.PROFESSOR;
                 }
-                else if (clickBtn.Tag.Equals(StringEnum.GetStringValue(CLASS_INFO.GodHanbok2)))
+                else if (clickBtn.Tag.Equals(StringEnum.GetStringValue(CLASS_INFO.SNIPER)))
                 {
-                    tmpClassCode = CLASS_INFO.GodHanbok2;
+                    tmpClassCode = CLASS_INFO.SNIPER;
                 }
-                else if (clickBtn.Tag.Equals(StringEnum.GetStringValue(CLASS_INFO.MiracleHanbok2)))
+                else if (clickBtn.Tag.Equals(StringEnum.GetStringValue(CLASS_INFO.STALKER)))
                 {
-                    tmpClassCode = CLASS_INFO.MiracleHanbok2;
+                    tmpClassCode = CLASS_INFO.STALKER;
                 }
-                else if (clickBtn.Tag.Equals(StringEnum.GetStringValue(CLASS_INFO.SagaHanbok2)))
+                else if (clickBtn.Tag.Equals(StringEnum.GetStringValue(CLASS_INFO.WHITESMITH)))
                 {
-                    tmpClassCode = CLASS_INFO.SagaHanbok2;
+                    tmpClassCode = CLASS_INFO.WHITESMITH;
                 }
-                else if (clickBtn.Tag.Equals(StringEnum.GetStringValue(CLASS_INFO.Ninja2)))
+                else if (clickBtn.Tag.Equals(StringEnum.GetStringValue(CLASS_INFO.WANDERER)))
                 {
-                    tmpClassCode = CLASS_INFO.Ninja2;
+                    tmpClassCode = CLASS_INFO.WANDERER;
                 }
-                else if (clickBtn.Tag.Equals(StringEnum.GetStringValue(CLASS_INFO.Mainframe2)))
+                else if (clickBtn.Tag.Equals(StringEnum.GetStringValue(CLASS_INFO.WARLOCK)))
                 {
-                    tmpClassCode = CLASS_INFO.Mainframe2;
+                    tmpClassCode = CLASS_INFO.WARLOCK;
                 }
                 else
                 {
                     // A non-null Tag that matches none of the string values above falls through to
                     // Gunslinger. The picker therefore always yields a class once the Tag is
                     // non-null.
-                    tmpClassCode = CLASS_INFO.Gunslinger;
+                    tmpClassCode = CLASS_INFO.GUNSLINGER;
                 }
                 // A new object is created on every click rather than the previous one being
                 // reused. The caller should read classInfo after the window closes, because it is

@@ -29,7 +29,7 @@ namespace RagDoram
         /// <summary>
         /// Shared click handler for every class button. It maps the button's Tag to a CLASS_INFO
         /// value, stores it in classInfo and closes the hosting window. Tags that match no entry
-        /// fall through to JOB_SUMMONER.
+        /// fall through to SUMMONER.
         /// </summary>
         private void button_Click(object sender, RoutedEventArgs e)
         {
@@ -44,230 +44,230 @@ namespace RagDoram
 
                 // This starting value is always overwritten, because every path through the chain
                 // below assigns classValue, including the final else.
-                GlobalRagInfo.CLASS_INFO classValue = GlobalRagInfo.CLASS_INFO.JOB_NOVICE;
+                GlobalRagInfo.CLASS_INFO classValue = GlobalRagInfo.CLASS_INFO.NOVICE;
 
                 // Each Tag is compared with object.Equals against the string from GetStringValue,
                 // so a match needs a Tag that is a string with exactly the same text and casing.
                 // The first match in this chain wins, so if two entries ever returned the same
                 // string, the earlier one would be chosen.
-                if (button.Tag.Equals(CLASS_INFO.JOB_NOVICE.GetStringValue()))
-                    classValue = CLASS_INFO.JOB_NOVICE;
+                if (button.Tag.Equals(CLASS_INFO.NOVICE.GetStringValue()))
+                    classValue = CLASS_INFO.NOVICE;
 
-                else if (button.Tag.Equals(CLASS_INFO.JOB_ACOLYTE.GetStringValue()))
-                    classValue = CLASS_INFO.JOB_ACOLYTE;
+                else if (button.Tag.Equals(CLASS_INFO.ACOLYTE.GetStringValue()))
+                    classValue = CLASS_INFO.ACOLYTE;
 
-                else if (button.Tag.Equals(CLASS_INFO.JOB_ARCHER.GetStringValue()))
-                    classValue = CLASS_INFO.JOB_ARCHER;
+                else if (button.Tag.Equals(CLASS_INFO.ARCHER.GetStringValue()))
+                    classValue = CLASS_INFO.ARCHER;
 
-                else if (button.Tag.Equals(CLASS_INFO.JOB_GUNSLINGER.GetStringValue()))
-                    classValue = CLASS_INFO.JOB_GUNSLINGER;
+                else if (button.Tag.Equals(CLASS_INFO.GUNSLINGER.GetStringValue()))
+                    classValue = CLASS_INFO.GUNSLINGER;
 
-                else if (button.Tag.Equals(CLASS_INFO.JOB_MAGE.GetStringValue()))
-                    classValue = CLASS_INFO.JOB_MAGE;
+                else if (button.Tag.Equals(CLASS_INFO.MAGICIAN.GetStringValue()))
+                    classValue = CLASS_INFO.MAGICIAN;
 
-                else if (button.Tag.Equals(CLASS_INFO.JOB_MERCHANT.GetStringValue()))
-                    classValue = CLASS_INFO.JOB_MERCHANT;
+                else if (button.Tag.Equals(CLASS_INFO.MERCHANT.GetStringValue()))
+                    classValue = CLASS_INFO.MERCHANT;
 
-                else if (button.Tag.Equals(CLASS_INFO.JOB_NINJA.GetStringValue()))
-                    classValue = CLASS_INFO.JOB_NINJA;
+                else if (button.Tag.Equals(CLASS_INFO.NINJA.GetStringValue()))
+                    classValue = CLASS_INFO.NINJA;
 
-                else if (button.Tag.Equals(CLASS_INFO.JOB_SWORDMAN.GetStringValue()))
-                    classValue = CLASS_INFO.JOB_SWORDMAN;
+                else if (button.Tag.Equals(CLASS_INFO.SWORDMAN.GetStringValue()))
+                    classValue = CLASS_INFO.SWORDMAN;
 
-                else if (button.Tag.Equals(CLASS_INFO.JOB_TAEKWON.GetStringValue()))
-                    classValue = CLASS_INFO.JOB_TAEKWON;
+                else if (button.Tag.Equals(CLASS_INFO.TAEKWON.GetStringValue()))
+                    classValue = CLASS_INFO.TAEKWON;
 
-                else if (button.Tag.Equals(CLASS_INFO.JOB_THIEF.GetStringValue()))
-                    classValue = CLASS_INFO.JOB_THIEF;
+                else if (button.Tag.Equals(CLASS_INFO.THIEF.GetStringValue()))
+                    classValue = CLASS_INFO.THIEF;
 
-                else if (button.Tag.Equals(CLASS_INFO.JOB_ALCHEMIST.GetStringValue()))
-                    classValue = CLASS_INFO.JOB_ALCHEMIST;
+                else if (button.Tag.Equals(CLASS_INFO.ALCHEMIST.GetStringValue()))
+                    classValue = CLASS_INFO.ALCHEMIST;
 
-                else if (button.Tag.Equals(CLASS_INFO.JOB_ASSASSIN.GetStringValue()))
-                    classValue = CLASS_INFO.JOB_ASSASSIN;
+                else if (button.Tag.Equals(CLASS_INFO.ASSASSIN.GetStringValue()))
+                    classValue = CLASS_INFO.ASSASSIN;
 
-                else if (button.Tag.Equals(CLASS_INFO.JOB_BARD.GetStringValue()))
-                    classValue = CLASS_INFO.JOB_BARD;
+                else if (button.Tag.Equals(CLASS_INFO.BARD.GetStringValue()))
+                    classValue = CLASS_INFO.BARD;
 
-                else if (button.Tag.Equals(CLASS_INFO.JOB_BLACKSMITH.GetStringValue()))
-                    classValue = CLASS_INFO.JOB_BLACKSMITH;
+                else if (button.Tag.Equals(CLASS_INFO.BLACKSMITH.GetStringValue()))
+                    classValue = CLASS_INFO.BLACKSMITH;
 
-                else if (button.Tag.Equals(CLASS_INFO.JOB_CRUSADER.GetStringValue()))
-                    classValue = CLASS_INFO.JOB_CRUSADER;
+                else if (button.Tag.Equals(CLASS_INFO.CRUSADER.GetStringValue()))
+                    classValue = CLASS_INFO.CRUSADER;
 
-                else if (button.Tag.Equals(CLASS_INFO.JOB_DANCER.GetStringValue()))
-                    classValue = CLASS_INFO.JOB_DANCER;
+                else if (button.Tag.Equals(CLASS_INFO.DANCER.GetStringValue()))
+                    classValue = CLASS_INFO.DANCER;
 
-                else if (button.Tag.Equals(CLASS_INFO.JOB_HUNTER.GetStringValue()))
-                    classValue = CLASS_INFO.JOB_HUNTER;
+                else if (button.Tag.Equals(CLASS_INFO.HUNTER.GetStringValue()))
+                    classValue = CLASS_INFO.HUNTER;
 
-                else if (button.Tag.Equals(CLASS_INFO.JOB_KNIGHT.GetStringValue()))
-                    classValue = CLASS_INFO.JOB_KNIGHT;
+                else if (button.Tag.Equals(CLASS_INFO.KNIGHT.GetStringValue()))
+                    classValue = CLASS_INFO.KNIGHT;
 
-                else if (button.Tag.Equals(CLASS_INFO.JOB_MONK.GetStringValue()))
-                    classValue = CLASS_INFO.JOB_MONK;
+                else if (button.Tag.Equals(CLASS_INFO.MONK.GetStringValue()))
+                    classValue = CLASS_INFO.MONK;
 
-                else if (button.Tag.Equals(CLASS_INFO.JOB_PRIEST.GetStringValue()))
-                    classValue = CLASS_INFO.JOB_PRIEST;
+                else if (button.Tag.Equals(CLASS_INFO.PRIEST.GetStringValue()))
+                    classValue = CLASS_INFO.PRIEST;
 
-                else if (button.Tag.Equals(CLASS_INFO.JOB_ROGUE.GetStringValue()))
-                    classValue = CLASS_INFO.JOB_ROGUE;
+                else if (button.Tag.Equals(CLASS_INFO.ROGUE.GetStringValue()))
+                    classValue = CLASS_INFO.ROGUE;
 
-                else if (button.Tag.Equals(CLASS_INFO.JOB_SAGE.GetStringValue()))
-                    classValue = CLASS_INFO.JOB_SAGE;
+                else if (button.Tag.Equals(CLASS_INFO.SAGE.GetStringValue()))
+                    classValue = CLASS_INFO.SAGE;
 
-                else if (button.Tag.Equals(CLASS_INFO.JOB_SOUL_LINKER.GetStringValue()))
-                    classValue = CLASS_INFO.JOB_SOUL_LINKER;
+                else if (button.Tag.Equals(CLASS_INFO.SOUL_LINKER.GetStringValue()))
+                    classValue = CLASS_INFO.SOUL_LINKER;
 
-                else if (button.Tag.Equals(CLASS_INFO.JOB_SUPER_NOVICE.GetStringValue()))
-                    classValue = CLASS_INFO.JOB_SUPER_NOVICE;
+                else if (button.Tag.Equals(CLASS_INFO.SUPER_NOVICE.GetStringValue()))
+                    classValue = CLASS_INFO.SUPER_NOVICE;
 
-                else if (button.Tag.Equals(CLASS_INFO.JOB_STAR_GLADIATOR.GetStringValue()))
-                    classValue = CLASS_INFO.JOB_STAR_GLADIATOR;
+                else if (button.Tag.Equals(CLASS_INFO.STAR_GLADIATOR.GetStringValue()))
+                    classValue = CLASS_INFO.STAR_GLADIATOR;
 
-                else if (button.Tag.Equals(CLASS_INFO.JOB_WIZARD.GetStringValue()))
-                    classValue = CLASS_INFO.JOB_WIZARD;
+                else if (button.Tag.Equals(CLASS_INFO.WIZARD.GetStringValue()))
+                    classValue = CLASS_INFO.WIZARD;
 
-                else if (button.Tag.Equals(CLASS_INFO.JOB_ARCH_BISHOP.GetStringValue()))
-                    classValue = CLASS_INFO.JOB_ARCH_BISHOP;
+                else if (button.Tag.Equals(CLASS_INFO.ARCH_BISHOP.GetStringValue()))
+                    classValue = CLASS_INFO.ARCH_BISHOP;
 
-                else if (button.Tag.Equals(CLASS_INFO.JOB_GENETIC.GetStringValue()))
-                    classValue = CLASS_INFO.JOB_GENETIC;
+                else if (button.Tag.Equals(CLASS_INFO.GENETIC.GetStringValue()))
+                    classValue = CLASS_INFO.GENETIC;
 
-                else if (button.Tag.Equals(CLASS_INFO.JOB_GUILLOTINE_CROSS.GetStringValue()))
-                    classValue = CLASS_INFO.JOB_GUILLOTINE_CROSS;
+                else if (button.Tag.Equals(CLASS_INFO.GUILLOTINE_CROSS.GetStringValue()))
+                    classValue = CLASS_INFO.GUILLOTINE_CROSS;
 
-                else if (button.Tag.Equals(CLASS_INFO.JOB_KAGEROU.GetStringValue()))
-                    classValue = CLASS_INFO.JOB_KAGEROU;
+                else if (button.Tag.Equals(CLASS_INFO.KAGEROU.GetStringValue()))
+                    classValue = CLASS_INFO.KAGEROU;
 
-                else if (button.Tag.Equals(CLASS_INFO.JOB_MINSTREL.GetStringValue()))
-                    classValue = CLASS_INFO.JOB_MINSTREL;
+                else if (button.Tag.Equals(CLASS_INFO.MINSTREL.GetStringValue()))
+                    classValue = CLASS_INFO.MINSTREL;
 
-                else if (button.Tag.Equals(CLASS_INFO.JOB_MECHANIC.GetStringValue()))
-                    classValue = CLASS_INFO.JOB_MECHANIC;
+                else if (button.Tag.Equals(CLASS_INFO.MECHANIC.GetStringValue()))
+                    classValue = CLASS_INFO.MECHANIC;
 
-                else if (button.Tag.Equals(CLASS_INFO.JOB_OBORO.GetStringValue()))
-                    classValue = CLASS_INFO.JOB_OBORO;
+                else if (button.Tag.Equals(CLASS_INFO.OBORO.GetStringValue()))
+                    classValue = CLASS_INFO.OBORO;
 
-                else if (button.Tag.Equals(CLASS_INFO.JOB_RANGER.GetStringValue()))
-                    classValue = CLASS_INFO.JOB_RANGER;
+                else if (button.Tag.Equals(CLASS_INFO.RANGER.GetStringValue()))
+                    classValue = CLASS_INFO.RANGER;
 
-                else if (button.Tag.Equals(CLASS_INFO.JOB_REBELLION.GetStringValue()))
-                    classValue = CLASS_INFO.JOB_REBELLION;
+                else if (button.Tag.Equals(CLASS_INFO.REBELLION.GetStringValue()))
+                    classValue = CLASS_INFO.REBELLION;
 
-                else if (button.Tag.Equals(CLASS_INFO.JOB_ROYAL_GUARD.GetStringValue()))
-                    classValue = CLASS_INFO.JOB_ROYAL_GUARD;
+                else if (button.Tag.Equals(CLASS_INFO.ROYAL_GUARD.GetStringValue()))
+                    classValue = CLASS_INFO.ROYAL_GUARD;
 
-                else if (button.Tag.Equals(CLASS_INFO.JOB_RUNE_KNIGHT.GetStringValue()))
-                    classValue = CLASS_INFO.JOB_RUNE_KNIGHT;
+                else if (button.Tag.Equals(CLASS_INFO.RUNE_KNIGHT.GetStringValue()))
+                    classValue = CLASS_INFO.RUNE_KNIGHT;
 
-                else if (button.Tag.Equals(CLASS_INFO.JOB_SHADOW_CHASER.GetStringValue()))
-                    classValue = CLASS_INFO.JOB_SHADOW_CHASER;
+                else if (button.Tag.Equals(CLASS_INFO.SHADOW_CHASER.GetStringValue()))
+                    classValue = CLASS_INFO.SHADOW_CHASER;
 
-                else if (button.Tag.Equals(CLASS_INFO.JOB_SORCERER.GetStringValue()))
-                    classValue = CLASS_INFO.JOB_SORCERER;
+                else if (button.Tag.Equals(CLASS_INFO.SORCERER.GetStringValue()))
+                    classValue = CLASS_INFO.SORCERER;
 
-                else if (button.Tag.Equals(CLASS_INFO.JOB_SOUL_REAPER.GetStringValue()))
-                    classValue = CLASS_INFO.JOB_SOUL_REAPER;
+                else if (button.Tag.Equals(CLASS_INFO.SOUL_REAPER.GetStringValue()))
+                    classValue = CLASS_INFO.SOUL_REAPER;
 
-                else if (button.Tag.Equals(CLASS_INFO.JOB_STAR_EMPEROR.GetStringValue()))
-                    classValue = CLASS_INFO.JOB_STAR_EMPEROR;
+                else if (button.Tag.Equals(CLASS_INFO.STAR_EMPEROR.GetStringValue()))
+                    classValue = CLASS_INFO.STAR_EMPEROR;
 
-                else if (button.Tag.Equals(CLASS_INFO.JOB_SUMMONER.GetStringValue()))
-                    classValue = CLASS_INFO.JOB_SUMMONER;
+                else if (button.Tag.Equals(CLASS_INFO.SUMMONER.GetStringValue()))
+                    classValue = CLASS_INFO.SUMMONER;
 
-                else if (button.Tag.Equals(CLASS_INFO.JOB_SUPER_NOVICE_E.GetStringValue()))
-                    classValue = CLASS_INFO.JOB_SUPER_NOVICE_E;
+                else if (button.Tag.Equals(CLASS_INFO.SUPER_NOVICE_EXPANDED.GetStringValue()))
+                    classValue = CLASS_INFO.SUPER_NOVICE_EXPANDED;
 
-                else if (button.Tag.Equals(CLASS_INFO.JOB_SURA.GetStringValue()))
-                    classValue = CLASS_INFO.JOB_SURA;
+                else if (button.Tag.Equals(CLASS_INFO.SURA.GetStringValue()))
+                    classValue = CLASS_INFO.SURA;
 
-                else if (button.Tag.Equals(CLASS_INFO.JOB_ASSASSIN_CROSS.GetStringValue()))
-                    classValue = CLASS_INFO.JOB_ASSASSIN_CROSS;
+                else if (button.Tag.Equals(CLASS_INFO.ASSASSIN_CROSS.GetStringValue()))
+                    classValue = CLASS_INFO.ASSASSIN_CROSS;
 
-                else if (button.Tag.Equals(CLASS_INFO.JOB_CHAMPION.GetStringValue()))
-                    classValue = CLASS_INFO.JOB_CHAMPION;
+                else if (button.Tag.Equals(CLASS_INFO.CHAMPION.GetStringValue()))
+                    classValue = CLASS_INFO.CHAMPION;
 
-                else if (button.Tag.Equals(CLASS_INFO.JOB_CREATOR.GetStringValue()))
-                    classValue = CLASS_INFO.JOB_CREATOR;
+                else if (button.Tag.Equals(CLASS_INFO.CREATOR.GetStringValue()))
+                    classValue = CLASS_INFO.CREATOR;
 
-                else if (button.Tag.Equals(CLASS_INFO.JOB_CLOWN.GetStringValue()))
-                    classValue = CLASS_INFO.JOB_CLOWN;
+                else if (button.Tag.Equals(CLASS_INFO.CLOWN.GetStringValue()))
+                    classValue = CLASS_INFO.CLOWN;
 
-                else if (button.Tag.Equals(CLASS_INFO.JOB_GYPSY.GetStringValue()))
-                    classValue = CLASS_INFO.JOB_GYPSY;
+                else if (button.Tag.Equals(CLASS_INFO.GYPSY.GetStringValue()))
+                    classValue = CLASS_INFO.GYPSY;
 
-                else if (button.Tag.Equals(CLASS_INFO.JOB_HIGH_PRIEST.GetStringValue()))
-                    classValue = CLASS_INFO.JOB_HIGH_PRIEST;
+                else if (button.Tag.Equals(CLASS_INFO.HIGH_PRIEST.GetStringValue()))
+                    classValue = CLASS_INFO.HIGH_PRIEST;
 
-                else if (button.Tag.Equals(CLASS_INFO.JOB_HIGH_WIZARD.GetStringValue()))
-                    classValue = CLASS_INFO.JOB_HIGH_WIZARD;
+                else if (button.Tag.Equals(CLASS_INFO.HIGH_WIZARD.GetStringValue()))
+                    classValue = CLASS_INFO.HIGH_WIZARD;
 
-                else if (button.Tag.Equals(CLASS_INFO.JOB_LORD_KNIGHT.GetStringValue()))
-                    classValue = CLASS_INFO.JOB_LORD_KNIGHT;
+                else if (button.Tag.Equals(CLASS_INFO.LORD_KNIGHT.GetStringValue()))
+                    classValue = CLASS_INFO.LORD_KNIGHT;
 
-                else if (button.Tag.Equals(CLASS_INFO.JOB_PALADIN.GetStringValue()))
-                    classValue = CLASS_INFO.JOB_PALADIN;
+                else if (button.Tag.Equals(CLASS_INFO.PALADIN.GetStringValue()))
+                    classValue = CLASS_INFO.PALADIN;
 
-                else if (button.Tag.Equals(CLASS_INFO.JOB_PROFESSOR.GetStringValue()))
-                    classValue = CLASS_INFO.JOB_PROFESSOR;
+                else if (button.Tag.Equals(CLASS_INFO.PROFESSOR.GetStringValue()))
+                    classValue = CLASS_INFO.PROFESSOR;
 
-                else if (button.Tag.Equals(CLASS_INFO.JOB_SNIPER.GetStringValue()))
-                    classValue = CLASS_INFO.JOB_SNIPER;
+                else if (button.Tag.Equals(CLASS_INFO.SNIPER.GetStringValue()))
+                    classValue = CLASS_INFO.SNIPER;
 
-                else if (button.Tag.Equals(CLASS_INFO.JOB_STALKER.GetStringValue()))
-                    classValue = CLASS_INFO.JOB_STALKER;
+                else if (button.Tag.Equals(CLASS_INFO.STALKER.GetStringValue()))
+                    classValue = CLASS_INFO.STALKER;
 
-                else if (button.Tag.Equals(CLASS_INFO.JOB_WHITESMITH.GetStringValue()))
-                    classValue = CLASS_INFO.JOB_WHITESMITH;
+                else if (button.Tag.Equals(CLASS_INFO.WHITESMITH.GetStringValue()))
+                    classValue = CLASS_INFO.WHITESMITH;
 
-                else if (button.Tag.Equals(CLASS_INFO.JOB_WANDERER.GetStringValue()))
-                    classValue = CLASS_INFO.JOB_WANDERER;
+                else if (button.Tag.Equals(CLASS_INFO.WANDERER.GetStringValue()))
+                    classValue = CLASS_INFO.WANDERER;
 
-                else if (button.Tag.Equals(CLASS_INFO.JOB_WARLOCK.GetStringValue()))
-                    classValue = CLASS_INFO.JOB_WARLOCK;
+                else if (button.Tag.Equals(CLASS_INFO.WARLOCK.GetStringValue()))
+                    classValue = CLASS_INFO.WARLOCK;
 
-                else if (button.Tag.Equals(CLASS_INFO.JOB_ABYSS_CHASER.GetStringValue()))
-                    classValue = CLASS_INFO.JOB_ABYSS_CHASER;
+                else if (button.Tag.Equals(CLASS_INFO.ABYSS_CHASER.GetStringValue()))
+                    classValue = CLASS_INFO.ABYSS_CHASER;
 
-                else if (button.Tag.Equals(CLASS_INFO.JOB_ARCH_MAGE.GetStringValue()))
-                    classValue = CLASS_INFO.JOB_ARCH_MAGE;
+                else if (button.Tag.Equals(CLASS_INFO.ARCH_MAGE.GetStringValue()))
+                    classValue = CLASS_INFO.ARCH_MAGE;
 
-                else if (button.Tag.Equals(CLASS_INFO.JOB_BIOLO.GetStringValue()))
-                    classValue = CLASS_INFO.JOB_BIOLO;
+                else if (button.Tag.Equals(CLASS_INFO.BIOLO.GetStringValue()))
+                    classValue = CLASS_INFO.BIOLO;
 
-                else if (button.Tag.Equals(CLASS_INFO.JOB_Cardinal.GetStringValue()))
-                    classValue = CLASS_INFO.JOB_Cardinal;
+                else if (button.Tag.Equals(CLASS_INFO.CARDINAL.GetStringValue()))
+                    classValue = CLASS_INFO.CARDINAL;
 
-                else if (button.Tag.Equals(CLASS_INFO.JOB_DRAGON_KNIGHT.GetStringValue()))
-                    classValue = CLASS_INFO.JOB_DRAGON_KNIGHT;
+                else if (button.Tag.Equals(CLASS_INFO.DRAGON_KNIGHT.GetStringValue()))
+                    classValue = CLASS_INFO.DRAGON_KNIGHT;
 
-                else if (button.Tag.Equals(CLASS_INFO.JOB_ELEMENTAL_MASTER.GetStringValue()))
-                    classValue = CLASS_INFO.JOB_ELEMENTAL_MASTER;
+                else if (button.Tag.Equals(CLASS_INFO.ELEMENTAL_MASTER.GetStringValue()))
+                    classValue = CLASS_INFO.ELEMENTAL_MASTER;
 
-                else if (button.Tag.Equals(CLASS_INFO.JOB_ImperialGuard.GetStringValue()))
-                    classValue = CLASS_INFO.JOB_ImperialGuard;
+                else if (button.Tag.Equals(CLASS_INFO.IMPERIAL_GUARD.GetStringValue()))
+                    classValue = CLASS_INFO.IMPERIAL_GUARD;
 
-                else if (button.Tag.Equals(CLASS_INFO.JOB_INQUISITOR.GetStringValue()))
-                    classValue = CLASS_INFO.JOB_INQUISITOR;
+                else if (button.Tag.Equals(CLASS_INFO.INQUISITOR.GetStringValue()))
+                    classValue = CLASS_INFO.INQUISITOR;
 
-                else if (button.Tag.Equals(CLASS_INFO.JOB_MEISTER.GetStringValue()))
-                    classValue = CLASS_INFO.JOB_MEISTER;
+                else if (button.Tag.Equals(CLASS_INFO.MEISTER.GetStringValue()))
+                    classValue = CLASS_INFO.MEISTER;
 
-                else if (button.Tag.Equals(CLASS_INFO.JOB_SHADOW_CROSS.GetStringValue()))
-                    classValue = CLASS_INFO.JOB_SHADOW_CROSS;
+                else if (button.Tag.Equals(CLASS_INFO.SHADOW_CROSS.GetStringValue()))
+                    classValue = CLASS_INFO.SHADOW_CROSS;
 
-                else if (button.Tag.Equals(CLASS_INFO.JOB_TROUBADOUR.GetStringValue()))
-                    classValue = CLASS_INFO.JOB_TROUBADOUR;
+                else if (button.Tag.Equals(CLASS_INFO.TROUBADOUR.GetStringValue()))
+                    classValue = CLASS_INFO.TROUBADOUR;
 
-                else if (button.Tag.Equals(CLASS_INFO.JOB_TROUVERE.GetStringValue()))
-                    classValue = CLASS_INFO.JOB_TROUVERE;
+                else if (button.Tag.Equals(CLASS_INFO.TROUVERE.GetStringValue()))
+                    classValue = CLASS_INFO.TROUVERE;
 
-                else if (button.Tag.Equals(CLASS_INFO.JOB_Windhawk.GetStringValue()))
-                    classValue = CLASS_INFO.JOB_Windhawk;
+                else if (button.Tag.Equals(CLASS_INFO.WINDHAWK.GetStringValue()))
+                    classValue = CLASS_INFO.WINDHAWK;
 
                 else
-                    classValue = CLASS_INFO.JOB_SUMMONER;
+                    classValue = CLASS_INFO.SUMMONER;
 
                 // A fresh RagClassInformation is built on every click rather than updating an
                 // existing one. It is assigned before the window closes so that code reading

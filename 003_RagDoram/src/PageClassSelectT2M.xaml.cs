@@ -1,6 +1,7 @@
 using System;
 using System.Windows;
 using System.Windows.Controls;
+using GlobalRagInfo;
 
 namespace RagDoram
 {
@@ -61,8 +62,8 @@ namespace RagDoram
                     selectCharacter = GlobalRagInfo.CLASS_INFO.ACOLYTE;
                 else if (btnSelected.Tag.Equals(GlobalRagInfo.CLASS_INFO.ARCHER.GetStringValue()))
                     selectCharacter = GlobalRagInfo.CLASS_INFO.ARCHER;
-                else if (btnSelected.Tag.Equals(GlobalRagInfo.CLASS_INFO.GUNS_LINGER.GetStringValue()))
-                    selectCharacter = GlobalRagInfo.CLASS_INFO.GUNS_LINGER;
+                else if (btnSelected.Tag.Equals(GlobalRagInfo.CLASS_INFO.GUNSLINGER.GetStringValue()))
+                    selectCharacter = GlobalRagInfo.CLASS_INFO.GUNSLINGER;
                 else if (btnSelected.Tag.Equals(GlobalRagInfo.CLASS_INFO.MAGICIAN.GetStringValue()))
                     selectCharacter = GlobalRagInfo.CLASS_INFO.MAGICIAN;
                 else if (btnSelected.Tag.Equals(GlobalRagInfo.CLASS_INFO.MERCHANT.GetStringValue()))
@@ -111,14 +112,14 @@ namespace RagDoram
 
                 else if (btnSelected.Tag.Equals(GlobalRagInfo.CLASS_INFO.ARCH_BISHOP.GetStringValue()))
                     selectCharacter = GlobalRagInfo.CLASS_INFO.ARCH_BISHOP;
-                else if (btnSelected.Tag.Equals(GlobalRagInfo.CLASS_INFO.GENETICIST.GetStringValue()))
-                    selectCharacter = GlobalRagInfo.CLASS_INFO.GENETICIST;
+                else if (btnSelected.Tag.Equals(GlobalRagInfo.CLASS_INFO.GENETIC.GetStringValue()))
+                    selectCharacter = GlobalRagInfo.CLASS_INFO.GENETIC;
                 else if (btnSelected.Tag.Equals(GlobalRagInfo.CLASS_INFO.GUILLOTINE_CROSS.GetStringValue()))
                     selectCharacter = GlobalRagInfo.CLASS_INFO.GUILLOTINE_CROSS;
                 else if (btnSelected.Tag.Equals(GlobalRagInfo.CLASS_INFO.KAGEROU.GetStringValue()))
                     selectCharacter = GlobalRagInfo.CLASS_INFO.KAGEROU;
-                else if (btnSelected.Tag.Equals(GlobalRagInfo.CLASS_INFO.MAESTRO.GetStringValue()))
-                    selectCharacter = GlobalRagInfo.CLASS_INFO.MAESTRO;
+                else if (btnSelected.Tag.Equals(GlobalRagInfo.CLASS_INFO.MINSTREL.GetStringValue()))
+                    selectCharacter = GlobalRagInfo.CLASS_INFO.MINSTREL;
                 else if (btnSelected.Tag.Equals(GlobalRagInfo.CLASS_INFO.MECHANIC.GetStringValue()))
                     selectCharacter = GlobalRagInfo.CLASS_INFO.MECHANIC;
                 else if (btnSelected.Tag.Equals(GlobalRagInfo.CLASS_INFO.OBORO.GetStringValue()))
@@ -127,22 +128,22 @@ namespace RagDoram
                     selectCharacter = GlobalRagInfo.CLASS_INFO.RANGER;
                 else if (btnSelected.Tag.Equals(GlobalRagInfo.CLASS_INFO.REBELLION.GetStringValue()))
                     selectCharacter = GlobalRagInfo.CLASS_INFO.REBELLION;
-                else if (btnSelected.Tag.Equals(GlobalRagInfo.CLASS_INFO.ROYAL_GAURD.GetStringValue()))
-                    selectCharacter = GlobalRagInfo.CLASS_INFO.ROYAL_GAURD;
+                else if (btnSelected.Tag.Equals(GlobalRagInfo.CLASS_INFO.ROYAL_GUARD.GetStringValue()))
+                    selectCharacter = GlobalRagInfo.CLASS_INFO.ROYAL_GUARD;
                 else if (btnSelected.Tag.Equals(GlobalRagInfo.CLASS_INFO.RUNE_KNIGHT.GetStringValue()))
                     selectCharacter = GlobalRagInfo.CLASS_INFO.RUNE_KNIGHT;
                 else if (btnSelected.Tag.Equals(GlobalRagInfo.CLASS_INFO.SHADOW_CHASER.GetStringValue()))
                     selectCharacter = GlobalRagInfo.CLASS_INFO.SHADOW_CHASER;
                 else if (btnSelected.Tag.Equals(GlobalRagInfo.CLASS_INFO.SORCERER.GetStringValue()))
                     selectCharacter = GlobalRagInfo.CLASS_INFO.SORCERER;
-                else if (btnSelected.Tag.Equals(GlobalRagInfo.CLASS_INFO.REAPER.GetStringValue()))
-                    selectCharacter = GlobalRagInfo.CLASS_INFO.REAPER;
+                else if (btnSelected.Tag.Equals(GlobalRagInfo.CLASS_INFO.SOUL_REAPER.GetStringValue()))
+                    selectCharacter = GlobalRagInfo.CLASS_INFO.SOUL_REAPER;
                 else if (btnSelected.Tag.Equals(GlobalRagInfo.CLASS_INFO.STAR_EMPEROR.GetStringValue()))
                     selectCharacter = GlobalRagInfo.CLASS_INFO.STAR_EMPEROR;
                 else if (btnSelected.Tag.Equals(GlobalRagInfo.CLASS_INFO.SUMMONER.GetStringValue()))
                     selectCharacter = GlobalRagInfo.CLASS_INFO.SUMMONER;
-                else if (btnSelected.Tag.Equals(GlobalRagInfo.CLASS_INFO.EXPANDED_SUPER_NOVICE.GetStringValue()))
-                    selectCharacter = GlobalRagInfo.CLASS_INFO.EXPANDED_SUPER_NOVICE;
+                else if (btnSelected.Tag.Equals(GlobalRagInfo.CLASS_INFO.SUPER_NOVICE_EXPANDED.GetStringValue()))
+                    selectCharacter = GlobalRagInfo.CLASS_INFO.SUPER_NOVICE_EXPANDED;
                 else if (btnSelected.Tag.Equals(GlobalRagInfo.CLASS_INFO.SURA.GetStringValue()))
                     selectCharacter = GlobalRagInfo.CLASS_INFO.SURA;
 

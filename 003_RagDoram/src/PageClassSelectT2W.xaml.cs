@@ -27,7 +27,7 @@ namespace RagDoram
 
         /// <summary>
         /// Shared Click handler for every button in the grid. The button's Tag string is mapped to
-        /// a CLASS_INFO value; an unmatched Tag falls back to CLASS_SUMMONER. The choice is then
+        /// a CLASS_INFO value; an unmatched Tag falls back to SUMMONER. The choice is then
         /// stored and the hosting window is closed. Any exception is swallowed, so a failure leaves
         /// the page open with no visible error.
         /// </summary>
@@ -48,66 +48,66 @@ namespace RagDoram
                 // catch swallows it, no class is recorded and the window stays open. The first
                 // matching branch wins, so if two enum members share a string value, the later one
                 // is never chosen.
-                if (judgeMent.Equals(StringEnum.GetStringValue(CLASS_INFO.CLASS_NOVICE))) { newClassInfo = CLASS_INFO.CLASS_NOVICE; }
-                else if (judgeMent.Equals(StringEnum.GetStringValue(CLASS_INFO.CLASS_ACOLYTE))) { newClassInfo = CLASS_INFO.CLASS_ACOLYTE; }
-                else if (judgeMent.Equals(StringEnum.GetStringValue(CLASS_INFO.CLASS_SNIPPER))) { newClassInfo = CLASS_INFO.CLASS_SNIPPER; }
-                else if (judgeMent.Equals(StringEnum.GetStringValue(CLASS_INFO.CLASS_GUNSLINGER))) { newClassInfo = CLASS_INFO.CLASS_GUNSLINGER; }
-                else if (judgeMent.Equals(StringEnum.GetStringValue(CLASS_INFO.CLASS_MAGGICIAN))) { newClassInfo = CLASS_INFO.CLASS_MAGGICIAN; }
-                else if (judgeMent.Equals(StringEnum.GetStringValue(CLASS_INFO.CLASS_MERCHANT))) { newClassInfo = CLASS_INFO.CLASS_MERCHANT; }
-                else if (judgeMent.Equals(StringEnum.GetStringValue(CLASS_INFO.CLASS_NINJA))) { newClassInfo = CLASS_INFO.CLASS_NINJA; }
-                else if (judgeMent.Equals(StringEnum.GetStringValue(CLASS_INFO.CLASS_SWORDSMAN))) { newClassInfo = CLASS_INFO.CLASS_SWORDSMAN; }
-                else if (judgeMent.Equals(StringEnum.GetStringValue(CLASS_INFO.CLASS_TAEKWON))) { newClassInfo = CLASS_INFO.CLASS_TAEKWON; }
-                else if (judgeMent.Equals(StringEnum.GetStringValue(CLASS_INFO.CLASS_THIEF))) { newClassInfo = CLASS_INFO.CLASS_THIEF; }
-                else if (judgeMent.Equals(StringEnum.GetStringValue(CLASS_INFO.CLASS_ALCHEMIST))) { newClassInfo = CLASS_INFO.CLASS_ALCHEMIST; }
-                else if (judgeMent.Equals(StringEnum.GetStringValue(CLASS_INFO.CLASS_ASSASSIN))) { newClassInfo = CLASS_INFO.CLASS_ASSASSIN; }
-                else if (judgeMent.Equals(StringEnum.GetStringValue(CLASS_INFO.CLASS_BARD))) { newClassInfo = CLASS_INFO.CLASS_BARD; }
-                else if (judgeMent.Equals(StringEnum.GetStringValue(CLASS_INFO.CLASS_BLACKSMITH))) { newClassInfo = CLASS_INFO.CLASS_BLACKSMITH; }
-                else if (judgeMent.Equals(StringEnum.GetStringValue(CLASS_INFO.CLASS_CRUSADER))) { newClassInfo = CLASS_INFO.CLASS_CRUSADER; }
-                else if (judgeMent.Equals(StringEnum.GetStringValue(CLASS_INFO.CLASS_DANCER))) { newClassInfo = CLASS_INFO.CLASS_DANCER; }
-                else if (judgeMent.Equals(StringEnum.GetStringValue(CLASS_INFO.CLASS_HUNTER))) { newClassInfo = CLASS_INFO.CLASS_HUNTER; }
-                else if (judgeMent.Equals(StringEnum.GetStringValue(CLASS_INFO.CLASS_KNIGHT))) { newClassInfo = CLASS_INFO.CLASS_KNIGHT; }
-                else if (judgeMent.Equals(StringEnum.GetStringValue(CLASS_INFO.CLASS_MONK))) { newClassInfo = CLASS_INFO.CLASS_MONK; }
-                else if (judgeMent.Equals(StringEnum.GetStringValue(CLASS_INFO.CLASS_PRIEST))) { newClassInfo = CLASS_INFO.CLASS_PRIEST; }
-                else if (judgeMent.Equals(StringEnum.GetStringValue(CLASS_INFO.CLASS_ROGUE))) { newClassInfo = CLASS_INFO.CLASS_ROGUE; }
-                else if (judgeMent.Equals(StringEnum.GetStringValue(CLASS_INFO.CLASS_SAGE))) { newClassInfo = CLASS_INFO.CLASS_SAGE; }
-                else if (judgeMent.Equals(StringEnum.GetStringValue(CLASS_INFO.CLASS_SOULLINKER))) { newClassInfo = CLASS_INFO.CLASS_SOULLINKER; }
-                else if (judgeMent.Equals(StringEnum.GetStringValue(CLASS_INFO.CLASS_SUPERNOVICE))) { newClassInfo = CLASS_INFO.CLASS_SUPERNOVICE; }
-                else if (judgeMent.Equals(StringEnum.GetStringValue(CLASS_INFO.CLASS_STAR))) { newClassInfo = CLASS_INFO.CLASS_STAR; }
-                else if (judgeMent.Equals(StringEnum.GetStringValue(CLASS_INFO.CLASS_WIZARD))) { newClassInfo = CLASS_INFO.CLASS_WIZARD; }
-                else if (judgeMent.Equals(StringEnum.GetStringValue(CLASS_INFO.APP_ARCHBISHOP))) { newClassInfo = CLASS_INFO.APP_ARCHBISHOP; }
-                else if (judgeMent.Equals(StringEnum.GetStringValue(CLASS_INFO.CLASS_APP_GENETIC))) { newClassInfo = CLASS_INFO.CLASS_APP_GENETIC; }
-                else if (judgeMent.Equals(StringEnum.GetStringValue(CLASS_INFO.APP_GUILLOTINE_CROSS))) { newClassInfo = CLASS_INFO.APP_GUILLOTINE_CROSS; }
-                else if (judgeMent.Equals(StringEnum.GetStringValue(CLASS_INFO.CLASS_KAGEROU))) { newClassInfo = CLASS_INFO.CLASS_KAGEROU; }
-                else if (judgeMent.Equals(StringEnum.GetStringValue(CLASS_INFO.CLASS_APP_MINSTREL))) { newClassInfo = CLASS_INFO.CLASS_APP_MINSTREL; }
-                else if (judgeMent.Equals(StringEnum.GetStringValue(CLASS_INFO.APP_MECHANIC))) { newClassInfo = CLASS_INFO.APP_MECHANIC; }
-                else if (judgeMent.Equals(StringEnum.GetStringValue(CLASS_INFO.CLASS_OBORO))) { newClassInfo = CLASS_INFO.CLASS_OBORO; }
-                else if (judgeMent.Equals(StringEnum.GetStringValue(CLASS_INFO.CLASS_APP_RANGER))) { newClassInfo = CLASS_INFO.CLASS_APP_RANGER; }
-                else if (judgeMent.Equals(StringEnum.GetStringValue(CLASS_INFO.CLASS_REBELLION))) { newClassInfo = CLASS_INFO.CLASS_REBELLION; }
-                else if (judgeMent.Equals(StringEnum.GetStringValue(CLASS_INFO.CLASS_APP_ROYAL_GUARD))) { newClassInfo = CLASS_INFO.CLASS_APP_ROYAL_GUARD; }
-                else if (judgeMent.Equals(StringEnum.GetStringValue(CLASS_INFO.CLASS_APP_RUNE_KNIGHT))) { newClassInfo = CLASS_INFO.CLASS_APP_RUNE_KNIGHT; }
-                else if (judgeMent.Equals(StringEnum.GetStringValue(CLASS_INFO.CLASS_APP_SHADOW_CHASER))) { newClassInfo = CLASS_INFO.CLASS_APP_SHADOW_CHASER; }
-                else if (judgeMent.Equals(StringEnum.GetStringValue(CLASS_INFO.CLASS_APP_SOCERER))) { newClassInfo = CLASS_INFO.CLASS_APP_SOCERER; }
-                else if (judgeMent.Equals(StringEnum.GetStringValue(CLASS_INFO.CLASS_SOUL_REAPER))) { newClassInfo = CLASS_INFO.CLASS_SOUL_REAPER; }
-                else if (judgeMent.Equals(StringEnum.GetStringValue(CLASS_INFO.CLASS_STAR_EMPEROR))) { newClassInfo = CLASS_INFO.CLASS_STAR_EMPEROR; }
-                else if (judgeMent.Equals(StringEnum.GetStringValue(CLASS_INFO.CLASS_SUMMONER))) { newClassInfo = CLASS_INFO.CLASS_SUMMONER; }
-                else if (judgeMent.Equals(StringEnum.GetStringValue(CLASS_INFO.CLASS_APP_SUPERNOVICE2))) { newClassInfo = CLASS_INFO.CLASS_APP_SUPERNOVICE2; }
-                else if (judgeMent.Equals(StringEnum.GetStringValue(CLASS_INFO.CLASS_APP_SURA))) { newClassInfo = CLASS_INFO.CLASS_APP_SURA; }
-                else if (judgeMent.Equals(StringEnum.GetStringValue(CLASS_INFO.CLASS_ASSASSIN2))) { newClassInfo = CLASS_INFO.CLASS_ASSASSIN2; }
-                else if (judgeMent.Equals(StringEnum.GetStringValue(CLASS_INFO.CLASS_MONK2))) { newClassInfo = CLASS_INFO.CLASS_MONK2; }
-                else if (judgeMent.Equals(StringEnum.GetStringValue(CLASS_INFO.CLASS_ALCHEMIST2))) { newClassInfo = CLASS_INFO.CLASS_ALCHEMIST2; }
-                else if (judgeMent.Equals(StringEnum.GetStringValue(CLASS_INFO.CLASS_CLOWN))) { newClassInfo = CLASS_INFO.CLASS_CLOWN; }
-                else if (judgeMent.Equals(StringEnum.GetStringValue(CLASS_INFO.CLASS_GYPSY))) { newClassInfo = CLASS_INFO.CLASS_GYPSY; }
-                else if (judgeMent.Equals(StringEnum.GetStringValue(CLASS_INFO.CLASS_PRIEST2))) { newClassInfo = CLASS_INFO.CLASS_PRIEST2; }
-                else if (judgeMent.Equals(StringEnum.GetStringValue(CLASS_INFO.CLASS_WIZARD2))) { newClassInfo = CLASS_INFO.CLASS_WIZARD2; }
-                else if (judgeMent.Equals(StringEnum.GetStringValue(CLASS_INFO.CLASS_KNIGHT2))) { newClassInfo = CLASS_INFO.CLASS_KNIGHT2; }
-                else if (judgeMent.Equals(StringEnum.GetStringValue(CLASS_INFO.CLASS_CRUSADER2))) { newClassInfo = CLASS_INFO.CLASS_CRUSADER2; }
-                else if (judgeMent.Equals(StringEnum.GetStringValue(CLASS_INFO.CLASS_SAGE2))) { newClassInfo = CLASS_INFO.CLASS_SAGE2; }
-                else if (judgeMent.Equals(StringEnum.GetStringValue(CLASS_INFO.CLASS_HUNTER2))) { newClassInfo = CLASS_INFO.CLASS_HUNTER2; }
-                else if (judgeMent.Equals(StringEnum.GetStringValue(CLASS_INFO.CLASS_STALKER))) { newClassInfo = CLASS_INFO.CLASS_STALKER; }
-                else if (judgeMent.Equals(StringEnum.GetStringValue(CLASS_INFO.CLASS_BLACKSMITH2))) { newClassInfo = CLASS_INFO.CLASS_BLACKSMITH2; }
-                else if (judgeMent.Equals(StringEnum.GetStringValue(CLASS_INFO.CLASS_APP_WANDERER))) { newClassInfo = CLASS_INFO.CLASS_APP_WANDERER; }
-                else if (judgeMent.Equals(StringEnum.GetStringValue(CLASS_INFO.CLASS_APP_WARLOCK))) { newClassInfo = CLASS_INFO.CLASS_APP_WARLOCK; }
-                else                                                                                    { newClassInfo = CLASS_INFO.CLASS_SUMMONER; }
+                if (judgeMent.Equals(StringEnum.GetStringValue(CLASS_INFO.NOVICE))) { newClassInfo = CLASS_INFO.NOVICE; }
+                else if (judgeMent.Equals(StringEnum.GetStringValue(CLASS_INFO.ACOLYTE))) { newClassInfo = CLASS_INFO.ACOLYTE; }
+                else if (judgeMent.Equals(StringEnum.GetStringValue(CLASS_INFO.ARCHER))) { newClassInfo = CLASS_INFO.ARCHER; }
+                else if (judgeMent.Equals(StringEnum.GetStringValue(CLASS_INFO.GUNSLINGER))) { newClassInfo = CLASS_INFO.GUNSLINGER; }
+                else if (judgeMent.Equals(StringEnum.GetStringValue(CLASS_INFO.MAGICIAN))) { newClassInfo = CLASS_INFO.MAGICIAN; }
+                else if (judgeMent.Equals(StringEnum.GetStringValue(CLASS_INFO.MERCHANT))) { newClassInfo = CLASS_INFO.MERCHANT; }
+                else if (judgeMent.Equals(StringEnum.GetStringValue(CLASS_INFO.NINJA))) { newClassInfo = CLASS_INFO.NINJA; }
+                else if (judgeMent.Equals(StringEnum.GetStringValue(CLASS_INFO.SWORDMAN))) { newClassInfo = CLASS_INFO.SWORDMAN; }
+                else if (judgeMent.Equals(StringEnum.GetStringValue(CLASS_INFO.TAEKWON))) { newClassInfo = CLASS_INFO.TAEKWON; }
+                else if (judgeMent.Equals(StringEnum.GetStringValue(CLASS_INFO.THIEF))) { newClassInfo = CLASS_INFO.THIEF; }
+                else if (judgeMent.Equals(StringEnum.GetStringValue(CLASS_INFO.ALCHEMIST))) { newClassInfo = CLASS_INFO.ALCHEMIST; }
+                else if (judgeMent.Equals(StringEnum.GetStringValue(CLASS_INFO.ASSASSIN))) { newClassInfo = CLASS_INFO.ASSASSIN; }
+                else if (judgeMent.Equals(StringEnum.GetStringValue(CLASS_INFO.BARD))) { newClassInfo = CLASS_INFO.BARD; }
+                else if (judgeMent.Equals(StringEnum.GetStringValue(CLASS_INFO.BLACKSMITH))) { newClassInfo = CLASS_INFO.BLACKSMITH; }
+                else if (judgeMent.Equals(StringEnum.GetStringValue(CLASS_INFO.CRUSADER))) { newClassInfo = CLASS_INFO.CRUSADER; }
+                else if (judgeMent.Equals(StringEnum.GetStringValue(CLASS_INFO.DANCER))) { newClassInfo = CLASS_INFO.DANCER; }
+                else if (judgeMent.Equals(StringEnum.GetStringValue(CLASS_INFO.HUNTER))) { newClassInfo = CLASS_INFO.HUNTER; }
+                else if (judgeMent.Equals(StringEnum.GetStringValue(CLASS_INFO.KNIGHT))) { newClassInfo = CLASS_INFO.KNIGHT; }
+                else if (judgeMent.Equals(StringEnum.GetStringValue(CLASS_INFO.MONK))) { newClassInfo = CLASS_INFO.MONK; }
+                else if (judgeMent.Equals(StringEnum.GetStringValue(CLASS_INFO.PRIEST))) { newClassInfo = CLASS_INFO.PRIEST; }
+                else if (judgeMent.Equals(StringEnum.GetStringValue(CLASS_INFO.ROGUE))) { newClassInfo = CLASS_INFO.ROGUE; }
+                else if (judgeMent.Equals(StringEnum.GetStringValue(CLASS_INFO.SAGE))) { newClassInfo = CLASS_INFO.SAGE; }
+                else if (judgeMent.Equals(StringEnum.GetStringValue(CLASS_INFO.SOUL_LINKER))) { newClassInfo = CLASS_INFO.SOUL_LINKER; }
+                else if (judgeMent.Equals(StringEnum.GetStringValue(CLASS_INFO.SUPER_NOVICE))) { newClassInfo = CLASS_INFO.SUPER_NOVICE; }
+                else if (judgeMent.Equals(StringEnum.GetStringValue(CLASS_INFO.STAR_GLADIATOR))) { newClassInfo = CLASS_INFO.STAR_GLADIATOR; }
+                else if (judgeMent.Equals(StringEnum.GetStringValue(CLASS_INFO.WIZARD))) { newClassInfo = CLASS_INFO.WIZARD; }
+                else if (judgeMent.Equals(StringEnum.GetStringValue(CLASS_INFO.ARCH_BISHOP))) { newClassInfo = CLASS_INFO.ARCH_BISHOP; }
+                else if (judgeMent.Equals(StringEnum.GetStringValue(CLASS_INFO.GENETIC))) { newClassInfo = CLASS_INFO.GENETIC; }
+                else if (judgeMent.Equals(StringEnum.GetStringValue(CLASS_INFO.GUILLOTINE_CROSS))) { newClassInfo = CLASS_INFO.GUILLOTINE_CROSS; }
+                else if (judgeMent.Equals(StringEnum.GetStringValue(CLASS_INFO.KAGEROU))) { newClassInfo = CLASS_INFO.KAGEROU; }
+                else if (judgeMent.Equals(StringEnum.GetStringValue(CLASS_INFO.MINSTREL))) { newClassInfo = CLASS_INFO.MINSTREL; }
+                else if (judgeMent.Equals(StringEnum.GetStringValue(CLASS_INFO.MECHANIC))) { newClassInfo = CLASS_INFO.MECHANIC; }
+                else if (judgeMent.Equals(StringEnum.GetStringValue(CLASS_INFO.OBORO))) { newClassInfo = CLASS_INFO.OBORO; }
+                else if (judgeMent.Equals(StringEnum.GetStringValue(CLASS_INFO.RANGER))) { newClassInfo = CLASS_INFO.RANGER; }
+                else if (judgeMent.Equals(StringEnum.GetStringValue(CLASS_INFO.REBELLION))) { newClassInfo = CLASS_INFO.REBELLION; }
+                else if (judgeMent.Equals(StringEnum.GetStringValue(CLASS_INFO.ROYAL_GUARD))) { newClassInfo = CLASS_INFO.ROYAL_GUARD; }
+                else if (judgeMent.Equals(StringEnum.GetStringValue(CLASS_INFO.RUNE_KNIGHT))) { newClassInfo = CLASS_INFO.RUNE_KNIGHT; }
+                else if (judgeMent.Equals(StringEnum.GetStringValue(CLASS_INFO.SHADOW_CHASER))) { newClassInfo = CLASS_INFO.SHADOW_CHASER; }
+                else if (judgeMent.Equals(StringEnum.GetStringValue(CLASS_INFO.SORCERER))) { newClassInfo = CLASS_INFO.SORCERER; }
+                else if (judgeMent.Equals(StringEnum.GetStringValue(CLASS_INFO.SOUL_REAPER))) { newClassInfo = CLASS_INFO.SOUL_REAPER; }
+                else if (judgeMent.Equals(StringEnum.GetStringValue(CLASS_INFO.STAR_EMPEROR))) { newClassInfo = CLASS_INFO.STAR_EMPEROR; }
+                else if (judgeMent.Equals(StringEnum.GetStringValue(CLASS_INFO.SUMMONER))) { newClassInfo = CLASS_INFO.SUMMONER; }
+                else if (judgeMent.Equals(StringEnum.GetStringValue(CLASS_INFO.SUPER_NOVICE_EXPANDED))) { newClassInfo = CLASS_INFO.SUPER_NOVICE_EXPANDED; }
+                else if (judgeMent.Equals(StringEnum.GetStringValue(CLASS_INFO.SURA))) { newClassInfo = CLASS_INFO.SURA; }
+                else if (judgeMent.Equals(StringEnum.GetStringValue(CLASS_INFO.ASSASSIN_CROSS))) { newClassInfo = CLASS_INFO.ASSASSIN_CROSS; }
+                else if (judgeMent.Equals(StringEnum.GetStringValue(CLASS_INFO.CHAMPION))) { newClassInfo = CLASS_INFO.CHAMPION; }
+                else if (judgeMent.Equals(StringEnum.GetStringValue(CLASS_INFO.CREATOR))) { newClassInfo = CLASS_INFO.CREATOR; }
+                else if (judgeMent.Equals(StringEnum.GetStringValue(CLASS_INFO.CLOWN))) { newClassInfo = CLASS_INFO.CLOWN; }
+                else if (judgeMent.Equals(StringEnum.GetStringValue(CLASS_INFO.GYPSY))) { newClassInfo = CLASS_INFO.GYPSY; }
+                else if (judgeMent.Equals(StringEnum.GetStringValue(CLASS_INFO.HIGH_PRIEST))) { newClassInfo = CLASS_INFO.HIGH_PRIEST; }
+                else if (judgeMent.Equals(StringEnum.GetStringValue(CLASS_INFO.HIGH_WIZARD))) { newClassInfo = CLASS_INFO.HIGH_WIZARD; }
+                else if (judgeMent.Equals(StringEnum.GetStringValue(CLASS_INFO.LORD_KNIGHT))) { newClassInfo = CLASS_INFO.LORD_KNIGHT; }
+                else if (judgeMent.Equals(StringEnum.GetStringValue(CLASS_INFO.PALADIN))) { newClassInfo = CLASS_INFO.PALADIN; }
+                else if (judgeMent.Equals(StringEnum.GetStringValue(CLASS_INFO.PROFESSOR))) { newClassInfo = CLASS_INFO.PROFESSOR; }
+                else if (judgeMent.Equals(StringEnum.GetStringValue(CLASS_INFO.SNIPER))) { newClassInfo = CLASS_INFO.SNIPER; }
+                else if (judgeMent.Equals(StringEnum.GetStringValue(CLASS_INFO.STALKER))) { newClassInfo = CLASS_INFO.STALKER; }
+                else if (judgeMent.Equals(StringEnum.GetStringValue(CLASS_INFO.WHITESMITH))) { newClassInfo = CLASS_INFO.WHITESMITH; }
+                else if (judgeMent.Equals(StringEnum.GetStringValue(CLASS_INFO.WANDERER))) { newClassInfo = CLASS_INFO.WANDERER; }
+                else if (judgeMent.Equals(StringEnum.GetStringValue(CLASS_INFO.WARLOCK))) { newClassInfo = CLASS_INFO.WARLOCK; }
+                else                                                                                    { newClassInfo = CLASS_INFO.SUMMONER; }
 
                 // The choice is stored on a fresh RagClassInformation before the window closes, so
                 // a caller reading classInfo after Close returns sees the new selection. Until

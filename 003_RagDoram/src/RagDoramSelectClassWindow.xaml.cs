@@ -121,11 +121,11 @@ namespace RagDoram
         {
             try
             {
+                // Marks a cancel for the caller. Set first, because setting DialogResult below
+                // already starts closing the window, and Closing still runs and reads a selection.
+                g_bForcedClose = true;
                 this.DialogResult = false;
                 this.Visibility = Visibility.Collapsed;
-                // Marks a cancel for the caller. Setting DialogResult above already starts closing
-                // the window, so Closing still runs and reads a selection.
-                g_bForcedClose = true;
             }
             catch (Exception)
             {

@@ -43,255 +43,255 @@ namespace RagDoram
 
                 // This initial value is always overwritten, because every branch of the chain
                 // below, including the final else, assigns classtype.
-                CLASS_INFO classtype = CLASS_INFO.CHARACTER_NOVICE;
+                CLASS_INFO classtype = CLASS_INFO.NOVICE;
 
 
                 // Tag is an object, so this only matches when the button's Tag is a string equal
                 // to the enum value's string form, compared ordinally and case-sensitively. The
                 // first branch that matches wins, so if two enum values share a string, the
                 // earlier branch takes it.
-                if (btn.Tag.Equals(StringEnum.GetStringValue(GlobalRagInfo.CLASS_INFO.CHARACTER_NOVICE)))
+                if (btn.Tag.Equals(StringEnum.GetStringValue(GlobalRagInfo.CLASS_INFO.NOVICE)))
                 {
-                    classtype = CLASS_INFO.CHARACTER_NOVICE;
+                    classtype = CLASS_INFO.NOVICE;
                 }
-                else if (btn.Tag.Equals(StringEnum.GetStringValue(GlobalRagInfo.CLASS_INFO.CHARACTER_ACOLYTE)))
+                else if (btn.Tag.Equals(StringEnum.GetStringValue(GlobalRagInfo.CLASS_INFO.ACOLYTE)))
                 {
-                    classtype = CLASS_INFO.CHARACTER_ACOLYTE;
+                    classtype = CLASS_INFO.ACOLYTE;
                 }
-                else if (btn.Tag.Equals(StringEnum.GetStringValue(GlobalRagInfo.CLASS_INFO.CHARACTER_ARCHER)))
+                else if (btn.Tag.Equals(StringEnum.GetStringValue(GlobalRagInfo.CLASS_INFO.ARCHER)))
                 {
-                    classtype = CLASS_INFO.CHARACTER_ARCHER;
+                    classtype = CLASS_INFO.ARCHER;
                 }
-                else if (btn.Tag.Equals(StringEnum.GetStringValue(GlobalRagInfo.CLASS_INFO.CHARACTER_GUNSLINGER)))
+                else if (btn.Tag.Equals(StringEnum.GetStringValue(GlobalRagInfo.CLASS_INFO.GUNSLINGER)))
                 {
-                    classtype = CLASS_INFO.CHARACTER_GUNSLINGER;
+                    classtype = CLASS_INFO.GUNSLINGER;
                 }
-                else if (btn.Tag.Equals(StringEnum.GetStringValue(GlobalRagInfo.CLASS_INFO.CHARACTER_MAGE)))
+                else if (btn.Tag.Equals(StringEnum.GetStringValue(GlobalRagInfo.CLASS_INFO.MAGICIAN)))
                 {
-                    classtype = CLASS_INFO.CHARACTER_MAGE;
+                    classtype = CLASS_INFO.MAGICIAN;
                 }
-                else if (btn.Tag.Equals(StringEnum.GetStringValue(GlobalRagInfo.CLASS_INFO.CHARACTER_MERCHANT)))
+                else if (btn.Tag.Equals(StringEnum.GetStringValue(GlobalRagInfo.CLASS_INFO.MERCHANT)))
                 {
-                    classtype = CLASS_INFO.CHARACTER_MERCHANT;
+                    classtype = CLASS_INFO.MERCHANT;
                 }
-                else if (btn.Tag.Equals(StringEnum.GetStringValue(GlobalRagInfo.CLASS_INFO.CHARACTER_NINJA)))
+                else if (btn.Tag.Equals(StringEnum.GetStringValue(GlobalRagInfo.CLASS_INFO.NINJA)))
                 {
-                    classtype = CLASS_INFO.CHARACTER_NINJA;
+                    classtype = CLASS_INFO.NINJA;
                 }
-                else if (btn.Tag.Equals(StringEnum.GetStringValue(GlobalRagInfo.CLASS_INFO.CHARACTER_SWORDMAN)))
+                else if (btn.Tag.Equals(StringEnum.GetStringValue(GlobalRagInfo.CLASS_INFO.SWORDMAN)))
                 {
-                    classtype = CLASS_INFO.CHARACTER_SWORDMAN;
+                    classtype = CLASS_INFO.SWORDMAN;
                 }
-                else if (btn.Tag.Equals(StringEnum.GetStringValue(GlobalRagInfo.CLASS_INFO.CHARACTER_TAEKWON)))
+                else if (btn.Tag.Equals(StringEnum.GetStringValue(GlobalRagInfo.CLASS_INFO.TAEKWON)))
                 {
-                    classtype = CLASS_INFO.CHARACTER_TAEKWON;
+                    classtype = CLASS_INFO.TAEKWON;
                 }
-                else if (btn.Tag.Equals(StringEnum.GetStringValue(GlobalRagInfo.CLASS_INFO.CHARACTER_THIEF)))
+                else if (btn.Tag.Equals(StringEnum.GetStringValue(GlobalRagInfo.CLASS_INFO.THIEF)))
                 {
-                    classtype = CLASS_INFO.CHARACTER_THIEF;
+                    classtype = CLASS_INFO.THIEF;
                 }
-                else if (btn.Tag.Equals(StringEnum.GetStringValue(GlobalRagInfo.CLASS_INFO.CHARACTER_ALCHEMIST)))
+                else if (btn.Tag.Equals(StringEnum.GetStringValue(GlobalRagInfo.CLASS_INFO.ALCHEMIST)))
                 {
-                    classtype = CLASS_INFO.CHARACTER_ALCHEMIST;
+                    classtype = CLASS_INFO.ALCHEMIST;
                 }
-                else if (btn.Tag.Equals(StringEnum.GetStringValue(GlobalRagInfo.CLASS_INFO.CHARACTER_ASSASSIN)))
+                else if (btn.Tag.Equals(StringEnum.GetStringValue(GlobalRagInfo.CLASS_INFO.ASSASSIN)))
                 {
-                    classtype = CLASS_INFO.CHARACTER_ASSASSIN;
+                    classtype = CLASS_INFO.ASSASSIN;
                 }
-                else if (btn.Tag.Equals(StringEnum.GetStringValue(GlobalRagInfo.CLASS_INFO.CHARACTER_BARD)))
+                else if (btn.Tag.Equals(StringEnum.GetStringValue(GlobalRagInfo.CLASS_INFO.BARD)))
                 {
-                    classtype = CLASS_INFO.CHARACTER_BARD;
+                    classtype = CLASS_INFO.BARD;
                 }
-                else if (btn.Tag.Equals(StringEnum.GetStringValue(GlobalRagInfo.CLASS_INFO.CHARACTER_BLACKSMITH)))
+                else if (btn.Tag.Equals(StringEnum.GetStringValue(GlobalRagInfo.CLASS_INFO.BLACKSMITH)))
                 {
-                    classtype = CLASS_INFO.CHARACTER_BLACKSMITH;
+                    classtype = CLASS_INFO.BLACKSMITH;
                 }
-                else if (btn.Tag.Equals(StringEnum.GetStringValue(GlobalRagInfo.CLASS_INFO.CHARACTER_CRUSADER)))
+                else if (btn.Tag.Equals(StringEnum.GetStringValue(GlobalRagInfo.CLASS_INFO.CRUSADER)))
                 {
-                    classtype = CLASS_INFO.CHARACTER_CRUSADER;
+                    classtype = CLASS_INFO.CRUSADER;
                 }
-                else if (btn.Tag.Equals(StringEnum.GetStringValue(GlobalRagInfo.CLASS_INFO.CHARACTER_DANCER)))
+                else if (btn.Tag.Equals(StringEnum.GetStringValue(GlobalRagInfo.CLASS_INFO.DANCER)))
                 {
-                    classtype = CLASS_INFO.CHARACTER_DANCER;
+                    classtype = CLASS_INFO.DANCER;
                 }
-                else if (btn.Tag.Equals(StringEnum.GetStringValue(GlobalRagInfo.CLASS_INFO.CHARACTER_HUNTER)))
+                else if (btn.Tag.Equals(StringEnum.GetStringValue(GlobalRagInfo.CLASS_INFO.HUNTER)))
                 {
-                    classtype = CLASS_INFO.CHARACTER_HUNTER;
+                    classtype = CLASS_INFO.HUNTER;
                 }
-                else if (btn.Tag.Equals(StringEnum.GetStringValue(GlobalRagInfo.CLASS_INFO.CHARACTER_KNIGHT)))
+                else if (btn.Tag.Equals(StringEnum.GetStringValue(GlobalRagInfo.CLASS_INFO.KNIGHT)))
                 {
-                    classtype = CLASS_INFO.CHARACTER_KNIGHT;
+                    classtype = CLASS_INFO.KNIGHT;
                 }
-                else if (btn.Tag.Equals(StringEnum.GetStringValue(GlobalRagInfo.CLASS_INFO.CHARACTER_MONK)))
+                else if (btn.Tag.Equals(StringEnum.GetStringValue(GlobalRagInfo.CLASS_INFO.MONK)))
                 {
-                    classtype = CLASS_INFO.CHARACTER_MONK;
+                    classtype = CLASS_INFO.MONK;
                 }
-                else if (btn.Tag.Equals(StringEnum.GetStringValue(GlobalRagInfo.CLASS_INFO.CHARACTER_PRIEST)))
+                else if (btn.Tag.Equals(StringEnum.GetStringValue(GlobalRagInfo.CLASS_INFO.PRIEST)))
                 {
-                    classtype = CLASS_INFO.CHARACTER_PRIEST;
+                    classtype = CLASS_INFO.PRIEST;
                 }
-                else if (btn.Tag.Equals(StringEnum.GetStringValue(GlobalRagInfo.CLASS_INFO.CHARACTER_ROGUE)))
+                else if (btn.Tag.Equals(StringEnum.GetStringValue(GlobalRagInfo.CLASS_INFO.ROGUE)))
                 {
-                    classtype = CLASS_INFO.CHARACTER_ROGUE;
+                    classtype = CLASS_INFO.ROGUE;
                 }
-                else if (btn.Tag.Equals(StringEnum.GetStringValue(GlobalRagInfo.CLASS_INFO.CHARACTER_SAGE)))
+                else if (btn.Tag.Equals(StringEnum.GetStringValue(GlobalRagInfo.CLASS_INFO.SAGE)))
                 {
-                    classtype = CLASS_INFO.CHARACTER_SAGE;
+                    classtype = CLASS_INFO.SAGE;
                 }
-                else if (btn.Tag.Equals(StringEnum.GetStringValue(GlobalRagInfo.CLASS_INFO.CHARACTER_SOULLINKER)))
+                else if (btn.Tag.Equals(StringEnum.GetStringValue(GlobalRagInfo.CLASS_INFO.SOUL_LINKER)))
                 {
-                    classtype = CLASS_INFO.CHARACTER_SOULLINKER;
+                    classtype = CLASS_INFO.SOUL_LINKER;
                 }
-                else if (btn.Tag.Equals(StringEnum.GetStringValue(GlobalRagInfo.CLASS_INFO.CHARACTER_SUPERNOVICE)))
+                else if (btn.Tag.Equals(StringEnum.GetStringValue(GlobalRagInfo.CLASS_INFO.SUPER_NOVICE)))
                 {
-                    classtype = CLASS_INFO.CHARACTER_SUPERNOVICE;
+                    classtype = CLASS_INFO.SUPER_NOVICE;
                 }
-                else if (btn.Tag.Equals(StringEnum.GetStringValue(GlobalRagInfo.CLASS_INFO.CHARACTER_STARGLADIATOR)))
+                else if (btn.Tag.Equals(StringEnum.GetStringValue(GlobalRagInfo.CLASS_INFO.STAR_GLADIATOR)))
                 {
-                    classtype = CLASS_INFO.CHARACTER_STARGLADIATOR;
+                    classtype = CLASS_INFO.STAR_GLADIATOR;
                 }
-                else if (btn.Tag.Equals(StringEnum.GetStringValue(GlobalRagInfo.CLASS_INFO.CHARACTER_WIZARD)))
+                else if (btn.Tag.Equals(StringEnum.GetStringValue(GlobalRagInfo.CLASS_INFO.WIZARD)))
                 {
-                    classtype = CLASS_INFO.CHARACTER_WIZARD;
+                    classtype = CLASS_INFO.WIZARD;
                 }
-                else if (btn.Tag.Equals(StringEnum.GetStringValue(GlobalRagInfo.CLASS_INFO.CHARACTER_ARCHBISHOP)))
+                else if (btn.Tag.Equals(StringEnum.GetStringValue(GlobalRagInfo.CLASS_INFO.ARCH_BISHOP)))
                 {
-                    classtype = CLASS_INFO.CHARACTER_ARCHBISHOP;
+                    classtype = CLASS_INFO.ARCH_BISHOP;
                 }
-                else if (btn.Tag.Equals(StringEnum.GetStringValue(GlobalRagInfo.CLASS_INFO.CHARACTER_GENETIC)))
+                else if (btn.Tag.Equals(StringEnum.GetStringValue(GlobalRagInfo.CLASS_INFO.GENETIC)))
                 {
-                    classtype = CLASS_INFO.CHARACTER_GENETIC;
+                    classtype = CLASS_INFO.GENETIC;
                 }
-                else if (btn.Tag.Equals(StringEnum.GetStringValue(GlobalRagInfo.CLASS_INFO.CHARACTER_GUILLOTINECROSS)))
+                else if (btn.Tag.Equals(StringEnum.GetStringValue(GlobalRagInfo.CLASS_INFO.GUILLOTINE_CROSS)))
                 {
-                    classtype = CLASS_INFO.CHARACTER_GUILLOTINECROSS;
+                    classtype = CLASS_INFO.GUILLOTINE_CROSS;
                 }
-                else if (btn.Tag.Equals(StringEnum.GetStringValue(GlobalRagInfo.CLASS_INFO.CHARACTER_KAGEROU)))
+                else if (btn.Tag.Equals(StringEnum.GetStringValue(GlobalRagInfo.CLASS_INFO.KAGEROU)))
                 {
-                    classtype = CLASS_INFO.CHARACTER_KAGEROU;
+                    classtype = CLASS_INFO.KAGEROU;
                 }
-                else if (btn.Tag.Equals(StringEnum.GetStringValue(GlobalRagInfo.CLASS_INFO.CHARACTER_MINSTREL)))
+                else if (btn.Tag.Equals(StringEnum.GetStringValue(GlobalRagInfo.CLASS_INFO.MINSTREL)))
                 {
-                    classtype = CLASS_INFO.CHARACTER_MINSTREL;
+                    classtype = CLASS_INFO.MINSTREL;
                 }
-                else if (btn.Tag.Equals(StringEnum.GetStringValue(GlobalRagInfo.CLASS_INFO.CHARACTER_MECHANIC)))
+                else if (btn.Tag.Equals(StringEnum.GetStringValue(GlobalRagInfo.CLASS_INFO.MECHANIC)))
                 {
-                    classtype = CLASS_INFO.CHARACTER_MECHANIC;
+                    classtype = CLASS_INFO.MECHANIC;
                 }
-                else if (btn.Tag.Equals(StringEnum.GetStringValue(GlobalRagInfo.CLASS_INFO.CHARACTER_OBORO)))
+                else if (btn.Tag.Equals(StringEnum.GetStringValue(GlobalRagInfo.CLASS_INFO.OBORO)))
                 {
-                    classtype = CLASS_INFO.CHARACTER_OBORO;
+                    classtype = CLASS_INFO.OBORO;
                 }
-                else if (btn.Tag.Equals(StringEnum.GetStringValue(GlobalRagInfo.CLASS_INFO.CHARACTER_RANGER)))
+                else if (btn.Tag.Equals(StringEnum.GetStringValue(GlobalRagInfo.CLASS_INFO.RANGER)))
                 {
-                    classtype = CLASS_INFO.CHARACTER_RANGER;
+                    classtype = CLASS_INFO.RANGER;
                 }
-                else if (btn.Tag.Equals(StringEnum.GetStringValue(GlobalRagInfo.CLASS_INFO.CHARACTER_REBELLION)))
+                else if (btn.Tag.Equals(StringEnum.GetStringValue(GlobalRagInfo.CLASS_INFO.REBELLION)))
                 {
-                    classtype = CLASS_INFO.CHARACTER_REBELLION;
+                    classtype = CLASS_INFO.REBELLION;
                 }
-                else if (btn.Tag.Equals(StringEnum.GetStringValue(GlobalRagInfo.CLASS_INFO.CHARACTER_ROYALGUARD)))
+                else if (btn.Tag.Equals(StringEnum.GetStringValue(GlobalRagInfo.CLASS_INFO.ROYAL_GUARD)))
                 {
-                    classtype = CLASS_INFO.CHARACTER_ROYALGUARD;
+                    classtype = CLASS_INFO.ROYAL_GUARD;
                 }
-                else if (btn.Tag.Equals(StringEnum.GetStringValue(GlobalRagInfo.CLASS_INFO.CHARACTER_RUNEKNIGHT)))
+                else if (btn.Tag.Equals(StringEnum.GetStringValue(GlobalRagInfo.CLASS_INFO.RUNE_KNIGHT)))
                 {
-                    classtype = CLASS_INFO.CHARACTER_RUNEKNIGHT;
+                    classtype = CLASS_INFO.RUNE_KNIGHT;
                 }
-                else if (btn.Tag.Equals(StringEnum.GetStringValue(GlobalRagInfo.CLASS_INFO.CHARACTER_SHADOWCHASER)))
+                else if (btn.Tag.Equals(StringEnum.GetStringValue(GlobalRagInfo.CLASS_INFO.SHADOW_CHASER)))
                 {
-                    classtype = CLASS_INFO.CHARACTER_SHADOWCHASER;
+                    classtype = CLASS_INFO.SHADOW_CHASER;
                 }
-                else if (btn.Tag.Equals(StringEnum.GetStringValue(GlobalRagInfo.CLASS_INFO.CHARACTER_SORCERER)))
+                else if (btn.Tag.Equals(StringEnum.GetStringValue(GlobalRagInfo.CLASS_INFO.SORCERER)))
                 {
-                    classtype = CLASS_INFO.CHARACTER_SORCERER;
+                    classtype = CLASS_INFO.SORCERER;
                 }
-                else if (btn.Tag.Equals(StringEnum.GetStringValue(GlobalRagInfo.CLASS_INFO.CHARACTER_SOULREAPER)))
+                else if (btn.Tag.Equals(StringEnum.GetStringValue(GlobalRagInfo.CLASS_INFO.SOUL_REAPER)))
                 {
-                    classtype = CLASS_INFO.CHARACTER_SOULREAPER;
+                    classtype = CLASS_INFO.SOUL_REAPER;
                 }
-                else if (btn.Tag.Equals(StringEnum.GetStringValue(GlobalRagInfo.CLASS_INFO.CHARACTER_STAREMPEROR)))
+                else if (btn.Tag.Equals(StringEnum.GetStringValue(GlobalRagInfo.CLASS_INFO.STAR_EMPEROR)))
                 {
-                    classtype = CLASS_INFO.CHARACTER_STAREMPEROR;
+                    classtype = CLASS_INFO.STAR_EMPEROR;
                 }
-                else if (btn.Tag.Equals(StringEnum.GetStringValue(GlobalRagInfo.CLASS_INFO.CHARACTER_SUMMONER)))
+                else if (btn.Tag.Equals(StringEnum.GetStringValue(GlobalRagInfo.CLASS_INFO.SUMMONER)))
                 {
-                    classtype = CLASS_INFO.CHARACTER_SUMMONER;
+                    classtype = CLASS_INFO.SUMMONER;
                 }
-                else if (btn.Tag.Equals(StringEnum.GetStringValue(GlobalRagInfo.CLASS_INFO.CHARACTER_SUPERNOVICE_EX)))
+                else if (btn.Tag.Equals(StringEnum.GetStringValue(GlobalRagInfo.CLASS_INFO.SUPER_NOVICE_EXPANDED)))
                 {
-                    classtype = CLASS_INFO.CHARACTER_SUPERNOVICE_EX;
+                    classtype = CLASS_INFO.SUPER_NOVICE_EXPANDED;
                 }
-                else if (btn.Tag.Equals(StringEnum.GetStringValue(GlobalRagInfo.CLASS_INFO.CHARACTER_SURA)))
+                else if (btn.Tag.Equals(StringEnum.GetStringValue(GlobalRagInfo.CLASS_INFO.SURA)))
                 {
-                    classtype = CLASS_INFO.CHARACTER_SURA;
+                    classtype = CLASS_INFO.SURA;
                 }
-                else if (btn.Tag.Equals(StringEnum.GetStringValue(GlobalRagInfo.CLASS_INFO.CHARACTER_ASSASSINCROSS)))
+                else if (btn.Tag.Equals(StringEnum.GetStringValue(GlobalRagInfo.CLASS_INFO.ASSASSIN_CROSS)))
                 {
-                    classtype = CLASS_INFO.CHARACTER_ASSASSINCROSS;
+                    classtype = CLASS_INFO.ASSASSIN_CROSS;
                 }
-                else if (btn.Tag.Equals(StringEnum.GetStringValue(GlobalRagInfo.CLASS_INFO.CHARACTER_CHAMPION)))
+                else if (btn.Tag.Equals(StringEnum.GetStringValue(GlobalRagInfo.CLASS_INFO.CHAMPION)))
                 {
-                    classtype = CLASS_INFO.CHARACTER_CHAMPION;
+                    classtype = CLASS_INFO.CHAMPION;
                 }
-                else if (btn.Tag.Equals(StringEnum.GetStringValue(GlobalRagInfo.CLASS_INFO.CHARACTER_CREATOR)))
+                else if (btn.Tag.Equals(StringEnum.GetStringValue(GlobalRagInfo.CLASS_INFO.CREATOR)))
                 {
-                    classtype = CLASS_INFO.CHARACTER_CREATOR;
+                    classtype = CLASS_INFO.CREATOR;
                 }
-                else if (btn.Tag.Equals(StringEnum.GetStringValue(GlobalRagInfo.CLASS_INFO.CHARACTER_CLOWN)))
+                else if (btn.Tag.Equals(StringEnum.GetStringValue(GlobalRagInfo.CLASS_INFO.CLOWN)))
                 {
-                    classtype = CLASS_INFO.CHARACTER_CLOWN;
+                    classtype = CLASS_INFO.CLOWN;
                 }
-                else if (btn.Tag.Equals(StringEnum.GetStringValue(GlobalRagInfo.CLASS_INFO.CHARACTER_GYPSY)))
+                else if (btn.Tag.Equals(StringEnum.GetStringValue(GlobalRagInfo.CLASS_INFO.GYPSY)))
                 {
-                    classtype = CLASS_INFO.CHARACTER_GYPSY;
+                    classtype = CLASS_INFO.GYPSY;
                 }
-                else if (btn.Tag.Equals(StringEnum.GetStringValue(GlobalRagInfo.CLASS_INFO.CHARACTER_HIGHPRIEST)))
+                else if (btn.Tag.Equals(StringEnum.GetStringValue(GlobalRagInfo.CLASS_INFO.HIGH_PRIEST)))
                 {
-                    classtype = CLASS_INFO.CHARACTER_HIGHPRIEST;
+                    classtype = CLASS_INFO.HIGH_PRIEST;
                 }
-                else if (btn.Tag.Equals(StringEnum.GetStringValue(GlobalRagInfo.CLASS_INFO.CHARACTER_HIGHWIZARD)))
+                else if (btn.Tag.Equals(StringEnum.GetStringValue(GlobalRagInfo.CLASS_INFO.HIGH_WIZARD)))
                 {
-                    classtype = CLASS_INFO.CHARACTER_HIGHWIZARD;
+                    classtype = CLASS_INFO.HIGH_WIZARD;
                 }
-                else if (btn.Tag.Equals(StringEnum.GetStringValue(GlobalRagInfo.CLASS_INFO.CHARACTER_LORDKNIGHT)))
+                else if (btn.Tag.Equals(StringEnum.GetStringValue(GlobalRagInfo.CLASS_INFO.LORD_KNIGHT)))
                 {
-                    classtype = CLASS_INFO.CHARACTER_LORDKNIGHT;
+                    classtype = CLASS_INFO.LORD_KNIGHT;
                 }
-                else if (btn.Tag.Equals(StringEnum.GetStringValue(GlobalRagInfo.CLASS_INFO.CHARACTER_PALADIN)))
+                else if (btn.Tag.Equals(StringEnum.GetStringValue(GlobalRagInfo.CLASS_INFO.PALADIN)))
                 {
-                    classtype = CLASS_INFO.CHARACTER_PALADIN;
+                    classtype = CLASS_INFO.PALADIN;
                 }
-                else if (btn.Tag.Equals(StringEnum.GetStringValue(GlobalRagInfo.CLASS_INFO.CHARACTER_PROFESSOR)))
+                else if (btn.Tag.Equals(StringEnum.GetStringValue(GlobalRagInfo.CLASS_INFO.PROFESSOR)))
                 {
-                    classtype = CLASS_INFO.CHARACTER_PROFESSOR;
+                    classtype = CLASS_INFO.PROFESSOR;
                 }
-                else if (btn.Tag.Equals(StringEnum.GetStringValue(GlobalRagInfo.CLASS_INFO.CHARACTER_SNIPER)))
+                else if (btn.Tag.Equals(StringEnum.GetStringValue(GlobalRagInfo.CLASS_INFO.SNIPER)))
                 {
-                    classtype = CLASS_INFO.CHARACTER_SNIPER;
+                    classtype = CLASS_INFO.SNIPER;
                 }
-                else if (btn.Tag.Equals(StringEnum.GetStringValue(GlobalRagInfo.CLASS_INFO.CHARACTER_STALKER)))
+                else if (btn.Tag.Equals(StringEnum.GetStringValue(GlobalRagInfo.CLASS_INFO.STALKER)))
                 {
-                    classtype = CLASS_INFO.CHARACTER_STALKER;
+                    classtype = CLASS_INFO.STALKER;
                 }
-                else if (btn.Tag.Equals(StringEnum.GetStringValue(GlobalRagInfo.CLASS_INFO.CHARACTER_WHITESMITH)))
+                else if (btn.Tag.Equals(StringEnum.GetStringValue(GlobalRagInfo.CLASS_INFO.WHITESMITH)))
                 {
-                    classtype = CLASS_INFO.CHARACTER_WHITESMITH;
+                    classtype = CLASS_INFO.WHITESMITH;
                 }
-                else if (btn.Tag.Equals(StringEnum.GetStringValue(GlobalRagInfo.CLASS_INFO.CHARACTER_WANDERER)))
+                else if (btn.Tag.Equals(StringEnum.GetStringValue(GlobalRagInfo.CLASS_INFO.WANDERER)))
                 {
-                    classtype = CLASS_INFO.CHARACTER_WANDERER;
+                    classtype = CLASS_INFO.WANDERER;
                 }
-                else if (btn.Tag.Equals(StringEnum.GetStringValue(GlobalRagInfo.CLASS_INFO.CHARACTER_WARLOCK)))
+                else if (btn.Tag.Equals(StringEnum.GetStringValue(GlobalRagInfo.CLASS_INFO.WARLOCK)))
                 {
-                    classtype = CLASS_INFO.CHARACTER_WARLOCK;
+                    classtype = CLASS_INFO.WARLOCK;
                 }
                 else
                 {
                     // Any Tag that matches none of the branches above ends up as SUMMONER, so a
                     // button with a mistyped or missing string value still selects a class and
                     // closes the window.
-                    classtype = CLASS_INFO.CHARACTER_SUMMONER;
+                    classtype = CLASS_INFO.SUMMONER;
                 }
 
                 // A new RagClassInformation is created on every click, so a caller holding an

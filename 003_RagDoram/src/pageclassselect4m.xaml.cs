@@ -55,8 +55,8 @@ namespace RagDoram
                     class4MId = CLASS_INFO.ARCHER;
                 else if (button.Tag.Equals(StringEnum.GetStringValue(CLASS_INFO.GUNSLINGER)))
                     class4MId = CLASS_INFO.GUNSLINGER;
-                else if (button.Tag.Equals(StringEnum.GetStringValue(CLASS_INFO.MAGE)))
-                    class4MId = CLASS_INFO.MAGE;
+                else if (button.Tag.Equals(StringEnum.GetStringValue(CLASS_INFO.MAGICIAN)))
+                    class4MId = CLASS_INFO.MAGICIAN;
                 else if (button.Tag.Equals(StringEnum.GetStringValue(CLASS_INFO.MERCHANT)))
                     class4MId = CLASS_INFO.MERCHANT;
                 else if (button.Tag.Equals(StringEnum.GetStringValue(CLASS_INFO.NINJA)))

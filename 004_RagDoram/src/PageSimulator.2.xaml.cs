@@ -872,14 +872,14 @@ namespace RagDoram
                         status_point_info = CalculateStatusPointByLevelChanged(current_level_value, 1, false);
                 }
 
-                // Attribute points only change for a TRANS_CLASS class. For other classes, or when
+                // Attribute points only change for a CLASS_DIMENTION_4TH class. For other classes, or when
                 // no class is set, attr_status_point_info stays as freshly constructed and its
                 // StatusPoint is added to the attribute pool as it is.
                 if (null != CurrentClassInfo)
                 {
                     // The same step and direction are passed to both calculations, so the two
                     // pools move over the same level range.
-                    if (CLASS_DIMENTION_INFO.TRANS_CLASS == CurrentClassInfo.ClassDimention)
+                    if (CLASS_DIMENTION_INFO.CLASS_DIMENTION_4TH == CurrentClassInfo.ClassDimention)
                     {
                         if (e.Delta > 0)
                         {
@@ -918,7 +918,7 @@ namespace RagDoram
         }
 
         /// <summary>
-        /// The wheel changes the job level, but only for a TRANS_CLASS class. For any other class,
+        /// The wheel changes the job level, but only for a CLASS_DIMENTION_4TH class. For any other class,
         /// or with no class set, the wheel does nothing here.
         /// </summary>
         private void textBlock_JobLv_PreviewMouseWheel(object sender, MouseWheelEventArgs e)
@@ -928,7 +928,7 @@ namespace RagDoram
             {
                 if (null != CurrentClassInfo)
                 {
-                    if (CLASS_DIMENTION_INFO.TRANS_CLASS == CurrentClassInfo.ClassDimention)
+                    if (CLASS_DIMENTION_INFO.CLASS_DIMENTION_4TH == CurrentClassInfo.ClassDimention)
                     {
                         // The job level is read from the display, not from g_statusCalc.job_level.
                         int current_job_value = Convert.ToInt32(this.textBlock_JobLv.Text);

@@ -614,9 +614,9 @@ namespace RagDoram
                     // same class is picked again.
                     this.SetAllData(this.CurrentClassInfo);
 
-                    // Job level buttons are shown only for CLASS_EXTENDED_HIGH classes, matching
+                    // Job level buttons are shown only for CLASS_DIMENTION_4TH classes, matching
                     // the guard inside the job level handlers.
-                    if (this.CurrentClassInfo.ClassDimention == CLASS_DIMENTION_INFO.CLASS_EXTENDED_HIGH)
+                    if (this.CurrentClassInfo.ClassDimention == CLASS_DIMENTION_INFO.CLASS_DIMENTION_4TH)
                     {
                         this.buttonJobDecrease.Visibility = Visibility.Visible;
                         this.buttonJobIncrease.Visibility = Visibility.Visible;
@@ -756,9 +756,9 @@ namespace RagDoram
                     // ステータスポイント
                     this.textBlock_StatusPoint.Text = Convert.ToInt32(classInfo.InitialStatusPoint + info.StatusPoint).ToString();
 
-                    // Only CLASS_EXTENDED_HIGH classes start with trait points (7). Every other
+                    // Only CLASS_DIMENTION_4TH classes start with trait points (7). Every other
                     // class starts with 0.
-                    if (classInfo.ClassDimention == CLASS_DIMENTION_INFO.CLASS_EXTENDED_HIGH)
+                    if (classInfo.ClassDimention == CLASS_DIMENTION_INFO.CLASS_DIMENTION_4TH)
                     {
                         this.textBlock_AttrStatusPoint.Text = "7";
                     }
@@ -772,7 +772,7 @@ namespace RagDoram
                     var ladder = this.db.SelectInstance<JobLevelStatusWeightInfo>("SELECT * FROM job_level_status_weight WHERE ClassType=" + Convert.ToInt32(classInfo.Class).ToString());
                     this.g_jobLvStatWeight = ladder; // 転職レベル毎のステータス追加分
 
-                    // Same as above for trait bonuses. These are used only by CLASS_EXTENDED_HIGH
+                    // Same as above for trait bonuses. These are used only by CLASS_DIMENTION_4TH
                     // classes.
                     var attr_ladder = this.db.SelectInstance<JobLevelAttrStatusWeightInfo>("SELECT * FROM job_level_attr_status_weight WHERE ClassType=" + Convert.ToInt32(classInfo.Class).ToString());
                     this.g_jobLvAttrStatWeight = attr_ladder; // 転職レベル毎のステータス追加分
@@ -874,10 +874,10 @@ namespace RagDoram
                 #endregion
 
                 #region "属性拡張ゲージ"
-                // Trait bonuses apply only to CLASS_EXTENDED_HIGH. For other classes the trait
+                // Trait bonuses apply only to CLASS_DIMENTION_4TH. For other classes the trait
                 // Extra fields keep what SetAllData set them to. A null CurrentClassInfo throws
                 // here and is caught by the outer try.
-                if (this.CurrentClassInfo.ClassDimention == CLASS_DIMENTION_INFO.CLASS_EXTENDED_HIGH)
+                if (this.CurrentClassInfo.ClassDimention == CLASS_DIMENTION_INFO.CLASS_DIMENTION_4TH)
                 {
                     try
                     {
@@ -955,9 +955,9 @@ namespace RagDoram
                     info1 = this.CalculateStatusPointByLevelChanged(work1, 1, false);
                 }
 
-                // The trait pool changes only for CLASS_EXTENDED_HIGH. For any other class info2
+                // The trait pool changes only for CLASS_DIMENTION_4TH. For any other class info2
                 // stays as constructed, and its StatusPoint is still added below.
-                if ((this.CurrentClassInfo != null) && (this.CurrentClassInfo.ClassDimention == CLASS_DIMENTION_INFO.CLASS_EXTENDED_HIGH))
+                if ((this.CurrentClassInfo != null) && (this.CurrentClassInfo.ClassDimention == CLASS_DIMENTION_INFO.CLASS_DIMENTION_4TH))
                 {
                     // Shiftキーが押されているか?
                     if (Keyboard.IsKeyDown(Key.LeftShift) || Keyboard.IsKeyDown(Key.RightShift))
@@ -1010,7 +1010,7 @@ namespace RagDoram
                     info1 = this.CalculateStatusPointByLevelChanged(work1, 1, true);
                 }
 
-                if ((this.CurrentClassInfo != null) && (this.CurrentClassInfo.ClassDimention == CLASS_DIMENTION_INFO.CLASS_EXTENDED_HIGH))
+                if ((this.CurrentClassInfo != null) && (this.CurrentClassInfo.ClassDimention == CLASS_DIMENTION_INFO.CLASS_DIMENTION_4TH))
                 {
                     // Shiftキーが押されているか?
                     if (Keyboard.IsKeyDown(Key.LeftShift) || Keyboard.IsKeyDown(Key.RightShift))
@@ -1038,7 +1038,7 @@ namespace RagDoram
         }
 
         /// <summary>
-        /// Job level can be changed only for CLASS_EXTENDED_HIGH classes. The button is also hidden
+        /// Job level can be changed only for CLASS_DIMENTION_4TH classes. The button is also hidden
         /// for other classes. No point pool changes here; only the Extra bonuses follow the job
         /// level through the refresh.
         /// </summary>
@@ -1046,7 +1046,7 @@ namespace RagDoram
         {
             try
             {
-                if ((this.CurrentClassInfo != null) && (this.CurrentClassInfo.ClassDimention == CLASS_DIMENTION_INFO.CLASS_EXTENDED_HIGH))
+                if ((this.CurrentClassInfo != null) && (this.CurrentClassInfo.ClassDimention == CLASS_DIMENTION_INFO.CLASS_DIMENTION_4TH))
                 {
                     int work1 = Convert.ToInt32(this.textBlock_JobLv.Text);
 
@@ -1092,7 +1092,7 @@ namespace RagDoram
         {
             try
             {
-                if ((this.CurrentClassInfo != null) && (this.CurrentClassInfo.ClassDimention == CLASS_DIMENTION_INFO.CLASS_EXTENDED_HIGH))
+                if ((this.CurrentClassInfo != null) && (this.CurrentClassInfo.ClassDimention == CLASS_DIMENTION_INFO.CLASS_DIMENTION_4TH))
                 {
                     int work1 = Convert.ToInt32(this.textBlock_JobLv.Text);
 

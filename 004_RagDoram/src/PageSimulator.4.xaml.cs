@@ -40,7 +40,7 @@ namespace RagDoram
 
                 // Only third-dimension classes earn attribute points. For other classes AttrStatus
                 // stays as constructed above and line 50 adds its StatusPoint unchanged.
-                if (CurrentClassInfo != null && CurrentClassInfo.ClassDimention == GlobalRagInfo.CLASS_DIMENTION_INFO.ClassDimention3)
+                if (CurrentClassInfo != null && CurrentClassInfo.ClassDimention == GlobalRagInfo.CLASS_DIMENTION_INFO.CLASS_DIMENTION_4TH)
                 {
                     if (Keyboard.IsKeyDown(Key.LeftShift) || Keyboard.IsKeyDown(Key.RightShift))
                     {
@@ -87,7 +87,7 @@ namespace RagDoram
                     Status = this.CalculateStatusPointByLevelChanged(currLevel, 1, false);
                 }
 
-                if (CurrentClassInfo != null && CurrentClassInfo.ClassDimention == GlobalRagInfo.CLASS_DIMENTION_INFO.ClassDimention3)
+                if (CurrentClassInfo != null && CurrentClassInfo.ClassDimention == GlobalRagInfo.CLASS_DIMENTION_INFO.CLASS_DIMENTION_4TH)
                 {
                     if (Keyboard.IsKeyDown(Key.LeftShift) || Keyboard.IsKeyDown(Key.RightShift))
                     {
@@ -116,7 +116,7 @@ namespace RagDoram
         {
             try
             {
-                if (CurrentClassInfo != null && CurrentClassInfo.ClassDimention == CLASS_DIMENTION_INFO.ClassDimention3)
+                if (CurrentClassInfo != null && CurrentClassInfo.ClassDimention == CLASS_DIMENTION_INFO.CLASS_DIMENTION_4TH)
                 {
                     int currLevel = Convert.ToInt32(textBlock_JobLv.Text);
 
@@ -152,7 +152,7 @@ namespace RagDoram
         {
             try
             {
-                if (CurrentClassInfo != null && CurrentClassInfo.ClassDimention == CLASS_DIMENTION_INFO.ClassDimention3)
+                if (CurrentClassInfo != null && CurrentClassInfo.ClassDimention == CLASS_DIMENTION_INFO.CLASS_DIMENTION_4TH)
                 {
                     int currLevel = Convert.ToInt32(textBlock_JobLv.Text);
 

@@ -115,46 +115,46 @@ namespace RagDoram
                     // a named constant, so the image files in class_4 are named by number.
                     // Renumbering or reordering these CLASS_INFO members changes the path and
                     // breaks the link to the existing files.
-                    case CLASS_INFO.ForceX:
+                    case CLASS_INFO.DRAGON_KNIGHT:
                         // The stem is the integer of the enum value, e.g. a value of 4001 would
                         // give "image/class/class_4/4001" before the gender suffix is added.
-                        returnValue = RagDoramInfo.ImageResourcePath.ImageClassPrePath + RagDoramInfo.ImageResourcePath.ImageClass4MidPath + (int)CLASS_INFO.ForceX;
+                        returnValue = RagDoramInfo.ImageResourcePath.ImageClassPrePath + RagDoramInfo.ImageResourcePath.ImageClass4MidPath + (int)CLASS_INFO.DRAGON_KNIGHT;
                         break;
-                    case CLASS_INFO.Necromancer:
-                        returnValue = RagDoramInfo.ImageResourcePath.ImageClassPrePath + RagDoramInfo.ImageResourcePath.ImageClass4MidPath + (int)CLASS_INFO.Necromancer;
+                    case CLASS_INFO.ABYSS_CHASER:
+                        returnValue = RagDoramInfo.ImageResourcePath.ImageClassPrePath + RagDoramInfo.ImageResourcePath.ImageClass4MidPath + (int)CLASS_INFO.ABYSS_CHASER;
                         break;
-                    case CLASS_INFO.CMaster:
-                        returnValue = RagDoramInfo.ImageResourcePath.ImageClassPrePath + RagDoramInfo.ImageResourcePath.ImageClass4MidPath + (int)CLASS_INFO.CMaster;
+                    case CLASS_INFO.ELEMENTAL_MASTER:
+                        returnValue = RagDoramInfo.ImageResourcePath.ImageClassPrePath + RagDoramInfo.ImageResourcePath.ImageClass4MidPath + (int)CLASS_INFO.ELEMENTAL_MASTER;
                         break;
-                    case CLASS_INFO.Takikomi:
-                        returnValue = RagDoramInfo.ImageResourcePath.ImageClassPrePath + RagDoramInfo.ImageResourcePath.ImageClass4MidPath + (int)CLASS_INFO.Takikomi;
+                    case CLASS_INFO.TROUBADOUR:
+                        returnValue = RagDoramInfo.ImageResourcePath.ImageClassPrePath + RagDoramInfo.ImageResourcePath.ImageClass4MidPath + (int)CLASS_INFO.TROUBADOUR;
                         break;
-                    case CLASS_INFO.Sakagami:
-                        returnValue = RagDoramInfo.ImageResourcePath.ImageClassPrePath + RagDoramInfo.ImageResourcePath.ImageClass4MidPath + (int)CLASS_INFO.Sakagami;
+                    case CLASS_INFO.TROUVERE:
+                        returnValue = RagDoramInfo.ImageResourcePath.ImageClassPrePath + RagDoramInfo.ImageResourcePath.ImageClass4MidPath + (int)CLASS_INFO.TROUVERE;
                         break;
-                    case CLASS_INFO.Universal:
-                        returnValue = RagDoramInfo.ImageResourcePath.ImageClassPrePath + RagDoramInfo.ImageResourcePath.ImageClass4MidPath + (int)CLASS_INFO.Universal;
+                    case CLASS_INFO.CARDINAL:
+                        returnValue = RagDoramInfo.ImageResourcePath.ImageClassPrePath + RagDoramInfo.ImageResourcePath.ImageClass4MidPath + (int)CLASS_INFO.CARDINAL;
                         break;
-                    case CLASS_INFO.Urjust:
-                        returnValue = RagDoramInfo.ImageResourcePath.ImageClassPrePath + RagDoramInfo.ImageResourcePath.ImageClass4MidPath + (int)CLASS_INFO.Urjust;
+                    case CLASS_INFO.INQUISITOR:
+                        returnValue = RagDoramInfo.ImageResourcePath.ImageClassPrePath + RagDoramInfo.ImageResourcePath.ImageClass4MidPath + (int)CLASS_INFO.INQUISITOR;
                         break;
-                    case CLASS_INFO.Rinku:
-                        returnValue = RagDoramInfo.ImageResourcePath.ImageClassPrePath + RagDoramInfo.ImageResourcePath.ImageClass4MidPath + (int)CLASS_INFO.Rinku;
+                    case CLASS_INFO.WINDHAWK:
+                        returnValue = RagDoramInfo.ImageResourcePath.ImageClassPrePath + RagDoramInfo.ImageResourcePath.ImageClass4MidPath + (int)CLASS_INFO.WINDHAWK;
                         break;
-                    case CLASS_INFO.Gear:
-                        returnValue = RagDoramInfo.ImageResourcePath.ImageClassPrePath + RagDoramInfo.ImageResourcePath.ImageClass4MidPath + (int)CLASS_INFO.Gear;
+                    case CLASS_INFO.MEISTER:
+                        returnValue = RagDoramInfo.ImageResourcePath.ImageClassPrePath + RagDoramInfo.ImageResourcePath.ImageClass4MidPath + (int)CLASS_INFO.MEISTER;
                         break;
-                    case CLASS_INFO.Seneca:
-                        returnValue = RagDoramInfo.ImageResourcePath.ImageClassPrePath + RagDoramInfo.ImageResourcePath.ImageClass4MidPath + (int)CLASS_INFO.Seneca;
+                    case CLASS_INFO.BIOLO:
+                        returnValue = RagDoramInfo.ImageResourcePath.ImageClassPrePath + RagDoramInfo.ImageResourcePath.ImageClass4MidPath + (int)CLASS_INFO.BIOLO;
                         break;
-                    case CLASS_INFO.Ark:
-                        returnValue = RagDoramInfo.ImageResourcePath.ImageClassPrePath + RagDoramInfo.ImageResourcePath.ImageClass4MidPath + (int)CLASS_INFO.Ark;
+                    case CLASS_INFO.ARCH_MAGE:
+                        returnValue = RagDoramInfo.ImageResourcePath.ImageClassPrePath + RagDoramInfo.ImageResourcePath.ImageClass4MidPath + (int)CLASS_INFO.ARCH_MAGE;
                         break;
-                    case CLASS_INFO.Git:
-                        returnValue = RagDoramInfo.ImageResourcePath.ImageClassPrePath + RagDoramInfo.ImageResourcePath.ImageClass4MidPath + (int)CLASS_INFO.Git;
+                    case CLASS_INFO.SHADOW_CROSS:
+                        returnValue = RagDoramInfo.ImageResourcePath.ImageClassPrePath + RagDoramInfo.ImageResourcePath.ImageClass4MidPath + (int)CLASS_INFO.SHADOW_CROSS;
                         break;
-                    case CLASS_INFO.General:
-                        returnValue = RagDoramInfo.ImageResourcePath.ImageClassPrePath + RagDoramInfo.ImageResourcePath.ImageClass4MidPath + (int)CLASS_INFO.General;
+                    case CLASS_INFO.IMPERIAL_GUARD:
+                        returnValue = RagDoramInfo.ImageResourcePath.ImageClassPrePath + RagDoramInfo.ImageResourcePath.ImageClass4MidPath + (int)CLASS_INFO.IMPERIAL_GUARD;
                         break;
                     #endregion
 
@@ -163,69 +163,69 @@ namespace RagDoram
                     // class_3, so the folder is chosen per case and not per region. Moving a case
                     // between regions does not change its folder; only the mid-path constant it
                     // uses does.
-                    case CLASS_INFO.RoyalGuard:
+                    case CLASS_INFO.ROYAL_GUARD:
                         returnValue = ImageResourcePath.ImageClassPrePath + ImageResourcePath.ImageClass3MidPath + ImageResourcePath.RoyalGuard;
                         break;
-                    case CLASS_INFO.Sorcerer:
+                    case CLASS_INFO.SORCERER:
                         returnValue = ImageResourcePath.ImageClassPrePath + ImageResourcePath.ImageClass3MidPath + ImageResourcePath.Sorcerer;
                         break;
-                    case CLASS_INFO.GuillotineCross:
+                    case CLASS_INFO.GUILLOTINE_CROSS:
                         returnValue = ImageResourcePath.ImageClassPrePath + ImageResourcePath.ImageClass3MidPath + ImageResourcePath.GuillotineCross;
                         break;
-                    case CLASS_INFO.SoulReaper:
+                    case CLASS_INFO.SOUL_REAPER:
                         // Soul Reaper, Kagerou, Oboro, Revel, Star Gladiator, Super Novice Ex and
                         // Summoner are stored under class_ex even though they sit in the
                         // third-tier region.
                         returnValue = ImageResourcePath.ImageClassPrePath + ImageResourcePath.ImageClassExMidPath + ImageResourcePath.SoulReaper;
                         break;
-                    case CLASS_INFO.Kagerou:
+                    case CLASS_INFO.KAGEROU:
                         returnValue = ImageResourcePath.ImageClassPrePath + ImageResourcePath.ImageClassExMidPath + ImageResourcePath.Kagerou;
                         break;
-                    case CLASS_INFO.Oboro:
+                    case CLASS_INFO.OBORO:
                         returnValue = ImageResourcePath.ImageClassPrePath + ImageResourcePath.ImageClassExMidPath + ImageResourcePath.Oboro;
                         break;
-                    case CLASS_INFO.Maestro:
+                    case CLASS_INFO.MINSTREL:
                         returnValue = ImageResourcePath.ImageClassPrePath + ImageResourcePath.ImageClass3MidPath + ImageResourcePath.Maestro;
                         break;
-                    case CLASS_INFO.Mechanic:
+                    case CLASS_INFO.MECHANIC:
                         returnValue = ImageResourcePath.ImageClassPrePath + ImageResourcePath.ImageClass3MidPath + ImageResourcePath.Mechanic;
                         break;
-                    // The enum member is Revel_1 but the file stem is the Revel constant, so the
+                    // The enum member is REBELLION but the file stem is the Revel constant, so the
                     // image name does not follow the enum name.
-                    case CLASS_INFO.Revel_1:
+                    case CLASS_INFO.REBELLION:
                         returnValue = ImageResourcePath.ImageClassPrePath + ImageResourcePath.ImageClassExMidPath + ImageResourcePath.Revel;
                         break;
-                    case CLASS_INFO.Ranger:
+                    case CLASS_INFO.RANGER:
                         returnValue = ImageResourcePath.ImageClassPrePath + ImageResourcePath.ImageClass3MidPath + ImageResourcePath.Ranger;
                         break;
-                    case CLASS_INFO.RuneKnight:
+                    case CLASS_INFO.RUNE_KNIGHT:
                         returnValue = ImageResourcePath.ImageClassPrePath + ImageResourcePath.ImageClass3MidPath + ImageResourcePath.Runeknight;
                         break;
-                    case CLASS_INFO.ShadowChaser:
+                    case CLASS_INFO.SHADOW_CHASER:
                         returnValue = ImageResourcePath.ImageClassPrePath + ImageResourcePath.ImageClass3MidPath + ImageResourcePath.ShadowChaser;
                         break;
-                    case CLASS_INFO.StarGladiator:
+                    case CLASS_INFO.STAR_EMPEROR:
                         returnValue = ImageResourcePath.ImageClassPrePath + ImageResourcePath.ImageClassExMidPath + ImageResourcePath.StarGladiator;
                         break;
-                    case CLASS_INFO.SuperNoviceEx:
+                    case CLASS_INFO.SUPER_NOVICE_EXPANDED:
                         returnValue = ImageResourcePath.ImageClassPrePath + ImageResourcePath.ImageClassExMidPath + ImageResourcePath.SuperNoviceEx;
                         break;
-                    case CLASS_INFO.Sura:
+                    case CLASS_INFO.SURA:
                         returnValue = ImageResourcePath.ImageClassPrePath + ImageResourcePath.ImageClass3MidPath + ImageResourcePath.Sura;
                         break;
-                    case CLASS_INFO.Wanderer:
+                    case CLASS_INFO.WANDERER:
                         returnValue = ImageResourcePath.ImageClassPrePath + ImageResourcePath.ImageClass3MidPath + ImageResourcePath.Wanderer;
                         break;
-                    case CLASS_INFO.ArchBishop:
+                    case CLASS_INFO.ARCH_BISHOP:
                         returnValue = ImageResourcePath.ImageClassPrePath + ImageResourcePath.ImageClass3MidPath + ImageResourcePath.ArchBishop;
                         break;
-                    case CLASS_INFO.Warlock:
+                    case CLASS_INFO.WARLOCK:
                         returnValue = ImageResourcePath.ImageClassPrePath + ImageResourcePath.ImageClass3MidPath + ImageResourcePath.Warlock;
                         break;
-                    case CLASS_INFO.Geneticist:
+                    case CLASS_INFO.GENETIC:
                         returnValue = ImageResourcePath.ImageClassPrePath + ImageResourcePath.ImageClass3MidPath + ImageResourcePath.Geneticist;
                         break;
-                    case CLASS_INFO.Summoner:
+                    case CLASS_INFO.SUMMONER:
                         returnValue = ImageResourcePath.ImageClassPrePath + ImageResourcePath.ImageClassExMidPath + ImageResourcePath.Summoner;
                         break;
                     #endregion
@@ -233,134 +233,134 @@ namespace RagDoram
                     #region T2직업
                     // Transcendent second-tier classes have their own folder, class_t2, separate
                     // from the plain second-tier class_2.
-                    case CLASS_INFO.LordKnight:
+                    case CLASS_INFO.LORD_KNIGHT:
                         returnValue = ImageResourcePath.ImageClassPrePath + ImageResourcePath.ImageClassT2MidPath + ImageResourcePath.LordKnight;
                         break;
-                    case CLASS_INFO.HighWizard:
+                    case CLASS_INFO.HIGH_WIZARD:
                         returnValue = ImageResourcePath.ImageClassPrePath + ImageResourcePath.ImageClassT2MidPath + ImageResourcePath.HighWizard;
                         break;
-                    case CLASS_INFO.WhiteSmith:
+                    case CLASS_INFO.WHITESMITH:
                         returnValue = ImageResourcePath.ImageClassPrePath + ImageResourcePath.ImageClassT2MidPath + ImageResourcePath.WhiteSmith;
                         break;
-                    case CLASS_INFO.HighPriest:
+                    case CLASS_INFO.HIGH_PRIEST:
                         returnValue = ImageResourcePath.ImageClassPrePath + ImageResourcePath.ImageClassT2MidPath + ImageResourcePath.HighPriest;
                         break;
-                    case CLASS_INFO.AssassinCross:
+                    case CLASS_INFO.ASSASSIN_CROSS:
                         returnValue = ImageResourcePath.ImageClassPrePath + ImageResourcePath.ImageClassT2MidPath + ImageResourcePath.AssassinCross;
                         break;
-                    case CLASS_INFO.Sniper:
+                    case CLASS_INFO.SNIPER:
                         returnValue = ImageResourcePath.ImageClassPrePath + ImageResourcePath.ImageClassT2MidPath + ImageResourcePath.Sniper;
                         break;
-                    case CLASS_INFO.Paladin:
+                    case CLASS_INFO.PALADIN:
                         returnValue = ImageResourcePath.ImageClassPrePath + ImageResourcePath.ImageClassT2MidPath + ImageResourcePath.Paladin;
                         break;
-                    case CLASS_INFO.Professor:
+                    case CLASS_INFO.PROFESSOR:
                         returnValue = ImageResourcePath.ImageClassPrePath + ImageResourcePath.ImageClassT2MidPath + ImageResourcePath.Professor;
                         break;
-                    case CLASS_INFO.Creator:
+                    case CLASS_INFO.CREATOR:
                         returnValue = ImageResourcePath.ImageClassPrePath + ImageResourcePath.ImageClassT2MidPath + ImageResourcePath.Creator;
                         break;
-                    case CLASS_INFO.Champion:
+                    case CLASS_INFO.CHAMPION:
                         returnValue = ImageResourcePath.ImageClassPrePath + ImageResourcePath.ImageClassT2MidPath + ImageResourcePath.Champion;
                         break;
-                    case CLASS_INFO.Stalker:
+                    case CLASS_INFO.STALKER:
                         returnValue = ImageResourcePath.ImageClassPrePath + ImageResourcePath.ImageClassT2MidPath + ImageResourcePath.Stalker;
                         break;
-                    // The enum member is Crown_1 while the file stem comes from the Crown
+                    // The enum member is CLOWN while the file stem comes from the Crown
                     // constant.
-                    case CLASS_INFO.Crown_1:
+                    case CLASS_INFO.CLOWN:
                         returnValue = ImageResourcePath.ImageClassPrePath + ImageResourcePath.ImageClassT2MidPath + ImageResourcePath.Crown;
                         break;
-                    case CLASS_INFO.Gypsy:
+                    case CLASS_INFO.GYPSY:
                         returnValue = ImageResourcePath.ImageClassPrePath + ImageResourcePath.ImageClassT2MidPath + ImageResourcePath.Gypsy;
                         break;
                     #endregion
 
                     #region 2차 직업
-                    case CLASS_INFO.Knight:
+                    case CLASS_INFO.KNIGHT:
                         returnValue = ImageResourcePath.ImageClassPrePath + ImageResourcePath.ImageClass2MidPath + ImageResourcePath.Knight;
                         break;
-                    case CLASS_INFO.Wizard:
+                    case CLASS_INFO.WIZARD:
                         returnValue = ImageResourcePath.ImageClassPrePath + ImageResourcePath.ImageClass2MidPath + ImageResourcePath.Wizard;
                         break;
-                    case CLASS_INFO.BlackSmith:
+                    case CLASS_INFO.BLACKSMITH:
                         returnValue = ImageResourcePath.ImageClassPrePath + ImageResourcePath.ImageClass2MidPath + ImageResourcePath.BlackSmith;
                         break;
-                    case CLASS_INFO.Priest:
+                    case CLASS_INFO.PRIEST:
                         returnValue = ImageResourcePath.ImageClassPrePath + ImageResourcePath.ImageClass2MidPath + ImageResourcePath.Priest;
                         break;
-                    case CLASS_INFO.Assassin:
+                    case CLASS_INFO.ASSASSIN:
                         returnValue = ImageResourcePath.ImageClassPrePath + ImageResourcePath.ImageClass2MidPath + ImageResourcePath.Assassin;
                         break;
-                    case CLASS_INFO.Hunter:
+                    case CLASS_INFO.HUNTER:
                         returnValue = ImageResourcePath.ImageClassPrePath + ImageResourcePath.ImageClass2MidPath + ImageResourcePath.Hunter;
                         break;
-                    case CLASS_INFO.Crusader:
+                    case CLASS_INFO.CRUSADER:
                         returnValue = ImageResourcePath.ImageClassPrePath + ImageResourcePath.ImageClass2MidPath + ImageResourcePath.Crusader;
                         break;
-                    case CLASS_INFO.Sage:
+                    case CLASS_INFO.SAGE:
                         returnValue = ImageResourcePath.ImageClassPrePath + ImageResourcePath.ImageClass2MidPath + ImageResourcePath.Sage;
                         break;
-                    case CLASS_INFO.Alchemist:
+                    case CLASS_INFO.ALCHEMIST:
                         returnValue = ImageResourcePath.ImageClassPrePath + ImageResourcePath.ImageClass2MidPath + ImageResourcePath.Alchemist;
                         break;
-                    case CLASS_INFO.Monk:
+                    case CLASS_INFO.MONK:
                         returnValue = ImageResourcePath.ImageClassPrePath + ImageResourcePath.ImageClass2MidPath + ImageResourcePath.Monk;
                         break;
-                    case CLASS_INFO.Rogue:
+                    case CLASS_INFO.ROGUE:
                         returnValue = ImageResourcePath.ImageClassPrePath + ImageResourcePath.ImageClass2MidPath + ImageResourcePath.Rogue;
                         break;
-                    case CLASS_INFO.Bard:
+                    case CLASS_INFO.BARD:
                         returnValue = ImageResourcePath.ImageClassPrePath + ImageResourcePath.ImageClass2MidPath + ImageResourcePath.Bard;
                         break;
-                    case CLASS_INFO.TaekwonMaster:
+                    case CLASS_INFO.STAR_GLADIATOR:
                         returnValue = ImageResourcePath.ImageClassPrePath + ImageResourcePath.ImageClass2MidPath + ImageResourcePath.TaekwonMaster;
                         break;
-                    case CLASS_INFO.Dancer:
+                    case CLASS_INFO.DANCER:
                         returnValue = ImageResourcePath.ImageClassPrePath + ImageResourcePath.ImageClass2MidPath + ImageResourcePath.Dancer;
                         break;
-                    case CLASS_INFO.SoulLinker:
+                    case CLASS_INFO.SOUL_LINKER:
                         returnValue = ImageResourcePath.ImageClassPrePath + ImageResourcePath.ImageClass2MidPath + ImageResourcePath.SoulLinker;
                         break;
                     #endregion
 
                     #region 1차 직업
-                    case CLASS_INFO.Swordman:
+                    case CLASS_INFO.SWORDMAN:
                         returnValue = ImageResourcePath.ImageClassPrePath + ImageResourcePath.ImageClass1MidPath + ImageResourcePath.Swordman;
                         break;
-                    case CLASS_INFO.Merchant:
+                    case CLASS_INFO.MERCHANT:
                         returnValue = ImageResourcePath.ImageClassPrePath + ImageResourcePath.ImageClass1MidPath + ImageResourcePath.Merchant;
                         break;
-                    case CLASS_INFO.Thief:
+                    case CLASS_INFO.THIEF:
                         returnValue = ImageResourcePath.ImageClassPrePath + ImageResourcePath.ImageClass1MidPath + ImageResourcePath.Thief;
                         break;
-                    case CLASS_INFO.Magician:
+                    case CLASS_INFO.MAGICIAN:
                         returnValue = ImageResourcePath.ImageClassPrePath + ImageResourcePath.ImageClass1MidPath + ImageResourcePath.Magician;
                         break;
-                    case CLASS_INFO.Acolyte:
+                    case CLASS_INFO.ACOLYTE:
                         returnValue = ImageResourcePath.ImageClassPrePath + ImageResourcePath.ImageClass1MidPath + ImageResourcePath.Acolyte;
                         break;
-                    case CLASS_INFO.Archer:
+                    case CLASS_INFO.ARCHER:
                         returnValue = ImageResourcePath.ImageClassPrePath + ImageResourcePath.ImageClass1MidPath + ImageResourcePath.Archer;
                         break;
-                    case CLASS_INFO.TaekwonKid:
+                    case CLASS_INFO.TAEKWON:
                         returnValue = ImageResourcePath.ImageClassPrePath + ImageResourcePath.ImageClass1MidPath + ImageResourcePath.TaekwonKid;
                         break;
                     // Ninja, Gunslinger and Super Novice are filed with the first-tier images in
                     // class_1.
-                    case CLASS_INFO.Ninja:
+                    case CLASS_INFO.NINJA:
                         returnValue = ImageResourcePath.ImageClassPrePath + ImageResourcePath.ImageClass1MidPath + ImageResourcePath.Ninja;
                         break;
-                    case CLASS_INFO.Gunslinger:
+                    case CLASS_INFO.GUNSLINGER:
                         returnValue = ImageResourcePath.ImageClassPrePath + ImageResourcePath.ImageClass1MidPath + ImageResourcePath.Gunslinger;
                         break;
-                    case CLASS_INFO.SuperNovice:
+                    case CLASS_INFO.SUPER_NOVICE:
                         returnValue = ImageResourcePath.ImageClassPrePath + ImageResourcePath.ImageClass1MidPath + ImageResourcePath.SuperNovice;
                         break;
                     #endregion
 
                     #region 0차 직업
-                    case CLASS_INFO.Novice:
+                    case CLASS_INFO.NOVICE:
                         returnValue = ImageResourcePath.ImageClassPrePath + ImageResourcePath.ImageClass0MidPath + ImageResourcePath.Novice;
                         break;
                     #endregion

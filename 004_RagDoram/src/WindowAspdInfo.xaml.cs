@@ -46,7 +46,7 @@ namespace RagDoram
             {
                 this.dataGridItemList.ItemsSource = null;
 
-                this.currentClassType = new RagClassInformation(CLASS_INFO.NOVIC);
+                this.currentClassType = new RagClassInformation(CLASS_INFO.NOVICE);
             }
             catch (Exception e)
             {
