@@ -437,25 +437,25 @@ namespace RagDoram {
                             // ItemCategory makes the test false rather than throwing.
                             if (GlobalRagInfo.StringEnum.GetStringValue(c_ArmorType).Equals(tempEquipIndo.item_info.ItemCategory))
                             {
-                                // A 대구둘레 item on the top slot also fills the bottom slot, so both
+                                // A HEAD_UPPER_LOWER item on the top slot also fills the bottom slot, so both
                                 // are cleared. The HeadBottom branch clears the top slot for the
                                 // same category, so removing the item from either slot empties
                                 // both.
-                                if (GlobalRagInfo.CATEGORY_ARMOR.대구둘레 == c_ArmorType)
+                                if (GlobalRagInfo.CATEGORY_ARMOR.HEAD_UPPER_LOWER == c_ArmorType)
                                 {
                                     g_ItemList.SetInfo(null, EquipLocation.HEAD_BOTTOM);
                                     break;
                                 }
-                                else if (GlobalRagInfo.CATEGORY_ARMOR.양머리투구 == c_ArmorType)
+                                else if (GlobalRagInfo.CATEGORY_ARMOR.HEAD_UPPER_MIDDLE == c_ArmorType)
                                 {
-                                    // 양머리투구 spans top and middle. The HeadMiddle branch mirrors
+                                    // HEAD_UPPER_MIDDLE spans top and middle. The HeadMiddle branch mirrors
                                     // this by clearing HEAD_TOP.
                                     g_ItemList.SetInfo(null, EquipLocation.HEAD_MIDDLE);
                                     break;
                                 }
-                                else if (GlobalRagInfo.CATEGORY_ARMOR.키치 == c_ArmorType)
+                                else if (GlobalRagInfo.CATEGORY_ARMOR.HEAD_UPPER_MIDDLE_LOWER == c_ArmorType)
                                 {
-                                    // 키치 spans all three head slots. Whichever slot it is removed
+                                    // HEAD_UPPER_MIDDLE_LOWER spans all three head slots. Whichever slot it is removed
                                     // from, the other two are cleared here and in the matching
                                     // branches.
                                     g_ItemList.SetInfo(null, EquipLocation.HEAD_MIDDLE);
@@ -483,19 +483,19 @@ namespace RagDoram {
                         {
                             if (GlobalRagInfo.StringEnum.GetStringValue(c_ArmorType).Equals(tempEquipIndo.item_info.ItemCategory))
                             {
-                                // 글래스 spans middle and bottom. The HeadBottom branch clears
+                                // HEAD_MIDDLE_LOWER spans middle and bottom. The HeadBottom branch clears
                                 // HEAD_MIDDLE for the same category.
-                                if (GlobalRagInfo.CATEGORY_ARMOR.글래스 == c_ArmorType)
+                                if (GlobalRagInfo.CATEGORY_ARMOR.HEAD_MIDDLE_LOWER == c_ArmorType)
                                 {
                                     g_ItemList.SetInfo(null, EquipLocation.HEAD_BOTTOM);
                                     break;
                                 }
-                                else if (GlobalRagInfo.CATEGORY_ARMOR.양머리투구 == c_ArmorType)
+                                else if (GlobalRagInfo.CATEGORY_ARMOR.HEAD_UPPER_MIDDLE == c_ArmorType)
                                 {
                                     g_ItemList.SetInfo(null, EquipLocation.HEAD_TOP);
                                     break;
                                 }
-                                else if (GlobalRagInfo.CATEGORY_ARMOR.키치 == c_ArmorType)
+                                else if (GlobalRagInfo.CATEGORY_ARMOR.HEAD_UPPER_MIDDLE_LOWER == c_ArmorType)
                                 {
                                     g_ItemList.SetInfo(null, EquipLocation.HEAD_TOP);
                                     g_ItemList.SetInfo(null, EquipLocation.HEAD_BOTTOM);
@@ -521,17 +521,17 @@ namespace RagDoram {
                                 // This list of shared categories must stay paired with the HeadTop
                                 // and HeadMiddle branches. Otherwise, removing a multi-slot item
                                 // from one slot would leave it shown in another.
-                                if (GlobalRagInfo.CATEGORY_ARMOR.글래스 == c_ArmorType)
+                                if (GlobalRagInfo.CATEGORY_ARMOR.HEAD_MIDDLE_LOWER == c_ArmorType)
                                 {
                                     g_ItemList.SetInfo(null, EquipLocation.HEAD_MIDDLE);
                                     break;
                                 }
-                                else if (GlobalRagInfo.CATEGORY_ARMOR.대구둘레 == c_ArmorType)
+                                else if (GlobalRagInfo.CATEGORY_ARMOR.HEAD_UPPER_LOWER == c_ArmorType)
                                 {
                                     g_ItemList.SetInfo(null, EquipLocation.HEAD_TOP);
                                     break;
                                 }
-                                else if (GlobalRagInfo.CATEGORY_ARMOR.키치 == c_ArmorType)
+                                else if (GlobalRagInfo.CATEGORY_ARMOR.HEAD_UPPER_MIDDLE_LOWER == c_ArmorType)
                                 {
                                     g_ItemList.SetInfo(null, EquipLocation.HEAD_TOP);
                                     g_ItemList.SetInfo(null, EquipLocation.HEAD_MIDDLE);
@@ -570,18 +570,18 @@ namespace RagDoram {
                                 // the right hand also empties the left. The same list appears in
                                 // the Lhand branch. If the two lists differ, removal would behave
                                 // differently depending on which hand is cleared.
-                                if (GlobalRagInfo.CATEGORY_WEAPON.건 == c_ArmorType ||
-                                    GlobalRagInfo.CATEGORY_WEAPON.매직소드 == c_ArmorType ||
-                                    GlobalRagInfo.CATEGORY_WEAPON.섀돌어커 == c_ArmorType ||
-                                    GlobalRagInfo.CATEGORY_WEAPON.얼라이언스어커 == c_ArmorType ||
-                                    GlobalRagInfo.CATEGORY_WEAPON.해머 == c_ArmorType ||
-                                    GlobalRagInfo.CATEGORY_WEAPON.낸로천 == c_ArmorType ||
-                                    GlobalRagInfo.CATEGORY_WEAPON.보어클럽 == c_ArmorType ||
-                                    GlobalRagInfo.CATEGORY_WEAPON.슬레이즈엑스 == c_ArmorType ||
-                                    GlobalRagInfo.CATEGORY_WEAPON.단검 == c_ArmorType ||
-                                    GlobalRagInfo.CATEGORY_WEAPON.새미라지 == c_ArmorType ||
-                                    GlobalRagInfo.CATEGORY_WEAPON.아이스픽 == c_ArmorType ||
-                                    GlobalRagInfo.CATEGORY_WEAPON.카타르 == c_ArmorType)
+                                if (GlobalRagInfo.CATEGORY_WEAPON.TWO_HAND_ROD == c_ArmorType ||
+                                    GlobalRagInfo.CATEGORY_WEAPON.TWO_HAND_SPEAR == c_ArmorType ||
+                                    GlobalRagInfo.CATEGORY_WEAPON.TWO_HAND_BLADE == c_ArmorType ||
+                                    GlobalRagInfo.CATEGORY_WEAPON.TWO_HAND_AXE == c_ArmorType ||
+                                    GlobalRagInfo.CATEGORY_WEAPON.REVOLVER == c_ArmorType ||
+                                    GlobalRagInfo.CATEGORY_WEAPON.RIFLE == c_ArmorType ||
+                                    GlobalRagInfo.CATEGORY_WEAPON.SHOTGUN == c_ArmorType ||
+                                    GlobalRagInfo.CATEGORY_WEAPON.GATLING == c_ArmorType ||
+                                    GlobalRagInfo.CATEGORY_WEAPON.BOW == c_ArmorType ||
+                                    GlobalRagInfo.CATEGORY_WEAPON.INSTRUMENT == c_ArmorType ||
+                                    GlobalRagInfo.CATEGORY_WEAPON.WHIP == c_ArmorType ||
+                                    GlobalRagInfo.CATEGORY_WEAPON.BOOK == c_ArmorType)
                                 {
                                     g_ItemList.SetInfo(null, EquipLocation.LHAND);
                                     break;
@@ -602,18 +602,18 @@ namespace RagDoram {
                         {
                             if (GlobalRagInfo.StringEnum.GetStringValue(c_ArmorType).Equals(tempEquipIndo.item_info.ItemCategory))
                             {
-                                if (GlobalRagInfo.CATEGORY_WEAPON.건 == c_ArmorType ||
-                                    GlobalRagInfo.CATEGORY_WEAPON.매직소드 == c_ArmorType ||
-                                    GlobalRagInfo.CATEGORY_WEAPON.섀돌어커 == c_ArmorType ||
-                                    GlobalRagInfo.CATEGORY_WEAPON.얼라이언스어커 == c_ArmorType ||
-                                    GlobalRagInfo.CATEGORY_WEAPON.해머 == c_ArmorType ||
-                                    GlobalRagInfo.CATEGORY_WEAPON.낸로천 == c_ArmorType ||
-                                    GlobalRagInfo.CATEGORY_WEAPON.보어클럽 == c_ArmorType ||
-                                    GlobalRagInfo.CATEGORY_WEAPON.슬레이즈엑스 == c_ArmorType ||
-                                    GlobalRagInfo.CATEGORY_WEAPON.단검 == c_ArmorType ||
-                                    GlobalRagInfo.CATEGORY_WEAPON.새미라지 == c_ArmorType ||
-                                    GlobalRagInfo.CATEGORY_WEAPON.아이스픽 == c_ArmorType ||
-                                    GlobalRagInfo.CATEGORY_WEAPON.카타르 == c_ArmorType)
+                                if (GlobalRagInfo.CATEGORY_WEAPON.TWO_HAND_ROD == c_ArmorType ||
+                                    GlobalRagInfo.CATEGORY_WEAPON.TWO_HAND_SPEAR == c_ArmorType ||
+                                    GlobalRagInfo.CATEGORY_WEAPON.TWO_HAND_BLADE == c_ArmorType ||
+                                    GlobalRagInfo.CATEGORY_WEAPON.TWO_HAND_AXE == c_ArmorType ||
+                                    GlobalRagInfo.CATEGORY_WEAPON.REVOLVER == c_ArmorType ||
+                                    GlobalRagInfo.CATEGORY_WEAPON.RIFLE == c_ArmorType ||
+                                    GlobalRagInfo.CATEGORY_WEAPON.SHOTGUN == c_ArmorType ||
+                                    GlobalRagInfo.CATEGORY_WEAPON.GATLING == c_ArmorType ||
+                                    GlobalRagInfo.CATEGORY_WEAPON.BOW == c_ArmorType ||
+                                    GlobalRagInfo.CATEGORY_WEAPON.INSTRUMENT == c_ArmorType ||
+                                    GlobalRagInfo.CATEGORY_WEAPON.WHIP == c_ArmorType ||
+                                    GlobalRagInfo.CATEGORY_WEAPON.BOOK == c_ArmorType)
                                 {
                                     // This list matches the Rhand branch, so a two-handed weapon
                                     // is removed from both hands whichever side is cleared.
@@ -666,28 +666,28 @@ namespace RagDoram {
 
                         EquipmentOptionInfo tempEquipIndo = g_ItemList.GetInfo(EquipLocation.HEADTOP_S);
 
-                        // Costume head slots use the CATEGORY_CLOTH categories. 가면 spans top and
-                        // bottom, 애디셔널헤어 spans top and middle, 클록 spans all three, and 로브 spans
+                        // Costume head slots use the CATEGORY_CLOTH categories. HEAD_UPPER_LOWER spans top and
+                        // bottom, HEAD_UPPER_MIDDLE spans top and middle, HEAD_UPPER_MIDDLE_LOWER spans all three, and HEAD_MIDDLE_LOWER spans
                         // middle and bottom.
                         foreach (GlobalRagInfo.CATEGORY_CLOTH c_ArmorType in Enum.GetValues(typeof(GlobalRagInfo.CATEGORY_CLOTH)))
                         {
                             if (GlobalRagInfo.StringEnum.GetStringValue(c_ArmorType).Equals(tempEquipIndo.item_info.ItemCategory))
                             {
-                                // 가면 on the costume top also clears the costume bottom.
+                                // HEAD_UPPER_LOWER on the costume top also clears the costume bottom.
                                 // HeadBottomS clears HEADTOP_S for the same category.
-                                if (GlobalRagInfo.CATEGORY_CLOTH.가면 == c_ArmorType)
+                                if (GlobalRagInfo.CATEGORY_CLOTH.HEAD_UPPER_LOWER == c_ArmorType)
                                 {
                                     g_ItemList.SetInfo(null, EquipLocation.HEADBOTTOM_S);
                                     break;
                                 }
-                                else if (GlobalRagInfo.CATEGORY_CLOTH.애디셔널헤어 == c_ArmorType)
+                                else if (GlobalRagInfo.CATEGORY_CLOTH.HEAD_UPPER_MIDDLE == c_ArmorType)
                                 {
                                     g_ItemList.SetInfo(null, EquipLocation.HEADMIDDLE_S);
                                     break;
                                 }
-                                else if (GlobalRagInfo.CATEGORY_CLOTH.클록 == c_ArmorType)
+                                else if (GlobalRagInfo.CATEGORY_CLOTH.HEAD_UPPER_MIDDLE_LOWER == c_ArmorType)
                                 {
-                                    // 클록 clears both of the other costume head slots.
+                                    // HEAD_UPPER_MIDDLE_LOWER clears both of the other costume head slots.
                                     g_ItemList.SetInfo(null, EquipLocation.HEADMIDDLE_S);
                                     g_ItemList.SetInfo(null, EquipLocation.HEADBOTTOM_S);
                                     break;
@@ -712,21 +712,21 @@ namespace RagDoram {
                         {
                             if (GlobalRagInfo.StringEnum.GetStringValue(c_ArmorType).Equals(tempEquipIndo.item_info.ItemCategory))
                             {
-                                // 로브 shares the middle and bottom costume slots, and the
-                                // HeadBottomS branch mirrors this. Top-slot removal has no 로브
-                                // case, so a 로브 item is only cleared together with its partner
+                                // HEAD_MIDDLE_LOWER shares the middle and bottom costume slots, and the
+                                // HeadBottomS branch mirrors this. Top-slot removal has no HEAD_MIDDLE_LOWER
+                                // case, so a HEAD_MIDDLE_LOWER item is only cleared together with its partner
                                 // when taken from the middle or bottom slot.
-                                if (GlobalRagInfo.CATEGORY_CLOTH.로브 == c_ArmorType)
+                                if (GlobalRagInfo.CATEGORY_CLOTH.HEAD_MIDDLE_LOWER == c_ArmorType)
                                 {
                                     g_ItemList.SetInfo(null, EquipLocation.HEADBOTTOM_S);
                                     break;
                                 }
-                                else if (GlobalRagInfo.CATEGORY_CLOTH.애디셔널헤어 == c_ArmorType)
+                                else if (GlobalRagInfo.CATEGORY_CLOTH.HEAD_UPPER_MIDDLE == c_ArmorType)
                                 {
                                     g_ItemList.SetInfo(null, EquipLocation.HEADTOP_S);
                                     break;
                                 }
-                                else if (GlobalRagInfo.CATEGORY_CLOTH.클록 == c_ArmorType)
+                                else if (GlobalRagInfo.CATEGORY_CLOTH.HEAD_UPPER_MIDDLE_LOWER == c_ArmorType)
                                 {
                                     g_ItemList.SetInfo(null, EquipLocation.HEADTOP_S);
                                     g_ItemList.SetInfo(null, EquipLocation.HEADBOTTOM_S);
@@ -750,17 +750,17 @@ namespace RagDoram {
                         {
                             if (GlobalRagInfo.StringEnum.GetStringValue(c_ArmorType).Equals(tempEquipIndo.item_info.ItemCategory))
                             {
-                                if (GlobalRagInfo.CATEGORY_CLOTH.로브 == c_ArmorType)
+                                if (GlobalRagInfo.CATEGORY_CLOTH.HEAD_MIDDLE_LOWER == c_ArmorType)
                                 {
                                     g_ItemList.SetInfo(null, EquipLocation.HEADMIDDLE_S);
                                     break;
                                 }
-                                else if (GlobalRagInfo.CATEGORY_CLOTH.가면 == c_ArmorType)
+                                else if (GlobalRagInfo.CATEGORY_CLOTH.HEAD_UPPER_LOWER == c_ArmorType)
                                 {
                                     g_ItemList.SetInfo(null, EquipLocation.HEADTOP_S);
                                     break;
                                 }
-                                else if (GlobalRagInfo.CATEGORY_CLOTH.클록 == c_ArmorType)
+                                else if (GlobalRagInfo.CATEGORY_CLOTH.HEAD_UPPER_MIDDLE_LOWER == c_ArmorType)
                                 {
                                     g_ItemList.SetInfo(null, EquipLocation.HEADTOP_S);
                                     g_ItemList.SetInfo(null, EquipLocation.HEADMIDDLE_S);

@@ -22,36 +22,36 @@ namespace RagDoram
         }
 
         /// <summary>
-        /// Routes to the add, modify or search child page and switches tab; INVALID only changes
+        /// Routes to the add, modify or search child page and switches tab; SETTING_INIT only changes
         /// the mode and leaves the current tab.
         /// </summary>
         public void SelectPage(SELECT_PAGE page, OptionInfo option)
         {
             try
             {
-                if (page == SELECT_PAGE.ADD)
+                if (page == SELECT_PAGE.ADD_OPTION)
                 {
-                    this.pageOpSetting.SetOpMode(SELECT_PAGE.ADD);
+                    this.pageOpSetting.SetOpMode(SELECT_PAGE.ADD_OPTION);
                     this.tabitem_option_setting.IsSelected = true;
                 }
-                else if (page == SELECT_PAGE.MODIFY)
+                else if (page == SELECT_PAGE.MODIFY_OPTION)
                 {
-                    // Option info is handed over before the mode switch, so the MODIFY mode sees
+                    // Option info is handed over before the mode switch, so the MODIFY_OPTION mode sees
                     // the option.
                     this.pageOpSetting.SetModifyOptionInfo(option);
-                    this.pageOpSetting.SetOpMode(SELECT_PAGE.MODIFY);
+                    this.pageOpSetting.SetOpMode(SELECT_PAGE.MODIFY_OPTION);
                     this.tabitem_option_setting.IsSelected = true;
                 }
-                else if (page == SELECT_PAGE.SEARCH)
+                else if (page == SELECT_PAGE.SEARCH_OPTION)
                 {
-                    // Needs a non-null option for SEARCH; a null one throws and is swallowed,
+                    // Needs a non-null option for SEARCH_OPTION; a null one throws and is swallowed,
                     // leaving the tab unchanged.
                     this.pageOpSearch.SearchOption(option.option_name);
                     this.tabitem_option_search.IsSelected = true;
                 }
-                else if (page == SELECT_PAGE.INVALID)
+                else if (page == SELECT_PAGE.SETTING_INIT)
                 {
-                    this.pageOpSetting.SetOpMode(SELECT_PAGE.INVALID);
+                    this.pageOpSetting.SetOpMode(SELECT_PAGE.SETTING_INIT);
                 }
             }
             catch (System.Exception ex)

@@ -277,7 +277,7 @@ namespace RagDoram
 					this.parentWindow = (PageBuffSetting)RagDoramWpfUtil.GetParent<Page>(this);
 				}
 
-				this.parentWindow.SelectPage(SELECT_PAGE.BUFF_SELECT_PAGE, null, null);
+				this.parentWindow.SelectPage(SELECT_PAGE.SELECT_BUFF_LIST, null, null);
 			}
 			catch(Exception e1)
 			{

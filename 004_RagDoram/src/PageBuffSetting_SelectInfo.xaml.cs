@@ -534,7 +534,7 @@ namespace RagDoram
 
                             // Passes a copy made by the BuffBriefInfo copy constructor rather than
                             // the row object bound to the grid.
-                            parentWindow.SelectPage(SELECT_PAGE.ITEM_SELECT, new BuffBriefInfo(info), null);
+                            parentWindow.SelectPage(SELECT_PAGE.SELECT_BUFF_OPTION, new BuffBriefInfo(info), null);
                         }
                     }
                 }

@@ -147,7 +147,7 @@ namespace RagDoram
                     {
                         // The same code appearing twice in option_info would add the same name
                         // twice to the variable list.
-                        parseList.Add(new KeyValuePair<string, double>("opt" + item.option_code.ToString(), this.parentWnd.GetOption(item.option_code, VALUE_TYPE.fValue, 100)));
+                        parseList.Add(new KeyValuePair<string, double>("opt" + item.option_code.ToString(), this.parentWnd.GetOption(item.option_code, VALUE_TYPE.ADD, 100)));
                     }
                 }
             }

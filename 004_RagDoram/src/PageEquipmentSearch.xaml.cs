@@ -23,10 +23,10 @@ namespace RagDoram
     {
 
         /// <summary>
-        /// Until SetEquipLocation is called, searches use CARD, which has no category filter.
+        /// Until SetEquipLocation is called, searches use ALL, which has no category filter.
         /// </summary>
-        private EquipLocation equip_location = EquipLocation.CARD;
-        private EQUIP_MODE mode = EQUIP_MODE.READ_ONLY;
+        private EquipLocation equip_location = EquipLocation.ALL;
+        private EQUIP_MODE mode = EQUIP_MODE.FREE_SEARCH;
         
 
         private PageEquipmentOptionSetting parentComponent;
@@ -397,7 +397,7 @@ namespace RagDoram
                 else if (tempBtn.Tag.Equals("Modify"))
                 {
                     RagDoramSimulator.EquipmentOptionInfo tempSelected = dataGridItemList.SelectedItem as RagDoramSimulator.EquipmentOptionInfo;
-                    DBItemInfo itemInfo = db.SelectItemByItemID(tempSelected.GetEquipInfo().item_id.ToString());
+                    DBItemInfo itemInfo = db.SelectItemByItemID(tempSelected.equip_info.item_id.ToString());
 
                     if (parentWindow == null)
                     {
@@ -417,11 +417,11 @@ namespace RagDoram
                     // Options are removed only after the equipment row is deleted, that is, when
                     // the affected count is above 0. A failed delete leaves both tables untouched
                     // and shows the message instead.
-                    if (db.DeleteEquipmentInfo(tempSelected.GetEquipInfo()) > 0)
+                    if (db.DeleteEquipmentInfo(tempSelected.equip_info) > 0)
                     {
                         // This removes every option row sharing the deleted equip_id, so no orphan
                         // options stay behind.
-                        db.DeleteInstance("equipment_option_list", "equip_id", tempSelected.GetEquipInfo().equip_id, false);
+                        db.DeleteInstance("equipment_option_list", "equip_id", tempSelected.equip_info.equip_id, false);
 
                         // The search is rerun so the deleted row disappears and the page counts
                         // are recomputed. The edit panel is then cleared by passing nulls.
@@ -483,66 +483,66 @@ namespace RagDoram
 
                 string dynamic_condition = "";
 
-                // The slot decides which ItemCategory values are allowed. CARD, the default, adds
+                // The slot decides which ItemCategory values are allowed. ALL, the default, adds
                 // no category filter and matches every equipped item by name. Both the count query
                 // and the paging query get the same condition, so they always agree.
-                if(equip_location == EquipLocation.CARD)
+                if(equip_location == EquipLocation.ALL)
                 {
                     dynamic_condition = "WHERE iteminfo.ItemName LIKE '%" + currSearchKeyword + "%' and equipment_list.item_id = iteminfo.ItemID ";
                     sql += dynamic_condition;
                     pagingSql += dynamic_condition;
                 }
-                else if(equip_location == EquipLocation.LEFT_ACCESSORY)
+                else if(equip_location == EquipLocation.ACCL)
                 {
                     dynamic_condition = "WHERE iteminfo.ItemName LIKE '%" + currSearchKeyword + "%' and (iteminfo.ItemCategory = '" + StringEnum.GetStringValue(CATEGORY_ARMOR.ACCESSORY_LEFT) + "' or iteminfo.ItemCategory = '" + StringEnum.GetStringValue(CATEGORY_ARMOR.ACCESSORY) + "') and equipment_list.item_id = iteminfo.ItemID ";
                     sql += dynamic_condition;
                     pagingSql += dynamic_condition;
                 }
-                else if(equip_location == EquipLocation.RIGHT_ACCESSORY)
+                else if(equip_location == EquipLocation.ACCR)
                 {
                     dynamic_condition = "WHERE iteminfo.ItemName LIKE '%" + currSearchKeyword + "%' and (iteminfo.ItemCategory = '" + StringEnum.GetStringValue(CATEGORY_ARMOR.ACCESSORY_RIGHT) + "' or iteminfo.ItemCategory = '" + StringEnum.GetStringValue(CATEGORY_ARMOR.ACCESSORY) + "') and equipment_list.item_id = iteminfo.ItemID ";
                     sql += dynamic_condition;
                     pagingSql += dynamic_condition;
                 }
-                else if(equip_location == EquipLocation.ARMOR)
+                else if(equip_location == EquipLocation.BODY)
                 {
                     dynamic_condition = "WHERE iteminfo.ItemName LIKE '%" + currSearchKeyword + "%' and iteminfo.ItemCategory = '" + StringEnum.GetStringValue(CATEGORY_ARMOR.ARMOR) + "' and equipment_list.item_id = iteminfo.ItemID ";
                     sql += dynamic_condition;
                     pagingSql += dynamic_condition;
                 }
-                else if(equip_location == EquipLocation.UPPER_HEADGEAR)
+                else if(equip_location == EquipLocation.HEAD_TOP)
                 {
                     dynamic_condition = "WHERE iteminfo.ItemName LIKE '%" + currSearchKeyword + "%' and (iteminfo.ItemCategory = '" + StringEnum.GetStringValue(CATEGORY_ARMOR.HEAD_UPPER) + "' or iteminfo.ItemCategory = '" + StringEnum.GetStringValue(CATEGORY_ARMOR.HEAD_UPPER_LOWER) + "' or iteminfo.ItemCategory = '" + StringEnum.GetStringValue(CATEGORY_ARMOR.HEAD_UPPER_MIDDLE) + "' or iteminfo.ItemCategory = '" + StringEnum.GetStringValue(CATEGORY_ARMOR.HEAD_UPPER_MIDDLE_LOWER) + "') and equipment_list.item_id = iteminfo.ItemID ";
                     sql += dynamic_condition;
                     pagingSql += dynamic_condition;
                 }
-                else if(equip_location == EquipLocation.MID_HEADGEAR)
+                else if(equip_location == EquipLocation.HEAD_MIDDLE)
                 {
                     dynamic_condition = "WHERE iteminfo.ItemName LIKE '%" + currSearchKeyword + "%' and (iteminfo.ItemCategory = '" + StringEnum.GetStringValue(CATEGORY_ARMOR.HEAD_MIDDLE) + "' or iteminfo.ItemCategory = '" + StringEnum.GetStringValue(CATEGORY_ARMOR.HEAD_MIDDLE_LOWER) + "' or iteminfo.ItemCategory = '" + StringEnum.GetStringValue(CATEGORY_ARMOR.HEAD_UPPER_MIDDLE) + "' or iteminfo.ItemCategory = '" + StringEnum.GetStringValue(CATEGORY_ARMOR.HEAD_UPPER_MIDDLE_LOWER) + "') and equipment_list.item_id = iteminfo.ItemID ";
                     sql += dynamic_condition;
                     pagingSql += dynamic_condition;
                 }
-                else if(equip_location == EquipLocation.LOW_HEADGEAR)
+                else if(equip_location == EquipLocation.HEAD_BOTTOM)
                 {
                     dynamic_condition = "WHERE iteminfo.ItemName LIKE '%" + currSearchKeyword + "%' and (iteminfo.ItemCategory = '" + StringEnum.GetStringValue(CATEGORY_ARMOR.HEAD_LOWER) + "' or iteminfo.ItemCategory = '" + StringEnum.GetStringValue(CATEGORY_ARMOR.HEAD_MIDDLE_LOWER) + "' or iteminfo.ItemCategory = '" + StringEnum.GetStringValue(CATEGORY_ARMOR.HEAD_UPPER_LOWER) + "' or iteminfo.ItemCategory = '" + StringEnum.GetStringValue(CATEGORY_ARMOR.HEAD_UPPER_MIDDLE_LOWER) + "') and equipment_list.item_id = iteminfo.ItemID ";
                     sql += dynamic_condition;
                     pagingSql += dynamic_condition;
                 }
-                else if(equip_location == EquipLocation.LEFT_HAND_EQUIP)
+                else if(equip_location == EquipLocation.LHAND)
                 {
-                    dynamic_condition = "WHERE iteminfo.ItemName LIKE '%" + currSearchKeyword + "%' and (iteminfo.ItemCategory = '" + StringEnum.GetStringValue(CATEGORY_ARMOR.SHIELD) + "' or iteminfo.ItemCategory = '" + StringEnum.GetStringValue(CATEGORY_WEAPON.DAGGER) + "' or iteminfo.ItemCategory = '" + StringEnum.GetStringValue(CATEGORY_WEAPON.ONEHANDSWORD) + "' or iteminfo.ItemCategory = '" + StringEnum.GetStringValue(CATEGORY_WEAPON.MACE) + "' or iteminfo.ItemCategory = '" + StringEnum.GetStringValue(CATEGORY_WEAPON.SPEAR) + "' or iteminfo.ItemCategory = '" + StringEnum.GetStringValue(CATEGORY_WEAPON.ARROW) + "' or iteminfo.ItemCategory = '" + StringEnum.GetStringValue(CATEGORY_WEAPON.AXE) + "' or iteminfo.ItemCategory = '" + StringEnum.GetStringValue(CATEGORY_WEAPON.TWOHANDAXE) + "' or iteminfo.ItemCategory = '" + StringEnum.GetStringValue(CATEGORY_WEAPON.TWOHANDSWORD) + "' or iteminfo.ItemCategory = '" + StringEnum.GetStringValue(CATEGORY_WEAPON.SPEAR_2H) + "' or iteminfo.ItemCategory = '" + StringEnum.GetStringValue(CATEGORY_WEAPON.SARASA) + "' or iteminfo.ItemCategory = '" + StringEnum.GetStringValue(CATEGORY_WEAPON.STAR) + "' or iteminfo.ItemCategory = '" + StringEnum.GetStringValue(CATEGORY_WEAPON.STAFF) + "' or iteminfo.ItemCategory = '" + StringEnum.GetStringValue(CATEGORY_WEAPON.BOOK) + "' or iteminfo.ItemCategory = '" + StringEnum.GetStringValue(CATEGORY_WEAPON.BOWGUN) + "' or iteminfo.ItemCategory = '" + StringEnum.GetStringValue(CATEGORY_WEAPON.AXE2H) + "') and equipment_list.item_id = iteminfo.ItemID ";
+                    dynamic_condition = "WHERE iteminfo.ItemName LIKE '%" + currSearchKeyword + "%' and (iteminfo.ItemCategory = '" + StringEnum.GetStringValue(CATEGORY_ARMOR.SHIELD) + "' or iteminfo.ItemCategory = '" + StringEnum.GetStringValue(CATEGORY_WEAPON.DAGGER) + "' or iteminfo.ItemCategory = '" + StringEnum.GetStringValue(CATEGORY_WEAPON.ONEHANDSWORD) + "' or iteminfo.ItemCategory = '" + StringEnum.GetStringValue(CATEGORY_WEAPON.MACE) + "' or iteminfo.ItemCategory = '" + StringEnum.GetStringValue(CATEGORY_WEAPON.SPEAR) + "' or iteminfo.ItemCategory = '" + StringEnum.GetStringValue(CATEGORY_WEAPON.ARROW) + "' or iteminfo.ItemCategory = '" + StringEnum.GetStringValue(CATEGORY_WEAPON.AXE) + "' or iteminfo.ItemCategory = '" + StringEnum.GetStringValue(CATEGORY_WEAPON.TWO_HAND_AXE) + "' or iteminfo.ItemCategory = '" + StringEnum.GetStringValue(CATEGORY_WEAPON.TWO_HAND_BLADE) + "' or iteminfo.ItemCategory = '" + StringEnum.GetStringValue(CATEGORY_WEAPON.TWO_HAND_SPEAR) + "' or iteminfo.ItemCategory = '" + StringEnum.GetStringValue(CATEGORY_WEAPON.SARASA) + "' or iteminfo.ItemCategory = '" + StringEnum.GetStringValue(CATEGORY_WEAPON.STAR) + "' or iteminfo.ItemCategory = '" + StringEnum.GetStringValue(CATEGORY_WEAPON.STAFF) + "' or iteminfo.ItemCategory = '" + StringEnum.GetStringValue(CATEGORY_WEAPON.BOOK) + "' or iteminfo.ItemCategory = '" + StringEnum.GetStringValue(CATEGORY_WEAPON.BOWGUN) + "' or iteminfo.ItemCategory = '" + StringEnum.GetStringValue(CATEGORY_WEAPON.TWO_HAND_AXE) + "') and equipment_list.item_id = iteminfo.ItemID ";
                     sql += dynamic_condition;
                     pagingSql += dynamic_condition;
                 }
-                else if(equip_location == EquipLocation.GARMENT)
+                else if(equip_location == EquipLocation.ROBE)
                 {
                     dynamic_condition = "WHERE iteminfo.ItemName LIKE '%" + currSearchKeyword + "%' and (iteminfo.ItemCategory = '" + StringEnum.GetStringValue(CATEGORY_ARMOR.GARMENT) + "') and equipment_list.item_id = iteminfo.ItemID ";
                     sql += dynamic_condition;
                     pagingSql += dynamic_condition;
                 }
-                else if(equip_location == EquipLocation.RIGHT_HAND_EQUIP)
+                else if(equip_location == EquipLocation.RHAND)
                 {
-                    dynamic_condition = "WHERE iteminfo.ItemName LIKE '%" + currSearchKeyword + "%' and (iteminfo.ItemCategory = '" + StringEnum.GetStringValue(CATEGORY_WEAPON.KNUCKLE_2H) + "' or iteminfo.ItemCategory = '" + StringEnum.GetStringValue(CATEGORY_WEAPON.DAGGER) + "' or iteminfo.ItemCategory = '" + StringEnum.GetStringValue(CATEGORY_WEAPON.ONEHANDSWORD) + "' or iteminfo.ItemCategory = '" + StringEnum.GetStringValue(CATEGORY_WEAPON.ARROW) + "' or iteminfo.ItemCategory = '" + StringEnum.GetStringValue(CATEGORY_WEAPON.AXE) + "' or iteminfo.ItemCategory = '" + StringEnum.GetStringValue(CATEGORY_WEAPON.TWOHANDAXE) + "' or iteminfo.ItemCategory = '" + StringEnum.GetStringValue(CATEGORY_WEAPON.TWOHANDSWORD) + "' or iteminfo.ItemCategory = '" + StringEnum.GetStringValue(CATEGORY_WEAPON.BULLET) + "' or iteminfo.ItemCategory = '" + StringEnum.GetStringValue(CATEGORY_WEAPON.CANNONBALL) + "' or iteminfo.ItemCategory = '" + StringEnum.GetStringValue(CATEGORY_WEAPON.KNUCKLE) + "' or iteminfo.ItemCategory = '" + StringEnum.GetStringValue(CATEGORY_WEAPON.MACE) + "' or iteminfo.ItemCategory = '" + StringEnum.GetStringValue(CATEGORY_WEAPON.MACE_2H) + "' or iteminfo.ItemCategory = '" + StringEnum.GetStringValue(CATEGORY_WEAPON.KATAR) + "' or iteminfo.ItemCategory = '" + StringEnum.GetStringValue(CATEGORY_WEAPON.SPEAR) + "' or iteminfo.ItemCategory = '" + StringEnum.GetStringValue(CATEGORY_WEAPON.SPEAR_2H) + "' or iteminfo.ItemCategory = '" + StringEnum.GetStringValue(CATEGORY_WEAPON.SARASA) + "' or iteminfo.ItemCategory = '" + StringEnum.GetStringValue(CATEGORY_WEAPON.STAR) + "' or iteminfo.ItemCategory = '" + StringEnum.GetStringValue(CATEGORY_WEAPON.STAFF) + "' or iteminfo.ItemCategory = '" + StringEnum.GetStringValue(CATEGORY_WEAPON.BOOK) + "' or iteminfo.ItemCategory = '" + StringEnum.GetStringValue(CATEGORY_WEAPON.BOWGUN) + "' or iteminfo.ItemCategory = '" + StringEnum.GetStringValue(CATEGORY_WEAPON.AXE2H) + "' or iteminfo.ItemCategory = '" + StringEnum.GetStringValue(CATEGORY_WEAPON.RIFLE) + "') and equipment_list.item_id = iteminfo.ItemID ";
+                    dynamic_condition = "WHERE iteminfo.ItemName LIKE '%" + currSearchKeyword + "%' and (iteminfo.ItemCategory = '" + StringEnum.GetStringValue(CATEGORY_WEAPON.KNUCKLE_2H) + "' or iteminfo.ItemCategory = '" + StringEnum.GetStringValue(CATEGORY_WEAPON.DAGGER) + "' or iteminfo.ItemCategory = '" + StringEnum.GetStringValue(CATEGORY_WEAPON.ONEHANDSWORD) + "' or iteminfo.ItemCategory = '" + StringEnum.GetStringValue(CATEGORY_WEAPON.ARROW) + "' or iteminfo.ItemCategory = '" + StringEnum.GetStringValue(CATEGORY_WEAPON.AXE) + "' or iteminfo.ItemCategory = '" + StringEnum.GetStringValue(CATEGORY_WEAPON.TWO_HAND_AXE) + "' or iteminfo.ItemCategory = '" + StringEnum.GetStringValue(CATEGORY_WEAPON.TWO_HAND_BLADE) + "' or iteminfo.ItemCategory = '" + StringEnum.GetStringValue(CATEGORY_WEAPON.BULLET) + "' or iteminfo.ItemCategory = '" + StringEnum.GetStringValue(CATEGORY_WEAPON.CANNONBALL) + "' or iteminfo.ItemCategory = '" + StringEnum.GetStringValue(CATEGORY_WEAPON.KNUCKLE) + "' or iteminfo.ItemCategory = '" + StringEnum.GetStringValue(CATEGORY_WEAPON.MACE) + "' or iteminfo.ItemCategory = '" + StringEnum.GetStringValue(CATEGORY_WEAPON.MACE_2H) + "' or iteminfo.ItemCategory = '" + StringEnum.GetStringValue(CATEGORY_WEAPON.KATAR) + "' or iteminfo.ItemCategory = '" + StringEnum.GetStringValue(CATEGORY_WEAPON.SPEAR) + "' or iteminfo.ItemCategory = '" + StringEnum.GetStringValue(CATEGORY_WEAPON.TWO_HAND_SPEAR) + "' or iteminfo.ItemCategory = '" + StringEnum.GetStringValue(CATEGORY_WEAPON.SARASA) + "' or iteminfo.ItemCategory = '" + StringEnum.GetStringValue(CATEGORY_WEAPON.STAR) + "' or iteminfo.ItemCategory = '" + StringEnum.GetStringValue(CATEGORY_WEAPON.STAFF) + "' or iteminfo.ItemCategory = '" + StringEnum.GetStringValue(CATEGORY_WEAPON.BOOK) + "' or iteminfo.ItemCategory = '" + StringEnum.GetStringValue(CATEGORY_WEAPON.BOWGUN) + "' or iteminfo.ItemCategory = '" + StringEnum.GetStringValue(CATEGORY_WEAPON.TWO_HAND_AXE) + "' or iteminfo.ItemCategory = '" + StringEnum.GetStringValue(CATEGORY_WEAPON.RIFLE) + "') and equipment_list.item_id = iteminfo.ItemID ";
                     sql += dynamic_condition;
                     pagingSql += dynamic_condition;
 
@@ -553,61 +553,61 @@ namespace RagDoram
                     sql += dynamic_condition;
                     pagingSql += dynamic_condition;
                 }
-                else if (equip_location == EquipLocation.SHADOW_LEFT_ACCESSORY)
+                else if (equip_location == EquipLocation.ACCL_S)
                 {
                     dynamic_condition = "WHERE iteminfo.ItemName LIKE '%" + currSearchKeyword + "%' and (iteminfo.ItemCategory = '" + StringEnum.GetStringValue(CATEGORY_SHADOW.CATEGORY_SHADOW_EARRING) + "' or iteminfo.ItemCategory = '" + StringEnum.GetStringValue(CATEGORY_SHADOW.CATEGORY_SHADOW_PENDANT) + "') and equipment_list.item_id = iteminfo.ItemID ";
                     sql += dynamic_condition;
                     pagingSql += dynamic_condition;
                 }
-                else if (equip_location == EquipLocation.SHADOW_RIGHT_ACCESSORY)
+                else if (equip_location == EquipLocation.ACCR_S)
                 {
                     dynamic_condition = "WHERE iteminfo.ItemName LIKE '%" + currSearchKeyword + "%' and (iteminfo.ItemCategory = '" + StringEnum.GetStringValue(CATEGORY_SHADOW.CATEGORY_SHADOW_EARRING) + "' or iteminfo.ItemCategory = '" + StringEnum.GetStringValue(CATEGORY_SHADOW.CATEGORY_SHADOW_PENDANT) + "') and equipment_list.item_id = iteminfo.ItemID ";
                     sql += dynamic_condition;
                     pagingSql += dynamic_condition;
                 }
-                else if(equip_location == EquipLocation.SHADOW_WEAPON)
+                else if(equip_location == EquipLocation.RHAND_S)
                 {
                     dynamic_condition = "WHERE iteminfo.ItemName LIKE '%" + currSearchKeyword + "%' and (iteminfo.ItemCategory = '" + StringEnum.GetStringValue(CATEGORY_SHADOW.CATEGORY_SHADOW_WEAPON) + "') and equipment_list.item_id = iteminfo.ItemID ";
                     sql += dynamic_condition;
                     pagingSql += dynamic_condition;
                 }
-                else if(equip_location == EquipLocation.COSTUME_UPPER_HEADGEAR)
+                else if(equip_location == EquipLocation.HEADTOP_S)
                 {
                     dynamic_condition = "WHERE iteminfo.ItemName LIKE '%" + currSearchKeyword + "%' and (iteminfo.ItemCategory = '" + StringEnum.GetStringValue(CATEGORY_CLOTH.HEAD_UPPER) + "' or iteminfo.ItemCategory = '" + StringEnum.GetStringValue(CATEGORY_CLOTH.HEAD_UPPER_MIDDLE) + "' or iteminfo.ItemCategory = '" + StringEnum.GetStringValue(CATEGORY_CLOTH.HEAD_UPPER_LOWER) + "' or iteminfo.ItemCategory = '" + StringEnum.GetStringValue(CATEGORY_CLOTH.HEAD_UPPER_MIDDLE_LOWER) + "') and equipment_list.item_id = iteminfo.ItemID ";
                     sql += dynamic_condition;
                     pagingSql += dynamic_condition;
                 }
-                else if(equip_location == EquipLocation.COSTUME_MID_HEADGEAR)
+                else if(equip_location == EquipLocation.HEADMIDDLE_S)
                 {
                     dynamic_condition = "WHERE iteminfo.ItemName LIKE '%" + currSearchKeyword + "%' and (iteminfo.ItemCategory = '" + StringEnum.GetStringValue(CATEGORY_CLOTH.HEAD_MIDDLE) + "' or iteminfo.ItemCategory = '" + StringEnum.GetStringValue(CATEGORY_CLOTH.HEAD_UPPER_MIDDLE) + "' or iteminfo.ItemCategory = '" + StringEnum.GetStringValue(CATEGORY_CLOTH.HEAD_MIDDLE_LOWER) + "' or iteminfo.ItemCategory = '" + StringEnum.GetStringValue(CATEGORY_CLOTH.HEAD_UPPER_MIDDLE_LOWER) + "') and equipment_list.item_id = iteminfo.ItemID ";
                     sql += dynamic_condition;
                     pagingSql += dynamic_condition;
                 }
-                else if (equip_location == EquipLocation.COSTUME_LOW_HEADGEAR)
+                else if (equip_location == EquipLocation.HEADBOTTOM_S)
                 {
                     dynamic_condition = "WHERE iteminfo.ItemName LIKE '%" + currSearchKeyword + "%' and (iteminfo.ItemCategory = '" + StringEnum.GetStringValue(CATEGORY_CLOTH.HEAD_LOWER) + "' or iteminfo.ItemCategory = '" + StringEnum.GetStringValue(CATEGORY_CLOTH.HEAD_UPPER_LOWER) + "' or iteminfo.ItemCategory = '" + StringEnum.GetStringValue(CATEGORY_CLOTH.HEAD_MIDDLE_LOWER) + "' or iteminfo.ItemCategory = '" + StringEnum.GetStringValue(CATEGORY_CLOTH.HEAD_UPPER_MIDDLE_LOWER) + "') and equipment_list.item_id = iteminfo.ItemID ";
                     sql += dynamic_condition;
                     pagingSql += dynamic_condition;
                 }
-                else if(equip_location == EquipLocation.COSTUME_GARMENT)
+                else if(equip_location == EquipLocation.ROBE_S)
                 {
                     dynamic_condition = "WHERE iteminfo.ItemName LIKE '%" + currSearchKeyword + "%' and (iteminfo.ItemCategory = '" + StringEnum.GetStringValue(CATEGORY_CLOTH.GARMENT) + "') and equipment_list.item_id = iteminfo.ItemID ";
                     sql += dynamic_condition;
                     pagingSql += dynamic_condition;
                 }
-                else if(equip_location == EquipLocation.SHADOW_SHIELD)
+                else if(equip_location == EquipLocation.LHAND_S)
                 {
                     dynamic_condition = "WHERE iteminfo.ItemName LIKE '%" + currSearchKeyword + "%' and (iteminfo.ItemCategory = '" + StringEnum.GetStringValue(CATEGORY_SHADOW.CATEGORY_SHADOW_SHIELD) + "') and equipment_list.item_id = iteminfo.ItemID ";
                     sql += dynamic_condition;
                     pagingSql += dynamic_condition;
                 }
-                else if(equip_location == EquipLocation.SHADOW_SHOES)
+                else if(equip_location == EquipLocation.SHOES_S)
                 {
                     dynamic_condition = "WHERE iteminfo.ItemName LIKE '%" + currSearchKeyword + "%' and (iteminfo.ItemCategory = '" + StringEnum.GetStringValue(CATEGORY_SHADOW.CATEGORY_SHADOW_SHOES) + "') and equipment_list.item_id = iteminfo.ItemID ";
                     sql += dynamic_condition;
                     pagingSql += dynamic_condition;
                 }
-                else if(equip_location == EquipLocation.SHADOW_ARMOR)
+                else if(equip_location == EquipLocation.BODY_S)
                 {
                     dynamic_condition = "WHERE iteminfo.ItemName LIKE '%" + currSearchKeyword + "%' and (iteminfo.ItemCategory = '" + StringEnum.GetStringValue(CATEGORY_SHADOW.CATEGORY_SHADOW_ARMOR) + "') and equipment_list.item_id = iteminfo.ItemID ";
                     sql += dynamic_condition;

@@ -141,7 +141,7 @@ namespace RagDoram
 				this.currPageStartIndex = 1;
 
 				this.workingItem = itemInfo;
-				this.workingEquipItem = dbEquipInfo.GetEquipInfo();
+				this.workingEquipItem = dbEquipInfo.equip_info;
 
 				this.imgEquipment.Source = dbEquipInfo.GetEquipImage();
 				this.txtItemName.Text = this.workingItem.ItemName;
@@ -261,7 +261,7 @@ namespace RagDoram
 				if (this.parentWindow == null)
 					this.parentWindow = (PageEquipmentSetting)RagDoramWpfUtil.GetParent<Page>(this);
 
-				this.parentWindow.SelectPage(RagDoramSimulator.SELECT_PAGE.ROW_0_ITEM_LIST_BROWSER, null, null);
+				this.parentWindow.SelectPage(RagDoramSimulator.SELECT_PAGE.ITEM_LIST, null, null);
 			}
 			catch (Exception)
 			{

@@ -18,18 +18,18 @@ namespace RagDoram
 
             try
             {
-                if (g_ItemList.IsSelected(EquipLocation.WEAPON))
+                if (g_ItemList.IsSelected(EquipLocation.RHAND))
                 {
                     // 강화 공격력 계산
-                    EquipmentOptionInfo item = new EquipmentOptionInfo(g_ItemList.GetInfo(EquipLocation.WEAPON));
+                    EquipmentOptionInfo item = new EquipmentOptionInfo(g_ItemList.GetInfo(EquipLocation.RHAND));
                     // SingleOrDefault throws if the weapon has more than one ADD option with this
                     // code; the outer catch then makes the method return 0 rather than fail.
-                    ItemOption plus_option = item.GetTotalOption().SingleOrDefault(x => x.option_code == Convert.ToInt32(OPTION.ATK_PLUS) && x.option_type == Convert.ToInt32(VALUE_TYPE.ADD));
+                    ItemOption plus_option = item.GetTotalOption().SingleOrDefault(x => x.option_code == Convert.ToInt32(OPTION.ARMOR_WEIGHT_UP_BY_REFINE) && x.option_type == Convert.ToInt32(VALUE_TYPE.ADD));
 
                     int refine_atk = 0;
                     if (plus_option != null)
                     {
-                        DBItemInfo db = new DBItemInfo(g_ItemList.GetInfo(EquipLocation.WEAPON).item_info);
+                        DBItemInfo db = new DBItemInfo(g_ItemList.GetInfo(EquipLocation.RHAND).item_info);
 
                         // A weight string that does not parse to an int is caught here, so the
                         // result stays 0.
@@ -64,17 +64,17 @@ namespace RagDoram
 
             try
             {
-                if (g_ItemList.IsSelected(EquipLocation.WEAPON))
+                if (g_ItemList.IsSelected(EquipLocation.RHAND))
                 {
                     // 강화 공격력 계산
-                    EquipmentOptionInfo item = new EquipmentOptionInfo(g_ItemList.GetInfo(EquipLocation.WEAPON));
+                    EquipmentOptionInfo item = new EquipmentOptionInfo(g_ItemList.GetInfo(EquipLocation.RHAND));
                     // More than one matching option makes this throw, and the method returns 0.
-                    ItemOption plus_option = item.GetTotalOption().SingleOrDefault(x => x.option_code == Convert.ToInt32(OPTION.ATK_PLUS) && x.option_type == Convert.ToInt32(VALUE_TYPE.ADD));
+                    ItemOption plus_option = item.GetTotalOption().SingleOrDefault(x => x.option_code == Convert.ToInt32(OPTION.ARMOR_WEIGHT_UP_BY_REFINE) && x.option_type == Convert.ToInt32(VALUE_TYPE.ADD));
 
                     int over_refine_atk = 0;
                     if (plus_option != null)
                     {
-                        DBItemInfo db = new DBItemInfo(g_ItemList.GetInfo(EquipLocation.WEAPON).item_info);
+                        DBItemInfo db = new DBItemInfo(g_ItemList.GetInfo(EquipLocation.RHAND).item_info);
 
                         try
                         {
@@ -139,9 +139,9 @@ namespace RagDoram
             try
             {
                 //무기가 셋팅되어 있는 상태
-                if (g_ItemList.IsSelected(EquipLocation.WEAPON))
+                if (g_ItemList.IsSelected(EquipLocation.RHAND))
                 {
-                    EquipmentOptionInfo item = new EquipmentOptionInfo(g_ItemList.GetInfo(EquipLocation.WEAPON));
+                    EquipmentOptionInfo item = new EquipmentOptionInfo(g_ItemList.GetInfo(EquipLocation.RHAND));
                     ItemOption plus_option = item.GetTotalOption().SingleOrDefault(x => x.option_code == Convert.ToInt32(OPTION.RAMDOM_ATK) && x.option_type == Convert.ToInt32(VALUE_TYPE.ADD));
 
                     if (plus_option != null)
@@ -178,9 +178,9 @@ namespace RagDoram
             try
             {
                 //무기가 셋팅되어 있는 상태
-                if (g_ItemList.IsSelected(EquipLocation.WEAPON))
+                if (g_ItemList.IsSelected(EquipLocation.RHAND))
                 {
-                    EquipmentOptionInfo item = new EquipmentOptionInfo(g_ItemList.GetInfo(EquipLocation.WEAPON));
+                    EquipmentOptionInfo item = new EquipmentOptionInfo(g_ItemList.GetInfo(EquipLocation.RHAND));
                     ItemOption plus_option = item.GetTotalOption().SingleOrDefault(x => x.option_code == Convert.ToInt32(OPTION.RAMDOM_ATK) && x.option_type == Convert.ToInt32(VALUE_TYPE.ADD));
 
                     if (plus_option != null)
@@ -205,9 +205,9 @@ namespace RagDoram
             try
             {
                 //무기가 셋팅되어 있는 상태
-                if (g_ItemList.IsSelected(EquipLocation.WEAPON))
+                if (g_ItemList.IsSelected(EquipLocation.RHAND))
                 {
-                    EquipmentOptionInfo item = new EquipmentOptionInfo(g_ItemList.GetInfo(EquipLocation.WEAPON));
+                    EquipmentOptionInfo item = new EquipmentOptionInfo(g_ItemList.GetInfo(EquipLocation.RHAND));
                     ItemOption plus_option = item.GetTotalOption().SingleOrDefault(x => x.option_code == Convert.ToInt32(OPTION.RAMDOM_MATK) && x.option_type == Convert.ToInt32(VALUE_TYPE.ADD));
 
                     int option_value = 0;

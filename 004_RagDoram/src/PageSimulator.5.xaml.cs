@@ -44,7 +44,7 @@ namespace RagDoram
                 // The picker opens in simulator mode. SetEquipLocation restricts it to the slot's
                 // location, and SetWindowTitle labels it in Korean. Any Tag not listed here opens
                 // the picker with EquipLocation.ALL.
-                RagDoramEquipmentSettingWindow window = new RagDoramEquipmentSettingWindow(RagDoramSimulator.EQUIP_MODE.MODE_SIMULATOR);
+                RagDoramEquipmentSettingWindow window = new RagDoramEquipmentSettingWindow(RagDoramSimulator.EQUIP_MODE.SELECT_MODE);
                 window.WindowStartupLocation = WindowStartupLocation.Manual;
                 // Owning the dialog with the main window keeps it above that window, and together
                 // with ShowInTaskbar = false it adds no separate taskbar entry.
@@ -75,12 +75,12 @@ namespace RagDoram
                 }
                 else if (btn.Tag.Equals("Rhand"))
                 {
-                    window.SetEquipLocation(RagDoramSimulator.EquipLocation.R_HAND);
+                    window.SetEquipLocation(RagDoramSimulator.EquipLocation.RHAND);
                     window.SetWindowTitle("무기");
                 }
                 else if (btn.Tag.Equals("Lhand"))
                 {
-                    window.SetEquipLocation(RagDoramSimulator.EquipLocation.L_HAND);
+                    window.SetEquipLocation(RagDoramSimulator.EquipLocation.LHAND);
                     window.SetWindowTitle("방패");
                 }
                 else if (btn.Tag.Equals("Robe"))
@@ -95,64 +95,64 @@ namespace RagDoram
                 }
                 else if (btn.Tag.Equals("AccR"))
                 {
-                    window.SetEquipLocation(RagDoramSimulator.EquipLocation.ACCESSARY_R);
+                    window.SetEquipLocation(RagDoramSimulator.EquipLocation.ACCR);
                     window.SetWindowTitle("액세서리(오른쪽)");
                 }
                 else if (btn.Tag.Equals("AccL"))
                 {
-                    window.SetEquipLocation(RagDoramSimulator.EquipLocation.ACCESSARY_L);
+                    window.SetEquipLocation(RagDoramSimulator.EquipLocation.ACCL);
                     window.SetWindowTitle("액세서리(왼쪽)");
                 }
                 else if (btn.Tag.Equals("HeadTopS"))
                 {
-                    window.SetEquipLocation(RagDoramSimulator.EquipLocation.COS_HEAD_TOP);
+                    window.SetEquipLocation(RagDoramSimulator.EquipLocation.HEADTOP_S);
                     window.SetWindowTitle("의상 투구 상단");
                 }
                 else if (btn.Tag.Equals("HeadMiddleS"))
                 {
-                    window.SetEquipLocation(RagDoramSimulator.EquipLocation.COS_HEAD_MIDDLE);
+                    window.SetEquipLocation(RagDoramSimulator.EquipLocation.HEADMIDDLE_S);
                     window.SetWindowTitle("의상 투구 중단");
                 }
                 else if (btn.Tag.Equals("HeadBottomS"))
                 {
-                    window.SetEquipLocation(RagDoramSimulator.EquipLocation.COS_HEAD_BOTTOM);
+                    window.SetEquipLocation(RagDoramSimulator.EquipLocation.HEADBOTTOM_S);
                     window.SetWindowTitle("의상 투구 하단");
                 }
                 else if (btn.Tag.Equals("BodyS"))
                 {
-                    window.SetEquipLocation(RagDoramSimulator.EquipLocation.COS_ARMOR);
+                    window.SetEquipLocation(RagDoramSimulator.EquipLocation.BODY_S);
                     window.SetWindowTitle("아머 쉐도우");
                 }
                 else if (btn.Tag.Equals("RhandS"))
                 {
-                    window.SetEquipLocation(RagDoramSimulator.EquipLocation.COS_WEAPON);
+                    window.SetEquipLocation(RagDoramSimulator.EquipLocation.RHAND_S);
                     window.SetWindowTitle("웨폰 쉐도우");
                 }
                 else if (btn.Tag.Equals("LhandS"))
                 {
-                    window.SetEquipLocation(RagDoramSimulator.EquipLocation.COS_SHIELD);
+                    window.SetEquipLocation(RagDoramSimulator.EquipLocation.LHAND_S);
                     window.SetWindowTitle("쉴드 쉐도우");
                 }
                 else if (btn.Tag.Equals("RobeS"))
                 {
-                    window.SetEquipLocation(RagDoramSimulator.EquipLocation.COS_ROBE);
+                    window.SetEquipLocation(RagDoramSimulator.EquipLocation.ROBE_S);
                     window.SetWindowTitle("의상 걸칠것");
                 }
                 else if (btn.Tag.Equals("ShoesS"))
                 {
-                    window.SetEquipLocation(RagDoramSimulator.EquipLocation.COS_SHOES);
+                    window.SetEquipLocation(RagDoramSimulator.EquipLocation.SHOES_S);
                     window.SetWindowTitle("슈즈 쉐도우");
                 }
                 else if (btn.Tag.Equals("AccRS"))
                 {
                     // The two cosmetic accessory slots share one title but store to different
-                    // locations, COS_SHADOW_R and COS_SHADOW_L.
-                    window.SetEquipLocation(RagDoramSimulator.EquipLocation.COS_SHADOW_R);
+                    // locations, ACCR_S and ACCL_S.
+                    window.SetEquipLocation(RagDoramSimulator.EquipLocation.ACCR_S);
                     window.SetWindowTitle("이어링/팬던트 쉐도우");
                 }
                 else if (btn.Tag.Equals("AccLS"))
                 {
-                    window.SetEquipLocation(RagDoramSimulator.EquipLocation.COS_SHADOW_L);
+                    window.SetEquipLocation(RagDoramSimulator.EquipLocation.ACCL_S);
                     window.SetWindowTitle("이어링/팬던트 쉐도우");
                 }
                 else
@@ -181,10 +181,10 @@ namespace RagDoram
                 // matches no value in the enum fills only the clicked slot.
                 if (btn.Tag != null)
                 {
-                    // Head slots follow these rules. If picked for the top slot, a FULLFACE_HELMET
-                    // also fills the bottom slot, a HAT also fills the middle slot, and a
-                    // HEAD_GEAR also fills both the middle and bottom slots. For example, a
-                    // HEAD_GEAR picked on the top slot ends with the same item in all three head
+                    // Head slots follow these rules. If picked for the top slot, a HEAD_UPPER_LOWER
+                    // also fills the bottom slot, a HEAD_UPPER_MIDDLE also fills the middle slot, and a
+                    // HEAD_UPPER_MIDDLE_LOWER also fills both the middle and bottom slots. For example, a
+                    // HEAD_UPPER_MIDDLE_LOWER picked on the top slot ends with the same item in all three head
                     // slots, with the middle and bottom slots flagged.
                     if (btn.Tag.Equals("HeadTop"))
                     {
@@ -194,19 +194,19 @@ namespace RagDoram
                         {
                             if (GlobalRagInfo.StringEnum.GetStringValue(iter).Equals(selected_item.item_info.ItemCategory))
                             {
-                                if (iter == GlobalRagInfo.CATEGORY_ARMOR.FULLFACE_HELMET)
+                                if (iter == GlobalRagInfo.CATEGORY_ARMOR.HEAD_UPPER_LOWER)
                                 {
                                     g_ItemList.SetInfo(selected_item, RagDoramSimulator.EquipLocation.HEAD_BOTTOM);
                                     g_ItemList.SetFakeItem(RagDoramSimulator.EquipLocation.HEAD_BOTTOM, true);
                                     break;
                                 }
-                                else if (iter == GlobalRagInfo.CATEGORY_ARMOR.HAT)
+                                else if (iter == GlobalRagInfo.CATEGORY_ARMOR.HEAD_UPPER_MIDDLE)
                                 {
                                     g_ItemList.SetInfo(selected_item, RagDoramSimulator.EquipLocation.HEAD_MIDDLE);
                                     g_ItemList.SetFakeItem(RagDoramSimulator.EquipLocation.HEAD_MIDDLE, true);
                                     break;
                                 }
-                                else if (iter == GlobalRagInfo.CATEGORY_ARMOR.HEAD_GEAR)
+                                else if (iter == GlobalRagInfo.CATEGORY_ARMOR.HEAD_UPPER_MIDDLE_LOWER)
                                 {
                                     g_ItemList.SetInfo(selected_item, RagDoramSimulator.EquipLocation.HEAD_MIDDLE);
                                     g_ItemList.SetFakeItem(RagDoramSimulator.EquipLocation.HEAD_MIDDLE, true);
@@ -222,8 +222,8 @@ namespace RagDoram
                     }
                     else if (btn.Tag.Equals("HeadMiddle"))
                     {
-                        // If picked for the middle slot, a MASK also fills the bottom slot, a HAT
-                        // also fills the top slot, and a HEAD_GEAR also fills the top and bottom
+                        // If picked for the middle slot, a HEAD_MIDDLE_LOWER also fills the bottom slot, a HEAD_UPPER_MIDDLE
+                        // also fills the top slot, and a HEAD_UPPER_MIDDLE_LOWER also fills the top and bottom
                         // slots.
                         g_ItemList.SetInfo(selected_item, RagDoramSimulator.EquipLocation.HEAD_MIDDLE);
 
@@ -231,19 +231,19 @@ namespace RagDoram
                         {
                             if (GlobalRagInfo.StringEnum.GetStringValue(iter).Equals(selected_item.item_info.ItemCategory))
                             {
-                                if (iter == GlobalRagInfo.CATEGORY_ARMOR.MASK)
+                                if (iter == GlobalRagInfo.CATEGORY_ARMOR.HEAD_MIDDLE_LOWER)
                                 {
                                     g_ItemList.SetInfo(selected_item, RagDoramSimulator.EquipLocation.HEAD_BOTTOM);
                                     g_ItemList.SetFakeItem(RagDoramSimulator.EquipLocation.HEAD_BOTTOM, true);
                                     break;
                                 }
-                                else if (iter == GlobalRagInfo.CATEGORY_ARMOR.HAT)
+                                else if (iter == GlobalRagInfo.CATEGORY_ARMOR.HEAD_UPPER_MIDDLE)
                                 {
                                     g_ItemList.SetInfo(selected_item, RagDoramSimulator.EquipLocation.HEAD_TOP);
                                     g_ItemList.SetFakeItem(RagDoramSimulator.EquipLocation.HEAD_TOP, true);
                                     break;
                                 }
-                                else if (iter == GlobalRagInfo.CATEGORY_ARMOR.HEAD_GEAR)
+                                else if (iter == GlobalRagInfo.CATEGORY_ARMOR.HEAD_UPPER_MIDDLE_LOWER)
                                 {
                                     g_ItemList.SetInfo(selected_item, RagDoramSimulator.EquipLocation.HEAD_TOP);
                                     g_ItemList.SetFakeItem(RagDoramSimulator.EquipLocation.HEAD_TOP, true);
@@ -257,8 +257,8 @@ namespace RagDoram
                     }
                     else if (btn.Tag.Equals("HeadBottom"))
                     {
-                        // If picked for the bottom slot, a MASK also fills the middle slot, a
-                        // FULLFACE_HELMET also fills the top slot, and a HEAD_GEAR also fills the
+                        // If picked for the bottom slot, a HEAD_MIDDLE_LOWER also fills the middle slot, a
+                        // HEAD_UPPER_LOWER also fills the top slot, and a HEAD_UPPER_MIDDLE_LOWER also fills the
                         // top and middle slots.
                         g_ItemList.SetInfo(selected_item, RagDoramSimulator.EquipLocation.HEAD_BOTTOM);
 
@@ -266,19 +266,19 @@ namespace RagDoram
                         {
                             if (GlobalRagInfo.StringEnum.GetStringValue(iter).Equals(selected_item.item_info.ItemCategory))
                             {
-                                if (iter == GlobalRagInfo.CATEGORY_ARMOR.MASK)
+                                if (iter == GlobalRagInfo.CATEGORY_ARMOR.HEAD_MIDDLE_LOWER)
                                 {
                                     g_ItemList.SetInfo(selected_item, RagDoramSimulator.EquipLocation.HEAD_MIDDLE);
                                     g_ItemList.SetFakeItem(RagDoramSimulator.EquipLocation.HEAD_MIDDLE, true);
                                     break;
                                 }
-                                else if (iter == GlobalRagInfo.CATEGORY_ARMOR.FULLFACE_HELMET)
+                                else if (iter == GlobalRagInfo.CATEGORY_ARMOR.HEAD_UPPER_LOWER)
                                 {
                                     g_ItemList.SetInfo(selected_item, RagDoramSimulator.EquipLocation.HEAD_TOP);
                                     g_ItemList.SetFakeItem(RagDoramSimulator.EquipLocation.HEAD_TOP, true);
                                     break;
                                 }
-                                else if (iter == GlobalRagInfo.CATEGORY_ARMOR.HEAD_GEAR)
+                                else if (iter == GlobalRagInfo.CATEGORY_ARMOR.HEAD_UPPER_MIDDLE_LOWER)
                                 {
                                     g_ItemList.SetInfo(selected_item, RagDoramSimulator.EquipLocation.HEAD_TOP);
                                     g_ItemList.SetFakeItem(RagDoramSimulator.EquipLocation.HEAD_TOP, true);
@@ -300,7 +300,7 @@ namespace RagDoram
                         // right hand copies it into the left hand and flags the left hand, so a
                         // shield there is replaced. This list of categories is repeated in the
                         // left-hand branch and must stay identical there.
-                        g_ItemList.SetInfo(selected_item, RagDoramSimulator.EquipLocation.R_HAND);
+                        g_ItemList.SetInfo(selected_item, RagDoramSimulator.EquipLocation.RHAND);
 
                         foreach (GlobalRagInfo.CATEGORY_WEAPON iter in (GlobalRagInfo.CATEGORY_WEAPON[])Enum.GetValues(typeof(GlobalRagInfo.CATEGORY_WEAPON)))
                         {
@@ -319,8 +319,8 @@ namespace RagDoram
                                     iter == GlobalRagInfo.CATEGORY_WEAPON.WHIP ||
                                     iter == GlobalRagInfo.CATEGORY_WEAPON.BOOK)
                                 {
-                                    g_ItemList.SetInfo(selected_item, RagDoramSimulator.EquipLocation.L_HAND);
-                                    g_ItemList.SetFakeItem(RagDoramSimulator.EquipLocation.L_HAND, true);
+                                    g_ItemList.SetInfo(selected_item, RagDoramSimulator.EquipLocation.LHAND);
+                                    g_ItemList.SetFakeItem(RagDoramSimulator.EquipLocation.LHAND, true);
                                 }
                                 break;
                             }
@@ -331,11 +331,11 @@ namespace RagDoram
                         // The left hand is stored first. The two scans that follow test the
                         // category of the item picked for the left hand, not the item in the right
                         // hand.
-                        g_ItemList.SetInfo(selected_item, RagDoramSimulator.EquipLocation.L_HAND);
+                        g_ItemList.SetInfo(selected_item, RagDoramSimulator.EquipLocation.LHAND);
 
                         // old_item only guards the first scan. If the right hand is empty, that
                         // scan ends immediately and the right hand is not cleared.
-                        var old_item = g_ItemList.GetInfo(RagDoramSimulator.EquipLocation.R_HAND);
+                        var old_item = g_ItemList.GetInfo(RagDoramSimulator.EquipLocation.RHAND);
 
                         foreach (GlobalRagInfo.CATEGORY_WEAPON iter in (GlobalRagInfo.CATEGORY_WEAPON[])Enum.GetValues(typeof(GlobalRagInfo.CATEGORY_WEAPON)))
                         {
@@ -363,7 +363,7 @@ namespace RagDoram
                                     // right hand. The next scan then refills the right hand with
                                     // the same item and flags it. The net result is the same item
                                     // in both hands, with the right hand flagged.
-                                    g_ItemList.SetInfo(null, RagDoramSimulator.EquipLocation.R_HAND);
+                                    g_ItemList.SetInfo(null, RagDoramSimulator.EquipLocation.RHAND);
                                 }
                                 break;
                             }
@@ -388,8 +388,8 @@ namespace RagDoram
                                     iter == GlobalRagInfo.CATEGORY_WEAPON.WHIP ||
                                     iter == GlobalRagInfo.CATEGORY_WEAPON.BOOK)
                                 {
-                                    g_ItemList.SetInfo(selected_item, RagDoramSimulator.EquipLocation.R_HAND);
-                                    g_ItemList.SetFakeItem(RagDoramSimulator.EquipLocation.R_HAND, true);
+                                    g_ItemList.SetInfo(selected_item, RagDoramSimulator.EquipLocation.RHAND);
+                                    g_ItemList.SetFakeItem(RagDoramSimulator.EquipLocation.RHAND, true);
                                 }
                                 break;
                             }
@@ -405,43 +405,43 @@ namespace RagDoram
                     }
                     else if (btn.Tag.Equals("AccR"))
                     {
-                        g_ItemList.SetInfo(selected_item, RagDoramSimulator.EquipLocation.ACCESSARY_R);
+                        g_ItemList.SetInfo(selected_item, RagDoramSimulator.EquipLocation.ACCR);
                     }
                     else if (btn.Tag.Equals("AccL"))
                     {
-                        g_ItemList.SetInfo(selected_item, RagDoramSimulator.EquipLocation.ACCESSARY_L);
+                        g_ItemList.SetInfo(selected_item, RagDoramSimulator.EquipLocation.ACCL);
                     }
                     else if (btn.Tag.Equals("HeadTopS"))
                     {
                         // For cosmetic head slots, the CATEGORY_CLOTH values decide the linked
-                        // slots, and they pair differently than the armor categories above. If
-                        // picked for the cosmetic top slot, COSTUME_HEAD_MIDDLE also fills the
-                        // bottom slot, COSTUME_HEAD_TOP also fills the middle slot, and
-                        // COSTUME_HEAD_BOTTOM also fills both the middle and bottom slots.
-                        g_ItemList.SetInfo(selected_item, RagDoramSimulator.EquipLocation.COS_HEAD_TOP);
+                        // slots, paired like the armor categories above. If
+                        // picked for the cosmetic top slot, HEAD_UPPER_LOWER also fills the
+                        // bottom slot, HEAD_UPPER_MIDDLE also fills the middle slot, and
+                        // HEAD_UPPER_MIDDLE_LOWER also fills both the middle and bottom slots.
+                        g_ItemList.SetInfo(selected_item, RagDoramSimulator.EquipLocation.HEADTOP_S);
 
                         foreach (GlobalRagInfo.CATEGORY_CLOTH iter in (GlobalRagInfo.CATEGORY_CLOTH[])Enum.GetValues(typeof(GlobalRagInfo.CATEGORY_CLOTH)))
                         {
                             if (GlobalRagInfo.StringEnum.GetStringValue(iter).Equals(selected_item.item_info.ItemCategory))
                             {
-                                if (iter == GlobalRagInfo.CATEGORY_CLOTH.COSTUME_HEAD_MIDDLE)
+                                if (iter == GlobalRagInfo.CATEGORY_CLOTH.HEAD_UPPER_LOWER)
                                 {
-                                    g_ItemList.SetInfo(selected_item, RagDoramSimulator.EquipLocation.COS_HEAD_BOTTOM);
-                                    g_ItemList.SetFakeItem(RagDoramSimulator.EquipLocation.COS_HEAD_BOTTOM, true);
+                                    g_ItemList.SetInfo(selected_item, RagDoramSimulator.EquipLocation.HEADBOTTOM_S);
+                                    g_ItemList.SetFakeItem(RagDoramSimulator.EquipLocation.HEADBOTTOM_S, true);
                                     break;
                                 }
-                                else if (iter == GlobalRagInfo.CATEGORY_CLOTH.COSTUME_HEAD_TOP)
+                                else if (iter == GlobalRagInfo.CATEGORY_CLOTH.HEAD_UPPER_MIDDLE)
                                 {
-                                    g_ItemList.SetInfo(selected_item, RagDoramSimulator.EquipLocation.COS_HEAD_MIDDLE);
-                                    g_ItemList.SetFakeItem(RagDoramSimulator.EquipLocation.COS_HEAD_MIDDLE, true);
+                                    g_ItemList.SetInfo(selected_item, RagDoramSimulator.EquipLocation.HEADMIDDLE_S);
+                                    g_ItemList.SetFakeItem(RagDoramSimulator.EquipLocation.HEADMIDDLE_S, true);
                                     break;
                                 }
-                                else if (iter == GlobalRagInfo.CATEGORY_CLOTH.COSTUME_HEAD_BOTTOM)
+                                else if (iter == GlobalRagInfo.CATEGORY_CLOTH.HEAD_UPPER_MIDDLE_LOWER)
                                 {
-                                    g_ItemList.SetInfo(selected_item, RagDoramSimulator.EquipLocation.COS_HEAD_MIDDLE);
-                                    g_ItemList.SetFakeItem(RagDoramSimulator.EquipLocation.COS_HEAD_MIDDLE, true);
-                                    g_ItemList.SetInfo(selected_item, RagDoramSimulator.EquipLocation.COS_HEAD_BOTTOM);
-                                    g_ItemList.SetFakeItem(RagDoramSimulator.EquipLocation.COS_HEAD_BOTTOM, true);
+                                    g_ItemList.SetInfo(selected_item, RagDoramSimulator.EquipLocation.HEADMIDDLE_S);
+                                    g_ItemList.SetFakeItem(RagDoramSimulator.EquipLocation.HEADMIDDLE_S, true);
+                                    g_ItemList.SetInfo(selected_item, RagDoramSimulator.EquipLocation.HEADBOTTOM_S);
+                                    g_ItemList.SetFakeItem(RagDoramSimulator.EquipLocation.HEADBOTTOM_S, true);
                                     break;
                                 }
                                 break;
@@ -450,33 +450,33 @@ namespace RagDoram
                     }
                     else if (btn.Tag.Equals("HeadMiddleS"))
                     {
-                        // If picked for the cosmetic middle slot, COSTUME_MASK also fills the
-                        // bottom slot, COSTUME_HEAD_TOP also fills the top slot, and
-                        // COSTUME_HEAD_BOTTOM also fills the top and bottom slots.
-                        g_ItemList.SetInfo(selected_item, RagDoramSimulator.EquipLocation.COS_HEAD_MIDDLE);
+                        // If picked for the cosmetic middle slot, HEAD_MIDDLE_LOWER also fills the
+                        // bottom slot, HEAD_UPPER_MIDDLE also fills the top slot, and
+                        // HEAD_UPPER_MIDDLE_LOWER also fills the top and bottom slots.
+                        g_ItemList.SetInfo(selected_item, RagDoramSimulator.EquipLocation.HEADMIDDLE_S);
 
                         foreach (GlobalRagInfo.CATEGORY_CLOTH iter in (GlobalRagInfo.CATEGORY_CLOTH[])Enum.GetValues(typeof(GlobalRagInfo.CATEGORY_CLOTH)))
                         {
                             if (GlobalRagInfo.StringEnum.GetStringValue(iter).Equals(selected_item.item_info.ItemCategory))
                             {
-                                if (iter == GlobalRagInfo.CATEGORY_CLOTH.COSTUME_MASK)
+                                if (iter == GlobalRagInfo.CATEGORY_CLOTH.HEAD_MIDDLE_LOWER)
                                 {
-                                    g_ItemList.SetInfo(selected_item, RagDoramSimulator.EquipLocation.COS_HEAD_BOTTOM);
-                                    g_ItemList.SetFakeItem(RagDoramSimulator.EquipLocation.COS_HEAD_BOTTOM, true);
+                                    g_ItemList.SetInfo(selected_item, RagDoramSimulator.EquipLocation.HEADBOTTOM_S);
+                                    g_ItemList.SetFakeItem(RagDoramSimulator.EquipLocation.HEADBOTTOM_S, true);
                                     break;
                                 }
-                                else if (iter == GlobalRagInfo.CATEGORY_CLOTH.COSTUME_HEAD_TOP)
+                                else if (iter == GlobalRagInfo.CATEGORY_CLOTH.HEAD_UPPER_MIDDLE)
                                 {
-                                    g_ItemList.SetInfo(selected_item, RagDoramSimulator.EquipLocation.COS_HEAD_TOP);
-                                    g_ItemList.SetFakeItem(RagDoramSimulator.EquipLocation.COS_HEAD_TOP, true);
+                                    g_ItemList.SetInfo(selected_item, RagDoramSimulator.EquipLocation.HEADTOP_S);
+                                    g_ItemList.SetFakeItem(RagDoramSimulator.EquipLocation.HEADTOP_S, true);
                                     break;
                                 }
-                                else if (iter == GlobalRagInfo.CATEGORY_CLOTH.COSTUME_HEAD_BOTTOM)
+                                else if (iter == GlobalRagInfo.CATEGORY_CLOTH.HEAD_UPPER_MIDDLE_LOWER)
                                 {
-                                    g_ItemList.SetInfo(selected_item, RagDoramSimulator.EquipLocation.COS_HEAD_TOP);
-                                    g_ItemList.SetFakeItem(RagDoramSimulator.EquipLocation.COS_HEAD_TOP, true);
-                                    g_ItemList.SetInfo(selected_item, RagDoramSimulator.EquipLocation.COS_HEAD_BOTTOM);
-                                    g_ItemList.SetFakeItem(RagDoramSimulator.EquipLocation.COS_HEAD_BOTTOM, true);
+                                    g_ItemList.SetInfo(selected_item, RagDoramSimulator.EquipLocation.HEADTOP_S);
+                                    g_ItemList.SetFakeItem(RagDoramSimulator.EquipLocation.HEADTOP_S, true);
+                                    g_ItemList.SetInfo(selected_item, RagDoramSimulator.EquipLocation.HEADBOTTOM_S);
+                                    g_ItemList.SetFakeItem(RagDoramSimulator.EquipLocation.HEADBOTTOM_S, true);
                                     break;
                                 }
                                 break;
@@ -485,33 +485,33 @@ namespace RagDoram
                     }
                     else if (btn.Tag.Equals("HeadBottomS"))
                     {
-                        // If picked for the cosmetic bottom slot, COSTUME_MASK also fills the
-                        // middle slot, COSTUME_HEAD_MIDDLE also fills the top slot, and
-                        // COSTUME_HEAD_BOTTOM also fills the top and middle slots.
-                        g_ItemList.SetInfo(selected_item, RagDoramSimulator.EquipLocation.COS_HEAD_BOTTOM);
+                        // If picked for the cosmetic bottom slot, HEAD_MIDDLE_LOWER also fills the
+                        // middle slot, HEAD_UPPER_LOWER also fills the top slot, and
+                        // HEAD_UPPER_MIDDLE_LOWER also fills the top and middle slots.
+                        g_ItemList.SetInfo(selected_item, RagDoramSimulator.EquipLocation.HEADBOTTOM_S);
 
                         foreach (GlobalRagInfo.CATEGORY_CLOTH iter in (GlobalRagInfo.CATEGORY_CLOTH[])Enum.GetValues(typeof(GlobalRagInfo.CATEGORY_CLOTH)))
                         {
                             if (GlobalRagInfo.StringEnum.GetStringValue(iter).Equals(selected_item.item_info.ItemCategory))
                             {
-                                if (iter == GlobalRagInfo.CATEGORY_CLOTH.COSTUME_MASK)
+                                if (iter == GlobalRagInfo.CATEGORY_CLOTH.HEAD_MIDDLE_LOWER)
                                 {
-                                    g_ItemList.SetInfo(selected_item, RagDoramSimulator.EquipLocation.COS_HEAD_MIDDLE);
-                                    g_ItemList.SetFakeItem(RagDoramSimulator.EquipLocation.COS_HEAD_MIDDLE, true);
+                                    g_ItemList.SetInfo(selected_item, RagDoramSimulator.EquipLocation.HEADMIDDLE_S);
+                                    g_ItemList.SetFakeItem(RagDoramSimulator.EquipLocation.HEADMIDDLE_S, true);
                                     break;
                                 }
-                                else if (iter == GlobalRagInfo.CATEGORY_CLOTH.COSTUME_HEAD_MIDDLE)
+                                else if (iter == GlobalRagInfo.CATEGORY_CLOTH.HEAD_UPPER_LOWER)
                                 {
-                                    g_ItemList.SetInfo(selected_item, RagDoramSimulator.EquipLocation.COS_HEAD_TOP);
-                                    g_ItemList.SetFakeItem(RagDoramSimulator.EquipLocation.COS_HEAD_TOP, true);
+                                    g_ItemList.SetInfo(selected_item, RagDoramSimulator.EquipLocation.HEADTOP_S);
+                                    g_ItemList.SetFakeItem(RagDoramSimulator.EquipLocation.HEADTOP_S, true);
                                     break;
                                 }
-                                else if (iter == GlobalRagInfo.CATEGORY_CLOTH.COSTUME_HEAD_BOTTOM)
+                                else if (iter == GlobalRagInfo.CATEGORY_CLOTH.HEAD_UPPER_MIDDLE_LOWER)
                                 {
-                                    g_ItemList.SetInfo(selected_item, RagDoramSimulator.EquipLocation.COS_HEAD_TOP);
-                                    g_ItemList.SetFakeItem(RagDoramSimulator.EquipLocation.COS_HEAD_TOP, true);
-                                    g_ItemList.SetInfo(selected_item, RagDoramSimulator.EquipLocation.COS_HEAD_MIDDLE);
-                                    g_ItemList.SetFakeItem(RagDoramSimulator.EquipLocation.COS_HEAD_MIDDLE, true);
+                                    g_ItemList.SetInfo(selected_item, RagDoramSimulator.EquipLocation.HEADTOP_S);
+                                    g_ItemList.SetFakeItem(RagDoramSimulator.EquipLocation.HEADTOP_S, true);
+                                    g_ItemList.SetInfo(selected_item, RagDoramSimulator.EquipLocation.HEADMIDDLE_S);
+                                    g_ItemList.SetFakeItem(RagDoramSimulator.EquipLocation.HEADMIDDLE_S, true);
                                     break;
                                 }
                                 break;
@@ -523,31 +523,31 @@ namespace RagDoram
                         // The cosmetic body, weapon, shield, robe, shoe and accessory slots never
                         // link to other slots, so a cosmetic weapon does not fill the cosmetic
                         // shield slot.
-                        g_ItemList.SetInfo(selected_item, RagDoramSimulator.EquipLocation.COS_ARMOR);
+                        g_ItemList.SetInfo(selected_item, RagDoramSimulator.EquipLocation.BODY_S);
                     }
                     else if (btn.Tag.Equals("RhandS"))
                     {
-                        g_ItemList.SetInfo(selected_item, RagDoramSimulator.EquipLocation.COS_WEAPON);
+                        g_ItemList.SetInfo(selected_item, RagDoramSimulator.EquipLocation.RHAND_S);
                     }
                     else if (btn.Tag.Equals("LhandS"))
                     {
-                        g_ItemList.SetInfo(selected_item, RagDoramSimulator.EquipLocation.COS_SHIELD);
+                        g_ItemList.SetInfo(selected_item, RagDoramSimulator.EquipLocation.LHAND_S);
                     }
                     else if (btn.Tag.Equals("RobeS"))
                     {
-                        g_ItemList.SetInfo(selected_item, RagDoramSimulator.EquipLocation.COS_ROBE);
+                        g_ItemList.SetInfo(selected_item, RagDoramSimulator.EquipLocation.ROBE_S);
                     }
                     else if (btn.Tag.Equals("ShoesS"))
                     {
-                        g_ItemList.SetInfo(selected_item, RagDoramSimulator.EquipLocation.COS_SHOES);
+                        g_ItemList.SetInfo(selected_item, RagDoramSimulator.EquipLocation.SHOES_S);
                     }
                     else if (btn.Tag.Equals("AccRS"))
                     {
-                        g_ItemList.SetInfo(selected_item, RagDoramSimulator.EquipLocation.COS_SHADOW_R);
+                        g_ItemList.SetInfo(selected_item, RagDoramSimulator.EquipLocation.ACCR_S);
                     }
                     else if (btn.Tag.Equals("AccLS"))
                     {
-                        g_ItemList.SetInfo(selected_item, RagDoramSimulator.EquipLocation.COS_SHADOW_L);
+                        g_ItemList.SetInfo(selected_item, RagDoramSimulator.EquipLocation.ACCL_S);
                     }
                 }
 

@@ -44,9 +44,9 @@ namespace RagDoram
                     }
                     else if (btn.Tag.Equals("HeadMiddle"))
                     {
-                        if (g_ItemList.IsSelected(EquipLocation.HEAD_MID))
+                        if (g_ItemList.IsSelected(EquipLocation.HEAD_MIDDLE))
                         {
-                            eq = EquipLocation.HEAD_MID;
+                            eq = EquipLocation.HEAD_MIDDLE;
                         }
                     }
                     else if (btn.Tag.Equals("HeadBottom"))
@@ -58,23 +58,23 @@ namespace RagDoram
                     }
                     else if (btn.Tag.Equals("Body"))
                     {
-                        if (g_ItemList.IsSelected(EquipLocation.ARMOR))
+                        if (g_ItemList.IsSelected(EquipLocation.BODY))
                         {
-                            eq = EquipLocation.ARMOR;
+                            eq = EquipLocation.BODY;
                         }
                     }
                     else if (btn.Tag.Equals("Rhand"))
                     {
-                        if (g_ItemList.IsSelected(EquipLocation.RIGHT_HAND))
+                        if (g_ItemList.IsSelected(EquipLocation.RHAND))
                         {
-                            eq = EquipLocation.RIGHT_HAND;
+                            eq = EquipLocation.RHAND;
                         }
                     }
                     else if (btn.Tag.Equals("Lhand"))
                     {
-                        if (g_ItemList.IsSelected(EquipLocation.LEFT_HAND))
+                        if (g_ItemList.IsSelected(EquipLocation.LHAND))
                         {
-                            eq = EquipLocation.LEFT_HAND;
+                            eq = EquipLocation.LHAND;
                         }
                     }
                     else if (btn.Tag.Equals("Robe"))
@@ -86,65 +86,65 @@ namespace RagDoram
                     }
                     else if (btn.Tag.Equals("Shoes"))
                     {
-                        if (g_ItemList.IsSelected(EquipLocation.SHOULDER))
+                        if (g_ItemList.IsSelected(EquipLocation.SHOES))
                         {
-                            eq = EquipLocation.SHOULDER;
+                            eq = EquipLocation.SHOES;
                         }
                     }
                     else if (btn.Tag.Equals("AccR"))
                     {
-                        if (g_ItemList.IsSelected(EquipLocation.ACCESSORY1))
+                        if (g_ItemList.IsSelected(EquipLocation.ACCR))
                         {
-                            eq = EquipLocation.ACCESSORY1;
+                            eq = EquipLocation.ACCR;
                         }
                     }
                     else if (btn.Tag.Equals("AccL"))
                     {
-                        if (g_ItemList.IsSelected(EquipLocation.ACCESSORY2))
+                        if (g_ItemList.IsSelected(EquipLocation.ACCL))
                         {
-                            eq = EquipLocation.ACCESSORY2;
+                            eq = EquipLocation.ACCL;
                         }
                     }
                     else if (btn.Tag.Equals("HeadTopS"))
                     {
-                        if (g_ItemList.IsSelected(EquipLocation.HEAD_TOP_S))
+                        if (g_ItemList.IsSelected(EquipLocation.HEADTOP_S))
                         {
-                            eq = EquipLocation.HEAD_TOP_S;
+                            eq = EquipLocation.HEADTOP_S;
                         }
                     }
                     else if (btn.Tag.Equals("HeadMiddleS"))
                     {
-                        if (g_ItemList.IsSelected(EquipLocation.HEAD_MID_S))
+                        if (g_ItemList.IsSelected(EquipLocation.HEADMIDDLE_S))
                         {
-                            eq = EquipLocation.HEAD_MID_S;
+                            eq = EquipLocation.HEADMIDDLE_S;
                         }
                     }
                     else if (btn.Tag.Equals("HeadBottomS"))
                     {
-                        if (g_ItemList.IsSelected(EquipLocation.HEAD_BOTTOM_S))
+                        if (g_ItemList.IsSelected(EquipLocation.HEADBOTTOM_S))
                         {
-                            eq = EquipLocation.HEAD_BOTTOM_S;
+                            eq = EquipLocation.HEADBOTTOM_S;
                         }
                     }
                     else if (btn.Tag.Equals("BodyS"))
                     {
-                        if (g_ItemList.IsSelected(EquipLocation.ARMOR_S))
+                        if (g_ItemList.IsSelected(EquipLocation.BODY_S))
                         {
-                            eq = EquipLocation.ARMOR_S;
+                            eq = EquipLocation.BODY_S;
                         }
                     }
                     else if (btn.Tag.Equals("RhandS"))
                     {
-                        if (g_ItemList.IsSelected(EquipLocation.RIGHT_HAND_S))
+                        if (g_ItemList.IsSelected(EquipLocation.RHAND_S))
                         {
-                            eq = EquipLocation.RIGHT_HAND_S;
+                            eq = EquipLocation.RHAND_S;
                         }
                     }
                     else if (btn.Tag.Equals("LhandS"))
                     {
-                        if (g_ItemList.IsSelected(EquipLocation.LEFT_HAND_S))
+                        if (g_ItemList.IsSelected(EquipLocation.LHAND_S))
                         {
-                            eq = EquipLocation.LEFT_HAND_S;
+                            eq = EquipLocation.LHAND_S;
                         }
                     }
                     else if (btn.Tag.Equals("RobeS"))
@@ -156,23 +156,23 @@ namespace RagDoram
                     }
                     else if (btn.Tag.Equals("ShoesS"))
                     {
-                        if (g_ItemList.IsSelected(EquipLocation.SHOULDER_S))
+                        if (g_ItemList.IsSelected(EquipLocation.SHOES_S))
                         {
-                            eq = EquipLocation.SHOULDER_S;
+                            eq = EquipLocation.SHOES_S;
                         }
                     }
                     else if (btn.Tag.Equals("AccRS"))
                     {
-                        if (g_ItemList.IsSelected(EquipLocation.ACCESSORY1_S))
+                        if (g_ItemList.IsSelected(EquipLocation.ACCR_S))
                         {
-                            eq = EquipLocation.ACCESSORY1_S;
+                            eq = EquipLocation.ACCR_S;
                         }
                     }
                     else if (btn.Tag.Equals("AccLS"))
                     {
-                        if (g_ItemList.IsSelected(EquipLocation.ACCESSORY2_S))
+                        if (g_ItemList.IsSelected(EquipLocation.ACCL_S))
                         {
-                            eq = EquipLocation.ACCESSORY2_S;
+                            eq = EquipLocation.ACCL_S;
                         }
                     }
 

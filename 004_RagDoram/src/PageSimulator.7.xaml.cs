@@ -26,41 +26,41 @@ namespace RagDoram
 				// SingleOrDefault throws on a second match, and the catch below then skips every
 				// stat after that point.
 				ObservableCollection<BuffOption> totalOptions = g_buff.GetTotalOption();
-				var optionStr = totalOptions.SingleOrDefault(x => x.option_code == Convert.ToInt32(OPTION.STR) && x.option_type == Convert.ToInt32(VALUE_TYPE.PLUS));
+				var optionStr = totalOptions.SingleOrDefault(x => x.option_code == Convert.ToInt32(OPTION.STR) && x.option_type == Convert.ToInt32(VALUE_TYPE.ADD));
 				int iOptionStrValue = 0;
 				if (optionStr != null) iOptionStrValue += optionStr.option_value;
 				// Adds with += onto StrExtra, so the caller must reset the extra values before
 				// each call; running this twice on the same state counts the buffs twice.
 				g_statusCalc.status.StrExtra += iOptionStrValue;
 
-				var optionAgi = totalOptions.SingleOrDefault(x => x.option_code == Convert.ToInt32(OPTION.AGI) && x.option_type == Convert.ToInt32(VALUE_TYPE.PLUS));
+				var optionAgi = totalOptions.SingleOrDefault(x => x.option_code == Convert.ToInt32(OPTION.AGI) && x.option_type == Convert.ToInt32(VALUE_TYPE.ADD));
 				int iOptionAgiValue = 0;
 				if (optionAgi != null) iOptionAgiValue += optionAgi.option_value;
 				g_statusCalc.status.AgiExtra += iOptionAgiValue;
 
-				var optionVit = totalOptions.SingleOrDefault(x => x.option_code == Convert.ToInt32(OPTION.VIT) && x.option_type == Convert.ToInt32(VALUE_TYPE.PLUS));
+				var optionVit = totalOptions.SingleOrDefault(x => x.option_code == Convert.ToInt32(OPTION.VIT) && x.option_type == Convert.ToInt32(VALUE_TYPE.ADD));
 				int iOptionVitValue = 0;
 				if (optionVit != null) iOptionVitValue += optionVit.option_value;
 				g_statusCalc.status.VitExtra += iOptionVitValue;
 
-				var optionInt = totalOptions.SingleOrDefault(x => x.option_code == Convert.ToInt32(OPTION.INT) && x.option_type == Convert.ToInt32(VALUE_TYPE.PLUS));
+				var optionInt = totalOptions.SingleOrDefault(x => x.option_code == Convert.ToInt32(OPTION.INT) && x.option_type == Convert.ToInt32(VALUE_TYPE.ADD));
 				int iOptionIntValue = 0;
 				if (optionInt != null) iOptionIntValue += optionInt.option_value;
 				g_statusCalc.status.IntExtra += iOptionIntValue;
 
-				var optionDex = totalOptions.SingleOrDefault(x => x.option_code == Convert.ToInt32(OPTION.DEX) && x.option_type == Convert.ToInt32(VALUE_TYPE.PLUS));
+				var optionDex = totalOptions.SingleOrDefault(x => x.option_code == Convert.ToInt32(OPTION.DEX) && x.option_type == Convert.ToInt32(VALUE_TYPE.ADD));
 				int iOptionDexValue = 0;
 				if (optionDex != null) iOptionDexValue += optionDex.option_value;
 				g_statusCalc.status.DexExtra += iOptionDexValue;
 
-				var optionLuk = totalOptions.SingleOrDefault(x => x.option_code == Convert.ToInt32(OPTION.LUK) && x.option_type == Convert.ToInt32(VALUE_TYPE.PLUS));
+				var optionLuk = totalOptions.SingleOrDefault(x => x.option_code == Convert.ToInt32(OPTION.LUK) && x.option_type == Convert.ToInt32(VALUE_TYPE.ADD));
 				int iOptionLukValue = 0;
 				if (optionLuk != null) iOptionLukValue += optionLuk.option_value;
 				g_statusCalc.status.LukExtra += iOptionLukValue;
 
 				// ALLSTAT goes onto all six base stats on top of each stat's own bonus, so STR 5
 				// plus ALLSTAT 3 gives StrExtra +8.
-				var optionAllstat = totalOptions.SingleOrDefault(x => x.option_code == Convert.ToInt32(OPTION.ALLSTAT) && x.option_type == Convert.ToInt32(VALUE_TYPE.PLUS));
+				var optionAllstat = totalOptions.SingleOrDefault(x => x.option_code == Convert.ToInt32(OPTION.ALLSTAT) && x.option_type == Convert.ToInt32(VALUE_TYPE.ADD));
 				int iOptionAllstatValue = 0;
 				if (optionAllstat != null) iOptionAllstatValue += optionAllstat.option_value;
 				g_statusCalc.status.StrExtra += iOptionAllstatValue;
@@ -72,32 +72,32 @@ namespace RagDoram
 
 				// The POW to CRT bonuses go to attr_status, a separate block from the six base
 				// stats above.
-				var optionPow = totalOptions.SingleOrDefault(x => x.option_code == Convert.ToInt32(OPTION.POW) && x.option_type == Convert.ToInt32(VALUE_TYPE.PLUS));
+				var optionPow = totalOptions.SingleOrDefault(x => x.option_code == Convert.ToInt32(OPTION.POW) && x.option_type == Convert.ToInt32(VALUE_TYPE.ADD));
 				int iOptionPowValue = 0;
 				if (optionPow != null) iOptionPowValue += optionPow.option_value;
 				g_statusCalc.attr_status.PowExtra += iOptionPowValue;
 
-				var optionSta = totalOptions.SingleOrDefault(x => x.option_code == Convert.ToInt32(OPTION.STA) && x.option_type == Convert.ToInt32(VALUE_TYPE.PLUS));
+				var optionSta = totalOptions.SingleOrDefault(x => x.option_code == Convert.ToInt32(OPTION.STA) && x.option_type == Convert.ToInt32(VALUE_TYPE.ADD));
 				int iOptionStaValue = 0;
 				if (optionSta != null) iOptionStaValue += optionSta.option_value;
 				g_statusCalc.attr_status.StaExtra += iOptionStaValue;
 
-				var optionWis = totalOptions.SingleOrDefault(x => x.option_code == Convert.ToInt32(OPTION.WIS) && x.option_type == Convert.ToInt32(VALUE_TYPE.PLUS));
+				var optionWis = totalOptions.SingleOrDefault(x => x.option_code == Convert.ToInt32(OPTION.WIS) && x.option_type == Convert.ToInt32(VALUE_TYPE.ADD));
 				int iOptionWisValue = 0;
 				if (optionWis != null) iOptionWisValue += optionWis.option_value;
 				g_statusCalc.attr_status.WisExtra += iOptionWisValue;
 
-				var optionSpl = totalOptions.SingleOrDefault(x => x.option_code == Convert.ToInt32(OPTION.SPL) && x.option_type == Convert.ToInt32(VALUE_TYPE.PLUS));
+				var optionSpl = totalOptions.SingleOrDefault(x => x.option_code == Convert.ToInt32(OPTION.SPL) && x.option_type == Convert.ToInt32(VALUE_TYPE.ADD));
 				int iOptionSplValue = 0;
 				if (optionSpl != null) iOptionSplValue += optionSpl.option_value;
 				g_statusCalc.attr_status.SplExtra += iOptionSplValue;
 
-				var optionCon = totalOptions.SingleOrDefault(x => x.option_code == Convert.ToInt32(OPTION.CON) && x.option_type == Convert.ToInt32(VALUE_TYPE.PLUS));
+				var optionCon = totalOptions.SingleOrDefault(x => x.option_code == Convert.ToInt32(OPTION.CON) && x.option_type == Convert.ToInt32(VALUE_TYPE.ADD));
 				int iOptionConValue = 0;
 				if (optionCon != null) iOptionConValue += optionCon.option_value;
 				g_statusCalc.attr_status.ConExtra += iOptionConValue;
 
-				var optionCrt = totalOptions.SingleOrDefault(x => x.option_code == Convert.ToInt32(OPTION.CRT) && x.option_type == Convert.ToInt32(VALUE_TYPE.PLUS));
+				var optionCrt = totalOptions.SingleOrDefault(x => x.option_code == Convert.ToInt32(OPTION.CRT) && x.option_type == Convert.ToInt32(VALUE_TYPE.ADD));
 				int iOptionCrtValue = 0;
 				if (optionCrt != null) iOptionCrtValue += optionCrt.option_value;
 				g_statusCalc.attr_status.CrtExtra += iOptionCrtValue;
@@ -106,58 +106,58 @@ namespace RagDoram
 				// The text must hold the freshly computed base value before this runs, or the
 				// bonus stacks on the last result. Text that is not an integer makes
 				// Convert.ToInt32 throw, and the remaining blocks stay unchanged.
-				var optionAtk2 = totalOptions.SingleOrDefault(x => x.option_code == Convert.ToInt32(OPTION.ATK_2) && x.option_type == Convert.ToInt32(VALUE_TYPE.PLUS));
+				var optionAtk2 = totalOptions.SingleOrDefault(x => x.option_code == Convert.ToInt32(OPTION.ATK) && x.option_type == Convert.ToInt32(VALUE_TYPE.ADD));
 				int iOptionAtk2Value = 0;
 				if (optionAtk2 != null) iOptionAtk2Value += optionAtk2.option_value;
 				textBlock_Atk2.Text = (Convert.ToInt32(textBlock_Atk2.Text) + iOptionAtk2Value).ToString();
 
-				var optionMatk2 = totalOptions.SingleOrDefault(x => x.option_code == Convert.ToInt32(OPTION.MATK_2) && x.option_type == Convert.ToInt32(VALUE_TYPE.PLUS));
+				var optionMatk2 = totalOptions.SingleOrDefault(x => x.option_code == Convert.ToInt32(OPTION.MATK) && x.option_type == Convert.ToInt32(VALUE_TYPE.ADD));
 				int iOptionMatk2Value = 0;
 				if (optionMatk2 != null) iOptionMatk2Value += optionMatk2.option_value;
 				textBlock_Matk2.Text = (Convert.ToInt32(textBlock_Matk2.Text) + iOptionMatk2Value).ToString();
 
-				var optionDef2 = totalOptions.SingleOrDefault(x => x.option_code == Convert.ToInt32(OPTION.DEF_2) && x.option_type == Convert.ToInt32(VALUE_TYPE.PLUS));
+				var optionDef2 = totalOptions.SingleOrDefault(x => x.option_code == Convert.ToInt32(OPTION.DEF) && x.option_type == Convert.ToInt32(VALUE_TYPE.ADD));
 				int iOptionDef2Value = 0;
 				if (optionDef2 != null) iOptionDef2Value += optionDef2.option_value;
 				textBlock_Def2.Text = (Convert.ToInt32(textBlock_Def2.Text) + iOptionDef2Value).ToString();
 
-				var optionMdef2 = totalOptions.SingleOrDefault(x => x.option_code == Convert.ToInt32(OPTION.MDEF_2) && x.option_type == Convert.ToInt32(VALUE_TYPE.PLUS));
+				var optionMdef2 = totalOptions.SingleOrDefault(x => x.option_code == Convert.ToInt32(OPTION.MDEF) && x.option_type == Convert.ToInt32(VALUE_TYPE.ADD));
 				int iOptionMdef2Value = 0;
 				if (optionMdef2 != null) iOptionMdef2Value += optionMdef2.option_value;
 				textBlock_Mdef2.Text = (Convert.ToInt32(textBlock_Mdef2.Text) + iOptionMdef2Value).ToString();
 
 
-				var optionCri2 = totalOptions.SingleOrDefault(x => x.option_code == Convert.ToInt32(OPTION.CRI_2) && x.option_type == Convert.ToInt32(VALUE_TYPE.PLUS));
+				var optionCri2 = totalOptions.SingleOrDefault(x => x.option_code == Convert.ToInt32(OPTION.CRI) && x.option_type == Convert.ToInt32(VALUE_TYPE.ADD));
 				int iOptionCri2Value = 0;
 				if (optionCri2 != null) iOptionCri2Value += optionCri2.option_value;
 				textBlock_Cri2.Text = (Convert.ToInt32(textBlock_Cri2.Text) + iOptionCri2Value).ToString();
 
-				var optionPAtk2 = totalOptions.SingleOrDefault(x => x.option_code == Convert.ToInt32(OPTION.PATK2) && x.option_type == Convert.ToInt32(VALUE_TYPE.PLUS));
+				var optionPAtk2 = totalOptions.SingleOrDefault(x => x.option_code == Convert.ToInt32(OPTION.P_ATK) && x.option_type == Convert.ToInt32(VALUE_TYPE.ADD));
 				int iOptionPAtk2Value = 0;
 				if (optionPAtk2 != null) iOptionPAtk2Value += optionPAtk2.option_value;
 				textBlock_PAtk.Text = (Convert.ToInt32(textBlock_PAtk.Text) + iOptionPAtk2Value).ToString();
 
-				var optionSMatk2 = totalOptions.SingleOrDefault(x => x.option_code == Convert.ToInt32(OPTION.SMATK2) && x.option_type == Convert.ToInt32(VALUE_TYPE.PLUS));
+				var optionSMatk2 = totalOptions.SingleOrDefault(x => x.option_code == Convert.ToInt32(OPTION.S_ATK) && x.option_type == Convert.ToInt32(VALUE_TYPE.ADD));
 				int iOptionSMatk2Value = 0;
 				if (optionSMatk2 != null) iOptionSMatk2Value += optionSMatk2.option_value;
 				textBlock_SMatk.Text = (Convert.ToInt32(textBlock_SMatk.Text) + iOptionSMatk2Value).ToString();
 
-				var optionHPlus = totalOptions.SingleOrDefault(x => x.option_code == Convert.ToInt32(OPTION.HPLUS) && x.option_type == Convert.ToInt32(VALUE_TYPE.PLUS));
+				var optionHPlus = totalOptions.SingleOrDefault(x => x.option_code == Convert.ToInt32(OPTION.HP_PLUS) && x.option_type == Convert.ToInt32(VALUE_TYPE.ADD));
 				int iOptionHPlusValue = 0;
 				if (optionHPlus != null) iOptionHPlusValue += optionHPlus.option_value;
 				textBlock_HPlus.Text = (Convert.ToInt32(textBlock_HPlus.Text) + iOptionHPlusValue).ToString();
 
-				var optionCriRate = totalOptions.SingleOrDefault(x => x.option_code == Convert.ToInt32(OPTION.CRIRATE) && x.option_type == Convert.ToInt32(VALUE_TYPE.PLUS));
+				var optionCriRate = totalOptions.SingleOrDefault(x => x.option_code == Convert.ToInt32(OPTION.CRIT_PLUS) && x.option_type == Convert.ToInt32(VALUE_TYPE.ADD));
 				int iOptionCriRateValue = 0;
 				if (optionCriRate != null) iOptionCriRateValue += optionCriRate.option_value;
 				textBlock_CriRate.Text = (Convert.ToInt32(textBlock_CriRate.Text) + iOptionCriRateValue).ToString();
 
-				var optionRes = totalOptions.SingleOrDefault(x => x.option_code == Convert.ToInt32(OPTION.RES) && x.option_type == Convert.ToInt32(VALUE_TYPE.PLUS));
+				var optionRes = totalOptions.SingleOrDefault(x => x.option_code == Convert.ToInt32(OPTION.RES_PLUS) && x.option_type == Convert.ToInt32(VALUE_TYPE.ADD));
 				int iOptionResValue = 0;
 				if (optionRes != null) iOptionResValue += optionRes.option_value;
 				textBlock_Res.Text = (Convert.ToInt32(textBlock_Res.Text) + iOptionResValue).ToString();
 
-				var optionMres = totalOptions.SingleOrDefault(x => x.option_code == Convert.ToInt32(OPTION.MRES) && x.option_type == Convert.ToInt32(VALUE_TYPE.PLUS));
+				var optionMres = totalOptions.SingleOrDefault(x => x.option_code == Convert.ToInt32(OPTION.MRES_PLUS) && x.option_type == Convert.ToInt32(VALUE_TYPE.ADD));
 				int iOptionMresValue = 0;
 				if (optionMres != null) iOptionMresValue += optionMres.option_value;
 				textBlock_Mres.Text = (Convert.ToInt32(textBlock_Mres.Text) + iOptionMresValue).ToString();

@@ -69,7 +69,7 @@ namespace RagDoram
                 this.g_statusCalc.status.LukExtra += Luk_extra;
                 
                 // STR + x,	AGI + x,	VIT + x,	INT + x,	DEX + x,	LUK + x
-                ItemOption all_stat_bonus = totalOption.SingleOrDefault(x => x.option_code == Convert.ToInt32(OPTION.OP_4) && x.option_type == Convert.ToInt32(VALUE_TYPE.ADD));
+                ItemOption all_stat_bonus = totalOption.SingleOrDefault(x => x.option_code == Convert.ToInt32(OPTION.ALLSTAT) && x.option_type == Convert.ToInt32(VALUE_TYPE.ADD));
                 int All_Stat_extra = 0;
                 if (all_stat_bonus != null)
                     All_Stat_extra += all_stat_bonus.option_value;
@@ -137,24 +137,24 @@ namespace RagDoram
 
                 // 무기 공격력
                 {
-                    // The weapon in ARMS1 adds its REINFORCE bonus even though totalOption already
+                    // The weapon in RHAND adds its REINFORCE bonus even though totalOption already
                     // holds the equipment total, so it is looked up per item here.
                     ItemOption atk2_bonus = null;
-                    if (this.g_ItemList.IsSelected(EquipLocation.ARMS1))
-                        atk2_bonus = (new EquipmentOptionInfo(this.g_ItemList.GetInfo(EquipLocation.ARMS1))).GetTotalOption().SingleOrDefault(x => x.option_code == Convert.ToInt32(OPTION.REINFORCE) && x.option_type == Convert.ToInt32(VALUE_TYPE.ADD));
+                    if (this.g_ItemList.IsSelected(EquipLocation.RHAND))
+                        atk2_bonus = (new EquipmentOptionInfo(this.g_ItemList.GetInfo(EquipLocation.RHAND))).GetTotalOption().SingleOrDefault(x => x.option_code == Convert.ToInt32(OPTION.REINFORCE) && x.option_type == Convert.ToInt32(VALUE_TYPE.ADD));
 
                     if (atk2_bonus != null)
                         Atk_extra += atk2_bonus.option_value;
                 }
 
-                // With a two-handed weapon ARMS2 is not checked, so its reinforce bonus is never
+                // With a two-handed weapon LHAND is not checked, so its reinforce bonus is never
                 // counted twice.
                 if (this.g_ItemList.IsEquipTwoHandWeapon() == false)
                 {
-                    if (this.g_ItemList.IsSelected(EquipLocation.ARMS2))
+                    if (this.g_ItemList.IsSelected(EquipLocation.LHAND))
                     {
-                        EquipmentOptionInfo eoi_arms2 = new EquipmentOptionInfo(this.g_ItemList.GetInfo(EquipLocation.ARMS2));
-                        // Only a weapon in ARMS2 adds attack; a shield there gives none.
+                        EquipmentOptionInfo eoi_arms2 = new EquipmentOptionInfo(this.g_ItemList.GetInfo(EquipLocation.LHAND));
+                        // Only a weapon in LHAND adds attack; a shield there gives none.
                         if (eoi_arms2.item_info.ItemType == ITEM_TYPE.WEAPON)
                         {
                             ItemOption atk2_bonus = eoi_arms2.GetTotalOption().SingleOrDefault(x => x.option_code == Convert.ToInt32(OPTION.REINFORCE) && x.option_type == Convert.ToInt32(VALUE_TYPE.ADD));
@@ -176,8 +176,8 @@ namespace RagDoram
                 // 무기 마법공격력
                 {
                     ItemOption matk2_bonus = null;
-                    if (this.g_ItemList.IsSelected(EquipLocation.ARMS1))
-                        matk2_bonus = (new EquipmentOptionInfo(this.g_ItemList.GetInfo(EquipLocation.ARMS1))).GetTotalOption().SingleOrDefault(x => x.option_code == Convert.ToInt32(OPTION.MREINFORCE) && x.option_type == Convert.ToInt32(VALUE_TYPE.ADD));
+                    if (this.g_ItemList.IsSelected(EquipLocation.RHAND))
+                        matk2_bonus = (new EquipmentOptionInfo(this.g_ItemList.GetInfo(EquipLocation.RHAND))).GetTotalOption().SingleOrDefault(x => x.option_code == Convert.ToInt32(OPTION.MREINFORCE) && x.option_type == Convert.ToInt32(VALUE_TYPE.ADD));
 
                     if (matk2_bonus != null)
                         Matk_extra += matk2_bonus.option_value;
@@ -185,9 +185,9 @@ namespace RagDoram
 
                 if (this.g_ItemList.IsEquipTwoHandWeapon() == false)
                 {
-                    if (this.g_ItemList.IsSelected(EquipLocation.ARMS2))
+                    if (this.g_ItemList.IsSelected(EquipLocation.LHAND))
                     {
-                        EquipmentOptionInfo eoi_arms2 = new EquipmentOptionInfo(this.g_ItemList.GetInfo(EquipLocation.ARMS2));
+                        EquipmentOptionInfo eoi_arms2 = new EquipmentOptionInfo(this.g_ItemList.GetInfo(EquipLocation.LHAND));
                         if (eoi_arms2.item_info.ItemType == ITEM_TYPE.WEAPON)
                         {
                             ItemOption matk2_bonus = eoi_arms2.GetTotalOption().SingleOrDefault(x => x.option_code == Convert.ToInt32(OPTION.MREINFORCE) && x.option_type == Convert.ToInt32(VALUE_TYPE.ADD));
@@ -230,13 +230,13 @@ namespace RagDoram
                 
                 ItemOption option20 = null;
 
-                if (g_ItemList.IsSelected(EquipLocation.ARMS1) == true)
+                if (g_ItemList.IsSelected(EquipLocation.RHAND) == true)
                 {
-                    option20 = (new EquipmentOptionInfo(g_ItemList.GetInfo(EquipLocation.ARMS1)).GetTotalOption().SingleOrDefault(x => x.option_code == Convert.ToInt32(OPTION.OP_20) && x.option_type == Convert.ToInt32(VALUE_TYPE.ADD)));
+                    option20 = (new EquipmentOptionInfo(g_ItemList.GetInfo(EquipLocation.RHAND)).GetTotalOption().SingleOrDefault(x => x.option_code == Convert.ToInt32(OPTION.ARMOR_WEIGHT_UP_BY_REFINE) && x.option_type == Convert.ToInt32(VALUE_TYPE.ADD)));
                     if (option20 != null)
                     {
                         int plusAtk = 0;
-                        var tmpItemInfo = new DBItemInfo(g_ItemList.GetInfo(EquipLocation.ARMS1).item_info);
+                        var tmpItemInfo = new DBItemInfo(g_ItemList.GetInfo(EquipLocation.RHAND).item_info);
                         // A failed level or weight conversion is swallowed here so the display
                         // update below still runs, adding 0.
                         try
@@ -244,7 +244,7 @@ namespace RagDoram
                             int item_level = Convert.ToInt32(tmpItemInfo.ItemLevel);
 
                             // Only item levels 1 to 4 have a weight; any other level leaves
-                            // plusAtk at 0, so the OP_20 bonus adds nothing. For example, option
+                            // plusAtk at 0, so the ARMOR_WEIGHT_UP_BY_REFINE bonus adds nothing. For example, option
                             // value 5 on a level 2 weapon adds 5 times the level 2 weight.
                             switch (item_level)
                             {
@@ -266,7 +266,7 @@ namespace RagDoram
                         {
 
                         }
-                        // The OP_20 bonus is added onto the number already shown, so
+                        // The ARMOR_WEIGHT_UP_BY_REFINE bonus is added onto the number already shown, so
                         // textBlock_Atk2 must have been written at line 160 first; a non-numeric
                         // text here throws and the outer catch drops every later update.
                         this.textBlock_Atk2.Text = (Convert.ToInt32(this.textBlock_Atk2.Text) + plusAtk).ToString();
@@ -275,13 +275,13 @@ namespace RagDoram
                     }
                 }
 
-                // This reuses option20; the ARMS1 result above has already been applied, so
+                // This reuses option20; the RHAND result above has already been applied, so
                 // overwriting it here is harmless.
-                if (g_ItemList.IsSelected(RagDoramSimulator.EquipLocation.SHADOW_WEAPON) == true)
+                if (g_ItemList.IsSelected(RagDoramSimulator.EquipLocation.RHAND_S) == true)
                 {
-                    // The shadow weapon's OP_20 value is added unweighted, not scaled by item
+                    // The shadow weapon's ARMOR_WEIGHT_UP_BY_REFINE value is added unweighted, not scaled by item
                     // level like the main weapon's.
-                    option20 = (new EquipmentOptionInfo(g_ItemList.GetInfo(RagDoramSimulator.EquipLocation.SHADOW_WEAPON)).GetTotalOption().SingleOrDefault(x => x.option_code == Convert.ToInt32(OPTION.OP_20) && x.option_type == Convert.ToInt32(VALUE_TYPE.ADD)));
+                    option20 = (new EquipmentOptionInfo(g_ItemList.GetInfo(RagDoramSimulator.EquipLocation.RHAND_S)).GetTotalOption().SingleOrDefault(x => x.option_code == Convert.ToInt32(OPTION.ARMOR_WEIGHT_UP_BY_REFINE) && x.option_type == Convert.ToInt32(VALUE_TYPE.ADD)));
                     if (option20 != null)
                     {
                         this.textBlock_Atk2.Text = (Convert.ToInt32(this.textBlock_Atk2.Text) + option20.option_value).ToString();
@@ -289,15 +289,15 @@ namespace RagDoram
                     }
                 }
 
-                // Every EquipLocation is visited but only ARMSR, ARMSL, HEAD3, UNIFORM and a
-                // shield in ARMS2 add defence from OP_20, each through CalcDefIncrement.
+                // Every EquipLocation is visited but only ROBE, SHOES, HEAD_TOP, BODY and a
+                // shield in LHAND add defence from ARMOR_WEIGHT_UP_BY_REFINE, each through CalcDefIncrement.
                 foreach (RagDoramSimulator.EquipLocation el in Enum.GetValues(typeof(RagDoramSimulator.EquipLocation)))
                 {
-                    if (el == RagDoramSimulator.EquipLocation.ARMSR || el == RagDoramSimulator.EquipLocation.ARMSL || el == RagDoramSimulator.EquipLocation.HEAD3 || el == RagDoramSimulator.EquipLocation.UNIFORM)
+                    if (el == RagDoramSimulator.EquipLocation.ROBE || el == RagDoramSimulator.EquipLocation.SHOES || el == RagDoramSimulator.EquipLocation.HEAD_TOP || el == RagDoramSimulator.EquipLocation.BODY)
                     {
                         if (g_ItemList.IsSelected(el))
                         {
-                            option20 = (new EquipmentOptionInfo(g_ItemList.GetInfo(el)).GetTotalOption().SingleOrDefault(x => x.option_code == Convert.ToInt32(OPTION.OP_20) && x.option_type == Convert.ToInt32(VALUE_TYPE.ADD)));
+                            option20 = (new EquipmentOptionInfo(g_ItemList.GetInfo(el)).GetTotalOption().SingleOrDefault(x => x.option_code == Convert.ToInt32(OPTION.ARMOR_WEIGHT_UP_BY_REFINE) && x.option_type == Convert.ToInt32(VALUE_TYPE.ADD)));
                             if (option20 != null)
                             {
                                 // Defence is added to the text written at line 202, so this must
@@ -306,14 +306,14 @@ namespace RagDoram
                             }
                         }
                     }
-                    else if (el == RagDoramSimulator.EquipLocation.ARMS2 && g_ItemList.IsSelected(el))
+                    else if (el == RagDoramSimulator.EquipLocation.LHAND && g_ItemList.IsSelected(el))
                     {
                         EquipmentOptionInfo eoi = new EquipmentOptionInfo(g_ItemList.GetInfo(el));
-                        // ARMS2 can hold a weapon or a shield; only a shield adds defence here,
+                        // LHAND can hold a weapon or a shield; only a shield adds defence here,
                         // while a weapon's bonus was counted in the attack sums above.
                         if (eoi.item_info.ItemType == GlobalRagInfo.ITEM_TYPE.SHIELD)
                         {
-                            option20 = (eoi.GetTotalOption().SingleOrDefault(x => x.option_code == Convert.ToInt32(OPTION.OP_20) && x.option_type == Convert.ToInt32(VALUE_TYPE.ADD)));
+                            option20 = (eoi.GetTotalOption().SingleOrDefault(x => x.option_code == Convert.ToInt32(OPTION.ARMOR_WEIGHT_UP_BY_REFINE) && x.option_type == Convert.ToInt32(VALUE_TYPE.ADD)));
                             if (option20 != null)
                             {
                                 this.textBlock_Def2.Text = (Convert.ToInt32(this.textBlock_Def2.Text) + RagDoramSimulator.CalcDefIncrement(option20.option_value)).ToString();
@@ -401,9 +401,9 @@ namespace RagDoram
 
                 bool IsLongDistance = false;
 
-                // The ranged attack formula is used only when ARMS1 holds something and the
+                // The ranged attack formula is used only when RHAND holds something and the
                 // equipped weapon counts as long distance.
-                if (this.g_ItemList.IsSelected(EquipLocation.ARMS1) == true && this.g_ItemList.IsEquipLongDistanceAttackWeapon() == true)
+                if (this.g_ItemList.IsSelected(EquipLocation.RHAND) == true && this.g_ItemList.IsEquipLongDistanceAttackWeapon() == true)
                     IsLongDistance = true;
 
 

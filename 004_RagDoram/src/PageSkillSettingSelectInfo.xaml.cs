@@ -398,7 +398,7 @@ namespace RagDoram
                         }
                         // A copy of the row is passed so the settings page does not share the
                         // object bound to this grid.
-                        parentWindow.SelectPage(RagDoramSimulator.SELECT_PAGE.SKILL_SETTING, new SkillDamage(selectData));
+                        parentWindow.SelectPage(RagDoramSimulator.SELECT_PAGE.SKILL_MODIFY, new SkillDamage(selectData));
                     }
                 }
                 else if ((null != btnSender.Tag) && btnSender.Tag.Equals("ItemInfo"))

@@ -46,7 +46,7 @@ namespace RagDoram
 				// the lookup finds no PageSkillSetting, the call below throws and the catch
 				// ignores the click.
 				if (parentWindow == null) { parentWindow = RagDoramWpfUtil.GetParent<Page>(this) as PageSkillSetting; }
-				parentWindow.SelectPage(SELECT_PAGE.SEARCH_SELECT_OPTION);
+				parentWindow.SelectPage(SELECT_PAGE.SKILL_SELECT);
 			}
 			catch (Exception) { }
 		}

@@ -58,8 +58,8 @@ namespace RagDoram
         }
 
         /// <summary>
-        /// If either argument is null, the option search page is shown and the current tab is kept.
-        /// When both are given, the setting tab is brought forward with the DB equipment page.
+        /// If either argument is null, the option page is reset and the current tab is kept.
+        /// When both are given, the setting tab is brought forward with that equipment to modify.
         /// </summary>
         public void ModifyEquipOptionInfo(EquipmentOptionInfo fullInfo, DBItemInfo itemInfo)
         {
@@ -67,12 +67,12 @@ namespace RagDoram
             {
                 if (fullInfo == null || itemInfo == null)
                 {
-                    pageEquipSetting.SelectPage(SELECT_PAGE.PAGE_OPTION_SEARCH, itemInfo, fullInfo);
+                    pageEquipSetting.SelectPage(SELECT_PAGE.OPTION_SELECT, itemInfo, fullInfo);
                 }
                 else
                 {
                     this.tabitem_equip_setting.IsSelected = true;
-                    pageEquipSetting.SelectPage(SELECT_PAGE.PAGE_DB_EQUIP, itemInfo, fullInfo);
+                    pageEquipSetting.SelectPage(SELECT_PAGE.OPTION_MODIFY, itemInfo, fullInfo);
                 }
             }
             catch (Exception ex)

@@ -70,7 +70,7 @@ namespace RagDoram
                 // SingleOrDefault throws if more than one buff option has the same code and type.
                 // The outer catch then swallows the error, and every text block after that point
                 // keeps its old value for this pass.
-                asp_aspd = a_option.SingleOrDefault(x => x.option_code == Convert.ToInt32(OPTION.ASPD) && x.option_type == Convert.ToInt32(VALUE_TYPE.FLAT));
+                asp_aspd = a_option.SingleOrDefault(x => x.option_code == Convert.ToInt32(OPTION.ASPD) && x.option_type == Convert.ToInt32(VALUE_TYPE.ADD));
                 if(asp_aspd != null)
                 {
                     total_asp += asp_aspd.option_value;
@@ -82,9 +82,9 @@ namespace RagDoram
                 // term.
                 base_asp = GetBaseAspdByClass(CurrentClassInfo.Class) + GetAspdWeaponPenalty() + GetAspdShieldPenalty() + Convert.ToInt32(Math.Truncate((Convert.ToDouble(g_statusCalc.status.Agi + g_statusCalc.status.AgiExtra) * Convert.ToDouble(total_asp) / 200 ) + g_statusCalc.GetAspdIncreament()));
                 ItemOption e = null;
-                e = e_total.SingleOrDefault(x => x.option_code == Convert.ToInt32(OPTION.CRI) && x.option_type == Convert.ToInt32(VALUE_TYPE.PER));
+                e = e_total.SingleOrDefault(x => x.option_code == Convert.ToInt32(OPTION.CRI) && x.option_type == Convert.ToInt32(VALUE_TYPE.PERCENT));
                 BuffOption a_aspd = null;
-                a_aspd = a_option.SingleOrDefault(x => x.option_code == Convert.ToInt32(OPTION.CRI) && x.option_type == Convert.ToInt32(VALUE_TYPE.PER));
+                a_aspd = a_option.SingleOrDefault(x => x.option_code == Convert.ToInt32(OPTION.CRI) && x.option_type == Convert.ToInt32(VALUE_TYPE.PERCENT));
                 int aspd_per = 0;
                 if(e != null)
                 {
@@ -105,7 +105,7 @@ namespace RagDoram
                 }
 
                 ItemOption e_flat = null;  
-                e_flat = e_total.SingleOrDefault(x => x.option_code == Convert.ToInt32(OPTION.CRI) && x.option_type == Convert.ToInt32(VALUE_TYPE.FLAT));
+                e_flat = e_total.SingleOrDefault(x => x.option_code == Convert.ToInt32(OPTION.CRI) && x.option_type == Convert.ToInt32(VALUE_TYPE.ADD));
                 int aspd_flat = 0;
                 if (e_flat != null)
                 {
@@ -123,7 +123,7 @@ namespace RagDoram
 
                 // 명중/회피
                 ItemOption equip_flee1 = null;
-                equip_flee1 = e_total.SingleOrDefault(x => x.option_code == Convert.ToInt32(OPTION.FLEE_1) && x.option_type == Convert.ToInt32(VALUE_TYPE.FLAT));
+                equip_flee1 = e_total.SingleOrDefault(x => x.option_code == Convert.ToInt32(OPTION.FLEE_1) && x.option_type == Convert.ToInt32(VALUE_TYPE.ADD));
                 int total_flee1 = 0;
                 if (equip_flee1 != null)
                 {
@@ -131,7 +131,7 @@ namespace RagDoram
                 }
 
                 BuffOption buff_flee1 = null;
-                buff_flee1 = a_option.SingleOrDefault(x => x.option_code == Convert.ToInt32(OPTION.FLEE_1) && x.option_type == Convert.ToInt32(VALUE_TYPE.FLAT));
+                buff_flee1 = a_option.SingleOrDefault(x => x.option_code == Convert.ToInt32(OPTION.FLEE_1) && x.option_type == Convert.ToInt32(VALUE_TYPE.ADD));
                 if (buff_flee1 != null)
                 {
                     total_flee1 += buff_flee1.option_value;
@@ -142,7 +142,7 @@ namespace RagDoram
                 textBlock_Flee1.Text = (total_flee1 + g_statusCalc.GetFlee()).ToString();
 
                 ItemOption equip_flee2 = null;
-                equip_flee2 = e_total.SingleOrDefault(x => x.option_code == Convert.ToInt32(OPTION.FLEE_2) && x.option_type == Convert.ToInt32(VALUE_TYPE.FLAT));
+                equip_flee2 = e_total.SingleOrDefault(x => x.option_code == Convert.ToInt32(OPTION.FLEE_2) && x.option_type == Convert.ToInt32(VALUE_TYPE.ADD));
                 int total_flee2 = 0;
                 if (equip_flee2 != null)
                 {
@@ -150,7 +150,7 @@ namespace RagDoram
                 }
 
                 BuffOption buff_flee2 = null;
-                buff_flee2 = a_option.SingleOrDefault(x => x.option_code == Convert.ToInt32(OPTION.FLEE_2) && x.option_type == Convert.ToInt32(VALUE_TYPE.FLAT));
+                buff_flee2 = a_option.SingleOrDefault(x => x.option_code == Convert.ToInt32(OPTION.FLEE_2) && x.option_type == Convert.ToInt32(VALUE_TYPE.ADD));
                 if (buff_flee2 != null)
                 {
                     total_flee2 += buff_flee2.option_value;
@@ -159,7 +159,7 @@ namespace RagDoram
                 textBlock_Flee2.Text = (total_flee2 + g_statusCalc.GetPFlee()).ToString();
 
                 ItemOption equip_hit = null;
-                equip_hit = e_total.SingleOrDefault(x => x.option_code == Convert.ToInt32(OPTION.HIT_1) && x.option_type == Convert.ToInt32(VALUE_TYPE.FLAT));
+                equip_hit = e_total.SingleOrDefault(x => x.option_code == Convert.ToInt32(OPTION.HIT_1) && x.option_type == Convert.ToInt32(VALUE_TYPE.ADD));
                 int total_hit = 0;
                 if (equip_hit != null)
                 {
@@ -167,7 +167,7 @@ namespace RagDoram
                 }
 
                 BuffOption buff_hit = null;
-                buff_hit = a_option.SingleOrDefault(x => x.option_code == Convert.ToInt32(OPTION.HIT_1) && x.option_type == Convert.ToInt32(VALUE_TYPE.FLAT));
+                buff_hit = a_option.SingleOrDefault(x => x.option_code == Convert.ToInt32(OPTION.HIT_1) && x.option_type == Convert.ToInt32(VALUE_TYPE.ADD));
                 if (buff_hit != null)
                 {
                     total_hit += buff_hit.option_value;
@@ -192,14 +192,14 @@ namespace RagDoram
             int res = 0;
             try
             {
-                if(g_ItemList.IsSelected(EquipLocation.RIGHT_WEAPON))
+                if(g_ItemList.IsSelected(EquipLocation.RHAND))
                 {
                     foreach (CATEGORY_WEAPON weaponCate in Enum.GetValues(typeof(CATEGORY_WEAPON)))
                     {
                         string cate_str = StringEnum.GetStringValue(weaponCate);
                         // Category names are matched case-insensitively against the item's
                         // category text. The first matching enum value decides the query.
-                        if (cate_str.Equals(g_ItemList.GetInfo(EquipLocation.RIGHT_WEAPON).item_info.ItemCategory, StringComparison.OrdinalIgnoreCase))
+                        if (cate_str.Equals(g_ItemList.GetInfo(EquipLocation.RHAND).item_info.ItemCategory, StringComparison.OrdinalIgnoreCase))
                         {
                             res = db.SelectInstanceByScalar("SELECT penalty_value FROM aspd_penalty_info WHERE class_code = " + Convert.ToInt32(CurrentClassInfo.Class).ToString() + " and equip_type = 1 and equip_type_value = " + Convert.ToInt32(weaponCate).ToString());
                             break;
@@ -224,7 +224,7 @@ namespace RagDoram
             int res = 0;
             try
             {
-                if (g_ItemList.IsSelected(EquipLocation.LEFT_WEAPON))
+                if (g_ItemList.IsSelected(EquipLocation.LHAND))
                 {
                     // 어쌔신 계열
                     if (CurrentClassInfo.Class == CLASS_INFO.ASSASSIN || CurrentClassInfo.Class == CLASS_INFO.ASSASSIN_CROSS || CurrentClassInfo.Class == CLASS_INFO.GUILLOTINE_CROSS)
@@ -235,7 +235,7 @@ namespace RagDoram
                         foreach (CATEGORY_WEAPON weaponCate in Enum.GetValues(typeof(CATEGORY_WEAPON)))
                         {
                             string cate_str = StringEnum.GetStringValue(weaponCate);
-                            if (cate_str.Equals(g_ItemList.GetInfo(EquipLocation.LEFT_WEAPON).item_info.ItemCategory, StringComparison.OrdinalIgnoreCase))
+                            if (cate_str.Equals(g_ItemList.GetInfo(EquipLocation.LHAND).item_info.ItemCategory, StringComparison.OrdinalIgnoreCase))
                             {
                                 res = db.SelectInstanceByScalar("SELECT penalty_value FROM aspd_penalty_info WHERE class_code = " + Convert.ToInt32(CurrentClassInfo.Class).ToString() + " and equip_type = 1 left_weapon = 1 and equip_type_value = " + Convert.ToInt32(weaponCate).ToString());
                                 return res;
@@ -246,25 +246,25 @@ namespace RagDoram
                     // These left-hand categories add no shield penalty for any class.
                     // Assassin-line classes have already returned above when the left-hand
                     // category matches a CATEGORY_WEAPON value.
-                    if (StringEnum.GetStringValue(CATEGORY_WEAPON.KATAR).Equals(g_ItemList.GetInfo(EquipLocation.LEFT_WEAPON).item_info.ItemCategory, StringComparison.OrdinalIgnoreCase) ||
-                        StringEnum.GetStringValue(CATEGORY_WEAPON.CANNONBALL).Equals(g_ItemList.GetInfo(EquipLocation.LEFT_WEAPON).item_info.ItemCategory, StringComparison.OrdinalIgnoreCase) ||
-                        StringEnum.GetStringValue(CATEGORY_WEAPON.DUBBING).Equals(g_ItemList.GetInfo(EquipLocation.LEFT_WEAPON).item_info.ItemCategory, StringComparison.OrdinalIgnoreCase) ||
-                        StringEnum.GetStringValue(CATEGORY_WEAPON.WHITE_HAND).Equals(g_ItemList.GetInfo(EquipLocation.LEFT_WEAPON).item_info.ItemCategory, StringComparison.OrdinalIgnoreCase) ||
-                        StringEnum.GetStringValue(CATEGORY_WEAPON.LIGHTHUAL).Equals(g_ItemList.GetInfo(EquipLocation.LEFT_WEAPON).item_info.ItemCategory, StringComparison.OrdinalIgnoreCase) ||
-                        StringEnum.GetStringValue(CATEGORY_WEAPON.GRIMTOOTH).Equals(g_ItemList.GetInfo(EquipLocation.LEFT_WEAPON).item_info.ItemCategory, StringComparison.OrdinalIgnoreCase) ||
-                        StringEnum.GetStringValue(CATEGORY_WEAPON.LUML).Equals(g_ItemList.GetInfo(EquipLocation.LEFT_WEAPON).item_info.ItemCategory, StringComparison.OrdinalIgnoreCase) ||
-                        StringEnum.GetStringValue(CATEGORY_WEAPON.VADCARY_KTR).Equals(g_ItemList.GetInfo(EquipLocation.LEFT_WEAPON).item_info.ItemCategory, StringComparison.OrdinalIgnoreCase) ||
-                        StringEnum.GetStringValue(CATEGORY_WEAPON.VADCARY_SWD).Equals(g_ItemList.GetInfo(EquipLocation.LEFT_WEAPON).item_info.ItemCategory, StringComparison.OrdinalIgnoreCase) ||
-                        StringEnum.GetStringValue(CATEGORY_WEAPON.OFFICIAL).Equals(g_ItemList.GetInfo(EquipLocation.LEFT_WEAPON).item_info.ItemCategory, StringComparison.OrdinalIgnoreCase) ||
-                        StringEnum.GetStringValue(CATEGORY_WEAPON.CHEVALIER).Equals(g_ItemList.GetInfo(EquipLocation.LEFT_WEAPON).item_info.ItemCategory, StringComparison.OrdinalIgnoreCase) ||
-                        StringEnum.GetStringValue(CATEGORY_WEAPON.SWORD).Equals(g_ItemList.GetInfo(EquipLocation.LEFT_WEAPON).item_info.ItemCategory, StringComparison.OrdinalIgnoreCase))
+                    if (StringEnum.GetStringValue(CATEGORY_WEAPON.TWO_HAND_ROD).Equals(g_ItemList.GetInfo(EquipLocation.LHAND).item_info.ItemCategory, StringComparison.OrdinalIgnoreCase) ||
+                        StringEnum.GetStringValue(CATEGORY_WEAPON.TWO_HAND_SPEAR).Equals(g_ItemList.GetInfo(EquipLocation.LHAND).item_info.ItemCategory, StringComparison.OrdinalIgnoreCase) ||
+                        StringEnum.GetStringValue(CATEGORY_WEAPON.TWO_HAND_BLADE).Equals(g_ItemList.GetInfo(EquipLocation.LHAND).item_info.ItemCategory, StringComparison.OrdinalIgnoreCase) ||
+                        StringEnum.GetStringValue(CATEGORY_WEAPON.TWO_HAND_AXE).Equals(g_ItemList.GetInfo(EquipLocation.LHAND).item_info.ItemCategory, StringComparison.OrdinalIgnoreCase) ||
+                        StringEnum.GetStringValue(CATEGORY_WEAPON.REVOLVER).Equals(g_ItemList.GetInfo(EquipLocation.LHAND).item_info.ItemCategory, StringComparison.OrdinalIgnoreCase) ||
+                        StringEnum.GetStringValue(CATEGORY_WEAPON.RIFLE).Equals(g_ItemList.GetInfo(EquipLocation.LHAND).item_info.ItemCategory, StringComparison.OrdinalIgnoreCase) ||
+                        StringEnum.GetStringValue(CATEGORY_WEAPON.SHOTGUN).Equals(g_ItemList.GetInfo(EquipLocation.LHAND).item_info.ItemCategory, StringComparison.OrdinalIgnoreCase) ||
+                        StringEnum.GetStringValue(CATEGORY_WEAPON.GATLING).Equals(g_ItemList.GetInfo(EquipLocation.LHAND).item_info.ItemCategory, StringComparison.OrdinalIgnoreCase) ||
+                        StringEnum.GetStringValue(CATEGORY_WEAPON.BOW).Equals(g_ItemList.GetInfo(EquipLocation.LHAND).item_info.ItemCategory, StringComparison.OrdinalIgnoreCase) ||
+                        StringEnum.GetStringValue(CATEGORY_WEAPON.INSTRUMENT).Equals(g_ItemList.GetInfo(EquipLocation.LHAND).item_info.ItemCategory, StringComparison.OrdinalIgnoreCase) ||
+                        StringEnum.GetStringValue(CATEGORY_WEAPON.WHIP).Equals(g_ItemList.GetInfo(EquipLocation.LHAND).item_info.ItemCategory, StringComparison.OrdinalIgnoreCase) ||
+                        StringEnum.GetStringValue(CATEGORY_WEAPON.BOOK).Equals(g_ItemList.GetInfo(EquipLocation.LHAND).item_info.ItemCategory, StringComparison.OrdinalIgnoreCase))
                     {
                         return 0;
                     }
 
                     // Only a shield in the left slot looks up an armour penalty (equip_type = 2).
                     // Any other unlisted category leaves the result at 0.
-                    if(StringEnum.GetStringValue(CATEGORY_ARMOR.SHIELD).Equals(g_ItemList.GetInfo(EquipLocation.LEFT_WEAPON).item_info.ItemCategory, StringComparison.OrdinalIgnoreCase))
+                    if(StringEnum.GetStringValue(CATEGORY_ARMOR.SHIELD).Equals(g_ItemList.GetInfo(EquipLocation.LHAND).item_info.ItemCategory, StringComparison.OrdinalIgnoreCase))
                     {
                         res = db.SelectInstanceByScalar("SELECT penalty_value FROM aspd_penalty_info WHERE class_code = " + Convert.ToInt32(CurrentClassInfo.Class).ToString() + " and equip_type = 2 and equip_type_value = " + Convert.ToInt32(CATEGORY_ARMOR.SHIELD).ToString());
                     }
@@ -302,9 +302,9 @@ namespace RagDoram
             {
                 foreach (EquipLocation equiptype in Enum.GetValues(typeof(EquipLocation)))
                 {
-                    // POWDER and INVALID are not regular equipment slots, so they are never
+                    // ALL and NONE are not regular equipment slots, so they are never
                     // reloaded or cleared here.
-                    if (equiptype == EquipLocation.POWDER || equiptype == EquipLocation.INVALID)
+                    if (equiptype == EquipLocation.ALL || equiptype == EquipLocation.NONE)
                         continue;
 
                     if (g_ItemList.IsSelected(equiptype) == false)
@@ -344,7 +344,7 @@ namespace RagDoram
 
                 newItem.equip_info.item_id = g_ItemList.GetInfo(location).equip_info.item_id;
 
-                newItem.item_info = db.SelectItemByItemID(newItem.equip_info.item_id.ToString());
+                newItem.SetDbItemInfo(db.SelectItemByItemID(newItem.equip_info.item_id.ToString()));
 
                 newItem.equip_option_info_list = db.SelectInstance<ItemOption>("SELECT * FROM equipment_option_list WHERE equip_id = '" + Convert.ToString(newItem.equip_info.equip_id).Replace("'", "''") + "';");
 
@@ -356,7 +356,7 @@ namespace RagDoram
                     // SingleOrDefault throws on duplicate refine options. The inner catch keeps
                     // that from aborting the rest of the reload, and reinforce_weight keeps its
                     // default.
-                    ItemOption reinforce_weight = newItem.GetTotalOption().SingleOrDefault(x => x.option_code == Convert.ToInt32(OPTION.REINFORCE_WEIGHT));
+                    ItemOption reinforce_weight = newItem.GetTotalOption().SingleOrDefault(x => x.option_code == Convert.ToInt32(OPTION.ARMOR_WEIGHT_UP_BY_REFINE));
                     if (reinforce_weight != null)
                     {
                         newItem.reinforce_weight = reinforce_weight.option_value.ToString();
@@ -374,11 +374,11 @@ namespace RagDoram
                 // is always set for a loaded item.
                 if (!File.Exists(item_image_uri))
                 {
-                    newItem.ItemImage = new BitmapImage(new Uri("pack://application:,,,/RagDoramResource;component/image/icon/no-img.gif"));
+                    newItem.SetEquipImage(new BitmapImage(new Uri("pack://application:,,,/RagDoramResource;component/image/icon/no-img.gif")));
                 }
                 else
                 {
-                    newItem.ItemImage = RagDoramUtil.BitmapFromUri(item_image_uri);
+                    newItem.SetEquipImage(RagDoramUtil.BitmapFromUri(item_image_uri));
                 }
 
                 // The fake-item flag is not stored in the database, so it is carried over from the
@@ -407,9 +407,9 @@ namespace RagDoram
 
             try
             {
-                if (g_ItemList.IsSelected(EquipLocation.TOP_HEAD))
+                if (g_ItemList.IsSelected(EquipLocation.HEAD_TOP))
                 {
-                    String hard_def = g_ItemList.GetInfo(EquipLocation.TOP_HEAD).item_info.ItemDefense;
+                    String hard_def = g_ItemList.GetInfo(EquipLocation.HEAD_TOP).item_info.ItemDefense;
 
                     if (!String.IsNullOrEmpty(hard_def))
                     {
@@ -426,9 +426,9 @@ namespace RagDoram
 
                 }
 
-                if (g_ItemList.IsSelected(EquipLocation.MID_HEAD))
+                if (g_ItemList.IsSelected(EquipLocation.HEAD_MIDDLE))
                 {
-                    String hard_def = g_ItemList.GetInfo(EquipLocation.MID_HEAD).item_info.ItemDefense;
+                    String hard_def = g_ItemList.GetInfo(EquipLocation.HEAD_MIDDLE).item_info.ItemDefense;
 
                     if (!String.IsNullOrEmpty(hard_def))
                     {
@@ -444,9 +444,9 @@ namespace RagDoram
                     }
                 }
 
-                if (g_ItemList.IsSelected(EquipLocation.LOW_HEAD))
+                if (g_ItemList.IsSelected(EquipLocation.HEAD_BOTTOM))
                 {
-                    String low_head_def = g_ItemList.GetInfo(EquipLocation.LOW_HEAD).item_info.ItemDefense;
+                    String low_head_def = g_ItemList.GetInfo(EquipLocation.HEAD_BOTTOM).item_info.ItemDefense;
 
                     if (!String.IsNullOrEmpty(low_head_def))
                     {
@@ -480,9 +480,9 @@ namespace RagDoram
                     }
                 }
 
-                if (g_ItemList.IsSelected(EquipLocation.FOOTGEAR))
+                if (g_ItemList.IsSelected(EquipLocation.SHOES))
                 {
-                    String footgear_def = g_ItemList.GetInfo(EquipLocation.FOOTGEAR).item_info.ItemDefense;
+                    String footgear_def = g_ItemList.GetInfo(EquipLocation.SHOES).item_info.ItemDefense;
 
                     if (!String.IsNullOrEmpty(footgear_def))
                     {
@@ -498,9 +498,9 @@ namespace RagDoram
                     }
                 }
 
-                if (g_ItemList.IsSelected(EquipLocation.MAIL))
+                if (g_ItemList.IsSelected(EquipLocation.BODY))
                 {
-                    String mail_def = g_ItemList.GetInfo(EquipLocation.MAIL).item_info.ItemDefense;
+                    String mail_def = g_ItemList.GetInfo(EquipLocation.BODY).item_info.ItemDefense;
 
                     if (!String.IsNullOrEmpty(mail_def))
                     {
@@ -516,9 +516,9 @@ namespace RagDoram
                     }
                 }
 
-                if (g_ItemList.IsSelected(EquipLocation.LEFT_WEAPON))
+                if (g_ItemList.IsSelected(EquipLocation.LHAND))
                 {
-                    String left_weapon_def = g_ItemList.GetInfo(EquipLocation.LEFT_WEAPON).item_info.ItemDefense;
+                    String left_weapon_def = g_ItemList.GetInfo(EquipLocation.LHAND).item_info.ItemDefense;
 
                     if (!String.IsNullOrEmpty(left_weapon_def))
                     {
@@ -534,9 +534,9 @@ namespace RagDoram
                     }
                 }
 
-                if (g_ItemList.IsSelected(EquipLocation.GARMENT))
+                if (g_ItemList.IsSelected(EquipLocation.ROBE))
                 {
-                    String garment_def = g_ItemList.GetInfo(EquipLocation.GARMENT).item_info.ItemDefense;
+                    String garment_def = g_ItemList.GetInfo(EquipLocation.ROBE).item_info.ItemDefense;
 
                     if (!String.IsNullOrEmpty(garment_def))
                     {
@@ -552,9 +552,9 @@ namespace RagDoram
                     }
                 }
 
-                if (g_ItemList.IsSelected(EquipLocation.RIGHT_WEAPON))
+                if (g_ItemList.IsSelected(EquipLocation.RHAND))
                 {
-                    String right_weapon_def = g_ItemList.GetInfo(EquipLocation.RIGHT_WEAPON).item_info.ItemDefense;
+                    String right_weapon_def = g_ItemList.GetInfo(EquipLocation.RHAND).item_info.ItemDefense;
 
                     if (!String.IsNullOrEmpty(right_weapon_def))
                     {
@@ -570,9 +570,9 @@ namespace RagDoram
                     }
                 }
 
-                if (g_ItemList.IsSelected(EquipLocation.ACC_1))
+                if (g_ItemList.IsSelected(EquipLocation.ACCR))
                 {
-                    String acc_left_def = g_ItemList.GetInfo(EquipLocation.ACC_1).item_info.ItemDefense;
+                    String acc_left_def = g_ItemList.GetInfo(EquipLocation.ACCR).item_info.ItemDefense;
 
                     if (!String.IsNullOrEmpty(acc_left_def))
                     {

@@ -107,8 +107,8 @@ namespace RagDoram
         }
 
         /// <summary>
-        /// A missing value on either side goes to the option search page without switching tabs.
-        /// Only a full pair switches to the setting tab and opens the DB page.
+        /// A missing value on either side resets the option page without switching tabs.
+        /// Only a full pair switches to the setting tab and opens that buff to modify.
         /// </summary>
         public void ModifyEquipOptionInfo(BuffOptionInfo fullInfo, BuffBriefInfo buffInfo)
         {
@@ -116,12 +116,12 @@ namespace RagDoram
             {
                 if (fullInfo == null || buffInfo == null)
                 {
-                    pageBuffSetting.SelectPage(SELECT_PAGE.PAGE_OPTION_SEARCH, buffInfo, fullInfo);
+                    pageBuffSetting.SelectPage(SELECT_PAGE.SELECT_BUFF_OPTION, buffInfo, fullInfo);
                 }
                 else
                 {
                     this.tabitem_equip_setting.IsSelected = true;
-                    pageBuffSetting.SelectPage(SELECT_PAGE.PAGE_DB_EQUIP, buffInfo, fullInfo);
+                    pageBuffSetting.SelectPage(SELECT_PAGE.MODIFY_BUFF_OPTION, buffInfo, fullInfo);
                 }
             }
             catch (Exception ex)

@@ -102,10 +102,10 @@ namespace RagDoram
 			{
 				// A null skill first resets the setting page to its default view and then still
 				// calls the modify view with null.
-				if (skill == null) { pageSkillSetting.SelectPage(SELECT_PAGE.DEFAULT); }
+				if (skill == null) { pageSkillSetting.SelectPage(SELECT_PAGE.SKILL_MODIFY); }
 
 				tabitem_skill_setting.IsSelected = true;
-				pageSkillSetting.SelectPage(SELECT_PAGE.MODIFY_ITEM_OPTION, skill);
+				pageSkillSetting.SelectPage(SELECT_PAGE.SKILL_CALCULATOR, skill);
 			}
 			catch (Exception) { }
 		}
