@@ -36,6 +36,14 @@ namespace RagDoram
         }
 
         /// <summary>
+        /// 새 고유 식별자 문자열
+        /// </summary>
+        public static string GenerateUUID()
+        {
+            return Guid.NewGuid().ToString();
+        }
+
+        /// <summary>
         /// 줄바꿈을 &lt;br&gt; 로 바꾸어 저장한다
         /// </summary>
         public static string EndlineToHTML(string text)

@@ -103,6 +103,14 @@ namespace SQLiteWrapHelper
             return new ObservableCollection<T>(Query<T>(sql));
         }
 
+        /// <summary>
+        /// 테이블의 모든 행
+        /// </summary>
+        public List<T> SelectAllInstance<T>(string table) where T : new()
+        {
+            return Query<T>("SELECT * FROM " + table);
+        }
+
         public List<T> SelectInstanceByPaging<T>(string sql) where T : new()
         {
             return Query<T>(sql);
