@@ -139,7 +139,7 @@ namespace RagDoram
                 this.dataGridItemList.Dispatcher.BeginInvoke(System.Windows.Threading.DispatcherPriority.Background,
                     new Action(delegate()
                     {
-                        this.dataTotalCount = db.SelectInstanceCount("option_info", "option_name", this.currSearchKeyword, false);
+                        this.dataTotalCount = db.SelectInstanceCount("option_info", "option_name", this.currSearchKeyword, true);
 
                         // Ceiling division, e.g. 25 rows give 3 pages and 20 rows give 2. Zero
                         // rows give 0 pages and no page buttons.

@@ -638,9 +638,8 @@ namespace RagDoram
                         equipmentOptionInfo.AddEquipOptionList(iOption);
                     }
 
-                    // SingleOrDefault throws if the total options contain this option code more
-                    // than once. The catch below then leaves the grid unchanged.
-                    ItemOption tempSelected = equipmentOptionInfo.GetTotalOption().SingleOrDefault(x => x.option_code == Convert.ToInt32(OPTION.ARMOR_WEIGHT_UP_BY_REFINE));
+                    // If the total options contain this option code more than once, the last one wins.
+                    ItemOption tempSelected = equipmentOptionInfo.GetTotalOption().LastOrDefault(x => x.option_code == Convert.ToInt32(OPTION.ARMOR_WEIGHT_UP_BY_REFINE));
                     if (tempSelected != null)
                     {
                         equipmentOptionInfo.reinforce_weight = "+" + (tempSelected.option_value).ToString();

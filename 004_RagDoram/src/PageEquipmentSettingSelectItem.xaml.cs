@@ -1,4 +1,3 @@
-using RagDoram.Model;
 using System;
 using System.Collections.Generic;
 using System.IO;

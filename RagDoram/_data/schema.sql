@@ -24,6 +24,32 @@ CREATE TABLE IF NOT EXISTS equipment_list (
     item_id INTEGER
 );
 
+CREATE TABLE IF NOT EXISTS equipment_option_list (
+    equip_id TEXT,
+    option_code INTEGER,
+    option_name TEXT,
+    option_detail TEXT,
+    option_type INTEGER,
+    option_value INTEGER
+);
+
+CREATE TABLE IF NOT EXISTS option_info (
+    option_code INTEGER PRIMARY KEY AUTOINCREMENT,
+    option_name TEXT,
+    option_detail TEXT
+);
+
+-- 기본 옵션 (OPTION 의 숫자와 문자열, 수정/삭제 불가)
+INSERT INTO option_info (option_code, option_name) VALUES
+    (0, '공격력'), (1, '마법공격력'), (2, '방어력'), (3, '마법방어력'), (4, '모든 스탯'), (5, 'STR'),
+    (6, 'AGI'), (7, 'VIT'), (8, 'INT'), (9, 'DEX'), (10, 'LUK'), (11, '명중'),
+    (12, '회피'), (13, '완전회피'), (14, '크리티컬'), (15, '공격 속도'), (16, '무기 공격력'), (17, '무기 마법공격력'),
+    (18, '강화 공격력'), (19, '강화 마법공격력'), (20, '제련'), (21, 'POW'), (22, 'STA'), (23, 'WIS'),
+    (24, 'SPL'), (25, 'CON'), (26, 'CRT'), (27, 'P.ATK'), (28, 'S.MATK'), (29, 'H.PLUS'),
+    (30, 'C.RATE'), (31, 'RES'), (32, 'MRES'), (33, '종족별 물리 데미지'), (34, '크기별 물리 데미지'), (35, '속성별 물리 데미지'),
+    (36, '보스 물리 데미지'), (37, '종족별 마법 데미지'), (38, '크기별 마법 데미지'), (39, '속성별 마법 데미지'), (40, '보스 마법 데미지'), (41, '원거리 물리 데미지'),
+    (42, '근거리 물리 데미지');
+
 -- [버프]
 CREATE TABLE IF NOT EXISTS buff_list (
     buff_id INTEGER,
