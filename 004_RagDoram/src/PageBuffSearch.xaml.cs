@@ -151,11 +151,11 @@ namespace RagDoram
                     string queryCount = "";
                     if (currBuffType == 1)
                     {
-                        queryCount = "SELECT COUNT(*) FROM buff_list, iteminfo WHERE buff_list.buff_id = iteminfo.ItemID and iteminfo.ItemName LIKE '%" + currSearchKeyword + "%';";
+                        queryCount = "SELECT COUNT(*) FROM buff_list, iteminfo WHERE buff_list.buff_id = iteminfo.ItemID and buff_list.buff_type = 1 and iteminfo.ItemName LIKE '%" + currSearchKeyword + "%';";
                     }
                     else if (currBuffType == 2)
                     {
-                        queryCount = "SELECT COUNT(*) FROM buff_list, skill_info WHERE buff_list.buff_id = skill_info.skill_id and skill_info.skill_name LIKE '%" + currSearchKeyword + "%';";
+                        queryCount = "SELECT COUNT(*) FROM buff_list, skill_info WHERE buff_list.buff_id = skill_info.skill_id and buff_list.buff_type = 2 and skill_info.skill_name LIKE '%" + currSearchKeyword + "%';";
                     }
                     dataTotalCount = db.SelectInstanceByScalar(queryCount);
 
@@ -222,11 +222,11 @@ namespace RagDoram
                 string queryCount = "";
                 if (currBuffType == 1)
                 {
-                    queryCount = "SELECT COUNT(*) FROM buff_list, iteminfo WHERE buff_list.buff_id = iteminfo.ItemID and iteminfo.ItemName LIKE '%" + currSearchKeyword + "%';";
+                    queryCount = "SELECT COUNT(*) FROM buff_list, iteminfo WHERE buff_list.buff_id = iteminfo.ItemID and buff_list.buff_type = 1 and iteminfo.ItemName LIKE '%" + currSearchKeyword + "%';";
                 }
                 else if (currBuffType == 2)
                 {
-                    queryCount = "SELECT COUNT(*) FROM buff_list, skill_info WHERE buff_list.buff_id = skill_info.skill_id and skill_info.skill_name LIKE '%" + currSearchKeyword + "%';";
+                    queryCount = "SELECT COUNT(*) FROM buff_list, skill_info WHERE buff_list.buff_id = skill_info.skill_id and buff_list.buff_type = 2 and skill_info.skill_name LIKE '%" + currSearchKeyword + "%';";
                 }
                 dataTotalCount = db.SelectInstanceByScalar(queryCount);
 
@@ -468,8 +468,6 @@ namespace RagDoram
                 string queryResult = "";
                 if (currBuffType == 1)
                 {
-                    // The count query does not filter on buff_type while this query does, so the
-                    // page count can be higher than the number of rows this query returns.
                     queryResult = "SELECT buff_id, buff_type, buff_level FROM buff_list, iteminfo WHERE buff_list.buff_id = iteminfo.ItemID and buff_list.buff_type = 1 and iteminfo.ItemName LIKE '%" + currSearchKeyword + "%' ORDER BY ItemID ASC LIMIT " + LIST_MAX_PAGE + " OFFSET " + ((currPageNum - 1) * LIST_MAX_PAGE) + ";";
                 }
                 else if (currBuffType == 2)
@@ -557,11 +555,11 @@ namespace RagDoram
                 string queryCount = "";
                 if (currBuffType == 1)
                 {
-                    queryCount = "SELECT COUNT(*) FROM buff_list, iteminfo WHERE buff_list.buff_id = iteminfo.ItemID and iteminfo.ItemName LIKE '%" + currSearchKeyword + "%';";
+                    queryCount = "SELECT COUNT(*) FROM buff_list, iteminfo WHERE buff_list.buff_id = iteminfo.ItemID and buff_list.buff_type = 1 and iteminfo.ItemName LIKE '%" + currSearchKeyword + "%';";
                 }
                 else if (currBuffType == 2)
                 {
-                    queryCount = "SELECT COUNT(*) FROM buff_list, skill_info WHERE buff_list.buff_id = skill_info.skill_id and skill_info.skill_name LIKE '%" + currSearchKeyword + "%';";
+                    queryCount = "SELECT COUNT(*) FROM buff_list, skill_info WHERE buff_list.buff_id = skill_info.skill_id and buff_list.buff_type = 2 and skill_info.skill_name LIKE '%" + currSearchKeyword + "%';";
                 }
                 // Recounts after each page load, so the page total follows changes in the
                 // database.

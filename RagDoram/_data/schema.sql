@@ -36,7 +36,12 @@ CREATE TABLE IF NOT EXISTS buff_option_list (
     rowid INTEGER PRIMARY KEY AUTOINCREMENT,
     buff_id INTEGER,
     buff_type INTEGER,
-    buff_level INTEGER
+    buff_level INTEGER,
+    option_code INTEGER,
+    option_name TEXT,
+    option_type INTEGER,
+    option_value INTEGER,
+    option_detail TEXT
 );
 
 -- [동기화]
