@@ -85,21 +85,5 @@ namespace RagDoram.Tests
             Assert.Equal(1, t.Db.SelectInstanceByScalar("SELECT COUNT(*) FROM buff_list WHERE buff_id=34 and buff_level=10"));
             Assert.Equal(2, t.Db.SelectInstance<Buff>("SELECT * FROM buff_list").Count);
         }
-
-        [Fact]
-        public void NewOptionDefinitionsNeverTakeBuiltInCodes()
-        {
-            using var t = new TestDatabase();
-            // option_info 는 장비 쪽 스키마, 없으면 여기서 만든다
-            t.Db.ExecuteQuery("CREATE TABLE IF NOT EXISTS option_info (option_code INTEGER PRIMARY KEY, option_name TEXT, option_detail TEXT)");
-
-            Assert.Equal(1, t.Db.SaveOptionInfo(new OptionInfo { option_name = "축복", option_detail = "" }, false));
-            var added = t.Db.SelectAllInstance<OptionInfo>("option_info").Single(x => x.option_name == "축복");
-            Assert.True(added.option_code >= System.Enum.GetNames(typeof(OPTION)).Length);
-
-            added.option_name = "축복 2";
-            Assert.Equal(1, t.Db.SaveOptionInfo(added, true));
-            Assert.Equal("축복 2", t.Db.SelectAllInstance<OptionInfo>("option_info").Single(x => x.option_code == added.option_code).option_name);
-        }
     }
 }

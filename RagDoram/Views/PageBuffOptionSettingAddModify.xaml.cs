@@ -62,7 +62,7 @@ namespace RagDoram
                 }
 
                 OptionInfo option = new OptionInfo() { option_code = this.optionInfo.option_code, option_name = this.textBoxOptionName.Text, option_detail = this.textBoxOptionDetail.Text };
-                if (db.SaveOptionInfo(option, this.currMode == SELECT_PAGE.MODIFY_OPTION) == 0)
+                if ((this.currMode == SELECT_PAGE.MODIFY_OPTION ? db.UpdateItemOptionInfo(option) : db.InsertItemOptionInfo(option)) == 0)
                 {
                     wnd.ErrorMessage = "옵션 저장에 실패하였습니다.";
                     wnd.ShowDialog();
