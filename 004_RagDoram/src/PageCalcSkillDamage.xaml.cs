@@ -248,7 +248,7 @@ namespace RagDoram
                 // without truncating again, so this value may keep a fraction, e.g. 750 * 1.1 =
                 // 825.0 but 751 * 1.1 = 826.1.
                 double atkFinalMax = 0;
-                atkFinalMax = atkTotalMax * (this.parentWnd.GetPercentageIncreamental(OPTION.LONG_P) / 100 * this.parentWnd.GetPercentageIncreamental(OPTION.SHORT_P) / 100 * this.parentWnd.GetPercentageIncreamental(OPTION.CRI) / 100);
+                atkFinalMax = atkTotalMax * (this.parentWnd.GetPercentageIncreamental(OPTION.LONG_P) / 100.0 * this.parentWnd.GetPercentageIncreamental(OPTION.SHORT_P) / 100 * this.parentWnd.GetPercentageIncreamental(OPTION.CRI) / 100);
                 parseList.Add(new KeyValuePair<string, double>("atkFinalMax", atkFinalMax));
 
                 double atkTotalMin = 0;

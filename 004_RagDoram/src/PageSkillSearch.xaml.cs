@@ -14,7 +14,6 @@ using System.Windows.Threading;
 using System.Windows.Media.Animation;
 using System.Windows.Media;
 using GlobalRagInfo;
-using RagDoramInfo;
 
 namespace RagDoram
 {

@@ -45,7 +45,7 @@ namespace RagDoram
         /// SKILL_MODIFY and SKILL_CALCULATOR both open the Setting tab but feed the option page
         /// through different setters. A null skillInfo is passed through unchanged.
         /// </summary>
-        public void SelectPage(SELECT_PAGE page, SkillDamage skillInfo)
+        public void SelectPage(SELECT_PAGE page, SkillDamage skillInfo = null)
         {
             try
             {

@@ -4,7 +4,7 @@ using System.Windows;
 using System.Windows.Input;
 using System.Windows.Media;
 using GlobalRagInfo;
-using RagDoramInfo;
+using static RagDoram.RagDoramInfo;
 using System.Collections.ObjectModel;
 using System.Linq;
 using System.Windows.Media.Imaging;

@@ -62,5 +62,42 @@ CREATE TABLE IF NOT EXISTS aid_black_list (
 -- [직업]
 
 -- [스킬]
+CREATE TABLE IF NOT EXISTS skill_info (
+    skill_id INTEGER PRIMARY KEY,
+    skill_name TEXT,
+    skill_detail TEXT
+);
+
+-- 스킬 레벨마다 한 행 (같은 스킬, 레벨을 다시 저장하면 덮어쓸지 묻는다)
+CREATE TABLE IF NOT EXISTS skill_formula (
+    skill_id INTEGER,
+    skill_level INTEGER,
+    skill_formula_min TEXT,
+    skill_formula_max TEXT,
+    PRIMARY KEY (skill_id, skill_level)
+);
+
+-- class_code 는 CLASS_INFO 숫자
+CREATE TABLE IF NOT EXISTS aspd_base_info (
+    class_code INTEGER PRIMARY KEY,
+    base_aspd INTEGER
+);
+
+-- equip_type 1 무기 (equip_type_value 는 CATEGORY_WEAPON 숫자), 2 방어구 (CATEGORY_ARMOR 숫자); left_weapon 1 왼손
+CREATE TABLE IF NOT EXISTS aspd_penalty_info (
+    class_code INTEGER,
+    equip_type INTEGER,
+    equip_type_value INTEGER,
+    left_weapon INTEGER DEFAULT 0,
+    penalty_value INTEGER
+);
+
+-- 노비스, 소드맨, 시프, 어세신
+INSERT OR IGNORE INTO aspd_base_info(class_code, base_aspd) VALUES (0, 156), (1, 156), (6, 156), (12, 156);
+INSERT INTO aspd_penalty_info(class_code, equip_type, equip_type_value, left_weapon, penalty_value) VALUES
+    (0, 1, 1, 0, -2), (0, 1, 2, 0, -6), (0, 1, 4, 0, -8), (0, 2, 2, 0, -5),
+    (1, 1, 1, 0, -3), (1, 1, 2, 0, -4), (1, 1, 3, 0, -7), (1, 1, 6, 0, -6), (1, 2, 2, 0, -3),
+    (6, 1, 1, 0, -2), (6, 1, 2, 0, -6), (6, 1, 15, 0, -8), (6, 2, 2, 0, -5),
+    (12, 1, 1, 0, -2), (12, 1, 14, 0, -1), (12, 1, 1, 1, -6), (12, 1, 2, 1, -8);
 
 -- [시뮬레이터]
