@@ -17,6 +17,11 @@ namespace RagDoram
             frameMain.Navigate(new PageDatabaseItemControl());
         }
 
+        private void menuItemSkillManager_Click(object sender, RoutedEventArgs e)
+        {
+            new WindowSkillManager { Owner = this, WindowStartupLocation = WindowStartupLocation.CenterOwner }.ShowDialog();
+        }
+
         private void menuItemWebSync_Click(object sender, RoutedEventArgs e)
         {
             frameMain.Navigate(new PageSyncDatabaseInfo(GlobalRagInfo.PageSelectOption.MENU_DATA_COLLECT_WEAPON));
