@@ -4,7 +4,7 @@ using System;
 using RagDoramSimulator;
 
 namespace RagDoram {
-    public partial class PageSimulator : System.Windows.Controls.Page, System.Windows.Markup.IComponentConnector {
+    public partial class PageSimulator : System.Windows.Controls.Page {
 
         // 장비창 보여주기
         void UpdateTotalEquipVisualInfo()

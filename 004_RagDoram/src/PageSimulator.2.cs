@@ -317,8 +317,7 @@ namespace RagDoram
 
         public int GetJobLevel()
         {
-            // This returns the class's maximum job level boundary, not a value the user has set.
-            return (int)CurrentClassInfo.MaxJobLevelBoundary;
+            return g_statusCalc.job_level;
         }
 
         public int GetBaseLevel()

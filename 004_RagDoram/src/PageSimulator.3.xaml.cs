@@ -10,7 +10,7 @@ namespace RagDoram
     using System.Windows.Media;
     using System.Windows.Media.Imaging;
     using GlobalRagInfo;
-    using RagDoramInfo;
+    using static RagDoramInfo;
 
     public partial class PageSimulator : System.Windows.Controls.Page
     {
@@ -698,11 +698,11 @@ namespace RagDoram
                     this.textBlock_Mdef2.Text = "0"; // 魔法防御2
                     this.textBlock_Flee2.Text = "0"; // 避け力2
                     this.textBlock_PAtk.Text = "0"; // 物理攻撃力(物理+武器+ステータス)
-                    this.textBlock_PAtk.Text = "0"; // 物理攻撃力(物理+武器+ステータス)
-                    this.textBlock_PAtk.Text = "0"; // 物理攻撃力(物理+武器+ステータス)
-                    this.textBlock_PAtk.Text = "0"; // 物理攻撃力(物理+武器+ステータス)
-                    this.textBlock_PAtk.Text = "0"; // 物理攻撃力(物理+武器+ステータス)
-                    this.textBlock_PAtk.Text = "0"; // 物理攻撃力(物理+武器+ステータス)
+                    this.textBlock_SMatk.Text = "0";
+                    this.textBlock_HPlus.Text = "0";
+                    this.textBlock_CriRate.Text = "0";
+                    this.textBlock_Res.Text = "0";
+                    this.textBlock_Mres.Text = "0";
 
                     // The weight shown for a base stat of 1.
                     this.textBlock_StrWeight.Text = "2";
@@ -846,7 +846,7 @@ namespace RagDoram
         private void InitExtraStatus()
         {
             // Copies the bonus row for the current job level into the Extra fields. If no row
-            // exists, the previous Extra values stay.
+            // exists, the Extra values are reset to 0.
             try
             {
                 #region "ステータス拡張ゲージ"
@@ -856,7 +856,7 @@ namespace RagDoram
                 {
                     // SingleOrDefault throws if a job level has more than one row. The inner catch
                     // then skips the base bonus and leaves the earlier values.
-                    GlobalRagInfo.JobLevelStatusWeightInfo weightInfo = (from x in this.g_jobLvStatWeight where x.JobLevel == g_statusCalc.job_level select x).SingleOrDefault();
+                    GlobalRagInfo.JobLevelStatusWeightInfo weightInfo = (from x in this.g_jobLvStatWeight where x.JobLevel == g_statusCalc.job_level select x).SingleOrDefault() ?? new GlobalRagInfo.JobLevelStatusWeightInfo();
 
                     if (weightInfo != null)
                     {
@@ -874,16 +874,14 @@ namespace RagDoram
                 #endregion
 
                 #region "属性拡張ゲージ"
-                // Trait bonuses apply only to CLASS_DIMENTION_4TH. For other classes the trait
-                // Extra fields keep what SetAllData set them to. A null CurrentClassInfo throws
-                // here and is caught by the outer try.
-                if (this.CurrentClassInfo.ClassDimention == CLASS_DIMENTION_INFO.CLASS_DIMENTION_4TH)
+                // Trait bonus rows exist only for CLASS_DIMENTION_4TH classes; other classes get 0.
+                if (this.CurrentClassInfo != null)
                 {
                     try
                     {
-                        // Same rule as the base lookup: no row keeps the old values, and duplicate
+                        // Same rule as the base lookup: no row resets the values, and duplicate
                         // rows throw and are ignored.
-                        GlobalRagInfo.JobLevelAttrStatusWeightInfo weightInfo = (from x in this.g_jobLvAttrStatWeight where x.JobLevel == g_statusCalc.job_level select x).SingleOrDefault();
+                        GlobalRagInfo.JobLevelAttrStatusWeightInfo weightInfo = (from x in this.g_jobLvAttrStatWeight where x.JobLevel == g_statusCalc.job_level select x).SingleOrDefault() ?? new GlobalRagInfo.JobLevelAttrStatusWeightInfo();
 
                         if (weightInfo != null)
                         {

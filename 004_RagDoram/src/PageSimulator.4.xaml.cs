@@ -3,7 +3,7 @@ using System;
 using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Input;
-using static GlobalRagInfo;
+using GlobalRagInfo;
 namespace RagDoram
 {
     /// <summary>
@@ -402,6 +402,14 @@ namespace RagDoram
             {
             }
             return result;
+        }
+
+        /// <summary>
+        /// min 이상 max 이하인지 (양 끝 포함)
+        /// </summary>
+        private static bool IsWithin<T>(T value, T min, T max) where T : IComparable<T>
+        {
+            return value.CompareTo(min) >= 0 && value.CompareTo(max) <= 0;
         }
         #endregion //계산
 

@@ -6,7 +6,7 @@ using GlobalRagInfo;
 
 namespace RagDoram
 {
-    using static RagDoramSimulator;
+    using RagDoramSimulator;
 
     public partial class PageSimulator : Page
     {
@@ -249,16 +249,16 @@ namespace RagDoram
                             switch (item_level)
                             {
                                 case 1:
-                                    plusAtk += option20.option_value * Convert.ToInt32(REINFORCE_WEIGHT_WEAPON.REINFORCE_WEIGHT_WEAPON_1.GetStringValue());
+                                    plusAtk += option20.option_value * Convert.ToInt32(REINFORCE_WEIGHT_WEAPON.LEVEL1.GetStringValue());
                                     break;
                                 case 2:
-                                    plusAtk += option20.option_value * Convert.ToInt32(REINFORCE_WEIGHT_WEAPON.REINFORCE_WEIGHT_WEAPON_2.GetStringValue());
+                                    plusAtk += option20.option_value * Convert.ToInt32(REINFORCE_WEIGHT_WEAPON.LEVEL2.GetStringValue());
                                     break;
                                 case 3:
-                                    plusAtk += option20.option_value * Convert.ToInt32(REINFORCE_WEIGHT_WEAPON.REINFORCE_WEIGHT_WEAPON_3.GetStringValue());
+                                    plusAtk += option20.option_value * Convert.ToInt32(REINFORCE_WEIGHT_WEAPON.LEVEL3.GetStringValue());
                                     break;
                                 case 4:
-                                    plusAtk += option20.option_value * Convert.ToInt32(REINFORCE_WEIGHT_WEAPON.REINFORCE_WEIGHT_WEAPON_4.GetStringValue());
+                                    plusAtk += option20.option_value * Convert.ToInt32(REINFORCE_WEIGHT_WEAPON.LEVEL4.GetStringValue());
                                     break;
                             }
                         }
@@ -302,7 +302,7 @@ namespace RagDoram
                             {
                                 // Defence is added to the text written at line 202, so this must
                                 // run after it.
-                                this.textBlock_Def2.Text = (Convert.ToInt32(this.textBlock_Def2.Text) + RagDoramSimulator.CalcDefIncrement(option20.option_value)).ToString();
+                                this.textBlock_Def2.Text = (Convert.ToInt32(this.textBlock_Def2.Text) + RagDoramSimulator.EquipmentSetting.CalcDefIncrement(option20.option_value)).ToString();
                             }
                         }
                     }
@@ -311,12 +311,12 @@ namespace RagDoram
                         EquipmentOptionInfo eoi = new EquipmentOptionInfo(g_ItemList.GetInfo(el));
                         // LHAND can hold a weapon or a shield; only a shield adds defence here,
                         // while a weapon's bonus was counted in the attack sums above.
-                        if (eoi.item_info.ItemType == GlobalRagInfo.ITEM_TYPE.SHIELD)
+                        if (GlobalRagInfo.StringEnum.GetStringValue(GlobalRagInfo.CATEGORY_ARMOR.SHIELD).Equals(eoi.item_info.ItemCategory))
                         {
                             option20 = (eoi.GetTotalOption().SingleOrDefault(x => x.option_code == Convert.ToInt32(OPTION.ARMOR_WEIGHT_UP_BY_REFINE) && x.option_type == Convert.ToInt32(VALUE_TYPE.ADD)));
                             if (option20 != null)
                             {
-                                this.textBlock_Def2.Text = (Convert.ToInt32(this.textBlock_Def2.Text) + RagDoramSimulator.CalcDefIncrement(option20.option_value)).ToString();
+                                this.textBlock_Def2.Text = (Convert.ToInt32(this.textBlock_Def2.Text) + RagDoramSimulator.EquipmentSetting.CalcDefIncrement(option20.option_value)).ToString();
                             }
                         }
                     }

@@ -101,6 +101,10 @@ namespace RagDoram
                 // field initialisers.
                 onlineImage = new BitmapImage(new Uri("image/icon/circle.png", UriKind.Relative));
                 offlineImage = new BitmapImage(new Uri("image/icon/circle_off.png", UriKind.Relative));
+                // The equipment and status panels start shown, so their icons start on.
+                imageEquipOnoff.Source = onlineImage;
+                imageStatusOnOff.Source = onlineImage;
+                imageAddBuff.Source = new BitmapImage(new Uri("image/icon/add.png", UriKind.Relative));
                 
                 // Point costs and stat weights are loaded before SetAllData, since applying the
                 // class data reads from them.

@@ -1,14 +1,11 @@
 using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Input;
-using RagnarokOfflineHelper;
 using SQLiteWrapHelper;
-using RagnarokSimulator.Character;
-using RagnarokSimulator.Buff;
-using RagnarokSimulator.Character.Skill;
-using RagnarokSimulator.Skill;
 using Microsoft.Win32;
 using System.Windows.Controls.Primitives;
+using GlobalRagInfo;
+using RagDoramSimulator;
 
 namespace RagDoram
 {
@@ -457,9 +454,18 @@ namespace RagDoram
         }
 
         /// <summary>
-        /// Every slot shares Button_Click and Button_RightDown. A handler that needs the clicked
-        /// slot has to work it out from the event sender, since no slot identity is attached here.
+        /// Every slot shares Button_Click and Button_RightDown. The handlers tell the slots apart by
+        /// the button's Tag, the string value of its EquipLocation, given in the order of creation.
         /// </summary>
+        private static readonly EquipLocation[] equipSlotOrder =
+        {
+            EquipLocation.HEAD_TOP, EquipLocation.HEAD_BOTTOM, EquipLocation.RHAND, EquipLocation.ROBE, EquipLocation.ACCR,
+            EquipLocation.HEAD_MIDDLE, EquipLocation.BODY, EquipLocation.LHAND, EquipLocation.SHOES, EquipLocation.ACCL,
+            EquipLocation.HEADTOP_S, EquipLocation.HEADBOTTOM_S, EquipLocation.RHAND_S, EquipLocation.ROBE_S, EquipLocation.ACCR_S,
+            EquipLocation.HEADMIDDLE_S, EquipLocation.BODY_S, EquipLocation.LHAND_S, EquipLocation.SHOES_S, EquipLocation.ACCL_S,
+        };
+        private int equipSlotCount = 0;
+
         private Button CreateEquipSlot(out Image image, out TextBlock text)
         {
             image = new Image { Width = 24, Height = 24 };
@@ -468,6 +474,7 @@ namespace RagDoram
             content.Children.Add(image);
             content.Children.Add(text);
             var button = new Button { Content = content, HorizontalContentAlignment = HorizontalAlignment.Left };
+            button.Tag = StringEnum.GetStringValue(equipSlotOrder[equipSlotCount++]);
             button.Click += Button_Click;
             button.MouseRightButtonDown += Button_RightDown;
             return button;

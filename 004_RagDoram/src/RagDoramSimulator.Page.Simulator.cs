@@ -38,13 +38,13 @@ namespace RagDoram
                 textBlock_ConExtra.Text = g_statusCalc.attr_status.ConExtra.ToString();
                 textBlock_CrtExtra.Text = g_statusCalc.attr_status.CrtExtra.ToString();
                 
-                textBlock_PAtk.Text = g_statusCalc.GetPAtk().ToString();
-                textBlock_SMatk.Text = g_statusCalc.GetSMatk().ToString();
+                textBlock_PAtk.Text = (g_statusCalc.GetPAtk() + GetOption(OPTION.P_ATK, VALUE_TYPE.ADD)).ToString();
+                textBlock_SMatk.Text = (g_statusCalc.GetSMatk() + GetOption(OPTION.S_ATK, VALUE_TYPE.ADD)).ToString();
 
-                textBlock_Res.Text = g_statusCalc.GetRes().ToString();
-                textBlock_Mres.Text = g_statusCalc.GetMres().ToString();
-                textBlock_HPlus.Text = g_statusCalc.GetHealPlus().ToString();
-                textBlock_CriRate.Text = g_statusCalc.GetCriRate().ToString();
+                textBlock_Res.Text = (g_statusCalc.GetRes() + GetOption(OPTION.RES_PLUS, VALUE_TYPE.ADD)).ToString();
+                textBlock_Mres.Text = (g_statusCalc.GetMres() + GetOption(OPTION.MRES_PLUS, VALUE_TYPE.ADD)).ToString();
+                textBlock_HPlus.Text = (g_statusCalc.GetHealPlus() + GetOption(OPTION.HP_PLUS, VALUE_TYPE.ADD)).ToString();
+                textBlock_CriRate.Text = (g_statusCalc.GetCriRate() + GetOption(OPTION.CRIT_PLUS, VALUE_TYPE.ADD)).ToString();
             }
             catch (Exception ex)
             {
@@ -82,9 +82,9 @@ namespace RagDoram
                 // term.
                 base_asp = GetBaseAspdByClass(CurrentClassInfo.Class) + GetAspdWeaponPenalty() + GetAspdShieldPenalty() + Convert.ToInt32(Math.Truncate((Convert.ToDouble(g_statusCalc.status.Agi + g_statusCalc.status.AgiExtra) * Convert.ToDouble(total_asp) / 200 ) + g_statusCalc.GetAspdIncreament()));
                 ItemOption e = null;
-                e = e_total.SingleOrDefault(x => x.option_code == Convert.ToInt32(OPTION.CRI) && x.option_type == Convert.ToInt32(VALUE_TYPE.PERCENT));
+                e = e_total.SingleOrDefault(x => x.option_code == Convert.ToInt32(OPTION.ASPD) && x.option_type == Convert.ToInt32(VALUE_TYPE.PERCENT));
                 BuffOption a_aspd = null;
-                a_aspd = a_option.SingleOrDefault(x => x.option_code == Convert.ToInt32(OPTION.CRI) && x.option_type == Convert.ToInt32(VALUE_TYPE.PERCENT));
+                a_aspd = a_option.SingleOrDefault(x => x.option_code == Convert.ToInt32(OPTION.ASPD) && x.option_type == Convert.ToInt32(VALUE_TYPE.PERCENT));
                 int aspd_per = 0;
                 if(e != null)
                 {
@@ -105,7 +105,7 @@ namespace RagDoram
                 }
 
                 ItemOption e_flat = null;  
-                e_flat = e_total.SingleOrDefault(x => x.option_code == Convert.ToInt32(OPTION.CRI) && x.option_type == Convert.ToInt32(VALUE_TYPE.ADD));
+                e_flat = e_total.SingleOrDefault(x => x.option_code == Convert.ToInt32(OPTION.ASPD) && x.option_type == Convert.ToInt32(VALUE_TYPE.ADD));
                 int aspd_flat = 0;
                 if (e_flat != null)
                 {
@@ -237,7 +237,7 @@ namespace RagDoram
                             string cate_str = StringEnum.GetStringValue(weaponCate);
                             if (cate_str.Equals(g_ItemList.GetInfo(EquipLocation.LHAND).item_info.ItemCategory, StringComparison.OrdinalIgnoreCase))
                             {
-                                res = db.SelectInstanceByScalar("SELECT penalty_value FROM aspd_penalty_info WHERE class_code = " + Convert.ToInt32(CurrentClassInfo.Class).ToString() + " and equip_type = 1 left_weapon = 1 and equip_type_value = " + Convert.ToInt32(weaponCate).ToString());
+                                res = db.SelectInstanceByScalar("SELECT penalty_value FROM aspd_penalty_info WHERE class_code = " + Convert.ToInt32(CurrentClassInfo.Class).ToString() + " and equip_type = 1 and left_weapon = 1 and equip_type_value = " + Convert.ToInt32(weaponCate).ToString());
                                 return res;
                             }
                         }
@@ -334,7 +334,7 @@ namespace RagDoram
             try
             {
                 // Single quotes are doubled so the id stays inside the SQL string literal.
-                EquipmentInfo equip_info = db.SelectInstance<EquipmentInfo>("SELECT * FROM equipment_list WHERE equip_id = '" + Convert.ToString(g_ItemList.GetInfo(location).equip_info.equip_id).Replace("'", "''") + "';");
+                EquipmentInfo equip_info = db.SelectInstance<EquipmentInfo>("SELECT * FROM equipment_list WHERE equip_id = '" + Convert.ToString(g_ItemList.GetInfo(location).equip_info.equip_id).Replace("'", "''") + "';").FirstOrDefault();
 
                 EquipmentOptionInfo newItem = new EquipmentOptionInfo();
 
@@ -407,7 +407,7 @@ namespace RagDoram
 
             try
             {
-                if (g_ItemList.IsSelected(EquipLocation.HEAD_TOP))
+                if (g_ItemList.IsSelected(EquipLocation.HEAD_TOP) && !g_ItemList.GetInfo(EquipLocation.HEAD_TOP).IsFakeItem())
                 {
                     String hard_def = g_ItemList.GetInfo(EquipLocation.HEAD_TOP).item_info.ItemDefense;
 
@@ -426,7 +426,7 @@ namespace RagDoram
 
                 }
 
-                if (g_ItemList.IsSelected(EquipLocation.HEAD_MIDDLE))
+                if (g_ItemList.IsSelected(EquipLocation.HEAD_MIDDLE) && !g_ItemList.GetInfo(EquipLocation.HEAD_MIDDLE).IsFakeItem())
                 {
                     String hard_def = g_ItemList.GetInfo(EquipLocation.HEAD_MIDDLE).item_info.ItemDefense;
 
@@ -444,7 +444,7 @@ namespace RagDoram
                     }
                 }
 
-                if (g_ItemList.IsSelected(EquipLocation.HEAD_BOTTOM))
+                if (g_ItemList.IsSelected(EquipLocation.HEAD_BOTTOM) && !g_ItemList.GetInfo(EquipLocation.HEAD_BOTTOM).IsFakeItem())
                 {
                     String low_head_def = g_ItemList.GetInfo(EquipLocation.HEAD_BOTTOM).item_info.ItemDefense;
 
@@ -534,9 +534,9 @@ namespace RagDoram
                     }
                 }
 
-                if (g_ItemList.IsSelected(EquipLocation.ROBE))
+                if (g_ItemList.IsSelected(EquipLocation.ACCL))
                 {
-                    String garment_def = g_ItemList.GetInfo(EquipLocation.ROBE).item_info.ItemDefense;
+                    String garment_def = g_ItemList.GetInfo(EquipLocation.ACCL).item_info.ItemDefense;
 
                     if (!String.IsNullOrEmpty(garment_def))
                     {
