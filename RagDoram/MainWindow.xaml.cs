@@ -10,6 +10,12 @@ namespace RagDoram
         public MainWindow()
         {
             InitializeComponent();
+            frameMain.Navigate(new PageSimulator());
+        }
+
+        private void menuItemSimulator_Click(object sender, RoutedEventArgs e)
+        {
+            frameMain.Navigate(new PageSimulator());
         }
 
         private void menuItemDatabase_Click(object sender, RoutedEventArgs e)
