@@ -17,6 +17,8 @@ namespace RagDoram.Tests
             for (uint id = 1; id <= 12; id++)
                 Assert.True(t.Db.InsertItem(Item(id, "나이프 " + id)));
             t.Db.InsertItem(Item(100, "활"));
+            // 같은 ID 는 다시 추가되지 않는다 (PageAddItem 은 실패를 알린다)
+            Assert.False(t.Db.InsertItem(Item(100, "나이프 중복")));
 
             Assert.Equal(12, t.Db.SelectItemCount("나이프"));
             Assert.Equal(13, t.Db.SelectItemCount(""));

@@ -17,11 +17,11 @@ namespace SQLiteWrapHelper
         }
 
         /// <summary>
-        /// 아이템을 추가한다. 같은 ID 가 있으면 새 정보로 바꾼다 (다시 수집할 때)
+        /// 아이템을 추가한다. 같은 ID 가 이미 있으면 추가하지 않고 false (다시 수집할 때는 건너뛴다)
         /// </summary>
         public bool InsertItem(DBItemInfo info)
         {
-            return Execute("INSERT OR REPLACE INTO iteminfo (" + ITEM_COLUMNS + ") VALUES (@p0, @p1, @p2, @p3, @p4, @p5, @p6, @p7, @p8, @p9, @p10, @p11, @p12, @p13)",
+            return Execute("INSERT OR IGNORE INTO iteminfo (" + ITEM_COLUMNS + ") VALUES (@p0, @p1, @p2, @p3, @p4, @p5, @p6, @p7, @p8, @p9, @p10, @p11, @p12, @p13)",
                 ItemValues(info)) > 0;
         }
 
