@@ -149,5 +149,31 @@ namespace RagDoram.Tests
             setting.SetInfo(null, EquipLocation.RHAND);
             Assert.Null(setting.GetInfo(EquipLocation.RHAND));
         }
+
+        [Fact]
+        public void OptionTotals_ShowNameValueAndPercent()
+        {
+            // 옵션 목록(listboxItemOption, listboxBuffOption)은 템플릿 없이 합계 행을 글로 보여준다
+            var ring = new EquipmentOptionInfo();
+            ring.AddEquipOptionList(new ItemOption { option_code = (int)OPTION.ASPD, option_name = "공격 속도", option_type = (int)VALUE_TYPE.PERCENT, option_value = 2 });
+            ring.AddEquipOptionList(new ItemOption { option_code = (int)OPTION.ASPD, option_name = "공격 속도", option_type = (int)VALUE_TYPE.PERCENT, option_value = 3 });
+            var setting = new EquipmentSetting();
+            setting.SetInfo(ring, EquipLocation.ACCR);
+            Assert.Equal("공격 속도 5%", setting.GetTotalOption(EquipType.ALL).Single().ToString());
+
+            var buff = new BuffSetting();
+            buff.AddBuff(new BuffOptionInfo { buff_type = 2, bIsActivate = true, buff_option = { new BuffOption { option_name = "STR", option_type = (int)VALUE_TYPE.ADD, option_value = 3 } } });
+            Assert.Equal("STR 3", buff.GetTotalOption().Single().ToString());
+        }
+
+        [Fact]
+        public void FreshDatabase_StartClassHasBaseAspd()
+        {
+            using (var t = new TestDatabase())
+            {
+                // 페이지(GetBaseAspdByClass)와 같은 쿼리, 시작 직업 (CLASS_INFO)4218
+                Assert.Equal(156, t.Db.SelectInstanceByScalar("SELECT base_aspd FROM aspd_base_info WHERE class_code = " + (int)new RagClassInformation((CLASS_INFO)4218).Class));
+            }
+        }
     }
 }

@@ -228,12 +228,12 @@ namespace RagDoram
             characterSelectButton.Click += ButtonCharacterSelect_Click;
             characterPanel.Children.Add(characterSelectButton);
 
-            ToggleButtonGender = new ToggleButton();
+            ToggleButtonGender = new ToggleButton { Content = "여성" };
             ToggleButtonGender.Checked += ToggleButton_Checked;
             ToggleButtonGender.Unchecked += ToggleButton_Unchecked;
             characterPanel.Children.Add(ToggleButtonGender);
 
-            buttonEquipSetting = new Button();
+            buttonEquipSetting = new Button { Content = "장비 관리" };
             buttonEquipSetting.Click += buttonEquipSetting_Click;
             characterPanel.Children.Add(buttonEquipSetting);
 
@@ -358,7 +358,7 @@ namespace RagDoram
             textBlock_Flee1 = new TextBlock();
             statusRows.Children.Add(CreateValueRow("FLEE", textBlock_Flee1, textBlock_Flee2));
 
-            btnAspdInfo = new Button();
+            btnAspdInfo = new Button { Content = "정보" };
             btnAspdInfo.Click += btnAspdInfo_Click;
             textBlock_Aspd = new TextBlock();
             statusRows.Children.Add(CreateValueRow("ASPD", btnAspdInfo, textBlock_Aspd));
@@ -411,7 +411,7 @@ namespace RagDoram
             panelAttrStatusInfo.Children.Add(attrRows);
             root.Children.Add(panelAttrStatusInfo);
 
-            Content = root;
+            Content = new ScrollViewer { Content = root, VerticalScrollBarVisibility = ScrollBarVisibility.Auto };
         }
 
         /// <summary>

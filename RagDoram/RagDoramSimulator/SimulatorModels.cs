@@ -25,6 +25,12 @@ namespace RagDoramSimulator
         public string option_detail { get; set; }
         public int option_type { get; set; }
         public int option_value { get; set; }
+
+        // 시뮬레이터의 옵션 합계 목록에 보이는 글
+        public override string ToString()
+        {
+            return option_name + " " + option_value + (option_type == (int)VALUE_TYPE.PERCENT ? "%" : "");
+        }
     }
 
     /// <summary>
@@ -145,6 +151,12 @@ namespace RagDoramSimulator
             option_detail = other.option_detail;
             option_type = other.option_type;
             option_value = other.option_value;
+        }
+
+        // 시뮬레이터의 버프 옵션 합계 목록에 보이는 글
+        public override string ToString()
+        {
+            return option_name + " " + option_value + (option_type == (int)VALUE_TYPE.PERCENT ? "%" : "");
         }
     }
 

@@ -132,6 +132,8 @@ INSERT INTO aspd_penalty_info(class_code, equip_type, equip_type_value, left_wea
     (12, 1, 1, 0, -2), (12, 1, 14, 0, -1), (12, 1, 1, 1, -6), (12, 1, 2, 1, -8);
 
 -- [시뮬레이터]
+-- 시작 직업(서머너)의 기본 ASPD
+INSERT OR IGNORE INTO aspd_base_info(class_code, base_aspd) VALUES (4218, 156);
 -- 레벨 범위에서 한 레벨 오를 때 얻는 스테이터스 포인트 (떠나는 레벨 기준: 1~99 Lv/5+3, 100~150 Lv/10+13, 151~ (Lv-150)/7+28, 176 이후는 같은 규칙을 이어 씀)
 CREATE TABLE IF NOT EXISTS status_point_info (
     MinLevelBoundary INTEGER,
