@@ -126,7 +126,7 @@ namespace RagDoram
                 wnd.Owner = Application.Current.MainWindow;
                 wnd.ShowInTaskbar = false;
 
-                if (this.currMode == SELECT_PAGE.ADD_OPTION)
+                if (this.currMode == SELECT_PAGE.ADD_OPTION || this.currMode == SELECT_PAGE.SETTING_INIT)
                 {
                     // An empty name is rejected, but whitespace-only text passes this check.
                     if (string.IsNullOrEmpty(this.textBoxOptionName.Text) == true)
