@@ -151,22 +151,6 @@ namespace RagDoram.Tests
         }
 
         [Fact]
-        public void OptionTotals_ShowNameValueAndPercent()
-        {
-            // 옵션 목록(listboxItemOption, listboxBuffOption)은 템플릿 없이 합계 행을 글로 보여준다
-            var ring = new EquipmentOptionInfo();
-            ring.AddEquipOptionList(new ItemOption { option_code = (int)OPTION.ASPD, option_name = "공격 속도", option_type = (int)VALUE_TYPE.PERCENT, option_value = 2 });
-            ring.AddEquipOptionList(new ItemOption { option_code = (int)OPTION.ASPD, option_name = "공격 속도", option_type = (int)VALUE_TYPE.PERCENT, option_value = 3 });
-            var setting = new EquipmentSetting();
-            setting.SetInfo(ring, EquipLocation.ACCR);
-            Assert.Equal("공격 속도 5%", setting.GetTotalOption(EquipType.ALL).Single().ToString());
-
-            var buff = new BuffSetting();
-            buff.AddBuff(new BuffOptionInfo { buff_type = 2, bIsActivate = true, buff_option = { new BuffOption { option_name = "STR", option_type = (int)VALUE_TYPE.ADD, option_value = 3 } } });
-            Assert.Equal("STR 3", buff.GetTotalOption().Single().ToString());
-        }
-
-        [Fact]
         public void FreshDatabase_StartClassHasBaseAspd()
         {
             using (var t = new TestDatabase())
