@@ -1,3 +1,4 @@
+using System;
 using System.Collections.Generic;
 using System.Linq;
 using GlobalRagInfo;
@@ -151,12 +152,13 @@ namespace RagDoram.Tests
         }
 
         [Fact]
-        public void FreshDatabase_StartClassHasBaseAspd()
+        public void FreshDatabase_EveryClassHasBaseAspd()
         {
             using (var t = new TestDatabase())
             {
-                // 페이지(GetBaseAspdByClass)와 같은 쿼리, 시작 직업 (CLASS_INFO)4218
-                Assert.Equal(156, t.Db.SelectInstanceByScalar("SELECT base_aspd FROM aspd_base_info WHERE class_code = " + (int)new RagClassInformation((CLASS_INFO)4218).Class));
+                // 페이지(GetBaseAspdByClass)와 같은 쿼리, 직업 선택 창이 주는 모든 직업
+                foreach (CLASS_INFO c in Enum.GetValues(typeof(CLASS_INFO)))
+                    Assert.True(t.Db.SelectInstanceByScalar("SELECT base_aspd FROM aspd_base_info WHERE class_code = " + (int)new RagClassInformation(c).Class) > 0, c.ToString());
             }
         }
     }

@@ -52,7 +52,7 @@ namespace RagDoram.Tests
             using (var test = new TestDatabase())
             {
                 var db = test.Db;
-                db.ExecuteQuery("INSERT INTO skill_info(skill_id, skill_name, skill_detail) VALUES (5, '배쉬', '강하게 친다');");
+                // 새 데이터베이스의 기본 스킬 배쉬(5)
                 string insert = "INSERT OR IGNORE INTO skill_formula(skill_id, skill_level, skill_formula_min, skill_formula_max) VALUES(5, 10, 'atkFinalMin * 4', 'atkFinalMax * 4');";
 
                 Assert.Equal(1, db.ExecuteQuery(insert));

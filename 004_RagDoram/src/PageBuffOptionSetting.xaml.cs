@@ -13,8 +13,8 @@ namespace RagDoram
         /// Both child pages are created once with this page and reused; frames receive them on
         /// load.
         /// </summary>
-        public PageBuffOptionSettingSearch pageOpSearch  = new PageBuffOptionSettingSearch();
-        public PageBuffOptionSettingAddModify pageOpSetting   = new PageBuffOptionSettingAddModify();
+        public PageEquipmentOptionSettingSearch pageOpSearch  = new PageEquipmentOptionSettingSearch();
+        public PageEquipmentOptionSettingAddModify pageOpSetting   = new PageEquipmentOptionSettingAddModify();
 
         public PageBuffOptionSetting()
         {

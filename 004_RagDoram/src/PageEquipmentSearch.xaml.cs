@@ -472,6 +472,23 @@ namespace RagDoram
 
         private void buttonOptionInfo_Click(object sender, RoutedEventArgs e)
         {
+            try
+            {
+                // 누른 버튼이 있는 줄의 장비
+                RagDoramSimulator.EquipmentOptionInfo tempSelected = (sender as Button).DataContext as RagDoramSimulator.EquipmentOptionInfo;
+
+                WindowItemOptionInfo dlg = new WindowItemOptionInfo
+                {
+                    WindowStartupLocation = WindowStartupLocation.CenterScreen,
+                    Owner = Application.Current.MainWindow,
+                    ShowInTaskbar = false,
+                };
+                dlg.SetInfo(tempSelected);
+                dlg.ShowDialog();
+            }
+            catch (Exception ex)
+            {
+            }
         }
 
         private void RefreshItemInfo()

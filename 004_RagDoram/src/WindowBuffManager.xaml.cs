@@ -19,7 +19,7 @@ namespace RagDoram
         public EQUIP_MODE mode = EQUIP_MODE.FREE_SEARCH;
         public PageBuffSearch pageBuffSearch = new PageBuffSearch();
         PageBuffSetting pageBuffSetting = new PageBuffSetting();
-        PageBuffOptionSetting pageBuffOpSetting = new PageBuffOptionSetting();
+        PageEquipmentOptionSetting pageBuffOpSetting = new PageEquipmentOptionSetting();
 
         #region Window Move Event
 

@@ -19,7 +19,7 @@ namespace RagDoram
             if (info == null)
                 return;
             imageItem.Source = info.GetEquipImage();
-            string reinforce = string.IsNullOrEmpty(info.reinforce_weight) ? "" : "+" + info.reinforce_weight + " ";
+            string reinforce = string.IsNullOrEmpty(info.reinforce_weight) ? "" : "+" + info.reinforce_weight.TrimStart('+') + " ";
             textBlockItemName.Text = reinforce + info.item_info?.ItemName;
             textBoxItemDetail.Text = info.item_info?.ItemDetail;
             foreach (ItemOption option in info.GetTotalOption())
