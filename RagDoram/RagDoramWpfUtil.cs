@@ -19,5 +19,14 @@ namespace RagDoram
                 parent = VisualTreeHelper.GetParent(parent) ?? LogicalTreeHelper.GetParent(parent);
             return parent as T;
         }
+
+        /// <summary>
+        /// visual 안의 점을 화면 좌표로 바꾼다. 창의 Left/Top 과 같은 장치 독립 단위라서
+        /// 화면 배율이 100% 가 아니어도 끌기가 커서를 따라간다
+        /// </summary>
+        public static Point PointToScreenDip(Visual visual, Point point)
+        {
+            return PresentationSource.FromVisual(visual).CompositionTarget.TransformFromDevice.Transform(visual.PointToScreen(point));
+        }
     }
 }

@@ -33,7 +33,7 @@ namespace RagDoram
         {
             // Kept in screen coordinates because the window itself moves. A point relative to the
             // window would shift with every move.
-            anchorPoint = this.PointToScreen(e.GetPosition(this));
+            anchorPoint = RagDoramWpfUtil.PointToScreenDip(this, e.GetPosition(this));
             isDraging = true;
             // Capturing the mouse keeps the drag going when the pointer leaves the window during a
             // fast move.
@@ -44,7 +44,7 @@ namespace RagDoram
         {
             if (isDraging == true)
             {
-                Point movePoint = this.PointToScreen(e.GetPosition(this));
+                Point movePoint = RagDoramWpfUtil.PointToScreenDip(this, e.GetPosition(this));
                 this.Left += movePoint.X - anchorPoint.X;
                 this.Top += movePoint.Y - anchorPoint.Y;
                 // Each move adds only the change since the last event.

@@ -85,7 +85,7 @@ namespace RagDoram
         {
             // Positions are kept in screen coordinates because the window moves under the cursor
             // during a drag, so window-relative points would shift after every move.
-            this.anchorPoint = this.PointToScreen(e.GetPosition(this));
+            this.anchorPoint = RagDoramWpfUtil.PointToScreenDip(this, e.GetPosition(this));
             this.isDraging = true;
             // Capturing the mouse keeps MouseMove and the button-up coming to the window even when
             // the cursor leaves it during a fast drag.
@@ -97,7 +97,7 @@ namespace RagDoram
         {
             if (this.isDraging)
             {
-                Point movePoint = this.PointToScreen(e.GetPosition(this));
+                Point movePoint = RagDoramWpfUtil.PointToScreenDip(this, e.GetPosition(this));
                 this.Left = this.Left + movePoint.X - this.anchorPoint.X;
                 this.Top = this.Top + movePoint.Y - this.anchorPoint.Y;
                 // The anchor advances on each move so every step adds only the change since the

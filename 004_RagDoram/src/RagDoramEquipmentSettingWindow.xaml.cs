@@ -116,7 +116,7 @@ namespace RagDoram
         {
             // The press point is saved in screen coordinates, because the window itself moves
             // during the drag.
-            this.anchorPoint = this.PointToScreen(e.GetPosition(this));
+            this.anchorPoint = RagDoramWpfUtil.PointToScreenDip(this, e.GetPosition(this));
             this.isDraging = true;
             // Capture keeps move and release events coming to this window while the pointer is
             // outside it.
@@ -128,7 +128,7 @@ namespace RagDoram
         {
             if (this.isDraging == false)
                 return;
-            Point center = this.PointToScreen(e.GetPosition(this));
+            Point center = RagDoramWpfUtil.PointToScreenDip(this, e.GetPosition(this));
             Left += (center.X - anchorPoint.X);
             Top += (center.Y - anchorPoint.Y);
             // Re-anchoring after each move makes the offsets step by step instead of adding up;

@@ -165,7 +165,7 @@ namespace RagDoram
         {
             // Positions are taken in screen coordinates, so the window's own moves do not skew the
             // delta.
-            this.anchorPoint = this.PointToScreen(e.GetPosition(this));
+            this.anchorPoint = RagDoramWpfUtil.PointToScreenDip(this, e.GetPosition(this));
             this.isDraging = true;
             // Capturing keeps MouseMove and the button-up event coming when the cursor outruns the
             // borderless window.
@@ -178,7 +178,7 @@ namespace RagDoram
             if (this.isDraging)
             {
                 // 윈도우의 기준점을 이동
-                Point p = this.PointToScreen(e.GetPosition(this));
+                Point p = RagDoramWpfUtil.PointToScreenDip(this, e.GetPosition(this));
                 this.Left = this.Left + p.X - this.anchorPoint.X;
                 this.Top = this.Top + p.Y - this.anchorPoint.Y;
                 // The anchor is moved forward every step, so each move applies only the delta

@@ -43,7 +43,7 @@ namespace RagDoram
         {
             // Kept in screen coordinates so each move's delta stays valid after Left and Top
             // change.
-            this.anchorPoint = this.PointToScreen(e.GetPosition(this));
+            this.anchorPoint = RagDoramWpfUtil.PointToScreenDip(this, e.GetPosition(this));
             this.isDraging = true;
             // Capture keeps MouseMove and button-up arriving even if the pointer leaves the window
             // mid-drag.
@@ -55,7 +55,7 @@ namespace RagDoram
         {
             if (this.isDraging == false)
                 return;
-            Point center = this.PointToScreen(e.GetPosition(this));
+            Point center = RagDoramWpfUtil.PointToScreenDip(this, e.GetPosition(this));
             Left += (center.X - anchorPoint.X);
             Top += (center.Y - anchorPoint.Y);
             // The anchor moves each step, so every move adds only the change since the last event;

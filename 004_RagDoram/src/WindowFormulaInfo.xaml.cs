@@ -92,7 +92,7 @@ namespace RagDoram
         {
             // The anchor is kept in screen coordinates, so moving the window does not shift the
             // reference point the way window-relative positions would.
-            anchorPoint = PointToScreen(e.GetPosition(this));
+            anchorPoint = RagDoramWpfUtil.PointToScreenDip(this, e.GetPosition(this));
             isDraging = true;
             // Capturing the mouse keeps MouseMove and MouseLeftButtonUp arriving even when a fast
             // drag leaves the window bounds.
@@ -104,7 +104,7 @@ namespace RagDoram
         {
             if (isDraging)
             {
-                var curPoint = PointToScreen(e.GetPosition(this));
+                var curPoint = RagDoramWpfUtil.PointToScreenDip(this, e.GetPosition(this));
                 this.Left += curPoint.X - anchorPoint.X;
                 this.Top += curPoint.Y - anchorPoint.Y;
                 // The anchor is reset on each move, so every delta counts only the movement since

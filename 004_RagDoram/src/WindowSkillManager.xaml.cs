@@ -50,7 +50,7 @@ namespace RagDoram
 		/// </summary>
 		private void Window_MouseLeftButtonDown(object sender, MouseButtonEventArgs e)
 		{
-			anchorPoint = this.PointToScreen(e.GetPosition(this));
+			anchorPoint = RagDoramWpfUtil.PointToScreenDip(this, e.GetPosition(this));
 			isDraging = true;
 			// Capturing the mouse keeps MouseMove events arriving while the cursor is outside the
 			// window during a fast drag.
@@ -61,7 +61,7 @@ namespace RagDoram
 		{
 			if (isDraging)
 			{
-				Point currentPoint = this.PointToScreen(e.GetPosition(this));
+				Point currentPoint = RagDoramWpfUtil.PointToScreenDip(this, e.GetPosition(this));
 
 				this.Left += (currentPoint.X - anchorPoint.X);
 				this.Top += (currentPoint.Y - anchorPoint.Y);

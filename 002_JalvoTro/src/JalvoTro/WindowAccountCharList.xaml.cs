@@ -30,7 +30,7 @@ namespace JalvoTro
         {
             // Screen coordinates are used because the window itself moves during the drag, so a
             // window-relative point would shift with it.
-            anchorPoint = this.PointToScreen(e.GetPosition(this));
+            anchorPoint = RagDoram.RagDoramWpfUtil.PointToScreenDip(this, e.GetPosition(this));
             isDraging = true;
             // Capturing the mouse keeps move and up events arriving even when the cursor leaves
             // the window faster than it follows.
@@ -42,7 +42,7 @@ namespace JalvoTro
         {
             if (isDraging)
             {
-                Point dragPoint = this.PointToScreen(e.GetPosition(this));
+                Point dragPoint = RagDoram.RagDoramWpfUtil.PointToScreenDip(this, e.GetPosition(this));
                 Left = Left + (dragPoint.X - anchorPoint.X);
                 Top = Top + (dragPoint.Y - anchorPoint.Y);
                 // Moving the anchor makes each move apply only the new delta. Anchor at 100 and

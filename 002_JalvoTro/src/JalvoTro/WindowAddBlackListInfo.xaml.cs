@@ -24,7 +24,7 @@ namespace JalvoTro
 
         private void Window_MouseLeftButtonDown(object sender, MouseButtonEventArgs e)
         {
-            anchorPoint = this.PointToScreen(e.GetPosition(this));
+            anchorPoint = RagDoram.RagDoramWpfUtil.PointToScreenDip(this, e.GetPosition(this));
             isDraging = true;
             this.CaptureMouse();
             e.Handled = true;
@@ -34,7 +34,7 @@ namespace JalvoTro
         {
             if (isDraging)
             {
-                Point dragPoint = this.PointToScreen(e.GetPosition(this));
+                Point dragPoint = RagDoram.RagDoramWpfUtil.PointToScreenDip(this, e.GetPosition(this));
                 Left = Left + (dragPoint.X - anchorPoint.X);
                 Top = Top + (dragPoint.Y - anchorPoint.Y);
                 anchorPoint = dragPoint;

@@ -25,7 +25,7 @@ namespace JalvoTro
 
         private void Window_MouseLeftButtonDown(object sender, MouseButtonEventArgs e)
         {
-            anchorPoint = this.PointToScreen(e.GetPosition(this));
+            anchorPoint = RagDoram.RagDoramWpfUtil.PointToScreenDip(this, e.GetPosition(this));
             isDraging = true;
             // Mouse capture keeps the drag going when the pointer leaves the borderless window.
             this.CaptureMouse();
@@ -36,7 +36,7 @@ namespace JalvoTro
         {
             if (isDraging)
             {
-                Point dragPoint = this.PointToScreen(e.GetPosition(this));
+                Point dragPoint = RagDoram.RagDoramWpfUtil.PointToScreenDip(this, e.GetPosition(this));
                 Left = Left + (dragPoint.X - anchorPoint.X);
                 Top = Top + (dragPoint.Y - anchorPoint.Y);
                 anchorPoint = dragPoint;

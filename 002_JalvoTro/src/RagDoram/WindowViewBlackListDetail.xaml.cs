@@ -20,7 +20,7 @@ namespace RagDoram
             // Window has no title bar (WindowStyle None), so dragging anywhere on it moves it.
             // Screen coordinates are stored because the window itself moves under the cursor
             // during the drag.
-            anchorPoint = PointToScreen(e.GetPosition(this));
+            anchorPoint = RagDoramWpfUtil.PointToScreenDip(this, e.GetPosition(this));
             isDraging = true;
             // Capturing keeps MouseMove and MouseLeftButtonUp arriving when a fast drag leaves the
             // window bounds.
@@ -32,7 +32,7 @@ namespace RagDoram
         {
             if (isDraging)
             {
-                Point newPoint = PointToScreen(e.GetPosition(this));
+                Point newPoint = RagDoramWpfUtil.PointToScreenDip(this, e.GetPosition(this));
                 Left += newPoint.X - anchorPoint.X;
                 Top += newPoint.Y - anchorPoint.Y;
                 // Advancing the anchor makes each move apply only the delta since the last event,
