@@ -111,6 +111,8 @@ namespace RagDoram {
         /// <param name="sender">object</param>
         /// <param name="e">RoutedEventArgs</param>
         private void buttonSave_Click(object sender, RoutedEventArgs e) {
+            // Set once the item row is inserted, so a later failure is reported as such.
+            bool bItemInserted = false;
             try {
                 // One message window is built up front and reused for whichever validation or
                 // insert error comes up first.
@@ -144,12 +146,12 @@ namespace RagDoram {
 
                 uint itemID = 0;
                 try {
-                    itemID = Convert.ToUInt32(this.txtID.Text);
+                    itemID = (uint)Convert.ToInt32(this.txtID.Text);
                 }
                 catch (OverflowException) {
-                    // Convert.ToUInt32 throws OverflowException only above 4,294,967,295, so IDs
-                    // from 2,147,483,648 up to that limit are accepted even though this message
-                    // names 2,147,483,647 as the upper bound.
+                    // Convert.ToInt32 throws OverflowException above 2,147,483,647, the upper
+                    // bound this message names; IsNumeric has already ruled out a sign, so the
+                    // cast to uint keeps the value.
                     window.ErrorMessage = "ID 값은 0 ~ 2,147,483,647 값만 가능합니다.";
                     window.ShowDialog();
                     return;
@@ -218,6 +220,7 @@ namespace RagDoram {
                 // DB에 저장
                 //
                 if (db.InsertItem(itemInfo)) {
+                    bItemInserted = true;
                     // 이미지 파일 복사
                     if (!string.IsNullOrEmpty(this.txtImagePath.Text)) {
 
@@ -251,7 +254,7 @@ namespace RagDoram {
                     }
 
                     // Setting DialogResult only works when the host was opened with ShowDialog;
-                    // the outer catch swallows the exception that is thrown otherwise.
+                    // the outer catch reports the exception that is thrown otherwise.
                     parentWindow.DialogResult = true;
                     parentWindow.Close();
                 }
@@ -261,7 +264,22 @@ namespace RagDoram {
                     window.ShowDialog();
                 }
             }
-            catch (Exception) {
+            catch (Exception ex) {
+                // A new window, since the one built in the try may already have been shown.
+                WindowErrorMessage errorWindow = new WindowErrorMessage() {
+                    WindowStartupLocation = WindowStartupLocation.CenterScreen,
+                    Owner = Application.Current.MainWindow,
+                    ShowInTaskbar = false,
+                };
+                errorWindow.SetImage(@"/image/icon/notification.png");
+                if (bItemInserted) {
+                    errorWindow.ErrorMessage = "아이템 정보는 추가되었으나 이미지 파일 복사에 실패하였습니다.";
+                }
+                else {
+                    errorWindow.ErrorMessage = "아이템 정보 추가를 실패하였습니다.";
+                }
+                errorWindow.SetExtraInformation(ex.ToString());
+                errorWindow.ShowDialog();
             }
         }
 

@@ -191,6 +191,8 @@ namespace RagDoram
 
         private void buttonModify_Click(object sender, RoutedEventArgs e)
         {
+            // Set once the item row is updated, so a later failure is reported as such.
+            bool bItemUpdated = false;
             try
             {
                 // Starts from a copy of the selected item so fields not shown on this page carry
@@ -203,7 +205,7 @@ namespace RagDoram
                 errmsg.Owner = Application.Current.MainWindow;
                 errmsg.ShowInTaskbar = false;
 
-                // The ID is checked in order: empty, then non-numeric, then out of uint range.
+                // The ID is checked in order: empty, then non-numeric, then out of range.
                 // Each failure shows a message and saves nothing.
                 uint newitemID = 0;
                 // Item ID 확인
@@ -223,8 +225,8 @@ namespace RagDoram
                 // Check Converting to UInt32
                 try
                 {
-                    // Convert.ToUInt32 throws OverflowException for values above 4,294,967,295.
-                    newitemID = Convert.ToUInt32(txtID.Text);
+                    // Convert.ToInt32 throws OverflowException for values above 2,147,483,647.
+                    newitemID = (uint)Convert.ToInt32(txtID.Text);
                 }
                 catch (System.OverflowException exc)
                 {
@@ -285,10 +287,14 @@ namespace RagDoram
                 bool bQueryResult = db.UpdateItemInfoByID(selectedItemInfo.ItemID, newItemInfo);
                 if (bQueryResult == true)
                 {
+                    bItemUpdated = true;
                     // 아이템 ID가 변경된 경우 - 장비하고 있는 아이템, 버프 중인 카드, 버프 옵션 변경되도록 수정
 
                     if (selectedItemInfo.ItemID != newItemInfo.ItemID)
                     {
+                        // The three updates run independently; their failures are collected and
+                        // reported together in one message.
+                        string sFailedUpdates = "";
                         try
                         {
                             // Modify Equipment
@@ -297,6 +303,7 @@ namespace RagDoram
                         }
                         catch(Exception eRag)
                         {
+                            sFailedUpdates += eRag.ToString() + Environment.NewLine;
                         }
                         try
                         {
@@ -306,6 +313,7 @@ namespace RagDoram
                         }
                         catch (Exception eRag)
                         {
+                            sFailedUpdates += eRag.ToString() + Environment.NewLine;
                         }
                         try
                         {
@@ -315,6 +323,15 @@ namespace RagDoram
                         }
                         catch (Exception eRag)
                         {
+                            sFailedUpdates += eRag.ToString() + Environment.NewLine;
+                        }
+                        // errmsg has not been shown on this path, since every earlier ShowDialog
+                        // is followed by a return.
+                        if (string.IsNullOrEmpty(sFailedUpdates) == false)
+                        {
+                            errmsg.ErrorMessage = "장비 및 버프 정보의 아이템 ID 변경에 실패하였습니다.";
+                            errmsg.SetExtraInformation(sFailedUpdates);
+                            errmsg.ShowDialog();
                         }
                     }
 
@@ -355,18 +372,17 @@ namespace RagDoram
                             Directory.CreateDirectory(Path.GetDirectoryName(newImageFile));
                         }
 
-                        // A new image was chosen. The old and target files are deleted because
-                        // File.Copy without overwrite throws when the target exists.
-                        if (File.Exists(oldImageFile) == true)
+                        // A new image was chosen. It is copied over the target first, and the old
+                        // file is deleted afterwards only when it is another path, so choosing the
+                        // item's stored image never deletes the source before the copy.
+                        if (Path.GetFullPath(txtImagePath.Text).Equals(Path.GetFullPath(newImageFile), StringComparison.OrdinalIgnoreCase) == false)
+                        {
+                            File.Copy(txtImagePath.Text, newImageFile, true);
+                        }
+                        if ((newImageFile.Equals(oldImageFile, StringComparison.OrdinalIgnoreCase) == false) && File.Exists(oldImageFile) == true)
                         {
                             File.Delete(oldImageFile);
                         }
-                        if (File.Exists(newImageFile) == true)
-                        {
-                            File.Delete(newImageFile);
-                        }
-
-                        File.Copy(txtImagePath.Text, newImageFile);
                     }
 
                     // The baseline now matches what was saved.
@@ -391,7 +407,18 @@ namespace RagDoram
             }
             catch (Exception exc)
             {
-
+                // A new window, since the one built in the try may already have been shown.
+                WindowErrorMessage failmsg = new WindowErrorMessage();
+                failmsg.SetImage(@"/image/icon/notification.png");
+                failmsg.WindowStartupLocation = WindowStartupLocation.CenterScreen;
+                failmsg.Owner = Application.Current.MainWindow;
+                failmsg.ShowInTaskbar = false;
+                if (bItemUpdated == true)
+                    failmsg.ErrorMessage = "아이템 정보는 수정되었으나 이미지 파일 변경에 실패하였습니다.";
+                else
+                    failmsg.ErrorMessage = "아이템 정보 수정에 실패하였습니다.";
+                failmsg.SetExtraInformation(exc.ToString());
+                failmsg.ShowDialog();
             }
         }
 

@@ -117,8 +117,10 @@ namespace RagDoram
 
         /// <summary>
         /// Pages are requested as strMainUrl plus 1, 2, 3 and so on, until a list page parses to
-        /// null or no items. For example, with 3 pages of items, page 4 ends the loop. Any
-        /// exception ends the whole category silently, with items already inserted kept.
+        /// null or no items. For example, with 3 pages of items, page 4 ends the loop. An item
+        /// whose request, parse, insert or image save throws is reported in the progress log and
+        /// skipped; a failure outside an item ends the category, reported the same way, with
+        /// items already inserted kept.
         /// </summary>
         public void SaveItemInfo(string strMainUrl)
         {
@@ -149,6 +151,8 @@ namespace RagDoram
                     foreach (DBItemInfo itemInfo in listBasicItemInfo)
                     {
                         if (thread.CancellationPending) break;
+                        try
+                        {
                         // 아이템 상세 페이지의 HTML을 획득한다
                         htmlHelper.SetHtmlInfo("http://ro.gnjoy.com/guide/runemidgarts/itemview.asp?itemSeq="
                             + Convert.ToInt32(itemInfo.ItemType).ToString()
@@ -157,7 +161,7 @@ namespace RagDoram
                         strBasicHtml = htmlHelper.ReadHtml();
                         dbItemInfo = parser.ParseItemInfoPage(strBasicHtml, itemInfo);
                         // The row is inserted before the image is saved, so a failed image save
-                        // still leaves the item in the database but ends the category.
+                        // still leaves the item in the database; the item is reported as failed.
                         db.InsertItem(dbItemInfo);
 
                         // 아이템 이미지를 _data\image\아이템 종류 폴더에 저장
@@ -167,6 +171,12 @@ namespace RagDoram
                             + "\\"
                             + dbItemInfo.ItemID.ToString()
                             + ".png", ImageFormat.Png);
+                        }
+                        catch (Exception ex)
+                        {
+                            // One item's failure is reported and the next item is collected.
+                            thread.ReportProgress(0, "[" + DateTime.Now.ToString() + "] 아이템(" + itemInfo.ItemID.ToString() + ") 정보 수집에 실패하였습니다. (" + ex.Message + ")");
+                        }
 
                         // The delay applies only between detail requests, not after list pages, so
                         // N items in a category mean at least N times the interval in waiting.
@@ -175,8 +185,9 @@ namespace RagDoram
                     num++;
                 }
             }
-            catch (Exception)
+            catch (Exception ex)
             {
+                thread.ReportProgress(0, "[" + DateTime.Now.ToString() + "] 아이템 목록 수집에 실패하였습니다. (" + ex.Message + ")");
             }
         }
 
@@ -481,8 +492,8 @@ namespace RagDoram
                 worker.ReportProgress(0, "[" + DateTime.Now.ToString() + "] 동기화 작업 시작");
 
                 // Categories run in a fixed order, one after another on this worker thread, and
-                // each Get method swallows its own errors, so one failing category does not stop
-                // the rest.
+                // each category reports its own errors in the log, so one failing category does
+                // not stop the rest.
                 if (this.bWeapon)
                 {
                     worker.ReportProgress(1, "[" + DateTime.Now.ToString() + "] 무기 아이템 정보 수집 시작");

@@ -44,7 +44,17 @@ namespace RagDoram {
                 // page is built.
                 btnItemSearch_Click(null, null);
             }
-            catch (Exception) { }
+            catch (Exception ex)
+            {
+                WindowErrorMessage errmsg = new WindowErrorMessage();
+                errmsg.SetImage(@"/image/icon/notification.png");
+                errmsg.WindowStartupLocation = WindowStartupLocation.CenterScreen;
+                errmsg.Owner = Application.Current.MainWindow;
+                errmsg.ShowInTaskbar = false;
+                errmsg.ErrorMessage = "아이템 데이터베이스 열기에 실패하였습니다.";
+                errmsg.SetExtraInformation(ex.ToString());
+                errmsg.ShowDialog();
+            }
         }
         /// <summary>
         /// This resets paging state and hides the arrows until a search decides whether they are
@@ -83,6 +93,10 @@ namespace RagDoram {
                 // required here because the grid and paging panel are touched directly.
                 this.dataGridItemList.Dispatcher.BeginInvoke(System.Windows.Threading.DispatcherPriority.Background, new Action(() =>
                 {
+                    // The queued work runs after this method has returned, so its failures are
+                    // caught and reported here rather than by the outer try.
+                    try
+                    {
                     dataTotalCount = db.SelectItemCount(currSearchKeyword);
                     // This is ceiling division for the page count. 25 rows give 3 pages, 30 rows
                     // give 3, and 0 rows give 0 pages and no page buttons.
@@ -110,6 +124,18 @@ namespace RagDoram {
                         buttonPreviousPage.Visibility = Visibility.Visible;
                         buttonNextPage.Visibility = Visibility.Visible;
                     }
+                    }
+                    catch (Exception ex)
+                    {
+                        WindowErrorMessage errmsg = new WindowErrorMessage();
+                        errmsg.SetImage(@"/image/icon/notification.png");
+                        errmsg.WindowStartupLocation = WindowStartupLocation.CenterScreen;
+                        errmsg.Owner = Application.Current.MainWindow;
+                        errmsg.ShowInTaskbar = false;
+                        errmsg.ErrorMessage = "아이템 정보 조회에 실패하였습니다.";
+                        errmsg.SetExtraInformation(ex.ToString());
+                        errmsg.ShowDialog();
+                    }
                 }));
             }
             catch (Exception) { }
@@ -122,6 +148,9 @@ namespace RagDoram {
                 string path = "";
                 foreach (var item in list)
                 {
+                    // A failure on one item leaves that item as it is and goes on with the next.
+                    try
+                    {
                     // The image path is <exe dir>\_data\image\<ItemType as int>\<ItemID>.png. The
                     // delete branch builds the same path separately, so the two must stay in step.
                     path = imagePrePath + Convert.ToInt32(item.ItemType) + @"\" + item.ItemID.ToString() + ".png";
@@ -132,6 +161,8 @@ namespace RagDoram {
                     // Stripping HTML overwrites ItemDetail on the item itself, so the grid shows
                     // plain text.
                     item.ItemDetail = RagDoramUtil.StripHTML(item.ItemDetail);
+                    }
+                    catch (Exception) { }
                 }
             }
             catch (Exception) { }
@@ -284,9 +315,9 @@ namespace RagDoram {
                 }
                 else if (btnTemp.Tag.Equals("Modify"))
                 {
-                    // The row buttons act on the grid's current SelectedItem, not on the button's
-                    // own row data.
-                    DBItemInfo item = dataGridItemList.SelectedItem as DBItemInfo;
+                    // The row buttons act on the item of the row they sit in (their DataContext),
+                    // since a click on a row's button does not reliably select that row.
+                    DBItemInfo item = (sender as FrameworkElement).DataContext as DBItemInfo;
 
                     // 개별 아이템 설정 화면으로 이동
                     RagDoramDatabaseControlWindow win = new RagDoramDatabaseControlWindow();
@@ -301,7 +332,7 @@ namespace RagDoram {
                 }
                 else if (btnTemp.Tag.Equals("Delete"))
                 {
-                    DBItemInfo info = dataGridItemList.SelectedItem as DBItemInfo;
+                    DBItemInfo info = (sender as FrameworkElement).DataContext as DBItemInfo;
                     // Equipment and buff rows are removed only after the item row delete reports
                     // success. Each removal has its own try, so a failure in one does not stop the
                     // other or the image removal.
@@ -332,7 +363,7 @@ namespace RagDoram {
                 }
                 else if (btnTemp.Tag.Equals("ItemInfo"))
                 {
-                    DBItemInfo info = dataGridItemList.SelectedItem as DBItemInfo;
+                    DBItemInfo info = (sender as FrameworkElement).DataContext as DBItemInfo;
                     info.ItemDetail = RagDoramUtil.StripHTML( info.ItemDetail);
                     ItemInfoWindow infoWindow = new ItemInfoWindow() { itemInfo = info };
                     infoWindow.WindowStartupLocation = WindowStartupLocation.CenterScreen;

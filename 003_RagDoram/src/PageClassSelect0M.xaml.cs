@@ -27,17 +27,17 @@ namespace RagDoram
 
         /// <summary>
         /// Maps the clicked button's Tag to a class, stores that class's details in classInfo, then
-        /// closes the hosting window. Every exception in this handler is swallowed, so a failing
+        /// closes the hosting window. Every exception in this handler is reported, and a failing
         /// click leaves the window open and classInfo as it was.
         /// </summary>
         private void button_Click(object sender, RoutedEventArgs e)
         {
-            // Any failure lands in the empty catch with no report. Examples are a sender that is
+            // Any failure lands in the catch, which reports it. Examples are a sender that is
             // not a Button, a null Tag, or no hosting window.
             try
             {
                 // The hard cast means only Button senders reach the mapping. Any other sender
-                // throws here, and the throw is swallowed below.
+                // throws here, and the throw is reported below.
                 Button btn = (Button)sender;
                 // This default is overwritten on every path through the chain below. An unmatched
                 // Tag ends as SUMMONER, not NOVICE.
@@ -186,8 +186,16 @@ namespace RagDoram
                 // page would target the same, already closed, window.
                 this.parentWindow.Close();
             }
-            catch (Exception)
+            catch (Exception ex)
             {
+                WindowErrorMessage errmsg = new WindowErrorMessage();
+                errmsg.SetImage(@"/image/icon/notification.png");
+                errmsg.WindowStartupLocation = WindowStartupLocation.CenterScreen;
+                errmsg.Owner = Application.Current.MainWindow;
+                errmsg.ShowInTaskbar = false;
+                errmsg.ErrorMessage = "직업 선택에 실패하였습니다.";
+                errmsg.SetExtraInformation(ex.ToString());
+                errmsg.ShowDialog();
             }
         }
 

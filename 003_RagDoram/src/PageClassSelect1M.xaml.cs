@@ -32,7 +32,7 @@ namespace RagDoram
         /// </summary>
         private void button_Click(object sender, RoutedEventArgs e)
         {
-            // Any exception thrown here is caught and dropped. The window then stays open, and
+            // Any exception thrown here is caught and reported. The window then stays open, and
             // classInfo keeps whatever it held before, or stays null.
             try
             {
@@ -181,13 +181,21 @@ namespace RagDoram
                     // page leads to the same hosting window.
                     parentWindow = Window.GetWindow(sender as DependencyObject);
                 }
-                // If no window can be found, this throws. The catch swallows it, so the selection
+                // If no window can be found, this throws. The catch reports it, and the selection
                 // is stored but nothing closes.
                 parentWindow.Close();
             }
-            catch (System.Exception)
+            catch (System.Exception ex)
             {
               
+                WindowErrorMessage errmsg = new WindowErrorMessage();
+                errmsg.SetImage(@"/image/icon/notification.png");
+                errmsg.WindowStartupLocation = WindowStartupLocation.CenterScreen;
+                errmsg.Owner = Application.Current.MainWindow;
+                errmsg.ShowInTaskbar = false;
+                errmsg.ErrorMessage = "직업 선택에 실패하였습니다.";
+                errmsg.SetExtraInformation(ex.ToString());
+                errmsg.ShowDialog();
             }
             
         }

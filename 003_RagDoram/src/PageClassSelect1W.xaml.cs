@@ -33,7 +33,7 @@ namespace RagDoram
         private void button_Click(object sender, RoutedEventArgs e)
         {
             // Any exception, including a null Tag, a non-Button sender or a failed Close, is
-            // discarded without notice, so a click that fails simply appears to do nothing.
+            // reported in an error message, and the window stays open.
             try
             {
                 // The handler is wired only to Button elements in the page markup; any other
@@ -46,8 +46,8 @@ namespace RagDoram
                 CLASS_INFO ci = CLASS_INFO.NOVICE;
                 // Each button's Tag is compared against the string value attached to a CLASS_INFO
                 // member, so the Tag text set on a button must equal that string exactly; Equals
-                // is case-sensitive and does no trimming. A null Tag throws here, which the empty
-                // catch swallows, so the click records nothing and the window stays open.
+                // is case-sensitive and does no trimming. A null Tag throws here, which the
+                // catch reports, so the click records nothing and the window stays open.
                 if (btn.Tag.Equals(StringEnum.GetStringValue(CLASS_INFO.NOVICE)))
                 {
                     ci = CLASS_INFO.NOVICE;
@@ -313,8 +313,16 @@ namespace RagDoram
                 this.parentWindow.Close();
 
             }
-            catch (Exception)
+            catch (Exception ex)
             {
+                WindowErrorMessage errmsg = new WindowErrorMessage();
+                errmsg.SetImage(@"/image/icon/notification.png");
+                errmsg.WindowStartupLocation = WindowStartupLocation.CenterScreen;
+                errmsg.Owner = Application.Current.MainWindow;
+                errmsg.ShowInTaskbar = false;
+                errmsg.ErrorMessage = "직업 선택에 실패하였습니다.";
+                errmsg.SetExtraInformation(ex.ToString());
+                errmsg.ShowDialog();
             }
         }
 

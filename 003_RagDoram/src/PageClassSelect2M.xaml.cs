@@ -35,7 +35,7 @@ namespace RagDoram
         {
             try
             {
-                // A sender that is not a Button makes this cast throw. The empty catch swallows
+                // A sender that is not a Button makes this cast throw. The catch reports
                 // it, so classInfo and the window are left as they were.
                 Button s = (Button)sender;
                 // This starting value is never the result. Every path below assigns rClassInfo,
@@ -45,7 +45,7 @@ namespace RagDoram
 
                 // Tag is an object, so Equals matches only when the Tag is equal to the class's
                 // string value. A Tag of any other type never matches and falls through to the
-                // final else. A null Tag throws here and is swallowed by the catch, which leaves
+                // final else. A null Tag throws here and is reported by the catch, which leaves
                 // the window open. The first matching branch wins, so two classes sharing one
                 // string value would always resolve to the earlier one.
                 if (s.Tag.Equals(StringEnum.GetStringValue(CLASS_INFO.NOVICE))) { rClassInfo = CLASS_INFO.NOVICE; }
@@ -123,13 +123,21 @@ namespace RagDoram
                     parentWindow = Window.GetWindow((DependencyObject)sender);
                 }
 
-                // If no hosting window is found, this throws and the catch swallows it. By then
+                // If no hosting window is found, this throws and the catch reports it. By then
                 // classInfo has already been set, so the choice is kept even though nothing
                 // closes.
                 parentWindow.Close();
             }
-            catch (Exception)
+            catch (Exception ex)
             {
+                WindowErrorMessage errmsg = new WindowErrorMessage();
+                errmsg.SetImage(@"/image/icon/notification.png");
+                errmsg.WindowStartupLocation = WindowStartupLocation.CenterScreen;
+                errmsg.Owner = Application.Current.MainWindow;
+                errmsg.ShowInTaskbar = false;
+                errmsg.ErrorMessage = "직업 선택에 실패하였습니다.";
+                errmsg.SetExtraInformation(ex.ToString());
+                errmsg.ShowDialog();
             }
         }
         #endregion

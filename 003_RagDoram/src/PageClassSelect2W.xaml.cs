@@ -29,8 +29,8 @@ namespace RagDoram {
 
         /// <summary>
         /// Maps the clicked button's Tag to a class, publishes it in classInfo, then closes the
-        /// hosting window. Any exception is swallowed, so a failed click leaves the window open
-        /// with no visible error.
+        /// hosting window. Any exception is reported in an error message, and a failed click
+        /// leaves the window open.
         /// </summary>
         private void button_Click(object sender, RoutedEventArgs e) {
             try {
@@ -42,7 +42,7 @@ namespace RagDoram {
                 // Tag is compared through object.Equals. A string Tag is matched ordinally and
                 // case-sensitively against the StringEnum value. A Tag of another type matches
                 // nothing and falls through to the final else. A null Tag throws here, and the
-                // catch below swallows it.
+                // catch below reports it.
                 if (btn.Tag.Equals(StringEnum.GetStringValue(CLASS_INFO.NOVICE))) {
                     cInfo = CLASS_INFO.NOVICE;
                 } else if (btn.Tag.Equals(StringEnum.GetStringValue(CLASS_INFO.ACOLYTE))) {
@@ -184,7 +184,15 @@ namespace RagDoram {
                 // stored but the window stays open.
                 this.parentWindow.Close();
             }
-            catch(Exception) {
+            catch(Exception ex) {
+                WindowErrorMessage errmsg = new WindowErrorMessage();
+                errmsg.SetImage(@"/image/icon/notification.png");
+                errmsg.WindowStartupLocation = WindowStartupLocation.CenterScreen;
+                errmsg.Owner = Application.Current.MainWindow;
+                errmsg.ShowInTaskbar = false;
+                errmsg.ErrorMessage = "직업 선택에 실패하였습니다.";
+                errmsg.SetExtraInformation(ex.ToString());
+                errmsg.ShowDialog();
             }
         }
 

@@ -36,14 +36,14 @@ namespace RagDoram
         /// </summary>
         private void button_Click(object sender, RoutedEventArgs e)
         {
-            // Any exception in this handler is caught and dropped, including a sender that is not
+            // Any exception in this handler is caught and reported, including a sender that is not
             // a Button or a button with no Tag. In that case the window stays open. classInfo
             // keeps whatever was set before the failure, which may be its earlier value or the
             // new, partly set one.
             try
             {
                 // The cast gives null for a sender that is not a Button. The next line then
-                // throws, and the catch below absorbs it.
+                // throws, and the catch below reports it.
                 Button btn = sender as Button;
                 // Novice is only the starting value. A tag that matches nothing ends at the final
                 // else and becomes Summoner, not Novice.
@@ -195,6 +195,14 @@ namespace RagDoram
             }
             catch (Exception ex)
             {
+                WindowErrorMessage errmsg = new WindowErrorMessage();
+                errmsg.SetImage(@"/image/icon/notification.png");
+                errmsg.WindowStartupLocation = WindowStartupLocation.CenterScreen;
+                errmsg.Owner = Application.Current.MainWindow;
+                errmsg.ShowInTaskbar = false;
+                errmsg.ErrorMessage = "직업 선택에 실패하였습니다.";
+                errmsg.SetExtraInformation(ex.ToString());
+                errmsg.ShowDialog();
             }
         }
 

@@ -38,19 +38,19 @@ namespace RagDoram
         /// </summary>
         private void button_Click(object sender, RoutedEventArgs e)
         {
-            // Any exception in the lookup or the close is swallowed. In that case the window stays
+            // Any exception in the lookup or the close is reported. In that case the window stays
             // open, and classInfo keeps whatever it held before the click.
             try
             {
                 // The cast assumes this handler is only wired to Button elements. Any other sender
-                // throws here and ends up in the empty catch.
+                // throws here and ends up in the catch.
                 Button clickBtn = (Button)sender;
                 // This starting value is always replaced by one of the branches below, including
                 // the final else.
                 CLASS_INFO tmpClassCode = CLASS_INFO.NOVICE;
                 // The Tag is compared with object.Equals, so it only matches when it is a string
                 // equal to the enum's string value. A Tag of another type never matches. A null
-                // Tag throws here and the click is swallowed by the catch.
+                // Tag throws here and the error is reported by the catch.
                 if (clickBtn.Tag.Equals(StringEnum.GetStringValue(CLASS_INFO.NOVICE)))
                 {
                     tmpClassCode = CLASS_INFO.NOVICE;
@@ -305,11 +305,20 @@ namespace RagDoram
                 if (this.parentWindow == null)
                     this.parentWindow = Window.GetWindow(sender as DependencyObject);
                 // If no hosting window can be found, parentWindow is still null here. Close then
-                // throws, and the catch leaves the window open without reporting anything.
+                // throws, and the catch reports it and leaves the window open.
                 this.parentWindow.Close();
             }
-            catch (Exception)
-            { }
+            catch (Exception ex)
+            {
+                WindowErrorMessage errmsg = new WindowErrorMessage();
+                errmsg.SetImage(@"/image/icon/notification.png");
+                errmsg.WindowStartupLocation = WindowStartupLocation.CenterScreen;
+                errmsg.Owner = Application.Current.MainWindow;
+                errmsg.ShowInTaskbar = false;
+                errmsg.ErrorMessage = "직업 선택에 실패하였습니다.";
+                errmsg.SetExtraInformation(ex.ToString());
+                errmsg.ShowDialog();
+            }
         }
 
         /// <summary>

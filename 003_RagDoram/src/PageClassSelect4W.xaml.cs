@@ -33,7 +33,7 @@ namespace RagDoram
         /// </summary>
         private void button_Click(object sender, RoutedEventArgs e)
         {
-            // Any exception in the lookup, the GetWindow call or Close is caught here and produces
+            // Any exception in the lookup, the GetWindow call or Close is reported here and produces
             // no result. The window then stays open, and classInfo is only replaced if the failure
             // happened after it was assigned.
             try
@@ -293,6 +293,14 @@ namespace RagDoram
             }
             catch (Exception ex)
             {
+                WindowErrorMessage errmsg = new WindowErrorMessage();
+                errmsg.SetImage(@"/image/icon/notification.png");
+                errmsg.WindowStartupLocation = WindowStartupLocation.CenterScreen;
+                errmsg.Owner = Application.Current.MainWindow;
+                errmsg.ShowInTaskbar = false;
+                errmsg.ErrorMessage = "직업 선택에 실패하였습니다.";
+                errmsg.SetExtraInformation(ex.ToString());
+                errmsg.ShowDialog();
             }
         }
 

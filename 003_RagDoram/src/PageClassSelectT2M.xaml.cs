@@ -12,7 +12,7 @@ namespace RagDoram
     {
         /// <summary>
         /// Hosting window, cached when the page loads. It stays null if the page is not inside a
-        /// Window; then Close in the click handler throws, the catch swallows it, and nothing
+        /// Window; then Close in the click handler throws, the catch reports it, and nothing
         /// closes.
         /// </summary>
         System.Windows.Window parentWindow = null;
@@ -37,7 +37,7 @@ namespace RagDoram
         /// </summary>
         private void button_Click(object sender, RoutedEventArgs e)
         {
-            // Every failure here is swallowed: a non-Button sender, a null Tag, an error from
+            // Every failure here is reported: a non-Button sender, a null Tag, an error from
             // SetClassInfo, or a missing window. The window then stays open, and classInfo keeps
             // whatever it held before.
             try
@@ -197,8 +197,16 @@ namespace RagDoram
                 // reads classInfo.
                 parentWindow.Close();
             }
-            catch (Exception)
+            catch (Exception ex)
             {
+                WindowErrorMessage errmsg = new WindowErrorMessage();
+                errmsg.SetImage(@"/image/icon/notification.png");
+                errmsg.WindowStartupLocation = WindowStartupLocation.CenterScreen;
+                errmsg.Owner = Application.Current.MainWindow;
+                errmsg.ShowInTaskbar = false;
+                errmsg.ErrorMessage = "직업 선택에 실패하였습니다.";
+                errmsg.SetExtraInformation(ex.ToString());
+                errmsg.ShowDialog();
             }
         }
 

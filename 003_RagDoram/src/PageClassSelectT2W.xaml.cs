@@ -28,8 +28,8 @@ namespace RagDoram
         /// <summary>
         /// Shared Click handler for every button in the grid. The button's Tag string is mapped to
         /// a CLASS_INFO value; an unmatched Tag falls back to SUMMONER. The choice is then
-        /// stored and the hosting window is closed. Any exception is swallowed, so a failure leaves
-        /// the page open with no visible error.
+        /// stored and the hosting window is closed. Any exception is reported in an error message,
+        /// and a failure leaves the page open.
         /// </summary>
         private void button_Click(object sender, RoutedEventArgs e)
         {
@@ -44,8 +44,8 @@ namespace RagDoram
                 CLASS_INFO newClassInfo;
                 judgeMent = thisButton.Tag;
                 // Tag is compared as an object, so a branch matches only when Tag is a string
-                // equal to that class's string value. If Tag is null, this call throws, the empty
-                // catch swallows it, no class is recorded and the window stays open. The first
+                // equal to that class's string value. If Tag is null, this call throws, the
+                // catch reports it, no class is recorded and the window stays open. The first
                 // matching branch wins, so if two enum members share a string value, the later one
                 // is never chosen.
                 if (judgeMent.Equals(StringEnum.GetStringValue(CLASS_INFO.NOVICE))) { newClassInfo = CLASS_INFO.NOVICE; }
@@ -121,7 +121,7 @@ namespace RagDoram
                 {
                     // This is a fallback for a click that arrives before Page_Loaded has cached
                     // the window. Window.GetWindow returns null when the page is not hosted in a
-                    // Window. In that case Close throws and the catch swallows it, but classInfo
+                    // Window. In that case Close throws and the catch reports it, but classInfo
                     // has already been set.
                     parentWindow = Window.GetWindow(sender as DependencyObject);
                 }
@@ -129,7 +129,15 @@ namespace RagDoram
                 // when the Tag matched nothing and the fallback class was used.
                 parentWindow.Close();
             }
-            catch (Exception) {
+            catch (Exception ex) {
+                WindowErrorMessage errmsg = new WindowErrorMessage();
+                errmsg.SetImage(@"/image/icon/notification.png");
+                errmsg.WindowStartupLocation = WindowStartupLocation.CenterScreen;
+                errmsg.Owner = Application.Current.MainWindow;
+                errmsg.ShowInTaskbar = false;
+                errmsg.ErrorMessage = "직업 선택에 실패하였습니다.";
+                errmsg.SetExtraInformation(ex.ToString());
+                errmsg.ShowDialog();
             }
         }
 

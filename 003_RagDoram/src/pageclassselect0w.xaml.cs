@@ -306,16 +306,24 @@ namespace RagDoram
                 if ( parentWindow == null )
                 {
                     // If the page is not inside a Window, GetWindow returns null. Close then
-                    // throws and the exception is swallowed by the catch below.
+                    // throws and the exception is reported by the catch below.
                     parentWindow = Window.GetWindow(sender as DependencyObject);
                 }
                 // Close runs only after classInfo has been filled in, so code that reads classInfo
                 // once the window has closed sees the chosen class.
                 parentWindow.Close();
             }
-            catch ( Exception )
+            catch ( Exception ex )
             {
 
+                WindowErrorMessage errmsg = new WindowErrorMessage();
+                errmsg.SetImage(@"/image/icon/notification.png");
+                errmsg.WindowStartupLocation = WindowStartupLocation.CenterScreen;
+                errmsg.Owner = Application.Current.MainWindow;
+                errmsg.ShowInTaskbar = false;
+                errmsg.ErrorMessage = "직업 선택에 실패하였습니다.";
+                errmsg.SetExtraInformation(ex.ToString());
+                errmsg.ShowDialog();
             }
         }
 

@@ -31,8 +31,8 @@ namespace RagDoram
         /// Maps the clicked button's Tag to a CLASS_INFO by comparing it with each value's string
         /// form. Tag is compared with object.Equals, so it only matches when it holds an equal
         /// string; a Tag of any other type never matches, and a Tag that matches nothing falls
-        /// through to SUMMONER. Every exception inside is swallowed, so a failed click leaves the
-        /// window open and reports nothing.
+        /// through to SUMMONER. Every exception inside is reported in an error message, and a
+        /// failed click leaves the window open.
         /// </summary>
         private void button_Click(object sender, RoutedEventArgs e)
         {
@@ -209,12 +209,20 @@ namespace RagDoram
                     parentWindow = Window.GetWindow(sender as DependencyObject);
 
                 // If the page is not hosted in a Window, GetWindow gives null and this call
-                // throws. The catch below swallows it, so classInfo is already set while the
+                // throws. The catch below reports it, and classInfo is already set while the
                 // window stays open.
                 parentWindow.Close();
             }
             catch (Exception ex)
             {
+                WindowErrorMessage errmsg = new WindowErrorMessage();
+                errmsg.SetImage(@"/image/icon/notification.png");
+                errmsg.WindowStartupLocation = WindowStartupLocation.CenterScreen;
+                errmsg.Owner = Application.Current.MainWindow;
+                errmsg.ShowInTaskbar = false;
+                errmsg.ErrorMessage = "직업 선택에 실패하였습니다.";
+                errmsg.SetExtraInformation(ex.ToString());
+                errmsg.ShowDialog();
             }
         }
 
