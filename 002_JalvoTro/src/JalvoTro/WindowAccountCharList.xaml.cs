@@ -130,9 +130,8 @@ namespace JalvoTro
         {
             try
             {
-                // The row is read from SelectedItem, not from the clicked button, so nothing is
-                // copied when no row is selected.
-                RagAccountInfo.CharacterInfo charInfo = dataGridItemList.SelectedItem as RagAccountInfo.CharacterInfo;
+                // The row is read from the clicked button, whether or not that row is selected.
+                RagAccountInfo.CharacterInfo charInfo = (sender as FrameworkElement).DataContext as RagAccountInfo.CharacterInfo;
 
                 if (null != charInfo)
                 {

@@ -104,9 +104,8 @@ namespace JalvoTro
         {
             try
             {
-                // Uses the selected row; clicking the button in an unselected row may copy nothing
-                // or the previously selected name.
-                RagAccountInfo.CharacterInfo charInfo = dataGridItemList.SelectedItem as RagAccountInfo.CharacterInfo;
+                // Uses the clicked button's row, whether or not that row is selected.
+                RagAccountInfo.CharacterInfo charInfo = (sender as FrameworkElement).DataContext as RagAccountInfo.CharacterInfo;
 
                 if (null != charInfo)
                 {

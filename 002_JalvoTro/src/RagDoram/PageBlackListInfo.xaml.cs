@@ -159,7 +159,7 @@ namespace RagDoram
                 }
 
                 // This method runs on a worker thread, so all control updates are marshalled to
-                // the dispatcher. bIsSearchFinished is reset only here, so a new search stays
+                // the dispatcher. bIsSearchFinished is reset here or in the catch, so a new search stays
                 // blocked until the grid and page buttons are drawn.
                 dataGridItemList.Dispatcher.BeginInvoke(System.Windows.Threading.DispatcherPriority.Background, (Action)(() =>
                      {
@@ -186,6 +186,22 @@ namespace RagDoram
             catch (Exception ex)
             {
                
+                // The flag is restored so that later searches run, and the failure is shown on
+                // the UI thread.
+                bIsSearchFinished = true;
+                dataGridItemList.Dispatcher.BeginInvoke((Action)(() =>
+                {
+                    WindowErrorMessage errorMsgWnd = new WindowErrorMessage()
+                    {
+                        ErrorMessage = "블랙리스트 검색에 실패하였습니다.",
+                        WindowStartupLocation = WindowStartupLocation.CenterScreen,
+                        Owner = Application.Current.MainWindow,
+                        ShowInTaskbar = false,
+                    };
+                    errorMsgWnd.SetImage("/image/icon/notification.png");
+                    errorMsgWnd.SetExtraInformation(ex.ToString());
+                    errorMsgWnd.ShowDialog();
+                }));
             }
 
         }
@@ -228,8 +244,14 @@ namespace RagDoram
             try
             {
                 Int32 index = (Int32)((Button)sender).Tag;
+                // A page load holds the search flag, so a click while a search or another page
+                // load runs is ignored and loads never overlap on currPageNum.
+                if (!bIsSearchFinished)
+                    return;
+                bIsSearchFinished = false;
 
                 await Task.Run(() => ChangeDataGridByPageButtonClick(index));
+                bIsSearchFinished = true;
                 // The highlight moves only after the page has loaded, so the selected button
                 // matches the rows shown.
                 if (btnCurrSelectPage != null)
@@ -239,6 +261,7 @@ namespace RagDoram
             }
             catch (Exception ex)
             {
+                bIsSearchFinished = true;
             }
         }
         private void ChangeDataGridByPageButtonClick(Int32 index)
@@ -276,6 +299,10 @@ namespace RagDoram
         {
             try
             {
+                // The arrows hold the search flag like the page buttons.
+                if (!bIsSearchFinished)
+                    return;
+                bIsSearchFinished = false;
 
                 int iPageOffset = 0;
  
@@ -323,9 +350,11 @@ namespace RagDoram
                     dataGridItemList.ItemsSource = list;
                     CreatePageButtons(currPageNum, iPageOffset, currPageNum);
                 }
+                bIsSearchFinished = true;
             }
             catch (Exception ex)
             {
+                bIsSearchFinished = true;
             }
         }
 
@@ -333,6 +362,9 @@ namespace RagDoram
         {
             try
             {
+                if (!bIsSearchFinished)
+                    return;
+                bIsSearchFinished = false;
 
                 int iPageOffset = 0;
 
@@ -384,9 +416,11 @@ namespace RagDoram
                     }
 
                 }
+                bIsSearchFinished = true;
             }
             catch (Exception ex)
             {
+                bIsSearchFinished = true;
             }
         }
 
@@ -477,8 +511,8 @@ namespace RagDoram
         {
             try
             {
-                // The row acted on is the grid's current selection.
-                RagAccountInfo.AID account = dataGridItemList.SelectedItem as RagAccountInfo.AID;
+                // The row acted on is the clicked button's row.
+                RagAccountInfo.AID account = (sender as FrameworkElement).DataContext as RagAccountInfo.AID;
                 if (account != null)
                 {
                     ShowAccountCharInfoList(account.aid);
@@ -493,11 +527,11 @@ namespace RagDoram
         {
             try
             {
-                RagAccountInfo.AID account = dataGridItemList.SelectedItem as RagAccountInfo.AID;
+                RagAccountInfo.AID account = (sender as FrameworkElement).DataContext as RagAccountInfo.AID;
                 if (account != null)
                 {
-                    // The row to delete is taken from the grid's SelectedItem. The refresh below
-                    // runs even when nothing is selected, and it returns the view to page 1.
+                    // The row to delete is taken from the clicked button. The refresh below
+                    // runs in every case, and it returns the view to page 1.
                     var tmp = db.ExecuteQuery("DELETE FROM aid_black_list WHERE aid=" + account.aid);
 
 
@@ -513,7 +547,7 @@ namespace RagDoram
             try
             {
                 // This flag stops overlapping lookups. It is set back to true only after the
-                // dialog closes; if an exception is caught first, it stays false.
+                // dialog closes, or when an exception is caught.
                 if (!bIsAccountCharFinished)
                     return;
                 bIsAccountCharFinished = false;
@@ -574,6 +608,7 @@ namespace RagDoram
             }
             catch (Exception ex)
             {
+                bIsAccountCharFinished = true;
             }
 
         }
@@ -657,7 +692,7 @@ namespace RagDoram
         {
             try
             {
-                RagAccountInfo.AID account = dataGridItemList.SelectedItem as RagAccountInfo.AID;
+                RagAccountInfo.AID account = (sender as FrameworkElement).DataContext as RagAccountInfo.AID;
                 if (account != null)
                 {
                     WindowViewBlackListDetail viewBlackListDetailWnd = new WindowViewBlackListDetail()
@@ -687,9 +722,8 @@ namespace RagDoram
         {
             try
             {
-                // Selection is not checked here; a null selection throws on account.aid, and the
-                // exception is swallowed below.
-                RagAccountInfo.AID account = dataGridItemList.SelectedItem as RagAccountInfo.AID;
+                // The row is the clicked button's row, whether or not it is selected.
+                RagAccountInfo.AID account = (sender as FrameworkElement).DataContext as RagAccountInfo.AID;
 
                     WindowViewBlackListDetail viewBlackListDetailWnd = new WindowViewBlackListDetail()
                     {

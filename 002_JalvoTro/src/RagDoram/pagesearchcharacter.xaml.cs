@@ -197,11 +197,11 @@ namespace RagDoram
                 list =  helper.SearchAllCharacterInfo(currSearchInfo.SearchKeyword, server, currPageNum, ref minPageNum, ref maxPageNum, ref bIsNextPageExist);
                 foreach (CharacterInfo charInfo in list)
                 {
-                    CharacterInfo tempInfo = helper.SearchCharacterInfo(charInfo.charname, server);
 
                     // The inner catch keeps one failing row from aborting the rest of the page.
                     try
                     {
+                        CharacterInfo tempInfo = helper.SearchCharacterInfo(charInfo.charname, server);
                         // A null lookup leaves the row's own aid in place, and the blacklist check
                         // still runs against that aid.
                         if (tempInfo != null)
@@ -608,14 +608,13 @@ namespace RagDoram
         }
 
         /// <summary>
-        /// The row comes from the grid's SelectedItem, so the handler does nothing when no row is
-        /// selected.
+        /// The row comes from the clicked link, whether or not that row is selected.
         /// </summary>
         private void Hyperlink_Click(object sender, RoutedEventArgs e)
         {
             try
             {
-                CharacterInfo charInfo = this.dataGridItemList.SelectedItem as CharacterInfo;
+                CharacterInfo charInfo = (sender as FrameworkContentElement).DataContext as CharacterInfo;
                 if (charInfo != null)
                 {
                     ShowGuildCharInfoList(charInfo);
@@ -631,7 +630,7 @@ namespace RagDoram
         {
             try
             {
-                CharacterInfo charInfo = this.dataGridItemList2.SelectedItem as CharacterInfo;
+                CharacterInfo charInfo = (sender as FrameworkContentElement).DataContext as CharacterInfo;
                 if (charInfo != null)
                 {
                     ShowGuildCharInfoList(charInfo);
@@ -648,7 +647,7 @@ namespace RagDoram
             {
                 if (bIsSearchFinished == true)
                 {
-                    CharacterInfo charInfo = this.dataGridItemList.SelectedItem as CharacterInfo;
+                    CharacterInfo charInfo = (sender as FrameworkElement).DataContext as CharacterInfo;
                     if (charInfo != null)
                     {
                         ShowAccountCharInfoList(charInfo);
@@ -666,7 +665,7 @@ namespace RagDoram
             {
                 if (bIsSearchFinished == true)
                 {
-                    CharacterInfo charInfo = this.dataGridItemList.SelectedItem as CharacterInfo;
+                    CharacterInfo charInfo = (sender as FrameworkElement).DataContext as CharacterInfo;
                     if (charInfo != null)
                     {
                         ShowAddViewBlackListInfo(charInfo);
@@ -684,7 +683,7 @@ namespace RagDoram
             {
                 if (bIsSearchFinished == true)
                 {
-                    CharacterInfo charInfo = this.dataGridItemList2.SelectedItem as CharacterInfo;
+                    CharacterInfo charInfo = (sender as FrameworkElement).DataContext as CharacterInfo;
                     if (charInfo != null)
                     {
                         ShowAccountCharInfoList(charInfo);
@@ -702,7 +701,7 @@ namespace RagDoram
             {
                 if (bIsSearchFinished == true)
                 {
-                    CharacterInfo charInfo = this.dataGridItemList2.SelectedItem as CharacterInfo;
+                    CharacterInfo charInfo = (sender as FrameworkElement).DataContext as CharacterInfo;
                     if (charInfo != null)
                     {
                         ShowAddViewBlackListInfo(charInfo);
@@ -914,13 +913,13 @@ namespace RagDoram
         }
 
         /// <summary>
-        /// The character name is copied from the row selected in the left grid.
+        /// The character name is copied from the clicked button's row.
         /// </summary>
         private void buttonCharId1_Click(object sender, RoutedEventArgs e)
         {
             try
             {
-                CharacterInfo charInfo = this.dataGridItemList.SelectedItem as CharacterInfo;
+                CharacterInfo charInfo = (sender as FrameworkElement).DataContext as CharacterInfo;
                 if (charInfo != null)
                 {
                     Clipboard.SetText(charInfo.charname);
@@ -935,7 +934,7 @@ namespace RagDoram
         {
             try
             {
-                CharacterInfo charInfo = this.dataGridItemList2.SelectedItem as CharacterInfo;
+                CharacterInfo charInfo = (sender as FrameworkElement).DataContext as CharacterInfo;
                 if (charInfo != null)
                 {
                     Clipboard.SetText(charInfo.charname);
