@@ -44,7 +44,7 @@ namespace RagDoram
                 }
                 else if (page == SELECT_PAGE.SEARCH_OPTION)
                 {
-                    // Needs a non-null option for SEARCH_OPTION; a null one throws and is swallowed,
+                    // Needs a non-null option for SEARCH_OPTION; a null one throws and is reported,
                     // leaving the tab unchanged.
                     this.pageOpSearch.SearchOption(option.option_name);
                     this.tabitem_option_search.IsSelected = true;
@@ -56,6 +56,14 @@ namespace RagDoram
             }
             catch (System.Exception ex)
             {
+                WindowErrorMessage w = new WindowErrorMessage();
+                w.SetImage(@"/image/icon/notification.png");
+                w.WindowStartupLocation = WindowStartupLocation.CenterScreen;
+                w.Owner = Application.Current.MainWindow;
+                w.ShowInTaskbar = false;
+                w.ErrorMessage = "옵션 페이지 전환에 실패하였습니다.";
+                w.SetExtraInformation(ex.ToString());
+                w.ShowDialog();
             }
         }
 

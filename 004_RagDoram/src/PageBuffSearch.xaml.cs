@@ -20,7 +20,7 @@ namespace RagDoram
     {
         /// <summary>
         /// Set only by the Select button before the host window closes; null when no row was
-        /// selected.
+        /// selected with its Select button.
         /// </summary>
         public BuffOptionInfo selectedItem;
         private SQLiteWrapHelper db;
@@ -148,6 +148,10 @@ namespace RagDoram
                 // background task.
                 this.dataGridItemList.Dispatcher.BeginInvoke(System.Windows.Threading.DispatcherPriority.Background, new Action(() =>
                 {
+                    // The queued work runs after this method has returned, so its failures are
+                    // caught here rather than by the try around BeginInvoke.
+                    try
+                    {
                     string queryCount = "";
                     if (currBuffType == 1)
                     {
@@ -195,6 +199,18 @@ namespace RagDoram
                         this.buttonNextPage.Visibility = Visibility.Visible;
                     }
 
+                    }
+                    catch (Exception ex)
+                    {
+                        WindowErrorMessage errMsg = new WindowErrorMessage();
+                        errMsg.SetImage("../image/icon/notification.png");
+                        errMsg.WindowStartupLocation = WindowStartupLocation.CenterScreen;
+                        errMsg.Owner = App.Current.MainWindow;
+                        errMsg.ShowInTaskbar = false;
+                        errMsg.ErrorMessage = "버프 검색에 실패하였습니다.";
+                        errMsg.SetExtraInformation(ex.ToString());
+                        errMsg.ShowDialog();
+                    }
                 }));
             }
             catch (Exception ex)
@@ -379,7 +395,7 @@ namespace RagDoram
 
         /// <summary>
         /// One handler serves all row buttons, told apart by the Tag strings in the XAML. It acts
-        /// on the grid's SelectedItem, which is not always the row whose button was clicked.
+        /// on the row whose button was clicked.
         /// </summary>
         private void Button_Click(object sender, RoutedEventArgs e)
         {
@@ -388,7 +404,7 @@ namespace RagDoram
                 Button btn = (Button)sender;
                 if (btn.Tag.Equals("Select"))
                 {
-                    BuffOptionInfo selectedItem = this.dataGridItemList.SelectedItem as BuffOptionInfo;
+                    BuffOptionInfo selectedItem = (sender as FrameworkElement).DataContext as BuffOptionInfo;
                     this.selectedItem = selectedItem;
                     if (this.parentWindow == null)
                     {
@@ -401,7 +417,7 @@ namespace RagDoram
                 }
                 else if (btn.Tag.Equals("Modify"))
                 {
-                    BuffOptionInfo selectedItem = this.dataGridItemList.SelectedItem as BuffOptionInfo;
+                    BuffOptionInfo selectedItem = (sender as FrameworkElement).DataContext as BuffOptionInfo;
                     if (this.parentWindow == null)
                     {
                         this.parentWindow = Window.GetWindow((DependencyObject)sender);
@@ -411,7 +427,7 @@ namespace RagDoram
                 }
                 else if (btn.Tag.Equals("Delete"))
                 {
-                    BuffOptionInfo selectedItem = this.dataGridItemList.SelectedItem as BuffOptionInfo;
+                    BuffOptionInfo selectedItem = (sender as FrameworkElement).DataContext as BuffOptionInfo;
 
                     WindowErrorMessage errMsg = new WindowErrorMessage();
                     errMsg.SetImage("../image/icon/notification.png");

@@ -150,7 +150,7 @@ namespace RagDoram
 				String scriptForFindList = String.Empty;
 				// OFFSET is (page - 1) * PAGE_SIZE, so page 3 skips 10 rows. currPageNum was just
 				// set to 1, so this loads the first five options.
-				scriptForFindList = "SELECT * FROM buff_option_list WHERE buff_id=" + this.workingSavedBuff.buff_id.ToString() + " and buff_type=" + this.workingSavedBuff.buff_type.ToString() + " and buff_level=" + this.workingSavedBuff.buff_level.ToString() + " ORDER BY buff_id ASC" + " LIMIT " + PageBuffSettingSelectOption.PAGE_SIZE.ToString() + " OFFSET " + ((currPageNum - 1) * PageBuffSettingSelectOption.PAGE_SIZE).ToString();
+				scriptForFindList = "SELECT * FROM buff_option_list WHERE buff_id=" + this.workingSavedBuff.buff_id.ToString() + " and buff_type=" + this.workingSavedBuff.buff_type.ToString() + " and buff_level=" + this.workingSavedBuff.buff_level.ToString() + " ORDER BY buff_id ASC, rowid ASC" + " LIMIT " + PageBuffSettingSelectOption.PAGE_SIZE.ToString() + " OFFSET " + ((currPageNum - 1) * PageBuffSettingSelectOption.PAGE_SIZE).ToString();
 
 				var temp = db.SelectInstanceByPaging<BuffOption>(scriptForFindList);
 				int maxCount = db.SelectInstanceByScalar("SELECT COUNT(*) FROM buff_option_list WHERE buff_id=" + this.workingSavedBuff.buff_id.ToString() + " and buff_type=" + this.workingSavedBuff.buff_type.ToString() + " and buff_level=" + this.workingSavedBuff.buff_level.ToString());
@@ -335,11 +335,6 @@ namespace RagDoram
 		{
 			try
 			{
-				// The page is reset before validation, so after a successful add the refreshed
-				// list and its buttons start at page 1.
-				currPageNum = 1;
-				currPageStartIndex = 1;
-
 				WindowErrorMessage errorMsgWin = new WindowErrorMessage();
 				errorMsgWin.SetImage("../image/icon/notification.png");
 				errorMsgWin.WindowStartupLocation = WindowStartupLocation.CenterScreen;
@@ -381,8 +376,7 @@ namespace RagDoram
 						}
 
 						// If the text does not convert, for example a number too large for Int32,
-						// the exception is swallowed here and the insert goes on with option_value
-						// as it was.
+						// an error is shown and nothing is inserted.
 						try
 						{
 							if (String.IsNullOrEmpty(this.txtOptionValue.Text))
@@ -396,7 +390,10 @@ namespace RagDoram
 						}
 						catch (Exception e1)
 						{
-
+							errorMsgWin.ErrorMessage = "옵션 값 변환에 실패하였습니다.";
+							errorMsgWin.SetExtraInformation(e1.ToString());
+							errorMsgWin.ShowDialog();
+							return;
 						}
 
 						// Single quotes are doubled so names and details that contain them stay
@@ -408,6 +405,11 @@ namespace RagDoram
 						int resultChk = this.db.ExecuteQuery(script);
 						if (resultChk > 0)
 						{
+							// After a successful add the refreshed list and its buttons start at
+							// page 1.
+							currPageNum = 1;
+							currPageStartIndex = 1;
+
 							this.comboBoxSelectOption.SelectedIndex = 0;
 							this.comboBoxSelectOption.Text = "";
 							this.txtOptionValue.Text = "";
@@ -416,7 +418,7 @@ namespace RagDoram
 
 							this.dataGridItemList.ItemsSource = null;
 							String scriptForFindList = String.Empty;
-							scriptForFindList = "SELECT * FROM buff_option_list WHERE buff_id=" + tempInfo.buff_id.ToString() + " and buff_type=" + tempInfo.buff_type.ToString() + " and buff_level=" + tempInfo.buff_level.ToString() + " ORDER BY buff_id ASC" + " LIMIT " + PageBuffSettingSelectOption.PAGE_SIZE.ToString() + " OFFSET " + ((currPageNum - 1) * PageBuffSettingSelectOption.PAGE_SIZE).ToString();
+							scriptForFindList = "SELECT * FROM buff_option_list WHERE buff_id=" + tempInfo.buff_id.ToString() + " and buff_type=" + tempInfo.buff_type.ToString() + " and buff_level=" + tempInfo.buff_level.ToString() + " ORDER BY buff_id ASC, rowid ASC" + " LIMIT " + PageBuffSettingSelectOption.PAGE_SIZE.ToString() + " OFFSET " + ((currPageNum - 1) * PageBuffSettingSelectOption.PAGE_SIZE).ToString();
 
 							var temp = this.db.SelectInstanceByPaging<BuffOption>(scriptForFindList);
 							int maxCount = this.db.SelectInstanceByScalar("SELECT COUNT(*) FROM buff_option_list WHERE buff_id=" + tempInfo.buff_id.ToString() + " and buff_type=" + tempInfo.buff_type.ToString() + " and buff_level=" + tempInfo.buff_level.ToString());
@@ -506,7 +508,7 @@ namespace RagDoram
 				this.btnCurrSelectPage.Background = new SolidColorBrush(Colors.SlateGray);
 
 				String scriptForGetExceptPageList = String.Empty;
-				scriptForGetExceptPageList = "SELECT * FROM buff_option_list WHERE buff_id=" + this.workingSavedBuff.buff_id.ToString() + " and buff_type=" + this.workingSavedBuff.buff_type.ToString() + " and buff_level=" + this.workingSavedBuff.buff_level.ToString() + " ORDER BY buff_id ASC" + " LIMIT " + PageBuffSettingSelectOption.PAGE_SIZE.ToString() + " OFFSET " + ((currPageNum - 1) * PageBuffSettingSelectOption.PAGE_SIZE).ToString();
+				scriptForGetExceptPageList = "SELECT * FROM buff_option_list WHERE buff_id=" + this.workingSavedBuff.buff_id.ToString() + " and buff_type=" + this.workingSavedBuff.buff_type.ToString() + " and buff_level=" + this.workingSavedBuff.buff_level.ToString() + " ORDER BY buff_id ASC, rowid ASC" + " LIMIT " + PageBuffSettingSelectOption.PAGE_SIZE.ToString() + " OFFSET " + ((currPageNum - 1) * PageBuffSettingSelectOption.PAGE_SIZE).ToString();
 
 				var exceptPageList = this.db.SelectInstanceByPaging<BuffOption>(scriptForGetExceptPageList);
 				this.dataGridItemList.ItemsSource = exceptPageList;
@@ -545,7 +547,7 @@ namespace RagDoram
 					this.stackPanelPaging.Children.Clear();
 
 					String scriptForGetExceptPageList = String.Empty;
-					scriptForGetExceptPageList = "SELECT * FROM buff_option_list WHERE buff_id=" + this.workingSavedBuff.buff_id.ToString() + " and buff_type=" + this.workingSavedBuff.buff_type.ToString() + " and buff_level=" + this.workingSavedBuff.buff_level.ToString() + " ORDER BY buff_id ASC" + " LIMIT " + PageBuffSettingSelectOption.PAGE_SIZE.ToString() + " OFFSET " + ((currPageNum - 1) * PageBuffSettingSelectOption.PAGE_SIZE).ToString();
+					scriptForGetExceptPageList = "SELECT * FROM buff_option_list WHERE buff_id=" + this.workingSavedBuff.buff_id.ToString() + " and buff_type=" + this.workingSavedBuff.buff_type.ToString() + " and buff_level=" + this.workingSavedBuff.buff_level.ToString() + " ORDER BY buff_id ASC, rowid ASC" + " LIMIT " + PageBuffSettingSelectOption.PAGE_SIZE.ToString() + " OFFSET " + ((currPageNum - 1) * PageBuffSettingSelectOption.PAGE_SIZE).ToString();
 
 					var exceptPageList = this.db.SelectInstanceByPaging<BuffOption>(scriptForGetExceptPageList);
 					this.dataGridItemList.ItemsSource = exceptPageList;
@@ -592,7 +594,7 @@ namespace RagDoram
 					this.stackPanelPaging.Children.Clear();
 
 					String scriptForGetExceptPageList = String.Empty;
-					scriptForGetExceptPageList = "SELECT * FROM buff_option_list WHERE buff_id=" + this.workingSavedBuff.buff_id.ToString() + " and buff_type=" + this.workingSavedBuff.buff_type.ToString() + " and buff_level=" + this.workingSavedBuff.buff_level.ToString() + " ORDER BY buff_id ASC" + " LIMIT " + PageBuffSettingSelectOption.PAGE_SIZE.ToString() + " OFFSET " + ((currPageNum - 1) * PageBuffSettingSelectOption.PAGE_SIZE).ToString();
+					scriptForGetExceptPageList = "SELECT * FROM buff_option_list WHERE buff_id=" + this.workingSavedBuff.buff_id.ToString() + " and buff_type=" + this.workingSavedBuff.buff_type.ToString() + " and buff_level=" + this.workingSavedBuff.buff_level.ToString() + " ORDER BY buff_id ASC, rowid ASC" + " LIMIT " + PageBuffSettingSelectOption.PAGE_SIZE.ToString() + " OFFSET " + ((currPageNum - 1) * PageBuffSettingSelectOption.PAGE_SIZE).ToString();
 
 					var exceptPageList = this.db.SelectInstanceByPaging<BuffOption>(scriptForGetExceptPageList);
 					// The count is read again so the last group reflects rows added or removed
@@ -662,19 +664,24 @@ namespace RagDoram
 				Button selectedButton = sender as Button;
 
 				// Only the row buttons carry the "Delete" tag in the XAML. The row acted on is the
-				// grid's SelectedItem.
+				// one whose button was clicked.
 				if (selectedButton.Tag.Equals("Delete"))
 				{
-					this.buttonPreviousPage.Visibility = Visibility.Visible;
-					this.buttonNextPage.Visibility = Visibility.Visible;
+					this.buttonPreviousPage.Visibility = this.searchTotalPage > 10 ? Visibility.Visible : Visibility.Collapsed;
+					this.buttonNextPage.Visibility = this.searchTotalPage > 10 ? Visibility.Visible : Visibility.Collapsed;
 
-					BuffOption tempSelectedItem = this.dataGridItemList.SelectedItem as BuffOption;
+					BuffOption tempSelectedItem = (sender as FrameworkElement).DataContext as BuffOption;
 					String script = "DELETE FROM buff_option_list WHERE rowid=" + tempSelectedItem.rowid.ToString();
 					int resultChk = this.db.ExecuteQuery(script);
 					if (resultChk > 0)
 					{
+						// After a delete the list restarts at page 1, so the rows shown match the
+						// page state and the highlighted button.
+						this.currPageStartIndex = 1;
+						this.currPageNum = 1;
+
 						String scriptForFindList = String.Empty;
-						scriptForFindList = "SELECT * FROM buff_option_list WHERE buff_id=" + this.workingSavedBuff.buff_id.ToString() + " and buff_type=" + this.workingSavedBuff.buff_type.ToString() + " and buff_level=" + this.workingSavedBuff.buff_level.ToString() + " ORDER BY buff_id ASC" + " LIMIT " + PageBuffSettingSelectOption.PAGE_SIZE.ToString() + " OFFSET " + ((currPageNum - 1) * PageBuffSettingSelectOption.PAGE_SIZE).ToString();
+						scriptForFindList = "SELECT * FROM buff_option_list WHERE buff_id=" + this.workingSavedBuff.buff_id.ToString() + " and buff_type=" + this.workingSavedBuff.buff_type.ToString() + " and buff_level=" + this.workingSavedBuff.buff_level.ToString() + " ORDER BY buff_id ASC, rowid ASC" + " LIMIT " + PageBuffSettingSelectOption.PAGE_SIZE.ToString() + " OFFSET " + ((currPageNum - 1) * PageBuffSettingSelectOption.PAGE_SIZE).ToString();
 
 						var temp = this.db.SelectInstanceByPaging<BuffOption>(scriptForFindList);
 						int maxCount = this.db.SelectInstanceByScalar("SELECT COUNT(*) FROM buff_option_list WHERE buff_id=" + this.workingSavedBuff.buff_id.ToString() + " and buff_type=" + this.workingSavedBuff.buff_type.ToString() + " and buff_level=" + this.workingSavedBuff.buff_level.ToString());
@@ -700,9 +707,6 @@ namespace RagDoram
 
 						// After a delete the paging buttons restart at page 1. The arrows are
 						// collapsed when ten pages or fewer remain.
-						this.currPageStartIndex = 1;
-						this.currPageNum = 1;
-
 						this.CreatePageButtons(this.currPageStartIndex, tempTotalPage, this.currPageNum);
 
 						if (this.searchTotalPage > 10)
@@ -746,7 +750,7 @@ namespace RagDoram
 				currPageStartIndex = 1;
 
 				String scriptForFindList = String.Empty;
-				scriptForFindList = "SELECT * FROM buff_option_list WHERE buff_id=" + buff_id.ToString() + " and buff_type=" + buff_type.ToString() + " and buff_level=" + buff_level.ToString() + " ORDER BY buff_id ASC" + " LIMIT " + PageBuffSettingSelectOption.PAGE_SIZE.ToString() + " OFFSET " + ((currPageNum - 1) * PageBuffSettingSelectOption.PAGE_SIZE).ToString();
+				scriptForFindList = "SELECT * FROM buff_option_list WHERE buff_id=" + buff_id.ToString() + " and buff_type=" + buff_type.ToString() + " and buff_level=" + buff_level.ToString() + " ORDER BY buff_id ASC, rowid ASC" + " LIMIT " + PageBuffSettingSelectOption.PAGE_SIZE.ToString() + " OFFSET " + ((currPageNum - 1) * PageBuffSettingSelectOption.PAGE_SIZE).ToString();
 
 				var temp = this.db.SelectInstanceByPaging<BuffOption>(scriptForFindList);
 				this.dataGridItemList.ItemsSource = temp;

@@ -142,6 +142,10 @@ namespace RagDoram
 
                       System.Windows.Threading.DispatcherPriority.Background, (Action)(() =>
                       {
+                          // The queued work runs after this method has returned, so its failures
+                          // are caught here rather than by the try around BeginInvoke.
+                          try
+                          {
 
                           // 전체 조건 개수 가져오기
                           string dbQuery = "";
@@ -214,7 +218,18 @@ namespace RagDoram
                               this.buttonNextPage.Visibility = Visibility.Visible;
                           }
 
-
+                          }
+                          catch (System.Exception ex)
+                          {
+                              WindowErrorMessage w = new WindowErrorMessage();
+                              w.SetImage(@"/image/icon/notification.png");
+                              w.WindowStartupLocation = WindowStartupLocation.CenterScreen;
+                              w.Owner = Application.Current.MainWindow;
+                              w.ShowInTaskbar = false;
+                              w.ErrorMessage = "버프 검색에 실패하였습니다.";
+                              w.SetExtraInformation(ex.ToString());
+                              w.ShowDialog();
+                          }
                       }));
 
 
@@ -513,7 +528,7 @@ namespace RagDoram
             {
                 Button btn = sender as Button;
 
-                BuffBriefInfo info = dataGridItemList.SelectedItem as BuffBriefInfo;
+                BuffBriefInfo info = (sender as FrameworkElement).DataContext as BuffBriefInfo;
 
                 // 선택
                 if (btn.Tag != null && btn.Tag.Equals("SelectItem"))
@@ -541,9 +556,7 @@ namespace RagDoram
                 // 정보
                 else if (btn.Tag != null && btn.Tag.Equals("ItemInfo"))
                 {
-                    // Uses the grid's selected row, not the row holding the button, so the popup
-                    // shows whichever row is selected; with no selection info is null and the
-                    // exception is swallowed by the catch.
+                    // Uses the row holding the button, so the popup shows that row.
                     DBItemInfo dbInfo = new DBItemInfo();
 
                     dbInfo.ItemID = (uint)info.buff_id;
@@ -625,7 +638,14 @@ namespace RagDoram
             }
             catch (System.Exception ex)
             {
-
+                WindowErrorMessage w = new WindowErrorMessage();
+                w.SetImage(@"/image/icon/notification.png");
+                w.WindowStartupLocation = WindowStartupLocation.CenterScreen;
+                w.Owner = Application.Current.MainWindow;
+                w.ShowInTaskbar = false;
+                w.ErrorMessage = "버프 목록 조회에 실패하였습니다.";
+                w.SetExtraInformation(ex.ToString());
+                w.ShowDialog();
             }
 
             return ls;

@@ -61,10 +61,8 @@ namespace RagDoram
             {
                 Button button = (Button)sender;
 
-                // The row comes from the grid's selection, not from the clicked button's row, so a
-                // click has to select the row first. With no selection this is null, and the empty
-                // catch swallows the exception.
-                BuffOptionInfo selected = dataGridItemList2.SelectedItem as BuffOptionInfo;
+                // The row is the clicked button's own row, whether or not the grid has it selected.
+                BuffOptionInfo selected = (sender as FrameworkElement).DataContext as BuffOptionInfo;
                 if (selected.bIsActivate == true)
                 {
                     selected.bIsActivate = false;
@@ -97,8 +95,8 @@ namespace RagDoram
             {
                 Button button = (Button)sender;
 
-                // The first grid shows item buffs; its selection decides which row is toggled.
-                BuffOptionInfo selected = dataGridItemList.SelectedItem as BuffOptionInfo;
+                // The first grid shows item buffs; the clicked button's row is toggled.
+                BuffOptionInfo selected = (sender as FrameworkElement).DataContext as BuffOptionInfo;
                 if (selected.bIsActivate == true)
                 {
                     selected.bIsActivate = false;
@@ -126,7 +124,7 @@ namespace RagDoram
             {
                 Button button = (Button)sender;
 
-                BuffOptionInfo selected = dataGridItemList2.SelectedItem as BuffOptionInfo;
+                BuffOptionInfo selected = (sender as FrameworkElement).DataContext as BuffOptionInfo;
                 if (selected.bIsActivate == true)
                 {
                     selected.bIsActivate = false;
