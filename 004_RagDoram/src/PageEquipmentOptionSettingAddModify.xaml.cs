@@ -18,7 +18,7 @@ namespace RagDoram
         PageEquipmentOptionSetting parentWnd = null;
         SQLiteWrapHelper db = new SQLiteWrapHelper(string.Empty);
         /// <summary>
-        /// In add mode this same instance is reused for every insert, so its fields carry over from
+        /// Each add and each modify fills a new instance, so no field carries over from
         /// the previous add or edit.
         /// </summary>
         public OptionInfo optionInfo = new OptionInfo();
@@ -136,6 +136,8 @@ namespace RagDoram
                         return;
                     }
 
+                    // A new option, not the grid row last modified
+                    this.optionInfo = new OptionInfo();
                     this.optionInfo.option_name = this.textBoxOptionName.Text;
                     this.optionInfo.option_detail = this.textBoxOptionDetail.Text;
 
@@ -169,8 +171,9 @@ namespace RagDoram
                         return;
                     }
 
-                    // These writes change the OptionInfo passed in from the search grid, so the
-                    // grid row shows the edited values even if the update fails.
+                    // The edits go into a copy with the same code, not into the OptionInfo passed
+                    // in from the search grid, so a failed update leaves the grid row as stored.
+                    this.optionInfo = new OptionInfo { option_code = this.optionInfo.option_code };
                     this.optionInfo.option_name = this.textBoxOptionName.Text;
                     this.optionInfo.option_detail = this.textBoxOptionDetail.Text;
 
@@ -195,6 +198,14 @@ namespace RagDoram
             }
             catch (Exception ex)
             {
+                WindowErrorMessage wnd = new WindowErrorMessage();
+                wnd.SetImage("../image/icon/notification.png");
+                wnd.WindowStartupLocation = WindowStartupLocation.CenterScreen;
+                wnd.Owner = Application.Current.MainWindow;
+                wnd.ShowInTaskbar = false;
+                wnd.ErrorMessage = "옵션 저장에 실패하였습니다.";
+                wnd.SetExtraInformation(ex.ToString());
+                wnd.ShowDialog();
 
             }
         }

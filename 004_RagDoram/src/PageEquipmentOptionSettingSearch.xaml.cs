@@ -139,6 +139,10 @@ namespace RagDoram
                 this.dataGridItemList.Dispatcher.BeginInvoke(System.Windows.Threading.DispatcherPriority.Background,
                     new Action(delegate()
                     {
+                        // Runs later on the dispatcher, outside the try around BeginInvoke, so
+                        // it catches and reports its own errors.
+                        try
+                        {
                         this.dataTotalCount = db.SelectInstanceCount("option_info", "option_name", this.currSearchKeyword, true);
 
                         // Ceiling division, e.g. 25 rows give 3 pages and 20 rows give 2. Zero
@@ -179,6 +183,18 @@ namespace RagDoram
                         {
                             this.buttonPreviousPage.Visibility = Visibility.Visible;
                             this.buttonNextPage.Visibility = Visibility.Visible;
+                        }
+                        }
+                        catch (Exception ex)
+                        {
+                            WindowErrorMessage wnd = new WindowErrorMessage();
+                            wnd.SetImage("../image/icon/notification.png");
+                            wnd.WindowStartupLocation = WindowStartupLocation.CenterScreen;
+                            wnd.Owner = Application.Current.MainWindow;
+                            wnd.ShowInTaskbar = false;
+                            wnd.ErrorMessage = "옵션 검색에 실패하였습니다.";
+                            wnd.SetExtraInformation(ex.ToString());
+                            wnd.ShowDialog();
                         }
                     }));
             }
@@ -403,7 +419,7 @@ namespace RagDoram
                 Button btn = sender as Button;
 
                 // Tag holds the strings "Add", "Modify" and "Delete" set in the XAML. The row
-                // buttons depend on the clicked row already being the grid's SelectedItem.
+                // buttons act on the row that holds the clicked button.
                 if (btn.Tag.Equals("Add") == true)
                 {
                     if (this.parentWnd == null)
@@ -419,7 +435,7 @@ namespace RagDoram
                         this.parentWnd = RagDoramWpfUtil.GetParent<Page>(this) as PageEquipmentOptionSetting;
                     }
 
-                    OptionInfo selectedItem = dataGridItemList.SelectedItem as OptionInfo;
+                    OptionInfo selectedItem = (sender as FrameworkElement).DataContext as OptionInfo;
 
                     WindowErrorMessage wnd = new WindowErrorMessage();
                     wnd.SetImage("../image/icon/notification.png");
@@ -440,7 +456,7 @@ namespace RagDoram
                 }
                 else if (btn.Tag.Equals("Delete") == true)
                 {
-                    OptionInfo selectedItem = dataGridItemList.SelectedItem as OptionInfo;
+                    OptionInfo selectedItem = (sender as FrameworkElement).DataContext as OptionInfo;
 
                     WindowErrorMessage wnd = new WindowErrorMessage();
                     wnd.SetImage("../image/icon/notification.png");

@@ -138,6 +138,10 @@ namespace RagDoram
                 // as the work is queued, before any query runs or the grid fills.
                 dataGridItemList.Dispatcher.BeginInvoke(DispatcherPriority.Background, new Action(() =>
                 {
+                    // Runs later on the dispatcher, outside the try around BeginInvoke, so it
+                    // catches and reports its own errors.
+                    try
+                    {
                     // This count filters only by name, not by the slot's categories.
                     // searchTotalPage computed from it decides how many page buttons are drawn
                     // below. RefreshItemInfo then recounts with the slot filter.
@@ -174,6 +178,18 @@ namespace RagDoram
                     {
                         buttonPreviousPage.Visibility = Visibility.Visible;
                         buttonNextPage.Visibility = Visibility.Visible;
+                    }
+                    }
+                    catch (Exception ex)
+                    {
+                        WindowErrorMessage windowErrorMessage = new WindowErrorMessage();
+                        windowErrorMessage.SetImage("../image/icon/notification.png");
+                        windowErrorMessage.WindowStartupLocation = WindowStartupLocation.CenterScreen;
+                        windowErrorMessage.Owner = Application.Current.MainWindow;
+                        windowErrorMessage.ShowInTaskbar = false;
+                        windowErrorMessage.ErrorMessage = "장비 검색에 실패하였습니다.";
+                        windowErrorMessage.SetExtraInformation(ex.ToString());
+                        windowErrorMessage.ShowDialog();
                     }
                 }));
             }
@@ -376,9 +392,8 @@ namespace RagDoram
                 // that matches none of them is ignored.
                 if (tempBtn.Tag.Equals("Select"))
                 {
-                    // The clicked row's button acts on the grid's SelectedItem. If no row is
-                    // selected this is null.
-                    RagDoramSimulator.EquipmentOptionInfo tempSelected = dataGridItemList.SelectedItem as RagDoramSimulator.EquipmentOptionInfo;
+                    // The clicked button acts on the equipment of its own row.
+                    RagDoramSimulator.EquipmentOptionInfo tempSelected = (sender as FrameworkElement).DataContext as RagDoramSimulator.EquipmentOptionInfo;
 
                     // Choosing an item only returns a result in SELECT_MODE. The caller reads
                     // selectedItem after the window closes.
@@ -396,7 +411,7 @@ namespace RagDoram
                 }
                 else if (tempBtn.Tag.Equals("Modify"))
                 {
-                    RagDoramSimulator.EquipmentOptionInfo tempSelected = dataGridItemList.SelectedItem as RagDoramSimulator.EquipmentOptionInfo;
+                    RagDoramSimulator.EquipmentOptionInfo tempSelected = (sender as FrameworkElement).DataContext as RagDoramSimulator.EquipmentOptionInfo;
                     DBItemInfo itemInfo = db.SelectItemByItemID(tempSelected.equip_info.item_id.ToString());
 
                     if (parentWindow == null)
@@ -407,7 +422,7 @@ namespace RagDoram
                 }
                 else if (tempBtn.Tag.Equals("Delete"))
                 {
-                    RagDoramSimulator.EquipmentOptionInfo tempSelected = dataGridItemList.SelectedItem as RagDoramSimulator.EquipmentOptionInfo;
+                    RagDoramSimulator.EquipmentOptionInfo tempSelected = (sender as FrameworkElement).DataContext as RagDoramSimulator.EquipmentOptionInfo;
 
                     WindowErrorMessage windowErrorMessage = new WindowErrorMessage();
                     windowErrorMessage.SetImage("../image/icon/notification.png");
@@ -668,7 +683,16 @@ namespace RagDoram
                     string tempPath = imagePrePath + ((int)(equipmentOptionInfo.item_info.ItemType)).ToString() + "\\" + eInfo.item_id.ToString() + ".png";
                     if (File.Exists(tempPath))
                     {
+                        // An unreadable picture gets the no-img icon too, so the other rows still
+                        // fill the grid.
+                        try
+                        {
                         equipmentOptionInfo.SetEquipImage(RagDoramUtil.BitmapFromUri(tempPath));
+                        }
+                        catch (Exception)
+                        {
+                            equipmentOptionInfo.SetEquipImage(new BitmapImage(new Uri("pack://application:,,,/RagDoramResource;component/image/icon/no-img.gif")));
+                        }
                     }
                     else
                     {
@@ -698,6 +722,14 @@ namespace RagDoram
             }
             catch (Exception ex)
             {
+                WindowErrorMessage windowErrorMessage = new WindowErrorMessage();
+                windowErrorMessage.SetImage("../image/icon/notification.png");
+                windowErrorMessage.WindowStartupLocation = WindowStartupLocation.CenterScreen;
+                windowErrorMessage.Owner = Application.Current.MainWindow;
+                windowErrorMessage.ShowInTaskbar = false;
+                windowErrorMessage.ErrorMessage = "장비 검색에 실패하였습니다.";
+                windowErrorMessage.SetExtraInformation(ex.ToString());
+                windowErrorMessage.ShowDialog();
             }
         }
 

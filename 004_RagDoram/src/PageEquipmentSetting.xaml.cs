@@ -36,7 +36,7 @@ namespace RagDoram
             try
             {
                 // The value chooses which tab is shown. Any other value leaves the tabs as they
-                // are, and any exception is swallowed.
+                // are, and any exception is reported.
                 if (page == RagDoramSimulator.SELECT_PAGE.ITEM_LIST)
                 {
                     // 아이템 선택 페이지
@@ -57,9 +57,16 @@ namespace RagDoram
                     this.tabitem_equip_setting.IsSelected = true;
                 }
             }
-            catch (Exception)
+            catch (Exception ex)
             {
-                        
+                WindowErrorMessage wnd = new WindowErrorMessage();
+                wnd.SetImage("../image/icon/notification.png");
+                wnd.WindowStartupLocation = WindowStartupLocation.CenterScreen;
+                wnd.Owner = Application.Current.MainWindow;
+                wnd.ShowInTaskbar = false;
+                wnd.ErrorMessage = "옵션 설정 화면 이동에 실패하였습니다.";
+                wnd.SetExtraInformation(ex.ToString());
+                wnd.ShowDialog();
             }
         }
 

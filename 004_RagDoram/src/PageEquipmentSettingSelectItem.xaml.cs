@@ -67,8 +67,17 @@ namespace RagDoram
                 // read by the handler.
                 btnItemSearch_Click(null, null);
             }
-            catch (Exception)
-            {}
+            catch (Exception ex)
+            {
+                WindowErrorMessage wnd = new WindowErrorMessage();
+                wnd.SetImage("../image/icon/notification.png");
+                wnd.WindowStartupLocation = WindowStartupLocation.CenterScreen;
+                wnd.Owner = Application.Current.MainWindow;
+                wnd.ShowInTaskbar = false;
+                wnd.ErrorMessage = "아이템 선택 화면 초기화에 실패하였습니다.";
+                wnd.SetExtraInformation(ex.ToString());
+                wnd.ShowDialog();
+            }
         }
 
         public void InitData()
@@ -109,6 +118,10 @@ namespace RagDoram
                 // only be touched on the UI thread.
                 this.dataGridItemList.Dispatcher.BeginInvoke(System.Windows.Threading.DispatcherPriority.Background, new Action(() =>
                 {
+                    // Runs later on the dispatcher, outside the try around BeginInvoke, so it
+                    // catches and reports its own errors.
+                    try
+                    {
                     this.dataTotalCount = db.SelectItemCount(this.currSearchKeyword);                    
                     // This is ceiling division. 25 rows gives 3 pages, 20 rows gives 2, and 0 rows
                     // gives 0.
@@ -150,6 +163,18 @@ namespace RagDoram
                         this.buttonPreviousPage.Visibility = Visibility.Visible;
                         this.buttonNextPage.Visibility = Visibility.Visible;
                     }
+                    }
+                    catch (Exception ex)
+                    {
+                        WindowErrorMessage wnd = new WindowErrorMessage();
+                        wnd.SetImage("../image/icon/notification.png");
+                        wnd.WindowStartupLocation = WindowStartupLocation.CenterScreen;
+                        wnd.Owner = Application.Current.MainWindow;
+                        wnd.ShowInTaskbar = false;
+                        wnd.ErrorMessage = "아이템 검색에 실패하였습니다.";
+                        wnd.SetExtraInformation(ex.ToString());
+                        wnd.ShowDialog();
+                    }
                 }));
             }
             catch (Exception)
@@ -176,7 +201,16 @@ namespace RagDoram
                     }
                     else
                     {
+                        // An unreadable picture gets the placeholder too, and the loop goes on
+                        // with the other items.
+                        try
+                        {
                         item.ItemImage = RagDoramUtil.BitmapFromUri(imageUrl);
+                        }
+                        catch (Exception)
+                        {
+                            item.ItemImage = new BitmapImage(new Uri(@"../image/icon/no-img.gif", UriKind.Relative));
+                        }
                     }
 
                     // ItemDetail is overwritten with its HTML-stripped text every time a page is
@@ -374,9 +408,9 @@ namespace RagDoram
             try
             {
                 Button btn = sender as Button;
-                // The item comes from the grid's current selection, not from the row that owns the
+                // The item comes from the row that owns the
                 // clicked button.
-                DBItemInfo item = this.dataGridItemList.SelectedItem as DBItemInfo;
+                DBItemInfo item = (sender as FrameworkElement).DataContext as DBItemInfo;
                 
                 // 아이템 장착
                 if (btn.Tag != null && btn.Tag.Equals("SelectItem"))

@@ -387,6 +387,10 @@ namespace RagDoram
 						}
 						catch (Exception)
 						{
+							// Digits too large for an int are refused, not saved as 0.
+							wem.ErrorMessage = "숫자를 입력하세요.";
+							wem.ShowDialog();
+							return;
 						}
 
 						int result = this.db.InsertItemOptionList(itemOption);
@@ -657,9 +661,9 @@ namespace RagDoram
 				// 삭제
 				if (btn.Tag.Equals("Delete"))
 				{
-					// The row removed is the grid's SelectedItem. The button's Tag only picks the
+					// The row removed is the clicked button's own row. The button's Tag only picks the
 					// action.
-					RagDoramSimulator.ItemOption item = dataGridItemList.SelectedItem as RagDoramSimulator.ItemOption;
+					RagDoramSimulator.ItemOption item = (sender as FrameworkElement).DataContext as RagDoramSimulator.ItemOption;
 					int result = this.db.DeleteItemOptionList(item);
 					if (result > 0)
 					{
