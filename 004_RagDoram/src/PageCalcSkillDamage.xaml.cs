@@ -354,6 +354,16 @@ namespace RagDoram
             }
             catch (System.Exception ex)
             {
+                // An invalid formula leaves the old value shown, so the user is told it was not
+                // recalculated.
+                WindowErrorMessage w = new WindowErrorMessage();
+                w.SetImage("../image/icon/notification.png");
+                w.WindowStartupLocation = WindowStartupLocation.CenterScreen;
+                w.Owner = Application.Current.MainWindow;
+                w.ShowInTaskbar = false;
+                w.ErrorMessage = "스킬 대미지 계산에 실패하였습니다.";
+                w.SetExtraInformation(ex.ToString());
+                w.ShowDialog();
 
             }
         }
@@ -379,6 +389,16 @@ namespace RagDoram
             }
             catch (System.Exception ex)
             {
+                // An invalid formula leaves the old value shown, so the user is told it was not
+                // recalculated.
+                WindowErrorMessage w = new WindowErrorMessage();
+                w.SetImage("../image/icon/notification.png");
+                w.WindowStartupLocation = WindowStartupLocation.CenterScreen;
+                w.Owner = Application.Current.MainWindow;
+                w.ShowInTaskbar = false;
+                w.ErrorMessage = "스킬 대미지 계산에 실패하였습니다.";
+                w.SetExtraInformation(ex.ToString());
+                w.ShowDialog();
 
             }
         }

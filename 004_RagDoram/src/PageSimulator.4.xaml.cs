@@ -191,6 +191,9 @@ namespace RagDoram
         {
             StatusChangeInfo result = new StatusChangeInfo();
             int changeLevelCount = changeLevel;
+            // If the calculation fails, the result keeps the starting level, so the caller does
+            // not move the level to 0.
+            result.CurrentLevel = currentLevel;
 
             try
             {
@@ -248,6 +251,9 @@ namespace RagDoram
         private StatusChangeInfo CalculateStatusChanged(int currentStatus, int changeStatusCount, bool isIncrease)
         {
             StatusChangeInfo result = new StatusChangeInfo();
+            // If the calculation fails, the result keeps the starting value, so the caller does
+            // not move the stat to 0.
+            result.CurrentStatus = currentStatus;
 
             try
             {
@@ -301,6 +307,9 @@ namespace RagDoram
         private StatusChangeInfo CalculateAttrStatusChanged(int currentStatus, int changeStatusCount, bool isIncrease)
         {
             StatusChangeInfo result = new StatusChangeInfo();
+            // If the calculation fails, the result keeps the starting value, so the caller does
+            // not move the stat to 0.
+            result.CurrentStatus = currentStatus;
 
             try
             {
@@ -419,11 +428,19 @@ namespace RagDoram
             try
             {
                 // The point tables come from the database. If loading fails, the previous value of
-                // StatusPoint is kept.
+                // StatusPoint is kept and the user is told.
                 this.StatusPoint = db.SelectStatusPointInfo();
             }
             catch (Exception ex)
             {
+                // The page is built inside the main window's constructor, before that window has
+                // a handle, so this message has no Owner.
+                WindowErrorMessage w = new WindowErrorMessage();
+                w.SetImage("../image/icon/notification.png");
+                w.WindowStartupLocation = WindowStartupLocation.CenterScreen;
+                w.ErrorMessage = "스테이터스 포인트 정보 로드에 실패하였습니다.";
+                w.SetExtraInformation(ex.ToString());
+                w.ShowDialog();
             }
         }
         private void LoadStatusPointWeightInfo()
@@ -434,6 +451,14 @@ namespace RagDoram
             }
             catch (Exception ex)
             {
+                // The page is built inside the main window's constructor, before that window has
+                // a handle, so this message has no Owner.
+                WindowErrorMessage w = new WindowErrorMessage();
+                w.SetImage("../image/icon/notification.png");
+                w.WindowStartupLocation = WindowStartupLocation.CenterScreen;
+                w.ErrorMessage = "스테이터스 포인트 가중치 정보 로드에 실패하였습니다.";
+                w.SetExtraInformation(ex.ToString());
+                w.ShowDialog();
             }
         }
         #endregion

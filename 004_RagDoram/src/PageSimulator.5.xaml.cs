@@ -32,8 +32,8 @@ namespace RagDoram
                 {
                     // If SetEquipEmpty returns true, the click only clears the slot and no dialog
                     // opens. That means clicking an occupied slot empties it, and a second click
-                    // picks a new item. When the clear happens, only UpdateAllInfo runs; the
-                    // option list box below keeps its old ItemsSource until the next pick.
+                    // picks a new item. When the clear happens, only UpdateAllInfo runs; it
+                    // rebuilds the option list box through UpdateTotalEquipOptionInfo.
                     if (SetEquipEmpty(btn.Tag.ToString()))
                     {
                         UpdateAllInfo();

@@ -118,7 +118,17 @@ namespace RagDoram
                 // the first display uses complete data.
                 SetAllData(CurrentClassInfo);
             }
-            catch (Exception ex) { }
+            catch (Exception ex)
+            {
+                // The page is built inside the main window's constructor, before that window has
+                // a handle, so this message has no Owner.
+                WindowErrorMessage w = new WindowErrorMessage();
+                w.SetImage("../image/icon/notification.png");
+                w.WindowStartupLocation = WindowStartupLocation.CenterScreen;
+                w.ErrorMessage = "시뮬레이터 초기화에 실패하였습니다.";
+                w.SetExtraInformation(ex.ToString());
+                w.ShowDialog();
+            }
         }
 
         private void Page_Loaded(object sender, RoutedEventArgs e)

@@ -123,6 +123,10 @@ namespace RagDoram
                 // lets input events run first.
                 this.dataGridItemList.Dispatcher.BeginInvoke(DispatcherPriority.Background, new Action(() =>
                 {
+                    // The queued work runs after this method has returned, so its failures are
+                    // caught here and not by the try around the queueing.
+                    try
+                    {
                     var countSql = "SELECT COUNT(*) FROM skill_formula, skill_info WHERE skill_formula.skill_id = skill_info.skill_id and skill_info.skill_name LIKE '%" + this.GetEscapedKeyword() + "%' ;";
 
                     this.dataTotalCount = this.db.SelectInstanceByScalar(countSql);
@@ -161,6 +165,18 @@ namespace RagDoram
                     {
                         this.buttonPreviousPage.Visibility = Visibility.Visible;
                         this.buttonNextPage.Visibility = Visibility.Visible;
+                    }
+                    }
+                    catch (System.Exception ex)
+                    {
+                        WindowErrorMessage f2 = new WindowErrorMessage();
+                        f2.SetImage("../image/icon/notification.png");
+                        f2.WindowStartupLocation = WindowStartupLocation.CenterScreen;
+                        f2.Owner = System.Windows.Application.Current.MainWindow;
+                        f2.ShowInTaskbar = false;
+                        f2.ErrorMessage = "스킬 설정 정보 검색에 실패하였습니다.";
+                        f2.SetExtraInformation(ex.ToString());
+                        f2.ShowDialog();
                     }
                 }
                 ));
@@ -348,9 +364,9 @@ namespace RagDoram
                 // The Tag strings must match the Tag values set in the XAML cell templates.
                 if (button.Tag.Equals("Select"))
                 {
-                    // This reads the grid's selected row, not the row of the clicked button. The
+                    // This reads the row of the clicked button, not the grid's selected row. The
                     // button click may not have changed the selection first.
-                    SkillDamage selectedItem = this.dataGridItemList.SelectedItem as SkillDamage;
+                    SkillDamage selectedItem = (sender as FrameworkElement).DataContext as SkillDamage;
 
                     this.selectedItem = selectedItem;
 
@@ -365,7 +381,7 @@ namespace RagDoram
                 }
                 else if (button.Tag.Equals("Modify"))
                 {
-                    SkillDamage selectedItem = this.dataGridItemList.SelectedItem as SkillDamage;
+                    SkillDamage selectedItem = (sender as FrameworkElement).DataContext as SkillDamage;
                     if (this.parentWindow == null)
                     {
                         this.parentWindow = Window.GetWindow(sender as DependencyObject);
@@ -375,7 +391,7 @@ namespace RagDoram
                 }
                 else if (button.Tag.Equals("Delete"))
                 {
-                    SkillDamage selectedItem = this.dataGridItemList.SelectedItem as SkillDamage;
+                    SkillDamage selectedItem = (sender as FrameworkElement).DataContext as SkillDamage;
 
                     WindowErrorMessage f2 = new WindowErrorMessage();
                     f2.SetImage("../image/icon/notification.png");
@@ -408,7 +424,14 @@ namespace RagDoram
             }
             catch (Exception e1)
             {
-
+                WindowErrorMessage f2 = new WindowErrorMessage();
+                f2.SetImage("../image/icon/notification.png");
+                f2.WindowStartupLocation = WindowStartupLocation.CenterScreen;
+                f2.Owner = System.Windows.Application.Current.MainWindow;
+                f2.ShowInTaskbar = false;
+                f2.ErrorMessage = "스킬 설정 정보 처리에 실패하였습니다.";
+                f2.SetExtraInformation(e1.ToString());
+                f2.ShowDialog();
             }
         }
 
@@ -478,6 +501,14 @@ namespace RagDoram
             }
             catch (System.Exception e)
             {
+                WindowErrorMessage f2 = new WindowErrorMessage();
+                f2.SetImage("../image/icon/notification.png");
+                f2.WindowStartupLocation = WindowStartupLocation.CenterScreen;
+                f2.Owner = System.Windows.Application.Current.MainWindow;
+                f2.ShowInTaskbar = false;
+                f2.ErrorMessage = "스킬 설정 정보 조회에 실패하였습니다.";
+                f2.SetExtraInformation(e.ToString());
+                f2.ShowDialog();
             }
         }
     }

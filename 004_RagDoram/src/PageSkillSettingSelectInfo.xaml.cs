@@ -126,6 +126,10 @@ namespace RagDoram
                 this.dataGridItemList.Dispatcher.BeginInvoke(System.Windows.Threading.DispatcherPriority.Background,
                     new Action(() =>
                         {
+                            // The queued work runs after this method has returned, so its
+                            // failures are caught here and not by the try around the queueing.
+                            try
+                            {
                             // Single quotes are doubled so a keyword containing ' stays inside the
                             // SQL string literal; GetBuffList must filter with the same expression
                             // or the page count and the rows will disagree.
@@ -174,6 +178,18 @@ namespace RagDoram
                             {
                                 buttonPreviousPage.Visibility = Visibility.Visible;
                                 buttonNextPage.Visibility = Visibility.Visible;
+                            }
+                            }
+                            catch (Exception ex)
+                            {
+                                var msg = new WindowErrorMessage();
+                                msg.SetImage("../image/icon/notification.png");
+                                msg.WindowStartupLocation = WindowStartupLocation.CenterScreen;
+                                msg.Owner = Application.Current.MainWindow;
+                                msg.ShowInTaskbar = false;
+                                msg.ErrorMessage = "스킬 정보 검색에 실패하였습니다.";
+                                msg.SetExtraInformation(ex.ToString());
+                                msg.ShowDialog();
                             }
                         }
                     )
@@ -380,13 +396,13 @@ namespace RagDoram
             try
             {
                 Button btnSender = sender as Button;
-                SkillDamage selectData = this.dataGridItemList.SelectedItem as SkillDamage;
+                SkillDamage selectData = (sender as FrameworkElement).DataContext as SkillDamage;
 
                 // Both row buttons share this handler and are told apart by their Tag strings from
                 // the XAML.
                 if ((null != btnSender.Tag) && btnSender.Tag.Equals("SelectItem"))
                 {
-                    // The selection is only handed back when a row is selected and has a positive
+                    // The clicked row is only handed back when it holds a skill with a positive
                     // skill id.
                     if ((null != selectData) && (selectData.skill_id > 0))
                     {
@@ -437,7 +453,14 @@ namespace RagDoram
             }
             catch (Exception e1)
             {
-
+                var msg = new WindowErrorMessage();
+                msg.SetImage("../image/icon/notification.png");
+                msg.WindowStartupLocation = WindowStartupLocation.CenterScreen;
+                msg.Owner = Application.Current.MainWindow;
+                msg.ShowInTaskbar = false;
+                msg.ErrorMessage = "스킬 정보 조회에 실패하였습니다.";
+                msg.SetExtraInformation(e1.ToString());
+                msg.ShowDialog();
             }
             return buffList;
         }

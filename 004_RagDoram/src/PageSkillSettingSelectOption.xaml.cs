@@ -126,8 +126,7 @@ namespace RagDoram
 				}
 
 				// Only digits reach this point; Convert.ToInt32 can still overflow on a very long
-				// digit string, and that exception is swallowed by the catch below, so nothing is
-				// saved and no message is shown.
+				// digit string, and the catch below then reports that nothing was saved.
 				workingSkill.skill_level = Convert.ToInt32(txtSkillLevel.Text);
 				workingSkill.skill_formula_min = txtFormulaMin.Text;
 				workingSkill.skill_formula_max = txtFormulaMax.Text;
@@ -175,7 +174,17 @@ namespace RagDoram
 					InitData();
 				}
 			}
-			catch { }
+			catch (Exception ex)
+			{
+				var msg = new WindowErrorMessage();
+				msg.SetImage("../image/icon/notification.png");
+				msg.WindowStartupLocation = WindowStartupLocation.CenterScreen;
+				msg.Owner = Application.Current.MainWindow;
+				msg.ShowInTaskbar = false;
+				msg.ErrorMessage = "스킬 정보 저장에 실패하였습니다.";
+				msg.SetExtraInformation(ex.ToString());
+				msg.ShowDialog();
+			}
 		}
 		private void btnSkillNew_Click(object sender, RoutedEventArgs e)
 		{

@@ -152,9 +152,9 @@ namespace RagDoram
         {
             try
             {
-                // The copy button copies the grid's selected row. This is the row key_name is
-                // taken from, not necessarily the row that holds the clicked button.
-                var selItem = dataGridItemList.SelectedItem as RagDoramSimulator.FormulaVariableInfo;
+                // The copy button copies the key_name of the row that holds the clicked button,
+                // which need not be the grid's selected row.
+                var selItem = (sender as FrameworkElement).DataContext as RagDoramSimulator.FormulaVariableInfo;
                 if (selItem != null)
                 {
                     Clipboard.SetText(selItem.key_name);
@@ -169,7 +169,7 @@ namespace RagDoram
         {
             try
             {
-                var selItem = dataGridItemList2.SelectedItem as RagDoramSimulator.FormulaVariableInfo;
+                var selItem = (sender as FrameworkElement).DataContext as RagDoramSimulator.FormulaVariableInfo;
                 if (selItem != null)
                 {
                     Clipboard.SetText(selItem.key_name);
@@ -265,6 +265,9 @@ namespace RagDoram
             {
                 // Tag holds the 1-based page number set in CreatePageButtons.
                 int index = (int)(sender as Button).Tag;
+                // The page number is stored here on the UI thread, before the worker starts, so
+                // the arrow buttons always read the page that was clicked.
+                this.currPageNum = index;
                 await System.Threading.Tasks.Task.Run(() =>
                 {
                     ChangeDataGridByPageButtonClick(index);
@@ -288,7 +291,7 @@ namespace RagDoram
         {
             try
             {
-                this.currPageNum = index;
+                // The callers have already stored index in currPageNum on the UI thread.
                 // This runs on a worker thread through Task.Run, so the ItemsSource assignments
                 // are marshalled back to the UI thread. The lambda reads currPageNum when it
                 // executes, not when it is queued.
