@@ -153,24 +153,24 @@ namespace RagDoram
                         if (thread.CancellationPending) break;
                         try
                         {
-                        // 아이템 상세 페이지의 HTML을 획득한다
-                        htmlHelper.SetHtmlInfo("http://ro.gnjoy.com/guide/runemidgarts/itemview.asp?itemSeq="
-                            + Convert.ToInt32(itemInfo.ItemType).ToString()
-                            + "&ID="
-                            + itemInfo.ItemID.ToString(), HttpRequestType.GET, Encoding.GetEncoding("UTF-8"), null);
-                        strBasicHtml = htmlHelper.ReadHtml();
-                        dbItemInfo = parser.ParseItemInfoPage(strBasicHtml, itemInfo);
-                        // The row is inserted before the image is saved, so a failed image save
-                        // still leaves the item in the database; the item is reported as failed.
-                        db.InsertItem(dbItemInfo);
+                            // 아이템 상세 페이지의 HTML을 획득한다
+                            htmlHelper.SetHtmlInfo("http://ro.gnjoy.com/guide/runemidgarts/itemview.asp?itemSeq="
+                                + Convert.ToInt32(itemInfo.ItemType).ToString()
+                                + "&ID="
+                                + itemInfo.ItemID.ToString(), HttpRequestType.GET, Encoding.GetEncoding("UTF-8"), null);
+                            strBasicHtml = htmlHelper.ReadHtml();
+                            dbItemInfo = parser.ParseItemInfoPage(strBasicHtml, itemInfo);
+                            // The row is inserted before the image is saved, so a failed image save
+                            // still leaves the item in the database; the item is reported as failed.
+                            db.InsertItem(dbItemInfo);
 
-                        // 아이템 이미지를 _data\image\아이템 종류 폴더에 저장
-                        doram.SaveImage(dbItemInfo.ItemImageUrl,
-                            Path.Combine(
-                            Path.GetDirectoryName(Assembly.GetEntryAssembly().Location), "_data\\image", Convert.ToInt32(dbItemInfo.ItemType).ToString())
-                            + "\\"
-                            + dbItemInfo.ItemID.ToString()
-                            + ".png", ImageFormat.Png);
+                            // 아이템 이미지를 _data\image\아이템 종류 폴더에 저장
+                            doram.SaveImage(dbItemInfo.ItemImageUrl,
+                                Path.Combine(
+                                Path.GetDirectoryName(Assembly.GetEntryAssembly().Location), "_data\\image", Convert.ToInt32(dbItemInfo.ItemType).ToString())
+                                + "\\"
+                                + dbItemInfo.ItemID.ToString()
+                                + ".png", ImageFormat.Png);
                         }
                         catch (Exception ex)
                         {

@@ -97,33 +97,33 @@ namespace RagDoram {
                     // caught and reported here rather than by the outer try.
                     try
                     {
-                    dataTotalCount = db.SelectItemCount(currSearchKeyword);
-                    // This is ceiling division for the page count. 25 rows give 3 pages, 30 rows
-                    // give 3, and 0 rows give 0 pages and no page buttons.
-                    if (dataTotalCount % RESULT_PAGE_SIZE == 0)
-                        searchTotalPage = dataTotalCount / RESULT_PAGE_SIZE;
-                    else
-                        searchTotalPage = dataTotalCount / RESULT_PAGE_SIZE + 1;
-                    currPageNum = 1; currPageStartIndex = 1;
-                    List<DBItemInfo> itemList = new List<DBItemInfo>();
-                    // Pages are 1-based, so the row offset is (page - 1) * 10. Page 3 reads rows
-                    // from offset 20, ten at a time.
-                    itemList = db.SelectItemByPaging(currSearchKeyword, (currPageNum - 1) * RESULT_PAGE_SIZE, RESULT_PAGE_SIZE);
-                    LoadImages(ref itemList);
-                    dataGridItemList.ItemsSource = itemList;
-                    stackPanelPaging.Children.Clear();
-                    // At most ten page buttons are shown as one block. With 4 total pages the
-                    // block is 1..4.
-                    int endIndex = RESULT_PAGE_SIZE;
-                    if (searchTotalPage < endIndex)
-                        endIndex = searchTotalPage;
-                    CreatePageButtons(currPageStartIndex, endIndex, currPageNum);
-                    // The arrow buttons appear only when the pages do not fit in one block of ten.
-                    if (searchTotalPage > RESULT_PAGE_SIZE)
-                    {
-                        buttonPreviousPage.Visibility = Visibility.Visible;
-                        buttonNextPage.Visibility = Visibility.Visible;
-                    }
+                        dataTotalCount = db.SelectItemCount(currSearchKeyword);
+                        // This is ceiling division for the page count. 25 rows give 3 pages, 30 rows
+                        // give 3, and 0 rows give 0 pages and no page buttons.
+                        if (dataTotalCount % RESULT_PAGE_SIZE == 0)
+                            searchTotalPage = dataTotalCount / RESULT_PAGE_SIZE;
+                        else
+                            searchTotalPage = dataTotalCount / RESULT_PAGE_SIZE + 1;
+                        currPageNum = 1; currPageStartIndex = 1;
+                        List<DBItemInfo> itemList = new List<DBItemInfo>();
+                        // Pages are 1-based, so the row offset is (page - 1) * 10. Page 3 reads rows
+                        // from offset 20, ten at a time.
+                        itemList = db.SelectItemByPaging(currSearchKeyword, (currPageNum - 1) * RESULT_PAGE_SIZE, RESULT_PAGE_SIZE);
+                        LoadImages(ref itemList);
+                        dataGridItemList.ItemsSource = itemList;
+                        stackPanelPaging.Children.Clear();
+                        // At most ten page buttons are shown as one block. With 4 total pages the
+                        // block is 1..4.
+                        int endIndex = RESULT_PAGE_SIZE;
+                        if (searchTotalPage < endIndex)
+                            endIndex = searchTotalPage;
+                        CreatePageButtons(currPageStartIndex, endIndex, currPageNum);
+                        // The arrow buttons appear only when the pages do not fit in one block of ten.
+                        if (searchTotalPage > RESULT_PAGE_SIZE)
+                        {
+                            buttonPreviousPage.Visibility = Visibility.Visible;
+                            buttonNextPage.Visibility = Visibility.Visible;
+                        }
                     }
                     catch (Exception ex)
                     {
@@ -151,16 +151,16 @@ namespace RagDoram {
                     // A failure on one item leaves that item as it is and goes on with the next.
                     try
                     {
-                    // The image path is <exe dir>\_data\image\<ItemType as int>\<ItemID>.png. The
-                    // delete branch builds the same path separately, so the two must stay in step.
-                    path = imagePrePath + Convert.ToInt32(item.ItemType) + @"\" + item.ItemID.ToString() + ".png";
-                    if (!File.Exists(path))
-                        item.ItemImage = new BitmapImage(new Uri("image/icon/no-img.gif", UriKind.Relative));
-                    else
-                        item.ItemImage = RagDoramUtil.BitmapFromUri(path);
-                    // Stripping HTML overwrites ItemDetail on the item itself, so the grid shows
-                    // plain text.
-                    item.ItemDetail = RagDoramUtil.StripHTML(item.ItemDetail);
+                        // The image path is <exe dir>\_data\image\<ItemType as int>\<ItemID>.png. The
+                        // delete branch builds the same path separately, so the two must stay in step.
+                        path = imagePrePath + Convert.ToInt32(item.ItemType) + @"\" + item.ItemID.ToString() + ".png";
+                        if (!File.Exists(path))
+                            item.ItemImage = new BitmapImage(new Uri("image/icon/no-img.gif", UriKind.Relative));
+                        else
+                            item.ItemImage = RagDoramUtil.BitmapFromUri(path);
+                        // Stripping HTML overwrites ItemDetail on the item itself, so the grid shows
+                        // plain text.
+                        item.ItemDetail = RagDoramUtil.StripHTML(item.ItemDetail);
                     }
                     catch (Exception) { }
                 }

@@ -152,52 +152,52 @@ namespace RagDoram
                     // caught here rather than by the try around BeginInvoke.
                     try
                     {
-                    string queryCount = "";
-                    if (currBuffType == 1)
-                    {
-                        queryCount = "SELECT COUNT(*) FROM buff_list, iteminfo WHERE buff_list.buff_id = iteminfo.ItemID and buff_list.buff_type = 1 and iteminfo.ItemName LIKE '%" + currSearchKeyword + "%';";
-                    }
-                    else if (currBuffType == 2)
-                    {
-                        queryCount = "SELECT COUNT(*) FROM buff_list, skill_info WHERE buff_list.buff_id = skill_info.skill_id and buff_list.buff_type = 2 and skill_info.skill_name LIKE '%" + currSearchKeyword + "%';";
-                    }
-                    dataTotalCount = db.SelectInstanceByScalar(queryCount);
+                        string queryCount = "";
+                        if (currBuffType == 1)
+                        {
+                            queryCount = "SELECT COUNT(*) FROM buff_list, iteminfo WHERE buff_list.buff_id = iteminfo.ItemID and buff_list.buff_type = 1 and iteminfo.ItemName LIKE '%" + currSearchKeyword + "%';";
+                        }
+                        else if (currBuffType == 2)
+                        {
+                            queryCount = "SELECT COUNT(*) FROM buff_list, skill_info WHERE buff_list.buff_id = skill_info.skill_id and buff_list.buff_type = 2 and skill_info.skill_name LIKE '%" + currSearchKeyword + "%';";
+                        }
+                        dataTotalCount = db.SelectInstanceByScalar(queryCount);
 
-                    // Rounds up to whole pages of LIST_MAX_PAGE rows; 25 rows gives 3 pages, 20
-                    // gives 2 and 0 gives 0.
-                    if (dataTotalCount % LIST_MAX_PAGE == 0)
-                    {
-                        searchTotalPage = dataTotalCount / LIST_MAX_PAGE;
-                    }
-                    else
-                    {
-                        searchTotalPage = (dataTotalCount / LIST_MAX_PAGE) + 1;
-                    }
-                    // A new search always starts at page 1, with page 1 as the first button shown.
-                    currPageNum = 1;
-                    currPageStartIndex = 1;
+                        // Rounds up to whole pages of LIST_MAX_PAGE rows; 25 rows gives 3 pages, 20
+                        // gives 2 and 0 gives 0.
+                        if (dataTotalCount % LIST_MAX_PAGE == 0)
+                        {
+                            searchTotalPage = dataTotalCount / LIST_MAX_PAGE;
+                        }
+                        else
+                        {
+                            searchTotalPage = (dataTotalCount / LIST_MAX_PAGE) + 1;
+                        }
+                        // A new search always starts at page 1, with page 1 as the first button shown.
+                        currPageNum = 1;
+                        currPageStartIndex = 1;
 
-                    RefreshItemInfo();
+                        RefreshItemInfo();
 
-                    this.stackPanelPaging.Children.Clear();
+                        this.stackPanelPaging.Children.Clear();
 
-                    // Shows at most LIST_MAX_PAGE page buttons. With 0 pages the loop adds no
-                    // buttons.
-                    int endIndex = LIST_MAX_PAGE;
-                    if (searchTotalPage < endIndex)
-                    {
-                        endIndex = searchTotalPage;
-                    }
+                        // Shows at most LIST_MAX_PAGE page buttons. With 0 pages the loop adds no
+                        // buttons.
+                        int endIndex = LIST_MAX_PAGE;
+                        if (searchTotalPage < endIndex)
+                        {
+                            endIndex = searchTotalPage;
+                        }
 
-                    CreatePageButtons(currPageStartIndex, endIndex, currPageNum);
+                        CreatePageButtons(currPageStartIndex, endIndex, currPageNum);
 
-                    // The arrows are shown only when there are more pages than one block of
-                    // buttons can hold.
-                    if (searchTotalPage > LIST_MAX_PAGE)
-                    {
-                        this.buttonPreviousPage.Visibility = Visibility.Visible;
-                        this.buttonNextPage.Visibility = Visibility.Visible;
-                    }
+                        // The arrows are shown only when there are more pages than one block of
+                        // buttons can hold.
+                        if (searchTotalPage > LIST_MAX_PAGE)
+                        {
+                            this.buttonPreviousPage.Visibility = Visibility.Visible;
+                            this.buttonNextPage.Visibility = Visibility.Visible;
+                        }
 
                     }
                     catch (Exception ex)

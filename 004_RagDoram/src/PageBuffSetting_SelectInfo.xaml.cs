@@ -147,76 +147,76 @@ namespace RagDoram
                           try
                           {
 
-                          // 전체 조건 개수 가져오기
-                          string dbQuery = "";
+                              // 전체 조건 개수 가져오기
+                              string dbQuery = "";
 
-                          if (currBuffType == 1)
-                          {
-                              // The keyword is placed inside a quoted literal, so EscapeSqlText
-                              // doubles its single quotes first. An empty keyword gives LIKE '%%',
-                              // which counts every row of the type.
-                              dbQuery = @"SELECT COUNT(*) FROM iteminfo WHERE ItemName LIKE '%" + EscapeSqlText(currSearchKeyword) + @"%' and ItemType=6;";
-                          }
-                          else if (currBuffType == 2)
-                          {
-                              dbQuery = @"SELECT COUNT(*) FROM skill_info WHERE skill_name LIKE '%" + EscapeSqlText(currSearchKeyword) + @"%';";
-                          }
+                              if (currBuffType == 1)
+                              {
+                                  // The keyword is placed inside a quoted literal, so EscapeSqlText
+                                  // doubles its single quotes first. An empty keyword gives LIKE '%%',
+                                  // which counts every row of the type.
+                                  dbQuery = @"SELECT COUNT(*) FROM iteminfo WHERE ItemName LIKE '%" + EscapeSqlText(currSearchKeyword) + @"%' and ItemType=6;";
+                              }
+                              else if (currBuffType == 2)
+                              {
+                                  dbQuery = @"SELECT COUNT(*) FROM skill_info WHERE skill_name LIKE '%" + EscapeSqlText(currSearchKeyword) + @"%';";
+                              }
 
-                          // Runs on the UI thread inside the dispatcher callback, so the count,
-                          // the page query and image loading all block the UI despite the Task.Run
-                          // in btnItemSearch_Click.
-                          dataTotalCount = db.SelectInstanceByScalar(dbQuery);
+                              // Runs on the UI thread inside the dispatcher callback, so the count,
+                              // the page query and image loading all block the UI despite the Task.Run
+                              // in btnItemSearch_Click.
+                              dataTotalCount = db.SelectInstanceByScalar(dbQuery);
 
 
-                          // 전체 페이지수와 각 페이지당 가져올 데이터 수로 마지막 인덱스를 계산해 마지막 페이지 인덱스 가져오기
-                          if(dataTotalCount % RESULT_PAGE_SIZE == 0)
-                          {
-                              // Ceiling division: 25 rows give 3 pages, 30 rows give 3, 0 rows
-                              // give 0.
-                              searchTotalPage = (dataTotalCount / RESULT_PAGE_SIZE);
-                          }
-                          else
-                          {
-                              searchTotalPage = (dataTotalCount / RESULT_PAGE_SIZE) + 1;
-                          }
+                              // 전체 페이지수와 각 페이지당 가져올 데이터 수로 마지막 인덱스를 계산해 마지막 페이지 인덱스 가져오기
+                              if(dataTotalCount % RESULT_PAGE_SIZE == 0)
+                              {
+                                  // Ceiling division: 25 rows give 3 pages, 30 rows give 3, 0 rows
+                                  // give 0.
+                                  searchTotalPage = (dataTotalCount / RESULT_PAGE_SIZE);
+                              }
+                              else
+                              {
+                                  searchTotalPage = (dataTotalCount / RESULT_PAGE_SIZE) + 1;
+                              }
                          
-                          // 현재 페이지 인덱스 초기화
-                          currPageNum = 1;
-                          // A new search always starts at page 1, which also begins the first
-                          // block of ten page buttons.
-                          currPageStartIndex = 1;
+                              // 현재 페이지 인덱스 초기화
+                              currPageNum = 1;
+                              // A new search always starts at page 1, which also begins the first
+                              // block of ten page buttons.
+                              currPageStartIndex = 1;
 
-                          // 검색 조건에 따른 데이터 가져오기
-                          List<BuffBriefInfo> ls = GetBuffList();
+                              // 검색 조건에 따른 데이터 가져오기
+                              List<BuffBriefInfo> ls = GetBuffList();
 
-                          // 각각 이미지 읽어오기
-                          LoadImages(ref ls);
+                              // 각각 이미지 읽어오기
+                              LoadImages(ref ls);
 
-                          // 그리드뷰 표시
-                          dataGridItemList.ItemsSource = ls;
+                              // 그리드뷰 표시
+                              dataGridItemList.ItemsSource = ls;
 
-                          // 버튼 처리
-                          stackPanelPaging.Children.Clear();
+                              // 버튼 처리
+                              stackPanelPaging.Children.Clear();
 
-                          // 출력 페이지가 전체 페이지보다 큰 경우 보정을 해줌
-                          int moreThenCnt = RESULT_PAGE_SIZE;
-                          // Caps the first block of buttons at the page count: 4 pages give
-                          // buttons 1 to 4, 0 pages give no buttons because CreatePageButtons(1,
-                          // 0, 1) never loops.
-                          if(searchTotalPage < moreThenCnt)
-                          {
-                              moreThenCnt = searchTotalPage;
-                          }
+                              // 출력 페이지가 전체 페이지보다 큰 경우 보정을 해줌
+                              int moreThenCnt = RESULT_PAGE_SIZE;
+                              // Caps the first block of buttons at the page count: 4 pages give
+                              // buttons 1 to 4, 0 pages give no buttons because CreatePageButtons(1,
+                              // 0, 1) never loops.
+                              if(searchTotalPage < moreThenCnt)
+                              {
+                                  moreThenCnt = searchTotalPage;
+                              }
 
-                          // 현재 표시페이지를 고려해 10개 페이지 정도를 살펴본 뒤 버튼 생성
-                          CreatePageButtons(currPageStartIndex, moreThenCnt, currPageNum);
+                              // 현재 표시페이지를 고려해 10개 페이지 정도를 살펴본 뒤 버튼 생성
+                              CreatePageButtons(currPageStartIndex, moreThenCnt, currPageNum);
 
-                          // 10페이지 이하는 페이징 표시 안함
-                          if (searchTotalPage > RESULT_PAGE_SIZE)
-                          {
-                              this.buttonPreviousPage.Visibility = Visibility.Visible;
-                              this.buttonNextPage.Visibility = Visibility.Visible;
-                          }
+                              // 10페이지 이하는 페이징 표시 안함
+                              if (searchTotalPage > RESULT_PAGE_SIZE)
+                              {
+                                  this.buttonPreviousPage.Visibility = Visibility.Visible;
+                                  this.buttonNextPage.Visibility = Visibility.Visible;
+                              }
 
                           }
                           catch (System.Exception ex)

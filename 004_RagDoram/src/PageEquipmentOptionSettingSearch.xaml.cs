@@ -143,47 +143,47 @@ namespace RagDoram
                         // it catches and reports its own errors.
                         try
                         {
-                        this.dataTotalCount = db.SelectInstanceCount("option_info", "option_name", this.currSearchKeyword, true);
+                            this.dataTotalCount = db.SelectInstanceCount("option_info", "option_name", this.currSearchKeyword, true);
 
-                        // Ceiling division, e.g. 25 rows give 3 pages and 20 rows give 2. Zero
-                        // rows give 0 pages and no page buttons.
-                        if (this.dataTotalCount % PageEquipmentOptionSettingSearch.RESULT_PAGE_SIZE == 0)
-                        {
-                            this.searchTotalPage = (int)(this.dataTotalCount / PageEquipmentOptionSettingSearch.RESULT_PAGE_SIZE);
-                        }
-                        else
-                        {
-                            this.searchTotalPage = (int)(this.dataTotalCount / PageEquipmentOptionSettingSearch.RESULT_PAGE_SIZE) + 1;
-                        }
+                            // Ceiling division, e.g. 25 rows give 3 pages and 20 rows give 2. Zero
+                            // rows give 0 pages and no page buttons.
+                            if (this.dataTotalCount % PageEquipmentOptionSettingSearch.RESULT_PAGE_SIZE == 0)
+                            {
+                                this.searchTotalPage = (int)(this.dataTotalCount / PageEquipmentOptionSettingSearch.RESULT_PAGE_SIZE);
+                            }
+                            else
+                            {
+                                this.searchTotalPage = (int)(this.dataTotalCount / PageEquipmentOptionSettingSearch.RESULT_PAGE_SIZE) + 1;
+                            }
 
-                        this.currPageNum = 1;
-                        this.currPageStartIndex = 1;
+                            this.currPageNum = 1;
+                            this.currPageStartIndex = 1;
 
-                        List<OptionInfo> option_list = new List<OptionInfo>();
-                        // Offset is (page - 1) * size, so page 1 starts at row 0. Results are
-                        // ordered by option_code.
-                        option_list = db.SelectInstanceByPaging<OptionInfo>("option_info", "option_name", this.currSearchKeyword, "option_code", (this.currPageNum - 1) * PageEquipmentOptionSettingSearch.RESULT_PAGE_SIZE, PageEquipmentOptionSettingSearch.RESULT_PAGE_SIZE);
+                            List<OptionInfo> option_list = new List<OptionInfo>();
+                            // Offset is (page - 1) * size, so page 1 starts at row 0. Results are
+                            // ordered by option_code.
+                            option_list = db.SelectInstanceByPaging<OptionInfo>("option_info", "option_name", this.currSearchKeyword, "option_code", (this.currPageNum - 1) * PageEquipmentOptionSettingSearch.RESULT_PAGE_SIZE, PageEquipmentOptionSettingSearch.RESULT_PAGE_SIZE);
 
-                        this.dataGridItemList.ItemsSource = option_list;
+                            this.dataGridItemList.ItemsSource = option_list;
 
-                        this.stackPanelPaging.Children.Clear();
-                        int createButtonNum = PageEquipmentOptionSettingSearch.RESULT_PAGE_SIZE;
+                            this.stackPanelPaging.Children.Clear();
+                            int createButtonNum = PageEquipmentOptionSettingSearch.RESULT_PAGE_SIZE;
 
-                        // At most one block of 10 buttons is shown; with fewer pages, only that
-                        // many buttons are created.
-                        if (this.searchTotalPage < createButtonNum)
-                        {
-                            createButtonNum = (int)this.searchTotalPage;
-                        }
+                            // At most one block of 10 buttons is shown; with fewer pages, only that
+                            // many buttons are created.
+                            if (this.searchTotalPage < createButtonNum)
+                            {
+                                createButtonNum = (int)this.searchTotalPage;
+                            }
 
-                        this.CreatePageButtons(this.currPageStartIndex, createButtonNum, this.currPageNum);
+                            this.CreatePageButtons(this.currPageStartIndex, createButtonNum, this.currPageNum);
 
-                        // The arrows appear only when there is more than one block of pages.
-                        if (this.searchTotalPage > PageEquipmentOptionSettingSearch.RESULT_PAGE_SIZE)
-                        {
-                            this.buttonPreviousPage.Visibility = Visibility.Visible;
-                            this.buttonNextPage.Visibility = Visibility.Visible;
-                        }
+                            // The arrows appear only when there is more than one block of pages.
+                            if (this.searchTotalPage > PageEquipmentOptionSettingSearch.RESULT_PAGE_SIZE)
+                            {
+                                this.buttonPreviousPage.Visibility = Visibility.Visible;
+                                this.buttonNextPage.Visibility = Visibility.Visible;
+                            }
                         }
                         catch (Exception ex)
                         {

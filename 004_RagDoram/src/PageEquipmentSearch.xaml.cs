@@ -142,43 +142,43 @@ namespace RagDoram
                     // catches and reports its own errors.
                     try
                     {
-                    // This count filters only by name, not by the slot's categories.
-                    // searchTotalPage computed from it decides how many page buttons are drawn
-                    // below. RefreshItemInfo then recounts with the slot filter.
-                    dataTotalCount = db.SelectDataCount("SELECT COUNT(*) FROM equipment_list, iteminfo WHERE iteminfo.ItemName LIKE '%" + currSearchKeyword + "%' and equipment_list.item_id = iteminfo.ItemID ");
+                        // This count filters only by name, not by the slot's categories.
+                        // searchTotalPage computed from it decides how many page buttons are drawn
+                        // below. RefreshItemInfo then recounts with the slot filter.
+                        dataTotalCount = db.SelectDataCount("SELECT COUNT(*) FROM equipment_list, iteminfo WHERE iteminfo.ItemName LIKE '%" + currSearchKeyword + "%' and equipment_list.item_id = iteminfo.ItemID ");
 
-                    // Ceiling division: 12 rows give 3 pages, 10 rows give 2, and 0 rows give 0.
-                    // With 0 pages no page button is created.
-                    if (dataTotalCount % RESULT_PAGE_SIZE == 0)
-                    {
-                        searchTotalPage = (int)(dataTotalCount / RESULT_PAGE_SIZE);
-                    }
-                    else
-                    {
-                        searchTotalPage = (int)(dataTotalCount / RESULT_PAGE_SIZE) + 1;
-                    }
-                    // A new search always restarts at page 1, with the button list starting at 1.
-                    currPageNum = 1;
-                    currPageStartIndex = 1;
+                        // Ceiling division: 12 rows give 3 pages, 10 rows give 2, and 0 rows give 0.
+                        // With 0 pages no page button is created.
+                        if (dataTotalCount % RESULT_PAGE_SIZE == 0)
+                        {
+                            searchTotalPage = (int)(dataTotalCount / RESULT_PAGE_SIZE);
+                        }
+                        else
+                        {
+                            searchTotalPage = (int)(dataTotalCount / RESULT_PAGE_SIZE) + 1;
+                        }
+                        // A new search always restarts at page 1, with the button list starting at 1.
+                        currPageNum = 1;
+                        currPageStartIndex = 1;
 
-                    RefreshItemInfo();
+                        RefreshItemInfo();
 
-                    stackPanelPaging.Children.Clear();
-                    // At most LIST_MAX_PAGE buttons are shown at a time. For example, 37 pages
-                    // show buttons 1 to 10, and 4 pages show 1 to 4.
-                    int tempEndIndex = LIST_MAX_PAGE;
-                    if (searchTotalPage < tempEndIndex)
-                    {
-                        tempEndIndex = searchTotalPage;
-                    }
-                    CreatePageButtons(currPageStartIndex, tempEndIndex, currPageNum);
+                        stackPanelPaging.Children.Clear();
+                        // At most LIST_MAX_PAGE buttons are shown at a time. For example, 37 pages
+                        // show buttons 1 to 10, and 4 pages show 1 to 4.
+                        int tempEndIndex = LIST_MAX_PAGE;
+                        if (searchTotalPage < tempEndIndex)
+                        {
+                            tempEndIndex = searchTotalPage;
+                        }
+                        CreatePageButtons(currPageStartIndex, tempEndIndex, currPageNum);
 
-                    // The < and > buttons appear only when the pages do not fit in one list of 10.
-                    if (searchTotalPage > LIST_MAX_PAGE)
-                    {
-                        buttonPreviousPage.Visibility = Visibility.Visible;
-                        buttonNextPage.Visibility = Visibility.Visible;
-                    }
+                        // The < and > buttons appear only when the pages do not fit in one list of 10.
+                        if (searchTotalPage > LIST_MAX_PAGE)
+                        {
+                            buttonPreviousPage.Visibility = Visibility.Visible;
+                            buttonNextPage.Visibility = Visibility.Visible;
+                        }
                     }
                     catch (Exception ex)
                     {
@@ -687,7 +687,7 @@ namespace RagDoram
                         // fill the grid.
                         try
                         {
-                        equipmentOptionInfo.SetEquipImage(RagDoramUtil.BitmapFromUri(tempPath));
+                            equipmentOptionInfo.SetEquipImage(RagDoramUtil.BitmapFromUri(tempPath));
                         }
                         catch (Exception)
                         {

@@ -122,47 +122,47 @@ namespace RagDoram
                     // catches and reports its own errors.
                     try
                     {
-                    this.dataTotalCount = db.SelectItemCount(this.currSearchKeyword);                    
-                    // This is ceiling division. 25 rows gives 3 pages, 20 rows gives 2, and 0 rows
-                    // gives 0.
-                    if (this.dataTotalCount % RESULT_PAGE_SIZE == 0)
-                    {
-                        // 나누어 떨어지면 딱 짤라서 사용
-                        this.searchTotalPage = this.dataTotalCount / RESULT_PAGE_SIZE;
-                    }
-                    else
-                    {
-                        // 나누어 떨어지지 않으면 나머지는 하나의 뷰에서 표시
-                        this.searchTotalPage = (this.dataTotalCount / RESULT_PAGE_SIZE) + 1;
-                    }
+                        this.dataTotalCount = db.SelectItemCount(this.currSearchKeyword);                    
+                        // This is ceiling division. 25 rows gives 3 pages, 20 rows gives 2, and 0 rows
+                        // gives 0.
+                        if (this.dataTotalCount % RESULT_PAGE_SIZE == 0)
+                        {
+                            // 나누어 떨어지면 딱 짤라서 사용
+                            this.searchTotalPage = this.dataTotalCount / RESULT_PAGE_SIZE;
+                        }
+                        else
+                        {
+                            // 나누어 떨어지지 않으면 나머지는 하나의 뷰에서 표시
+                            this.searchTotalPage = (this.dataTotalCount / RESULT_PAGE_SIZE) + 1;
+                        }
                     
-                    this.currPageNum = 1;
-                    this.currPageStartIndex = 1;
+                        this.currPageNum = 1;
+                        this.currPageStartIndex = 1;
 
-                    List<DBItemInfo> itemList = new List<DBItemInfo>();                    
-                    // The offset is (page - 1) * 10, so page 3 reads rows from offset 20.
-                    itemList = db.SelectItemByPaging(this.currSearchKeyword, (this.currPageNum - 1) * RESULT_PAGE_SIZE, RESULT_PAGE_SIZE);
-                    LoadImages(ref itemList);
+                        List<DBItemInfo> itemList = new List<DBItemInfo>();                    
+                        // The offset is (page - 1) * 10, so page 3 reads rows from offset 20.
+                        itemList = db.SelectItemByPaging(this.currSearchKeyword, (this.currPageNum - 1) * RESULT_PAGE_SIZE, RESULT_PAGE_SIZE);
+                        LoadImages(ref itemList);
 
-                    this.dataGridItemList.ItemsSource = itemList;
+                        this.dataGridItemList.ItemsSource = itemList;
 
-                    this.stackPanelPaging.Children.Clear();
-                    // At most 10 page buttons are shown. With 3 pages they are 1..3. With 0 pages
-                    // the range is 1..0 and no buttons are created.
-                    int maxIndex = RESULT_PAGE_SIZE;
-                    if (this.searchTotalPage < maxIndex)
-                    {
-                        maxIndex = this.searchTotalPage;
-                    }
-                    CreatePageButtons(this.currPageStartIndex, maxIndex, this.currPageNum);
+                        this.stackPanelPaging.Children.Clear();
+                        // At most 10 page buttons are shown. With 3 pages they are 1..3. With 0 pages
+                        // the range is 1..0 and no buttons are created.
+                        int maxIndex = RESULT_PAGE_SIZE;
+                        if (this.searchTotalPage < maxIndex)
+                        {
+                            maxIndex = this.searchTotalPage;
+                        }
+                        CreatePageButtons(this.currPageStartIndex, maxIndex, this.currPageNum);
 
-                    // The << and >> buttons only appear when there is more than one group of 10
-                    // pages.
-                    if (this.searchTotalPage > RESULT_PAGE_SIZE)
-                    {
-                        this.buttonPreviousPage.Visibility = Visibility.Visible;
-                        this.buttonNextPage.Visibility = Visibility.Visible;
-                    }
+                        // The << and >> buttons only appear when there is more than one group of 10
+                        // pages.
+                        if (this.searchTotalPage > RESULT_PAGE_SIZE)
+                        {
+                            this.buttonPreviousPage.Visibility = Visibility.Visible;
+                            this.buttonNextPage.Visibility = Visibility.Visible;
+                        }
                     }
                     catch (Exception ex)
                     {
@@ -205,7 +205,7 @@ namespace RagDoram
                         // with the other items.
                         try
                         {
-                        item.ItemImage = RagDoramUtil.BitmapFromUri(imageUrl);
+                            item.ItemImage = RagDoramUtil.BitmapFromUri(imageUrl);
                         }
                         catch (Exception)
                         {
@@ -408,8 +408,7 @@ namespace RagDoram
             try
             {
                 Button btn = sender as Button;
-                // The item comes from the row that owns the
-                // clicked button.
+                // The item comes from the row that owns the clicked button.
                 DBItemInfo item = (sender as FrameworkElement).DataContext as DBItemInfo;
                 
                 // 아이템 장착

@@ -127,45 +127,45 @@ namespace RagDoram
                     // caught here and not by the try around the queueing.
                     try
                     {
-                    var countSql = "SELECT COUNT(*) FROM skill_formula, skill_info WHERE skill_formula.skill_id = skill_info.skill_id and skill_info.skill_name LIKE '%" + this.GetEscapedKeyword() + "%' ;";
+                        var countSql = "SELECT COUNT(*) FROM skill_formula, skill_info WHERE skill_formula.skill_id = skill_info.skill_id and skill_info.skill_name LIKE '%" + this.GetEscapedKeyword() + "%' ;";
 
-                    this.dataTotalCount = this.db.SelectInstanceByScalar(countSql);
-                    // Ceiling division by the page size. For example, 25 rows give 3 pages and 20
-                    // rows give 2. No rows gives 0 pages, so no buttons are made.
-                    if (this.dataTotalCount % 10 == 0)
-                    {
-                        this.searchTotalPage = this.dataTotalCount / 10;
-                    }
-                    else
-                    {
-                        this.searchTotalPage = (this.dataTotalCount / 10) + 1;
-                    }
+                        this.dataTotalCount = this.db.SelectInstanceByScalar(countSql);
+                        // Ceiling division by the page size. For example, 25 rows give 3 pages and 20
+                        // rows give 2. No rows gives 0 pages, so no buttons are made.
+                        if (this.dataTotalCount % 10 == 0)
+                        {
+                            this.searchTotalPage = this.dataTotalCount / 10;
+                        }
+                        else
+                        {
+                            this.searchTotalPage = (this.dataTotalCount / 10) + 1;
+                        }
 
-                    // Pages are 1-based. currPageNum 1 gives OFFSET 0 in RefreshItemInfo.
-                    this.currPageNum = 1;
-                    this.currPageStartIndex = 1;
+                        // Pages are 1-based. currPageNum 1 gives OFFSET 0 in RefreshItemInfo.
+                        this.currPageNum = 1;
+                        this.currPageStartIndex = 1;
 
-                    this.RefreshItemInfo();
+                        this.RefreshItemInfo();
 
-                    this.stackPanelPaging.Children.Clear();
+                        this.stackPanelPaging.Children.Clear();
 
-                    int totalPage = 10;
+                        int totalPage = 10;
 
-                    if (this.searchTotalPage < totalPage)
-                    {
-                        totalPage = this.searchTotalPage;
-                    }
-                    // The first block shows pages 1 up to the smaller of 10 and the total, with
-                    // page 1 highlighted.
-                    this.CreatePageButtons(this.currPageStartIndex, totalPage, this.currPageNum);
+                        if (this.searchTotalPage < totalPage)
+                        {
+                            totalPage = this.searchTotalPage;
+                        }
+                        // The first block shows pages 1 up to the smaller of 10 and the total, with
+                        // page 1 highlighted.
+                        this.CreatePageButtons(this.currPageStartIndex, totalPage, this.currPageNum);
 
-                    // The block arrows are shown only when there is more than one block of ten
-                    // pages.
-                    if (this.searchTotalPage > 10)
-                    {
-                        this.buttonPreviousPage.Visibility = Visibility.Visible;
-                        this.buttonNextPage.Visibility = Visibility.Visible;
-                    }
+                        // The block arrows are shown only when there is more than one block of ten
+                        // pages.
+                        if (this.searchTotalPage > 10)
+                        {
+                            this.buttonPreviousPage.Visibility = Visibility.Visible;
+                            this.buttonNextPage.Visibility = Visibility.Visible;
+                        }
                     }
                     catch (System.Exception ex)
                     {

@@ -130,55 +130,55 @@ namespace RagDoram
                             // failures are caught here and not by the try around the queueing.
                             try
                             {
-                            // Single quotes are doubled so a keyword containing ' stays inside the
-                            // SQL string literal; GetBuffList must filter with the same expression
-                            // or the page count and the rows will disagree.
-                            string sqlTotalCountQuery = "SELECT COUNT(*) FROM skill_info"
-                                + " WHERE skill_name LIKE '%" + currSearchKeyword.Replace("'", "''") + "%';";
+                                // Single quotes are doubled so a keyword containing ' stays inside the
+                                // SQL string literal; GetBuffList must filter with the same expression
+                                // or the page count and the rows will disagree.
+                                string sqlTotalCountQuery = "SELECT COUNT(*) FROM skill_info"
+                                    + " WHERE skill_name LIKE '%" + currSearchKeyword.Replace("'", "''") + "%';";
 
-                            dataTotalCount = db.SelectInstanceByScalar(sqlTotalCountQuery);
+                                dataTotalCount = db.SelectInstanceByScalar(sqlTotalCountQuery);
 
-                            // Page count is the ceiling of total / RESULT_PAGE_SIZE, e.g. 25
-                            // matches give 3 pages and 30 give 3; zero matches give 0 pages and no
-                            // page buttons.
-                            if (0 == (dataTotalCount % RESULT_PAGE_SIZE))
-                            {
-                                searchTotalPage = dataTotalCount / RESULT_PAGE_SIZE;
-                            }
-                            else
-                            {
-                                searchTotalPage = (dataTotalCount / RESULT_PAGE_SIZE) + 1;
-                            }
+                                // Page count is the ceiling of total / RESULT_PAGE_SIZE, e.g. 25
+                                // matches give 3 pages and 30 give 3; zero matches give 0 pages and no
+                                // page buttons.
+                                if (0 == (dataTotalCount % RESULT_PAGE_SIZE))
+                                {
+                                    searchTotalPage = dataTotalCount / RESULT_PAGE_SIZE;
+                                }
+                                else
+                                {
+                                    searchTotalPage = (dataTotalCount / RESULT_PAGE_SIZE) + 1;
+                                }
 
-                            // A new search always restarts at page 1 so the OFFSET in GetBuffList
-                            // starts at 0.
-                            currPageNum = 1;
-                            currPageStartIndex = 1;
+                                // A new search always restarts at page 1 so the OFFSET in GetBuffList
+                                // starts at 0.
+                                currPageNum = 1;
+                                currPageStartIndex = 1;
 
 
-                            List<SkillDamage> datalist = GetBuffList();
-                            LoadImages(ref datalist);
+                                List<SkillDamage> datalist = GetBuffList();
+                                LoadImages(ref datalist);
 
-                            this.dataGridItemList.ItemsSource = datalist;
+                                this.dataGridItemList.ItemsSource = datalist;
 
-                            this.stackPanelPaging.Children.Clear();
+                                this.stackPanelPaging.Children.Clear();
 
-                            // At most RESULT_PAGE_SIZE page buttons are shown in one block; with 4
-                            // pages the block is 1..4.
-                            int endIndex = RESULT_PAGE_SIZE;
-                            if (searchTotalPage < endIndex)
-                            {
-                                endIndex = searchTotalPage;
-                            }
-                            CreatePageButtons(currPageStartIndex, endIndex, currPageNum);
+                                // At most RESULT_PAGE_SIZE page buttons are shown in one block; with 4
+                                // pages the block is 1..4.
+                                int endIndex = RESULT_PAGE_SIZE;
+                                if (searchTotalPage < endIndex)
+                                {
+                                    endIndex = searchTotalPage;
+                                }
+                                CreatePageButtons(currPageStartIndex, endIndex, currPageNum);
 
-                            // Previous/next buttons only appear when there are more pages than fit
-                            // in one block of buttons.
-                            if(searchTotalPage > RESULT_PAGE_SIZE)
-                            {
-                                buttonPreviousPage.Visibility = Visibility.Visible;
-                                buttonNextPage.Visibility = Visibility.Visible;
-                            }
+                                // Previous/next buttons only appear when there are more pages than fit
+                                // in one block of buttons.
+                                if(searchTotalPage > RESULT_PAGE_SIZE)
+                                {
+                                    buttonPreviousPage.Visibility = Visibility.Visible;
+                                    buttonNextPage.Visibility = Visibility.Visible;
+                                }
                             }
                             catch (Exception ex)
                             {
