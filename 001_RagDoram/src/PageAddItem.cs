@@ -265,21 +265,7 @@ namespace RagDoram {
                 }
             }
             catch (Exception ex) {
-                // A new window, since the one built in the try may already have been shown.
-                WindowErrorMessage errorWindow = new WindowErrorMessage() {
-                    WindowStartupLocation = WindowStartupLocation.CenterScreen,
-                    Owner = Application.Current.MainWindow,
-                    ShowInTaskbar = false,
-                };
-                errorWindow.SetImage(@"/image/icon/notification.png");
-                if (bItemInserted) {
-                    errorWindow.ErrorMessage = "아이템 정보는 추가되었으나 이미지 파일 복사에 실패하였습니다.";
-                }
-                else {
-                    errorWindow.ErrorMessage = "아이템 정보 추가를 실패하였습니다.";
-                }
-                errorWindow.SetExtraInformation(ex.ToString());
-                errorWindow.ShowDialog();
+                WindowErrorMessage.ShowFailure(bItemInserted ? "아이템 정보는 추가되었으나 이미지 파일 복사에 실패하였습니다." : "아이템 정보 추가를 실패하였습니다.", ex);
             }
         }
 

@@ -407,18 +407,7 @@ namespace RagDoram
             }
             catch (Exception exc)
             {
-                // A new window, since the one built in the try may already have been shown.
-                WindowErrorMessage failmsg = new WindowErrorMessage();
-                failmsg.SetImage(@"/image/icon/notification.png");
-                failmsg.WindowStartupLocation = WindowStartupLocation.CenterScreen;
-                failmsg.Owner = Application.Current.MainWindow;
-                failmsg.ShowInTaskbar = false;
-                if (bItemUpdated == true)
-                    failmsg.ErrorMessage = "아이템 정보는 수정되었으나 이미지 파일 변경에 실패하였습니다.";
-                else
-                    failmsg.ErrorMessage = "아이템 정보 수정에 실패하였습니다.";
-                failmsg.SetExtraInformation(exc.ToString());
-                failmsg.ShowDialog();
+                WindowErrorMessage.ShowFailure(bItemUpdated ? "아이템 정보는 수정되었으나 이미지 파일 변경에 실패하였습니다." : "아이템 정보 수정에 실패하였습니다.", exc);
             }
         }
 

@@ -415,14 +415,7 @@ namespace RagDoram
             {
                 // A failed import stops the remaining sets; the log and a message say so.
                 this.listviewExtraInfo.Items.Add("[" + DateTime.Now.ToString() + "] 데이터베이스 파일 동기화에 실패하였습니다.");
-                var failErr = new WindowErrorMessage();
-                failErr.SetImage(@"/image/icon/notification.png");
-                failErr.WindowStartupLocation = WindowStartupLocation.CenterScreen;
-                failErr.Owner = Application.Current.MainWindow;
-                failErr.ShowInTaskbar = false;
-                failErr.ErrorMessage = "데이터베이스 파일 동기화에 실패하였습니다.";
-                failErr.SetExtraInformation(ex.ToString());
-                failErr.ShowDialog();
+                WindowErrorMessage.ShowFailure("데이터베이스 파일 동기화에 실패하였습니다.", ex);
             }
         }
     }

@@ -46,14 +46,7 @@ namespace RagDoram {
             }
             catch (Exception ex)
             {
-                WindowErrorMessage errmsg = new WindowErrorMessage();
-                errmsg.SetImage(@"/image/icon/notification.png");
-                errmsg.WindowStartupLocation = WindowStartupLocation.CenterScreen;
-                errmsg.Owner = Application.Current.MainWindow;
-                errmsg.ShowInTaskbar = false;
-                errmsg.ErrorMessage = "아이템 데이터베이스 열기에 실패하였습니다.";
-                errmsg.SetExtraInformation(ex.ToString());
-                errmsg.ShowDialog();
+                WindowErrorMessage.ShowFailure("아이템 데이터베이스 열기에 실패하였습니다.", ex);
             }
         }
         /// <summary>
@@ -127,14 +120,7 @@ namespace RagDoram {
                     }
                     catch (Exception ex)
                     {
-                        WindowErrorMessage errmsg = new WindowErrorMessage();
-                        errmsg.SetImage(@"/image/icon/notification.png");
-                        errmsg.WindowStartupLocation = WindowStartupLocation.CenterScreen;
-                        errmsg.Owner = Application.Current.MainWindow;
-                        errmsg.ShowInTaskbar = false;
-                        errmsg.ErrorMessage = "아이템 정보 조회에 실패하였습니다.";
-                        errmsg.SetExtraInformation(ex.ToString());
-                        errmsg.ShowDialog();
+                        WindowErrorMessage.ShowFailure("아이템 정보 조회에 실패하였습니다.", ex);
                     }
                 }));
             }

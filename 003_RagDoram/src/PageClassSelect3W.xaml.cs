@@ -310,14 +310,7 @@ namespace RagDoram
             }
             catch (Exception ex)
             {
-                WindowErrorMessage errmsg = new WindowErrorMessage();
-                errmsg.SetImage(@"/image/icon/notification.png");
-                errmsg.WindowStartupLocation = WindowStartupLocation.CenterScreen;
-                errmsg.Owner = Application.Current.MainWindow;
-                errmsg.ShowInTaskbar = false;
-                errmsg.ErrorMessage = "직업 선택에 실패하였습니다.";
-                errmsg.SetExtraInformation(ex.ToString());
-                errmsg.ShowDialog();
+                WindowErrorMessage.ShowFailure("직업 선택에 실패하였습니다.", ex);
             }
         }
 

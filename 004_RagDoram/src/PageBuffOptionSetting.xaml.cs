@@ -56,14 +56,7 @@ namespace RagDoram
             }
             catch (System.Exception ex)
             {
-                WindowErrorMessage w = new WindowErrorMessage();
-                w.SetImage(@"/image/icon/notification.png");
-                w.WindowStartupLocation = WindowStartupLocation.CenterScreen;
-                w.Owner = Application.Current.MainWindow;
-                w.ShowInTaskbar = false;
-                w.ErrorMessage = "옵션 페이지 전환에 실패하였습니다.";
-                w.SetExtraInformation(ex.ToString());
-                w.ShowDialog();
+                WindowErrorMessage.ShowFailure("옵션 페이지 전환에 실패하였습니다.", ex);
             }
         }
 

@@ -202,14 +202,7 @@ namespace RagDoram
                     }
                     catch (Exception ex)
                     {
-                        WindowErrorMessage errMsg = new WindowErrorMessage();
-                        errMsg.SetImage("../image/icon/notification.png");
-                        errMsg.WindowStartupLocation = WindowStartupLocation.CenterScreen;
-                        errMsg.Owner = App.Current.MainWindow;
-                        errMsg.ShowInTaskbar = false;
-                        errMsg.ErrorMessage = "버프 검색에 실패하였습니다.";
-                        errMsg.SetExtraInformation(ex.ToString());
-                        errMsg.ShowDialog();
+                        WindowErrorMessage.ShowFailure("버프 검색에 실패하였습니다.", ex);
                     }
                 }));
             }

@@ -51,14 +51,7 @@ namespace RagDoram
             }
             catch (Exception exc)
             {
-                WindowErrorMessage w = new WindowErrorMessage();
-                w.SetImage(@"/image/icon/notification.png");
-                w.WindowStartupLocation = WindowStartupLocation.CenterScreen;
-                w.Owner = Application.Current.MainWindow;
-                w.ShowInTaskbar = false;
-                w.ErrorMessage = "버프 페이지 전환에 실패하였습니다.";
-                w.SetExtraInformation(exc.ToString());
-                w.ShowDialog();
+                WindowErrorMessage.ShowFailure("버프 페이지 전환에 실패하였습니다.", exc);
             }
         }
 

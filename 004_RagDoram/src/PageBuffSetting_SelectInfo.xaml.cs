@@ -221,14 +221,7 @@ namespace RagDoram
                           }
                           catch (System.Exception ex)
                           {
-                              WindowErrorMessage w = new WindowErrorMessage();
-                              w.SetImage(@"/image/icon/notification.png");
-                              w.WindowStartupLocation = WindowStartupLocation.CenterScreen;
-                              w.Owner = Application.Current.MainWindow;
-                              w.ShowInTaskbar = false;
-                              w.ErrorMessage = "버프 검색에 실패하였습니다.";
-                              w.SetExtraInformation(ex.ToString());
-                              w.ShowDialog();
+                              WindowErrorMessage.ShowFailure("버프 검색에 실패하였습니다.", ex);
                           }
                       }));
 
@@ -638,14 +631,7 @@ namespace RagDoram
             }
             catch (System.Exception ex)
             {
-                WindowErrorMessage w = new WindowErrorMessage();
-                w.SetImage(@"/image/icon/notification.png");
-                w.WindowStartupLocation = WindowStartupLocation.CenterScreen;
-                w.Owner = Application.Current.MainWindow;
-                w.ShowInTaskbar = false;
-                w.ErrorMessage = "버프 목록 조회에 실패하였습니다.";
-                w.SetExtraInformation(ex.ToString());
-                w.ShowDialog();
+                WindowErrorMessage.ShowFailure("버프 목록 조회에 실패하였습니다.", ex);
             }
 
             return ls;

@@ -356,14 +356,7 @@ namespace RagDoram
             {
                 // An invalid formula leaves the old value shown, so the user is told it was not
                 // recalculated.
-                WindowErrorMessage w = new WindowErrorMessage();
-                w.SetImage("../image/icon/notification.png");
-                w.WindowStartupLocation = WindowStartupLocation.CenterScreen;
-                w.Owner = Application.Current.MainWindow;
-                w.ShowInTaskbar = false;
-                w.ErrorMessage = "스킬 대미지 계산에 실패하였습니다.";
-                w.SetExtraInformation(ex.ToString());
-                w.ShowDialog();
+                WindowErrorMessage.ShowFailure("스킬 대미지 계산에 실패하였습니다.", ex);
 
             }
         }
@@ -391,14 +384,7 @@ namespace RagDoram
             {
                 // An invalid formula leaves the old value shown, so the user is told it was not
                 // recalculated.
-                WindowErrorMessage w = new WindowErrorMessage();
-                w.SetImage("../image/icon/notification.png");
-                w.WindowStartupLocation = WindowStartupLocation.CenterScreen;
-                w.Owner = Application.Current.MainWindow;
-                w.ShowInTaskbar = false;
-                w.ErrorMessage = "스킬 대미지 계산에 실패하였습니다.";
-                w.SetExtraInformation(ex.ToString());
-                w.ShowDialog();
+                WindowErrorMessage.ShowFailure("스킬 대미지 계산에 실패하였습니다.", ex);
 
             }
         }

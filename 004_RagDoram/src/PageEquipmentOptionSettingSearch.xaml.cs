@@ -187,14 +187,7 @@ namespace RagDoram
                         }
                         catch (Exception ex)
                         {
-                            WindowErrorMessage wnd = new WindowErrorMessage();
-                            wnd.SetImage("../image/icon/notification.png");
-                            wnd.WindowStartupLocation = WindowStartupLocation.CenterScreen;
-                            wnd.Owner = Application.Current.MainWindow;
-                            wnd.ShowInTaskbar = false;
-                            wnd.ErrorMessage = "옵션 검색에 실패하였습니다.";
-                            wnd.SetExtraInformation(ex.ToString());
-                            wnd.ShowDialog();
+                            WindowErrorMessage.ShowFailure("옵션 검색에 실패하였습니다.", ex);
                         }
                     }));
             }

@@ -182,14 +182,7 @@ namespace RagDoram
                     }
                     catch (Exception ex)
                     {
-                        WindowErrorMessage windowErrorMessage = new WindowErrorMessage();
-                        windowErrorMessage.SetImage("../image/icon/notification.png");
-                        windowErrorMessage.WindowStartupLocation = WindowStartupLocation.CenterScreen;
-                        windowErrorMessage.Owner = Application.Current.MainWindow;
-                        windowErrorMessage.ShowInTaskbar = false;
-                        windowErrorMessage.ErrorMessage = "장비 검색에 실패하였습니다.";
-                        windowErrorMessage.SetExtraInformation(ex.ToString());
-                        windowErrorMessage.ShowDialog();
+                        WindowErrorMessage.ShowFailure("장비 검색에 실패하였습니다.", ex);
                     }
                 }));
             }
@@ -722,14 +715,7 @@ namespace RagDoram
             }
             catch (Exception ex)
             {
-                WindowErrorMessage windowErrorMessage = new WindowErrorMessage();
-                windowErrorMessage.SetImage("../image/icon/notification.png");
-                windowErrorMessage.WindowStartupLocation = WindowStartupLocation.CenterScreen;
-                windowErrorMessage.Owner = Application.Current.MainWindow;
-                windowErrorMessage.ShowInTaskbar = false;
-                windowErrorMessage.ErrorMessage = "장비 검색에 실패하였습니다.";
-                windowErrorMessage.SetExtraInformation(ex.ToString());
-                windowErrorMessage.ShowDialog();
+                WindowErrorMessage.ShowFailure("장비 검색에 실패하였습니다.", ex);
             }
         }
 

@@ -69,14 +69,7 @@ namespace RagDoram
             }
             catch (Exception ex)
             {
-                WindowErrorMessage wnd = new WindowErrorMessage();
-                wnd.SetImage("../image/icon/notification.png");
-                wnd.WindowStartupLocation = WindowStartupLocation.CenterScreen;
-                wnd.Owner = Application.Current.MainWindow;
-                wnd.ShowInTaskbar = false;
-                wnd.ErrorMessage = "아이템 선택 화면 초기화에 실패하였습니다.";
-                wnd.SetExtraInformation(ex.ToString());
-                wnd.ShowDialog();
+                WindowErrorMessage.ShowFailure("아이템 선택 화면 초기화에 실패하였습니다.", ex);
             }
         }
 
@@ -166,14 +159,7 @@ namespace RagDoram
                     }
                     catch (Exception ex)
                     {
-                        WindowErrorMessage wnd = new WindowErrorMessage();
-                        wnd.SetImage("../image/icon/notification.png");
-                        wnd.WindowStartupLocation = WindowStartupLocation.CenterScreen;
-                        wnd.Owner = Application.Current.MainWindow;
-                        wnd.ShowInTaskbar = false;
-                        wnd.ErrorMessage = "아이템 검색에 실패하였습니다.";
-                        wnd.SetExtraInformation(ex.ToString());
-                        wnd.ShowDialog();
+                        WindowErrorMessage.ShowFailure("아이템 검색에 실패하였습니다.", ex);
                     }
                 }));
             }

@@ -433,14 +433,7 @@ namespace RagDoram
             }
             catch (Exception ex)
             {
-                // The page is built inside the main window's constructor, before that window has
-                // a handle, so this message has no Owner.
-                WindowErrorMessage w = new WindowErrorMessage();
-                w.SetImage("../image/icon/notification.png");
-                w.WindowStartupLocation = WindowStartupLocation.CenterScreen;
-                w.ErrorMessage = "스테이터스 포인트 정보 로드에 실패하였습니다.";
-                w.SetExtraInformation(ex.ToString());
-                w.ShowDialog();
+                WindowErrorMessage.ShowFailure("스테이터스 포인트 정보 로드에 실패하였습니다.", ex);
             }
         }
         private void LoadStatusPointWeightInfo()
@@ -451,14 +444,7 @@ namespace RagDoram
             }
             catch (Exception ex)
             {
-                // The page is built inside the main window's constructor, before that window has
-                // a handle, so this message has no Owner.
-                WindowErrorMessage w = new WindowErrorMessage();
-                w.SetImage("../image/icon/notification.png");
-                w.WindowStartupLocation = WindowStartupLocation.CenterScreen;
-                w.ErrorMessage = "스테이터스 포인트 가중치 정보 로드에 실패하였습니다.";
-                w.SetExtraInformation(ex.ToString());
-                w.ShowDialog();
+                WindowErrorMessage.ShowFailure("스테이터스 포인트 가중치 정보 로드에 실패하였습니다.", ex);
             }
         }
         #endregion

@@ -371,14 +371,7 @@ namespace RagDoram
             }
             catch (Exception ex)
             {
-                // The first refresh runs inside the main window's constructor, before that window
-                // has a handle, so this message has no Owner.
-                WindowErrorMessage w = new WindowErrorMessage();
-                w.SetImage("../image/icon/notification.png");
-                w.WindowStartupLocation = System.Windows.WindowStartupLocation.CenterScreen;
-                w.ErrorMessage = "장비 정보 갱신에 실패하였습니다.";
-                w.SetExtraInformation(ex.ToString());
-                w.ShowDialog();
+                WindowErrorMessage.ShowFailure("장비 정보 갱신에 실패하였습니다.", ex);
 
             }
 

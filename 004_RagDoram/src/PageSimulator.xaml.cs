@@ -120,14 +120,7 @@ namespace RagDoram
             }
             catch (Exception ex)
             {
-                // The page is built inside the main window's constructor, before that window has
-                // a handle, so this message has no Owner.
-                WindowErrorMessage w = new WindowErrorMessage();
-                w.SetImage("../image/icon/notification.png");
-                w.WindowStartupLocation = WindowStartupLocation.CenterScreen;
-                w.ErrorMessage = "시뮬레이터 초기화에 실패하였습니다.";
-                w.SetExtraInformation(ex.ToString());
-                w.ShowDialog();
+                WindowErrorMessage.ShowFailure("시뮬레이터 초기화에 실패하였습니다.", ex);
             }
         }
 

@@ -169,14 +169,7 @@ namespace RagDoram
                     }
                     catch (System.Exception ex)
                     {
-                        WindowErrorMessage f2 = new WindowErrorMessage();
-                        f2.SetImage("../image/icon/notification.png");
-                        f2.WindowStartupLocation = WindowStartupLocation.CenterScreen;
-                        f2.Owner = System.Windows.Application.Current.MainWindow;
-                        f2.ShowInTaskbar = false;
-                        f2.ErrorMessage = "스킬 설정 정보 검색에 실패하였습니다.";
-                        f2.SetExtraInformation(ex.ToString());
-                        f2.ShowDialog();
+                        WindowErrorMessage.ShowFailure("스킬 설정 정보 검색에 실패하였습니다.", ex);
                     }
                 }
                 ));
@@ -424,14 +417,7 @@ namespace RagDoram
             }
             catch (Exception e1)
             {
-                WindowErrorMessage f2 = new WindowErrorMessage();
-                f2.SetImage("../image/icon/notification.png");
-                f2.WindowStartupLocation = WindowStartupLocation.CenterScreen;
-                f2.Owner = System.Windows.Application.Current.MainWindow;
-                f2.ShowInTaskbar = false;
-                f2.ErrorMessage = "스킬 설정 정보 처리에 실패하였습니다.";
-                f2.SetExtraInformation(e1.ToString());
-                f2.ShowDialog();
+                WindowErrorMessage.ShowFailure("스킬 설정 정보 처리에 실패하였습니다.", e1);
             }
         }
 
@@ -501,14 +487,7 @@ namespace RagDoram
             }
             catch (System.Exception e)
             {
-                WindowErrorMessage f2 = new WindowErrorMessage();
-                f2.SetImage("../image/icon/notification.png");
-                f2.WindowStartupLocation = WindowStartupLocation.CenterScreen;
-                f2.Owner = System.Windows.Application.Current.MainWindow;
-                f2.ShowInTaskbar = false;
-                f2.ErrorMessage = "스킬 설정 정보 조회에 실패하였습니다.";
-                f2.SetExtraInformation(e.ToString());
-                f2.ShowDialog();
+                WindowErrorMessage.ShowFailure("스킬 설정 정보 조회에 실패하였습니다.", e);
             }
         }
     }

@@ -182,14 +182,7 @@ namespace RagDoram
                             }
                             catch (Exception ex)
                             {
-                                var msg = new WindowErrorMessage();
-                                msg.SetImage("../image/icon/notification.png");
-                                msg.WindowStartupLocation = WindowStartupLocation.CenterScreen;
-                                msg.Owner = Application.Current.MainWindow;
-                                msg.ShowInTaskbar = false;
-                                msg.ErrorMessage = "스킬 정보 검색에 실패하였습니다.";
-                                msg.SetExtraInformation(ex.ToString());
-                                msg.ShowDialog();
+                                WindowErrorMessage.ShowFailure("스킬 정보 검색에 실패하였습니다.", ex);
                             }
                         }
                     )
@@ -453,14 +446,7 @@ namespace RagDoram
             }
             catch (Exception e1)
             {
-                var msg = new WindowErrorMessage();
-                msg.SetImage("../image/icon/notification.png");
-                msg.WindowStartupLocation = WindowStartupLocation.CenterScreen;
-                msg.Owner = Application.Current.MainWindow;
-                msg.ShowInTaskbar = false;
-                msg.ErrorMessage = "스킬 정보 조회에 실패하였습니다.";
-                msg.SetExtraInformation(e1.ToString());
-                msg.ShowDialog();
+                WindowErrorMessage.ShowFailure("스킬 정보 조회에 실패하였습니다.", e1);
             }
             return buffList;
         }

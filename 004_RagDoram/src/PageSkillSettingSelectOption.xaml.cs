@@ -176,14 +176,7 @@ namespace RagDoram
 			}
 			catch (Exception ex)
 			{
-				var msg = new WindowErrorMessage();
-				msg.SetImage("../image/icon/notification.png");
-				msg.WindowStartupLocation = WindowStartupLocation.CenterScreen;
-				msg.Owner = Application.Current.MainWindow;
-				msg.ShowInTaskbar = false;
-				msg.ErrorMessage = "스킬 정보 저장에 실패하였습니다.";
-				msg.SetExtraInformation(ex.ToString());
-				msg.ShowDialog();
+				WindowErrorMessage.ShowFailure("스킬 정보 저장에 실패하였습니다.", ex);
 			}
 		}
 		private void btnSkillNew_Click(object sender, RoutedEventArgs e)

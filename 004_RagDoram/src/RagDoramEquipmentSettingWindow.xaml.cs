@@ -77,14 +77,7 @@ namespace RagDoram
             }
             catch (Exception ex)
             {
-                WindowErrorMessage wnd = new WindowErrorMessage();
-                wnd.SetImage("../image/icon/notification.png");
-                wnd.WindowStartupLocation = WindowStartupLocation.CenterScreen;
-                wnd.Owner = Application.Current.MainWindow;
-                wnd.ShowInTaskbar = false;
-                wnd.ErrorMessage = "장비 옵션 설정 화면 이동에 실패하였습니다.";
-                wnd.SetExtraInformation(ex.ToString());
-                wnd.ShowDialog();
+                WindowErrorMessage.ShowFailure("장비 옵션 설정 화면 이동에 실패하였습니다.", ex);
             }
         }
 

@@ -15,6 +15,26 @@ namespace RagDoram
             InitializeComponent();
         }
 
+        /// <summary>
+        /// 실패를 알린다: 문구와 예외 내용. 주 창이 아직 보이기 전(시뮬레이터 페이지는 주 창 생성자 안에서
+        /// 만들어진다)에는 소유 창 없이 연다
+        /// </summary>
+        public static void ShowFailure(string message, Exception ex)
+        {
+            WindowErrorMessage w = new WindowErrorMessage();
+            w.SetImage(@"/image/icon/notification.png");
+            w.WindowStartupLocation = WindowStartupLocation.CenterScreen;
+            Window main = Application.Current.MainWindow;
+            if (main != null && main.IsLoaded)
+            {
+                w.Owner = main;
+                w.ShowInTaskbar = false;
+            }
+            w.ErrorMessage = message;
+            w.SetExtraInformation(ex.ToString());
+            w.ShowDialog();
+        }
+
         public string ErrorMessage
         {
             get { return textBlockMessage.Text; }

@@ -189,19 +189,7 @@ namespace RagDoram
                 // The flag is restored so that later searches run, and the failure is shown on
                 // the UI thread.
                 bIsSearchFinished = true;
-                dataGridItemList.Dispatcher.BeginInvoke((Action)(() =>
-                {
-                    WindowErrorMessage errorMsgWnd = new WindowErrorMessage()
-                    {
-                        ErrorMessage = "블랙리스트 검색에 실패하였습니다.",
-                        WindowStartupLocation = WindowStartupLocation.CenterScreen,
-                        Owner = Application.Current.MainWindow,
-                        ShowInTaskbar = false,
-                    };
-                    errorMsgWnd.SetImage("/image/icon/notification.png");
-                    errorMsgWnd.SetExtraInformation(ex.ToString());
-                    errorMsgWnd.ShowDialog();
-                }));
+                dataGridItemList.Dispatcher.BeginInvoke((Action)(() => WindowErrorMessage.ShowFailure("블랙리스트 검색에 실패하였습니다.", ex)));
             }
 
         }
