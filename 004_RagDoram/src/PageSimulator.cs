@@ -13,7 +13,7 @@ namespace RagDoram
         #region 방어력 총량, 장비 옵션 합산
         private void UpdateAllEquipInfo()
         {
-            // Any exception stops the remaining steps and is reported, leaving some text blocks updated
+            // Any exception stops the remaining steps silently, leaving some text blocks updated
             // and others stale.
             try
             {
@@ -369,9 +369,8 @@ namespace RagDoram
 
                 this.textBlock_Mres.Text = (Convert.ToInt32(this.textBlock_Mres.Text) + MresPlus_extra).ToString();
             }
-            catch (Exception ex)
+            catch (Exception)
             {
-                WindowErrorMessage.ShowFailure("장비 정보 갱신에 실패하였습니다.", ex);
 
             }
 
