@@ -6,7 +6,7 @@ using System.Windows.Controls;
 namespace RagDoram
 {
     /// <summary>
-    /// pageclassselect0w.xaml에 대한 상호 작용 논리
+    /// PageClassSelect0W.xaml에 대한 상호 작용 논리
     /// </summary>
     public partial class PageClassSelect0W : System.Windows.Controls.Page
     {
