@@ -176,7 +176,7 @@ namespace RagDoram {
                 string itemType = this.comboBoxItemType.Text;
                 itemInfo.ItemType = GlobalRagInfo.ITEM_TYPE.GENERAL;
 
-                int nInt;
+                int nItemType;
                 foreach (GlobalRagInfo.ITEM_TYPE enumData in (GlobalRagInfo.ITEM_TYPE[])Enum.GetValues(typeof(GlobalRagInfo.ITEM_TYPE))) {
                     // Matching is case-insensitive against each enum's string value. Text that
                     // matches no value leaves the type as GENERAL, and that value also picks the
@@ -212,9 +212,8 @@ namespace RagDoram {
                 itemInfo.ItemDefense = this.txtDefense.Text;
 
                 // 상세 설명
-                string data = RagDoramUtil.EndlineToHTML(this.txtDetail.Text);
                 // Line breaks in the description are stored in HTML form through EndlineToHTML.
-                itemInfo.ItemDetail = data;
+                itemInfo.ItemDetail = RagDoramUtil.EndlineToHTML(this.txtDetail.Text);
 
                 //
                 // DB에 저장
@@ -226,11 +225,11 @@ namespace RagDoram {
 
                         string imageDir = Path.GetDirectoryName(Assembly.GetEntryAssembly().Location);
                         string imageFolder = @"_data\image";
-                        nInt = Convert.ToInt32(itemInfo.ItemType);
+                        nItemType = Convert.ToInt32(itemInfo.ItemType);
                         // The picture path is <exe folder>\_data\image\<numeric item type>\<item
                         // ID>.png; for example, type value 2 with ID 1201 gives
                         // _data\image\2\1201.png.
-                        string imagePath = Path.Combine(imageDir, imageFolder, nInt.ToString()) + @"\" + itemInfo.ItemID.ToString() + @".png";
+                        string imagePath = Path.Combine(imageDir, imageFolder, nItemType.ToString()) + @"\" + itemInfo.ItemID.ToString() + @".png";
 
                         // An existing picture for the same type and ID is kept as it is. Leaving
                         // out this check would make File.Copy throw, because it is called without
@@ -356,34 +355,34 @@ namespace RagDoram {
         /// <param name="type">아이템 종류</param>
         private void UpdateCategoryInfo(GlobalRagInfo.ITEM_TYPE type){
             try {
-                List<string> spriteList = new List<string>();
+                List<string> categoryList = new List<string>();
 
                 // Only weapon, armor, cloth and shadow types have sub-categories; every other type
                 // falls through with no entries.
                 if (type == GlobalRagInfo.ITEM_TYPE.WEAPON) {
                     foreach (GlobalRagInfo.CATEGORY_WEAPON enumData in (GlobalRagInfo.CATEGORY_WEAPON[])Enum.GetValues(typeof(GlobalRagInfo.CATEGORY_WEAPON))) {
-                        spriteList.Add(GlobalRagInfo.StringEnum.GetStringValue(enumData));
+                        categoryList.Add(GlobalRagInfo.StringEnum.GetStringValue(enumData));
                     }
                 }
                 else if (type == GlobalRagInfo.ITEM_TYPE.ARMOR) {
                     foreach (GlobalRagInfo.CATEGORY_ARMOR enumData in (GlobalRagInfo.CATEGORY_ARMOR[])Enum.GetValues(typeof(GlobalRagInfo.CATEGORY_ARMOR))) {
-                        spriteList.Add(GlobalRagInfo.StringEnum.GetStringValue(enumData));
+                        categoryList.Add(GlobalRagInfo.StringEnum.GetStringValue(enumData));
                     }
                 }
                 else if (type == GlobalRagInfo.ITEM_TYPE.CLOTH) {
                     foreach (GlobalRagInfo.CATEGORY_CLOTH enumData in (GlobalRagInfo.CATEGORY_CLOTH[])Enum.GetValues(typeof(GlobalRagInfo.CATEGORY_CLOTH))) {
-                        spriteList.Add(GlobalRagInfo.StringEnum.GetStringValue(enumData));
+                        categoryList.Add(GlobalRagInfo.StringEnum.GetStringValue(enumData));
                     }
                 }
                 else if (type == GlobalRagInfo.ITEM_TYPE.SHADOW) {
                     foreach (GlobalRagInfo.CATEGORY_SHADOW enumData in (GlobalRagInfo.CATEGORY_SHADOW[])Enum.GetValues(typeof(GlobalRagInfo.CATEGORY_SHADOW))) {
-                        spriteList.Add(GlobalRagInfo.StringEnum.GetStringValue(enumData));
+                        categoryList.Add(GlobalRagInfo.StringEnum.GetStringValue(enumData));
                     }
                 }
 
                 // Types without a category enum get an empty list, which clears the category
                 // choices.
-                this.comboBoxItemCategory.ItemsSource = spriteList;
+                this.comboBoxItemCategory.ItemsSource = categoryList;
             }
             catch (Exception) {
             }
