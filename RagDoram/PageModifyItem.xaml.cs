@@ -269,8 +269,7 @@ namespace RagDoram
                 newItemInfo.ItemAttack = txtAttack.Text;
                 newItemInfo.ItemDefense = txtDefense.Text;
                 // Line breaks are stored in HTML form.
-                string detailString = RagDoramUtil.EndlineToHTML(txtDetail.Text);
-                newItemInfo.ItemDetail = detailString;
+                newItemInfo.ItemDetail = RagDoramUtil.EndlineToHTML(txtDetail.Text);
 
                 // A clash is reported only when the ID actually changed, so saving under the
                 // item's own ID is allowed.
@@ -318,8 +317,8 @@ namespace RagDoram
                         try
                         {
                             // Modify Item Buff Option
-                            string sBuffOptionQeury = "UPDATE buff_option_list SET buff_id = " + newItemInfo.ItemID.ToString() + " WHERE buff_id=" + selectedItemInfo.ItemID.ToString() + " and buff_type=1;";
-                            db.ExecuteQuery(sBuffOptionQeury);
+                            string sBuffOptionQuery = "UPDATE buff_option_list SET buff_id = " + newItemInfo.ItemID.ToString() + " WHERE buff_id=" + selectedItemInfo.ItemID.ToString() + " and buff_type=1;";
+                            db.ExecuteQuery(sBuffOptionQuery);
                         }
                         catch (Exception eRag)
                         {
@@ -336,13 +335,12 @@ namespace RagDoram
                     }
 
                     // 이미지 파일 변경
-                    string dataFileName = Path.GetDirectoryName(Assembly.GetEntryAssembly().Location);
+                    string appFolder = Path.GetDirectoryName(Assembly.GetEntryAssembly().Location);
                     // The image path is built from the type number and the ID. For example, type 2
                     // and ID 501 give <exe folder>\_data\image\2\501.png. Changing either the type
                     // or the ID moves the image.
-                    string newImageFile = Path.Combine(dataFileName, @"_data\image", "" + Convert.ToInt32(newItemInfo.ItemType).ToString()) + "\\" + newItemInfo.ItemID.ToString() + ".png";
-                    dataFileName = Path.GetDirectoryName(Assembly.GetEntryAssembly().Location); 
-                    string oldImageFile = Path.Combine(dataFileName, @"_data\image", "" + Convert.ToInt32(selectedItemInfo.ItemType).ToString()) + "\\" + selectedItemInfo.ItemID.ToString() + ".png";
+                    string newImageFile = Path.Combine(appFolder, @"_data\image", Convert.ToInt32(newItemInfo.ItemType).ToString()) + "\\" + newItemInfo.ItemID.ToString() + ".png";
+                    string oldImageFile = Path.Combine(appFolder, @"_data\image", Convert.ToInt32(selectedItemInfo.ItemType).ToString()) + "\\" + selectedItemInfo.ItemID.ToString() + ".png";
 
                     if (Directory.Exists(Path.GetDirectoryName(newImageFile)) == false)
                     {
