@@ -12,7 +12,7 @@ namespace RagDoram {
     using System.Threading.Tasks;
     using System.Security.Cryptography;
     /// <summary>
-    /// pagedatabaseitemcontrol.xaml 상호 작용 논리
+    /// PageDatabaseItemControl.xaml 상호 작용 논리
     /// </summary>
     public partial class PageDatabaseItemControl : Page 
     {
@@ -65,7 +65,6 @@ namespace RagDoram {
         }
         private async void btnItemSearch_Click(object sender, RoutedEventArgs e)
         {
-            List<DBItemInfo> itemList = new List<DBItemInfo>();
             try
             {
                 buttonPreviousPage.Visibility = Visibility.Hidden;
@@ -98,10 +97,9 @@ namespace RagDoram {
                         else
                             searchTotalPage = dataTotalCount / RESULT_PAGE_SIZE + 1;
                         currPageNum = 1; currPageStartIndex = 1;
-                        List<DBItemInfo> itemList = new List<DBItemInfo>();
                         // Pages are 1-based, so the row offset is (page - 1) * 10. Page 3 reads rows
                         // from offset 20, ten at a time.
-                        itemList = db.SelectItemByPaging(currSearchKeyword, (currPageNum - 1) * RESULT_PAGE_SIZE, RESULT_PAGE_SIZE);
+                        List<DBItemInfo> itemList = db.SelectItemByPaging(currSearchKeyword, (currPageNum - 1) * RESULT_PAGE_SIZE, RESULT_PAGE_SIZE);
                         LoadImages(ref itemList);
                         dataGridItemList.ItemsSource = itemList;
                         stackPanelPaging.Children.Clear();
@@ -168,8 +166,7 @@ namespace RagDoram {
             try
             {
                 currPageNum = (int)(sender as Button).Tag;
-                List<DBItemInfo> list = new List<DBItemInfo>();
-                list = db.SelectItemByPaging(currSearchKeyword, (currPageNum - 1) * RESULT_PAGE_SIZE, RESULT_PAGE_SIZE);
+                List<DBItemInfo> list = db.SelectItemByPaging(currSearchKeyword, (currPageNum - 1) * RESULT_PAGE_SIZE, RESULT_PAGE_SIZE);
                 
                 LoadImages(ref list);
 
@@ -189,23 +186,22 @@ namespace RagDoram {
         {
             try
             {
-                int cct = 0;
-                // This finds the last page of the previous block. Page 15 gives cct 10, so the
-                // block becomes 1..10. Page 20 also gives 10. Page 7 gives 0, so nothing happens
+                int blockLastPage = 0;
+                // This finds the last page of the previous block. Page 15 gives blockLastPage 10, so
+                // the block becomes 1..10. Page 20 also gives 10. Page 7 gives 0, so nothing happens
                 // because the first block is already shown.
                 if (currPageNum % RESULT_PAGE_SIZE == 0)
-                    cct = currPageNum - RESULT_PAGE_SIZE;
+                    blockLastPage = currPageNum - RESULT_PAGE_SIZE;
                 else
-                    cct = (int)(currPageNum / RESULT_PAGE_SIZE) * RESULT_PAGE_SIZE;
-                if (cct > 0)
+                    blockLastPage = (currPageNum / RESULT_PAGE_SIZE) * RESULT_PAGE_SIZE;
+                if (blockLastPage > 0)
                 {
-                    // cct is a multiple of ten here, so cct - 9 is the first page of that block,
-                    // e.g. 10 - 9 = 1.
-                    currPageStartIndex = cct - 9;
+                    // blockLastPage is a multiple of ten here, so blockLastPage - 9 is the first page of
+                    // that block, e.g. 10 - 9 = 1.
+                    currPageStartIndex = blockLastPage - 9;
                     currPageNum = currPageStartIndex;
 
-                    List<DBItemInfo> list = new List<DBItemInfo>();
-                    list = db.SelectItemByPaging(currSearchKeyword, (currPageNum - 1) * RESULT_PAGE_SIZE, RESULT_PAGE_SIZE);
+                    List<DBItemInfo> list = db.SelectItemByPaging(currSearchKeyword, (currPageNum - 1) * RESULT_PAGE_SIZE, RESULT_PAGE_SIZE);
                     
                     LoadImages(ref list);
 
@@ -215,7 +211,7 @@ namespace RagDoram {
                     btnCurrSelectPage.Background = new SolidColorBrush(Colors.SlateGray);
                     stackPanelPaging.Children.Clear();
                     dataGridItemList.ItemsSource = list;
-                    CreatePageButtons(currPageNum, cct, currPageNum);
+                    CreatePageButtons(currPageNum, blockLastPage, currPageNum);
                 }
             }
             catch (Exception) { }
@@ -225,32 +221,32 @@ namespace RagDoram {
         {
             try
             {
-                int cct = 0;
-                // This finds the last page of the current block. Page 7 gives cct 10 and page 20
-                // gives 20. The next block starts at cct + 1 only if more pages exist.
+                int blockLastPage = 0;
+                // This finds the last page of the current block. Page 7 gives blockLastPage 10 and
+                // page 20 gives 20. The next block starts at blockLastPage + 1 only if more pages
+                // exist.
                 if (currPageNum % RESULT_PAGE_SIZE == 0)
-                    cct = currPageNum;
+                    blockLastPage = currPageNum;
                 else
-                    cct = ((int)(currPageNum / RESULT_PAGE_SIZE) * RESULT_PAGE_SIZE) + RESULT_PAGE_SIZE;
-                if (searchTotalPage > cct)
+                    blockLastPage = ((currPageNum / RESULT_PAGE_SIZE) * RESULT_PAGE_SIZE) + RESULT_PAGE_SIZE;
+                if (searchTotalPage > blockLastPage)
                 {
-                    currPageStartIndex = cct + 1;
+                    currPageStartIndex = blockLastPage + 1;
                     currPageNum = currPageStartIndex;
                     if (btnCurrSelectPage != null)
                         btnCurrSelectPage.Background = new SolidColorBrush(Colors.Transparent);
                     btnCurrSelectPage.Background = new SolidColorBrush(Colors.SlateGray);
                     stackPanelPaging.Children.Clear();
 
-                    List<DBItemInfo> list = new List<DBItemInfo>();
-                    list = db.SelectItemByPaging(currSearchKeyword, (currPageNum - 1) * RESULT_PAGE_SIZE, RESULT_PAGE_SIZE);
+                    List<DBItemInfo> list = db.SelectItemByPaging(currSearchKeyword, (currPageNum - 1) * RESULT_PAGE_SIZE, RESULT_PAGE_SIZE);
 
                     LoadImages(ref list);
 
                     dataGridItemList.ItemsSource = list;
-                    // The last block may be short. With 23 pages and cct 20, the buttons are
-                    // 21..23.
-                    if ((searchTotalPage - cct) >= RESULT_PAGE_SIZE)
-                        CreatePageButtons(currPageNum, cct + RESULT_PAGE_SIZE, currPageNum);
+                    // The last block may be short. With 23 pages and blockLastPage 20, the buttons
+                    // are 21..23.
+                    if ((searchTotalPage - blockLastPage) >= RESULT_PAGE_SIZE)
+                        CreatePageButtons(currPageNum, blockLastPage + RESULT_PAGE_SIZE, currPageNum);
                     else
                         CreatePageButtons(currPageNum, searchTotalPage, currPageNum);
                 }
