@@ -131,13 +131,13 @@ namespace RagDoram
                 // Reassigned for every item, so this initial instance is never stored.
                 DBItemInfo dbItemInfo = new DBItemInfo();
                 RagHtmlParser parser = new RagHtmlParser();
-                int num = 1;
+                int pageNum = 1;
                 while (true)
                 {
                     // 중단 요청이 있으면 수집을 종료한다
                     if (thread.CancellationPending) break;
                     // 아이템 리스트 페이지의 HTML을 획득한다
-                    htmlHelper.SetHtmlInfo(strMainUrl + num.ToString(), HttpRequestType.GET, Encoding.GetEncoding("UTF-8"), null);
+                    htmlHelper.SetHtmlInfo(strMainUrl + pageNum.ToString(), HttpRequestType.GET, Encoding.GetEncoding("UTF-8"), null);
                     strBasicHtml = htmlHelper.ReadHtml();
                     listBasicItemInfo = parser.ParseItemInfoListPage(strBasicHtml);
 
@@ -182,7 +182,7 @@ namespace RagDoram
                         // N items in a category mean at least N times the interval in waiting.
                         Thread.Sleep(this.webRequestTimeInterval);
                     }
-                    num++;
+                    pageNum++;
                 }
             }
             catch (Exception ex)
@@ -196,7 +196,7 @@ namespace RagDoram
             try
             {
                 // The URL ends in "curpage=" on purpose: SaveItemInfo appends the page number.
-                this.SaveItemInfo(string.Concat("http://ro.gnjoy.com/guide/runemidgarts/itemWeaponList.asp?ordername=Seq&ordertype=ASC&curpage="));
+                this.SaveItemInfo("http://ro.gnjoy.com/guide/runemidgarts/itemWeaponList.asp?ordername=Seq&ordertype=ASC&curpage=");
             }
             catch (Exception)
             {
@@ -207,7 +207,7 @@ namespace RagDoram
         {
             try
             {
-                this.SaveItemInfo(string.Concat("http://ro.gnjoy.com/guide/runemidgarts/itemdefenselist.asp?ordername=Seq&ordertype=ASC&curpage="));
+                this.SaveItemInfo("http://ro.gnjoy.com/guide/runemidgarts/itemdefenselist.asp?ordername=Seq&ordertype=ASC&curpage=");
             }
             catch (Exception)
             {
@@ -218,7 +218,7 @@ namespace RagDoram
         {
             try
             {
-                this.SaveItemInfo(string.Concat("http://ro.gnjoy.com/guide/runemidgarts/itemclotheslist.asp?ordername=Seq&ordertype=ASC&curpage="));
+                this.SaveItemInfo("http://ro.gnjoy.com/guide/runemidgarts/itemclotheslist.asp?ordername=Seq&ordertype=ASC&curpage=");
             }
             catch (Exception)
             {
@@ -229,7 +229,7 @@ namespace RagDoram
         {
             try
             {
-                this.SaveItemInfo(string.Concat("http://ro.gnjoy.com/guide/runemidgarts/itemshadowlist.asp?ordername=Seq&ordertype=ASC&curpage="));
+                this.SaveItemInfo("http://ro.gnjoy.com/guide/runemidgarts/itemshadowlist.asp?ordername=Seq&ordertype=ASC&curpage=");
             }
             catch (Exception)
             {
@@ -240,7 +240,7 @@ namespace RagDoram
         {
             try
             {
-                this.SaveItemInfo(string.Concat("http://ro.gnjoy.com/guide/runemidgarts/itemcardlist.asp?ordername=Seq&ordertype=ASC&curpage="));
+                this.SaveItemInfo("http://ro.gnjoy.com/guide/runemidgarts/itemcardlist.asp?ordername=Seq&ordertype=ASC&curpage=");
             }
             catch (Exception)
             {
@@ -251,7 +251,7 @@ namespace RagDoram
         {
             try
             {
-                this.SaveItemInfo(string.Concat("http://ro.gnjoy.com/guide/runemidgarts/itemspeciallist.asp?ordername=Seq&ordertype=ASC&curpage="));
+                this.SaveItemInfo("http://ro.gnjoy.com/guide/runemidgarts/itemspeciallist.asp?ordername=Seq&ordertype=ASC&curpage=");
             }
             catch (Exception)
             {
@@ -262,7 +262,7 @@ namespace RagDoram
         {
             try
             {
-                this.SaveItemInfo(string.Concat("http://ro.gnjoy.com/guide/runemidgarts/itemeventlist.asp?ordername=Seq&ordertype=ASC&curpage="));
+                this.SaveItemInfo("http://ro.gnjoy.com/guide/runemidgarts/itemeventlist.asp?ordername=Seq&ordertype=ASC&curpage=");
             }
             catch (Exception)
             {
