@@ -57,7 +57,7 @@ namespace RagDoram
             {
                 // The .db filter is listed first so it is the default, with all files as a
                 // fallback. Only one file can be chosen.
-                OpenFileDialog openFolderDlg = new OpenFileDialog()
+                OpenFileDialog openFileDlg = new OpenFileDialog()
                 {
                     Multiselect = false,
                     // Set filter for SQLite DB file (.db)
@@ -66,13 +66,13 @@ namespace RagDoram
                 };
 
                 // Display Open File Dialog by calling ShowDialog method
-                Nullable<bool> result = openFolderDlg.ShowDialog();
+                Nullable<bool> result = openFileDlg.ShowDialog();
 
                 // Get the selected file name and display in a TextBlock.
                 if (result == true)
                 {
                     // Cancelling the dialog leaves the previously shown path in place.
-                    this.txtFilePath.Text = openFolderDlg.FileName;
+                    this.txtFilePath.Text = openFileDlg.FileName;
                 }
             }
             catch (Exception)
@@ -87,15 +87,14 @@ namespace RagDoram
             {
                 // Only file drops are accepted. Text or other data formats dropped on the label
                 // are ignored.
-                var bExtractDataArray = e.Data.GetDataPresent(DataFormats.FileDrop);
-                if (bExtractDataArray == true)
+                if (e.Data.GetDataPresent(DataFormats.FileDrop))
                 {
-                    var strData = (string[])e.Data.GetData(DataFormats.FileDrop);
+                    var fileList = (string[])e.Data.GetData(DataFormats.FileDrop);
                     // Exactly one non-empty path is required. Dropping several files leaves the
                     // current path unchanged rather than picking one of them.
-                    if ((strData.Length == 1) && (!string.IsNullOrEmpty(strData[0])))
+                    if ((fileList.Length == 1) && (!string.IsNullOrEmpty(fileList[0])))
                     {
-                        this.txtFilePath.Text = strData[0];
+                        this.txtFilePath.Text = fileList[0];
                     }
                 }
             }
