@@ -51,7 +51,7 @@ namespace RagDoram
 
                 // Tag is set as a string in the XAML, so Equals is an exact, case-sensitive string
                 // match against each class's string value. The XAML Tags must be spelled exactly
-                // like those values, e.g. "RoyalGuard" must equal ROYAL_GAURD's string value; the
+                // like those values, e.g. "RoyalGuard" must equal ROYAL_GUARD's string value; the
                 // enum member's own spelling does not matter. The first match wins, so if two
                 // classes shared a string value the earlier branch would always be taken. Any tag
                 // that matches nothing, including a typo, silently becomes SUMMONER rather than an
