@@ -541,31 +541,31 @@ namespace RagDoram
                 bIsAccountCharFinished = false;
                 RagDoramHelper ragDoramHelper = new RagDoramHelper();
                 ObservableCollection<RagAccountInfo.CharacterInfo> list = new ObservableCollection<RagAccountInfo.CharacterInfo>();
-                ObservableCollection<RagAccountInfo.CharacterInfo> list0 = new ObservableCollection<RagAccountInfo.CharacterInfo>();
-                ObservableCollection<RagAccountInfo.CharacterInfo> list1 = new ObservableCollection<RagAccountInfo.CharacterInfo>();
-                ObservableCollection<RagAccountInfo.CharacterInfo> list2 = new ObservableCollection<RagAccountInfo.CharacterInfo>();
+                ObservableCollection<RagAccountInfo.CharacterInfo> prerenewalList = new ObservableCollection<RagAccountInfo.CharacterInfo>();
+                ObservableCollection<RagAccountInfo.CharacterInfo> moraList = new ObservableCollection<RagAccountInfo.CharacterInfo>();
+                ObservableCollection<RagAccountInfo.CharacterInfo> renewalList = new ObservableCollection<RagAccountInfo.CharacterInfo>();
 
                 // The three servers are queried one after another inside a single background task.
                 await Task.Run(() =>
                 {
-                    list0 = GetAccountCharInfoAsyn(aid, RagAccountInfo.Server.Prerenewal);
-                    list1 = GetAccountCharInfoAsyn(aid, RagAccountInfo.Server.Mora);
-                    list2 = GetAccountCharInfoAsyn(aid, RagAccountInfo.Server.Renewal);
+                    prerenewalList = GetAccountCharInfoAsyn(aid, RagAccountInfo.Server.Prerenewal);
+                    moraList = GetAccountCharInfoAsyn(aid, RagAccountInfo.Server.Mora);
+                    renewalList = GetAccountCharInfoAsyn(aid, RagAccountInfo.Server.Renewal);
                 });
 
 
                 // The combined list keeps the server order Prerenewal, Mora, Renewal, and each
                 // entry is a new CharacterInfo built from the fetched one.
-                foreach (var item in list0)
+                foreach (var item in prerenewalList)
                 {
                     list.Add(new RagAccountInfo.CharacterInfo(item));
                 }
 
-                foreach (var item in list1)
+                foreach (var item in moraList)
                 {
                     list.Add(new RagAccountInfo.CharacterInfo(item));
                 }
-                foreach (var item in list2)
+                foreach (var item in renewalList)
                 {
                     list.Add(new RagAccountInfo.CharacterInfo(item));
                 }
