@@ -11,8 +11,8 @@ namespace JalvoTro
         public PageSearchCharMain()
         {
             InitializeComponent();
-            frameAdd.Content = new RagDoram.PageSearchCharacter();
-            frameModify.Content = new RagDoram.PageBlackListInfo();
+            frameSearchChar.Content = new RagDoram.PageSearchCharacter();
+            frameBlackList.Content = new RagDoram.PageBlackListInfo();
         }
 
         /// <summary>
