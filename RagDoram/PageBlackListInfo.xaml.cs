@@ -150,9 +150,8 @@ namespace RagDoram
                 list = GetAidInfoList((currPageNum - 1) * PAGE_SIZE, PAGE_SIZE);
 
                 // This is ceiling division by the page size. 23 rows gives Truncate(2.3) = 2, and
-                // the remainder 3 adds one page, for 3 pages. 20 rows stays at 2 pages. The
-                // literal 10.0 must stay equal to PAGE_SIZE.
-                searchTotalPage = Convert.ToInt32(Math.Truncate(searchTotalCount / 10.0));
+                // the remainder 3 adds one page, for 3 pages. 20 rows stays at 2 pages.
+                searchTotalPage = Convert.ToInt32(Math.Truncate(searchTotalCount / (double)PAGE_SIZE));
                 if (searchTotalCount % PAGE_SIZE != 0)
                 {
                     searchTotalPage++;
@@ -259,7 +258,7 @@ namespace RagDoram
                 RagDoramHelper ragDoramHelper = new RagDoramHelper();
                 int searchTotalCount = db.SelectDataCount("SELECT COUNT(*) FROM aid_black_list WHERE aid LIKE '%" + EscapeSqlText(currSearchInfo.SearchKeyword) + "%' or detail LIKE '%" + EscapeSqlText(currSearchInfo.SearchKeyword) + "%';");
                 ObservableCollection<RagAccountInfo.AID> list = new ObservableCollection<RagAccountInfo.AID>();
-                searchTotalPage = Convert.ToInt32(Math.Truncate(searchTotalCount / 10.0));
+                searchTotalPage = Convert.ToInt32(Math.Truncate(searchTotalCount / (double)PAGE_SIZE));
                 if (searchTotalCount % PAGE_SIZE != 0)
                 {
                     searchTotalPage++;
@@ -317,7 +316,7 @@ namespace RagDoram
  
                     int searchTotalCount = db.SelectDataCount("SELECT COUNT(*) FROM aid_black_list WHERE aid LIKE '%" + EscapeSqlText(currSearchInfo.SearchKeyword) + "%' or detail LIKE '%" + EscapeSqlText(currSearchInfo.SearchKeyword) + "%';");
                     ObservableCollection<RagAccountInfo.AID> list = new ObservableCollection<RagAccountInfo.AID>();
-                    searchTotalPage = Convert.ToInt32(Math.Truncate(searchTotalCount / 10.0));
+                    searchTotalPage = Convert.ToInt32(Math.Truncate(searchTotalCount / (double)PAGE_SIZE));
                     if (searchTotalCount % PAGE_SIZE != 0)
                     {
                         searchTotalPage++;
@@ -376,7 +375,7 @@ namespace RagDoram
 
                     int searchTotalCount = db.SelectDataCount("SELECT COUNT(*) FROM aid_black_list WHERE aid LIKE '%" + EscapeSqlText(currSearchInfo.SearchKeyword) + "%' or detail LIKE '%" + EscapeSqlText(currSearchInfo.SearchKeyword) + "%';");
                     ObservableCollection<RagAccountInfo.AID> list = new ObservableCollection<RagAccountInfo.AID>();
-                    searchTotalPage = Convert.ToInt32(Math.Truncate(searchTotalCount / 10.0));
+                    searchTotalPage = Convert.ToInt32(Math.Truncate(searchTotalCount / (double)PAGE_SIZE));
                     if (searchTotalCount % PAGE_SIZE != 0)
                     {
                         searchTotalPage++;
