@@ -296,13 +296,13 @@ namespace RagDoram
                 // This finds the last page of the block before the current one. Page 25 gives
                 // offset 20, so the new block is 11..20. Page 20 gives offset 10, so the new block
                 // is 1..10. Pages 1..9 give offset 0, and the click does nothing.
-                if(currPageNum % 10 == 0)
+                if(currPageNum % PAGE_INSTANCE_SIZE == 0)
                 {
-                    iPageOffset = currPageNum - 10;
+                    iPageOffset = currPageNum - PAGE_INSTANCE_SIZE;
                 }
                 else
                 {
-                    iPageOffset = (currPageNum / 10) * 10;
+                    iPageOffset = (currPageNum / PAGE_INSTANCE_SIZE) * PAGE_INSTANCE_SIZE;
 
                 }
 
@@ -357,13 +357,13 @@ namespace RagDoram
 
                 // This finds the last page of the current block. Page 25 gives 30 and page 20
                 // gives 20. The next block exists only if searchTotalPage is greater than that.
-                if (currPageNum % 10 == 0)
+                if (currPageNum % PAGE_INSTANCE_SIZE == 0)
                 {
                     iPageOffset = (currPageNum);
                 }
                 else
                 {
-                    iPageOffset = (currPageNum / 10) * 10 + 10;
+                    iPageOffset = (currPageNum / PAGE_INSTANCE_SIZE) * PAGE_INSTANCE_SIZE + PAGE_INSTANCE_SIZE;
 
                 }
 
