@@ -519,7 +519,7 @@ namespace RagDoram
                 {
                     // The row to delete is taken from the clicked button. The refresh below
                     // runs in every case, and it returns the view to page 1.
-                    var tmp = db.ExecuteQuery("DELETE FROM aid_black_list WHERE aid=" + account.aid);
+                    db.ExecuteQuery("DELETE FROM aid_black_list WHERE aid=" + account.aid);
 
 
                 }
