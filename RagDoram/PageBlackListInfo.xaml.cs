@@ -150,9 +150,8 @@ namespace RagDoram
                 list = GetAidInfoList((currPageNum - 1) * PAGE_SIZE, PAGE_SIZE);
 
                 // This is ceiling division by the page size. 23 rows gives Truncate(2.3) = 2, and
-                // the remainder 3 adds one page, for 3 pages. 20 rows stays at 2 pages. The
-                // literal 10.0 must stay equal to PAGE_SIZE.
-                searchTotalPage = Convert.ToInt32(Math.Truncate(searchTotalCount / 10.0));
+                // the remainder 3 adds one page, for 3 pages. 20 rows stays at 2 pages.
+                searchTotalPage = Convert.ToInt32(Math.Truncate(searchTotalCount / (double)PAGE_SIZE));
                 if (searchTotalCount % PAGE_SIZE != 0)
                 {
                     searchTotalPage++;
@@ -259,7 +258,7 @@ namespace RagDoram
                 RagDoramHelper ragDoramHelper = new RagDoramHelper();
                 int searchTotalCount = db.SelectDataCount("SELECT COUNT(*) FROM aid_black_list WHERE aid LIKE '%" + EscapeSqlText(currSearchInfo.SearchKeyword) + "%' or detail LIKE '%" + EscapeSqlText(currSearchInfo.SearchKeyword) + "%';");
                 ObservableCollection<RagAccountInfo.AID> list = new ObservableCollection<RagAccountInfo.AID>();
-                searchTotalPage = Convert.ToInt32(Math.Truncate(searchTotalCount / 10.0));
+                searchTotalPage = Convert.ToInt32(Math.Truncate(searchTotalCount / (double)PAGE_SIZE));
                 if (searchTotalCount % PAGE_SIZE != 0)
                 {
                     searchTotalPage++;
@@ -297,13 +296,13 @@ namespace RagDoram
                 // This finds the last page of the block before the current one. Page 25 gives
                 // offset 20, so the new block is 11..20. Page 20 gives offset 10, so the new block
                 // is 1..10. Pages 1..9 give offset 0, and the click does nothing.
-                if(currPageNum % 10 == 0)
+                if(currPageNum % PAGE_INSTANCE_SIZE == 0)
                 {
-                    iPageOffset = currPageNum - 10;
+                    iPageOffset = currPageNum - PAGE_INSTANCE_SIZE;
                 }
                 else
                 {
-                    iPageOffset = (currPageNum / 10) * 10;
+                    iPageOffset = (currPageNum / PAGE_INSTANCE_SIZE) * PAGE_INSTANCE_SIZE;
 
                 }
 
@@ -317,7 +316,7 @@ namespace RagDoram
  
                     int searchTotalCount = db.SelectDataCount("SELECT COUNT(*) FROM aid_black_list WHERE aid LIKE '%" + EscapeSqlText(currSearchInfo.SearchKeyword) + "%' or detail LIKE '%" + EscapeSqlText(currSearchInfo.SearchKeyword) + "%';");
                     ObservableCollection<RagAccountInfo.AID> list = new ObservableCollection<RagAccountInfo.AID>();
-                    searchTotalPage = Convert.ToInt32(Math.Truncate(searchTotalCount / 10.0));
+                    searchTotalPage = Convert.ToInt32(Math.Truncate(searchTotalCount / (double)PAGE_SIZE));
                     if (searchTotalCount % PAGE_SIZE != 0)
                     {
                         searchTotalPage++;
@@ -358,13 +357,13 @@ namespace RagDoram
 
                 // This finds the last page of the current block. Page 25 gives 30 and page 20
                 // gives 20. The next block exists only if searchTotalPage is greater than that.
-                if (currPageNum % 10 == 0)
+                if (currPageNum % PAGE_INSTANCE_SIZE == 0)
                 {
                     iPageOffset = (currPageNum);
                 }
                 else
                 {
-                    iPageOffset = (currPageNum / 10) * 10 + 10;
+                    iPageOffset = (currPageNum / PAGE_INSTANCE_SIZE) * PAGE_INSTANCE_SIZE + PAGE_INSTANCE_SIZE;
 
                 }
 
@@ -376,7 +375,7 @@ namespace RagDoram
 
                     int searchTotalCount = db.SelectDataCount("SELECT COUNT(*) FROM aid_black_list WHERE aid LIKE '%" + EscapeSqlText(currSearchInfo.SearchKeyword) + "%' or detail LIKE '%" + EscapeSqlText(currSearchInfo.SearchKeyword) + "%';");
                     ObservableCollection<RagAccountInfo.AID> list = new ObservableCollection<RagAccountInfo.AID>();
-                    searchTotalPage = Convert.ToInt32(Math.Truncate(searchTotalCount / 10.0));
+                    searchTotalPage = Convert.ToInt32(Math.Truncate(searchTotalCount / (double)PAGE_SIZE));
                     if (searchTotalCount % PAGE_SIZE != 0)
                     {
                         searchTotalPage++;
@@ -520,7 +519,7 @@ namespace RagDoram
                 {
                     // The row to delete is taken from the clicked button. The refresh below
                     // runs in every case, and it returns the view to page 1.
-                    var tmp = db.ExecuteQuery("DELETE FROM aid_black_list WHERE aid=" + account.aid);
+                    db.ExecuteQuery("DELETE FROM aid_black_list WHERE aid=" + account.aid);
 
 
                 }
@@ -541,31 +540,31 @@ namespace RagDoram
                 bIsAccountCharFinished = false;
                 RagDoramHelper ragDoramHelper = new RagDoramHelper();
                 ObservableCollection<RagAccountInfo.CharacterInfo> list = new ObservableCollection<RagAccountInfo.CharacterInfo>();
-                ObservableCollection<RagAccountInfo.CharacterInfo> list0 = new ObservableCollection<RagAccountInfo.CharacterInfo>();
-                ObservableCollection<RagAccountInfo.CharacterInfo> list1 = new ObservableCollection<RagAccountInfo.CharacterInfo>();
-                ObservableCollection<RagAccountInfo.CharacterInfo> list2 = new ObservableCollection<RagAccountInfo.CharacterInfo>();
+                ObservableCollection<RagAccountInfo.CharacterInfo> prerenewalList = new ObservableCollection<RagAccountInfo.CharacterInfo>();
+                ObservableCollection<RagAccountInfo.CharacterInfo> moraList = new ObservableCollection<RagAccountInfo.CharacterInfo>();
+                ObservableCollection<RagAccountInfo.CharacterInfo> renewalList = new ObservableCollection<RagAccountInfo.CharacterInfo>();
 
                 // The three servers are queried one after another inside a single background task.
                 await Task.Run(() =>
                 {
-                    list0 = GetAccountCharInfoAsyn(aid, RagAccountInfo.Server.Prerenewal);
-                    list1 = GetAccountCharInfoAsyn(aid, RagAccountInfo.Server.Mora);
-                    list2 = GetAccountCharInfoAsyn(aid, RagAccountInfo.Server.Renewal);
+                    prerenewalList = GetAccountCharInfoAsyn(aid, RagAccountInfo.Server.Prerenewal);
+                    moraList = GetAccountCharInfoAsyn(aid, RagAccountInfo.Server.Mora);
+                    renewalList = GetAccountCharInfoAsyn(aid, RagAccountInfo.Server.Renewal);
                 });
 
 
                 // The combined list keeps the server order Prerenewal, Mora, Renewal, and each
                 // entry is a new CharacterInfo built from the fetched one.
-                foreach (var item in list0)
+                foreach (var item in prerenewalList)
                 {
                     list.Add(new RagAccountInfo.CharacterInfo(item));
                 }
 
-                foreach (var item in list1)
+                foreach (var item in moraList)
                 {
                     list.Add(new RagAccountInfo.CharacterInfo(item));
                 }
-                foreach (var item in list2)
+                foreach (var item in renewalList)
                 {
                     list.Add(new RagAccountInfo.CharacterInfo(item));
                 }
