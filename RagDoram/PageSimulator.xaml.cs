@@ -40,7 +40,7 @@ namespace RagDoram
         /// <summary>
         /// Class the page starts with. SetAllData receives it at the end of InitData.
         /// </summary>
-        GlobalRagInfo.RagClassInformation CurrentClassInfo = new GlobalRagInfo.RagClassInformation((CLASS_INFO)4218);
+        GlobalRagInfo.RagClassInformation CurrentClassInfo = new GlobalRagInfo.RagClassInformation(CLASS_INFO.SUMMONER);
         PageSelectBuff pageSelectBuff = new PageSelectBuff();
         PageCalcSkillDamage pageCalcSkill = new PageCalcSkillDamage();
         SQLiteWrapHelper db = new SQLiteWrapHelper(string.Empty);
