@@ -298,7 +298,7 @@ namespace RagDoram
 					buff_item.buff_level = buff.buff_level;
 					// Options are matched on all three keys, so each level of the same buff keeps
 					// its own option rows.
-					option_list = db.SelectInstance<BuffOption>("SELECT * FROM buff_option_list WHERE buff_id=" + Convert.ToInt32(buff.buff_id).ToString() + " and buff_type=" + Convert.ToInt32(buff.buff_type).ToString() + " and buff_level=" + Convert.ToInt32(buff.buff_level).ToString());
+					option_list = db.SelectInstance<BuffOption>("SELECT * FROM buff_option_list WHERE buff_id=" + buff.buff_id.ToString() + " and buff_type=" + buff.buff_type.ToString() + " and buff_level=" + buff.buff_level.ToString());
 
 					buff_item.buff_option = option_list;
 					
@@ -376,7 +376,7 @@ namespace RagDoram
 					buff_item.buff_id = buff.buff_id;
 					buff_item.buff_type = buff.buff_type;
 					buff_item.buff_level = buff.buff_level;
-					option_list = db.SelectInstance<BuffOption>("SELECT * FROM buff_option_list WHERE buff_id=" + Convert.ToInt32(buff.buff_id).ToString() + " and buff_type=" + Convert.ToInt32(buff.buff_type).ToString() + " and buff_level=" + Convert.ToInt32(buff.buff_level).ToString());
+					option_list = db.SelectInstance<BuffOption>("SELECT * FROM buff_option_list WHERE buff_id=" + buff.buff_id.ToString() + " and buff_type=" + buff.buff_type.ToString() + " and buff_level=" + buff.buff_level.ToString());
 
 					buff_item.buff_option = option_list;
 					

@@ -152,7 +152,7 @@ namespace RagDoram
                             // The divisor is 200.0, so the stat sum is divided as a double before
                             // truncation. Example: an option value of 100 with Dex plus DexExtra
                             // of 150 gives 100 * 0.75 = 75.
-                            return_value = (int)Math.Truncate(((double)plus_option.option_value * ((double)((g_statusCalc.status.Dex + g_statusCalc.status.DexExtra) / 200.0))));
+                            return_value = (int)Math.Truncate((plus_option.option_value * ((g_statusCalc.status.Dex + g_statusCalc.status.DexExtra) / 200.0)));
                         }
                         //근접 무기인경우
                         else
@@ -160,7 +160,7 @@ namespace RagDoram
                             // Melee weapons scale by Str plus StrExtra instead of Dex. Example: an
                             // option value of 80 with a total Str of 130 gives 52, truncated from
                             // 52.0.
-                            return_value = (int)Math.Truncate(((double)plus_option.option_value * ((double)((g_statusCalc.status.Str + g_statusCalc.status.StrExtra) / 200.0))));
+                            return_value = (int)Math.Truncate((plus_option.option_value * ((g_statusCalc.status.Str + g_statusCalc.status.StrExtra) / 200.0)));
                         }
                     }
                 }
@@ -188,7 +188,7 @@ namespace RagDoram
                         // 0.05f is a float widened to double, so the factor is slightly above 0.05
                         // and the result is not an exact multiple. Example: item level 4 with an
                         // option value of 100 gives about 20.
-                        return_value = (0.05f) * Convert.ToDouble(item.item_info.ItemLevel) * (double)plus_option.option_value;
+                        return_value = (0.05f) * Convert.ToDouble(item.item_info.ItemLevel) * plus_option.option_value;
                     }
                 }
             }

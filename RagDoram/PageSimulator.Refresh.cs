@@ -312,7 +312,7 @@ namespace RagDoram
 
                     // An equipment id must match exactly one row. Zero rows, or duplicates, clear
                     // the slot instead of reloading it.
-                    if (db.SelectDataCount("SELECT COUNT(*) FROM equipment_list WHERE equip_id = '" + Convert.ToString(g_ItemList.GetInfo(equiptype).equip_info.equip_id).Replace("'", "''") + "';") == 1)
+                    if (db.SelectDataCount("SELECT COUNT(*) FROM equipment_list WHERE equip_id = '" + g_ItemList.GetInfo(equiptype).equip_info.equip_id.Replace("'", "''") + "';") == 1)
                     {
                         UpdateEquipInfoFromDB(equiptype);
                     }
@@ -334,7 +334,7 @@ namespace RagDoram
             try
             {
                 // Single quotes are doubled so the id stays inside the SQL string literal.
-                EquipmentInfo equip_info = db.SelectInstance<EquipmentInfo>("SELECT * FROM equipment_list WHERE equip_id = '" + Convert.ToString(g_ItemList.GetInfo(location).equip_info.equip_id).Replace("'", "''") + "';").FirstOrDefault();
+                EquipmentInfo equip_info = db.SelectInstance<EquipmentInfo>("SELECT * FROM equipment_list WHERE equip_id = '" + g_ItemList.GetInfo(location).equip_info.equip_id.Replace("'", "''") + "';").FirstOrDefault();
 
                 EquipmentOptionInfo newItem = new EquipmentOptionInfo();
 
@@ -346,7 +346,7 @@ namespace RagDoram
 
                 newItem.SetDbItemInfo(db.SelectItemByItemID(newItem.equip_info.item_id.ToString()));
 
-                newItem.equip_option_info_list = db.SelectInstance<ItemOption>("SELECT * FROM equipment_option_list WHERE equip_id = '" + Convert.ToString(newItem.equip_info.equip_id).Replace("'", "''") + "';");
+                newItem.equip_option_info_list = db.SelectInstance<ItemOption>("SELECT * FROM equipment_option_list WHERE equip_id = '" + newItem.equip_info.equip_id.Replace("'", "''") + "';");
 
 
 

@@ -955,12 +955,12 @@ namespace RagDoram
                         // level at 48 and a maximum of 50, Shift plus wheel up gives 58, which is
                         // clamped to 50.
                         if (current_job_value > CurrentClassInfo.MaxJobLevelBoundary)
-                            current_job_value = (int)CurrentClassInfo.MaxJobLevelBoundary;
+                            current_job_value = CurrentClassInfo.MaxJobLevelBoundary;
 
                         // For example, with the level at 3 and a minimum of 1, Shift plus wheel
                         // down gives -7, which is clamped to 1.
                         if (current_job_value < CurrentClassInfo.MinJobLevelBoundary)
-                            current_job_value = (int)CurrentClassInfo.MinJobLevelBoundary;
+                            current_job_value = CurrentClassInfo.MinJobLevelBoundary;
 
                         // No spare points are changed here. Only the job level is stored before
                         // the recalculation.

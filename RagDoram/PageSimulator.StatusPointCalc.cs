@@ -132,11 +132,11 @@ namespace RagDoram
                     // MaxJobLevelBoundary the minimum wins.
                     if (currLevel > CurrentClassInfo.MaxJobLevelBoundary)
                     {
-                        currLevel = (int)CurrentClassInfo.MaxJobLevelBoundary;
+                        currLevel = CurrentClassInfo.MaxJobLevelBoundary;
                     }
                     if (currLevel < CurrentClassInfo.MinJobLevelBoundary)
                     {
-                        currLevel = (int)CurrentClassInfo.MinJobLevelBoundary;
+                        currLevel = CurrentClassInfo.MinJobLevelBoundary;
                     }
                     // Unlike the base level, changing the job level adds or removes no status
                     // points here.
@@ -166,11 +166,11 @@ namespace RagDoram
                     }
                     if (currLevel > CurrentClassInfo.MaxJobLevelBoundary)
                     {
-                        currLevel = (int)CurrentClassInfo.MaxJobLevelBoundary;
+                        currLevel = CurrentClassInfo.MaxJobLevelBoundary;
                     }
                     if (currLevel < CurrentClassInfo.MinJobLevelBoundary)
                     {
-                        currLevel = (int)CurrentClassInfo.MinJobLevelBoundary;
+                        currLevel = CurrentClassInfo.MinJobLevelBoundary;
                     }
                     g_statusCalc.job_level = currLevel;
                     this.UpdateAllInfo();

@@ -741,9 +741,9 @@ namespace RagDoram
                     this.g_statusCalc.attr_status.CrtExtra = 0;
 
                     // レベル下限設定
-                    this.g_statusCalc.level = (Int32)classInfo.MinLevelBoundary;
+                    this.g_statusCalc.level = classInfo.MinLevelBoundary;
                     // The job level starts at the class maximum, and the display matches it.
-                    this.g_statusCalc.job_level = (Int32)classInfo.MaxJobLevelBoundary;
+                    this.g_statusCalc.job_level = classInfo.MaxJobLevelBoundary;
 
                     this.textBlock_BaseLv.Text = classInfo.MinLevelBoundary.ToString();
                     this.textBlock_JobLv.Text = classInfo.MaxJobLevelBoundary.ToString();
@@ -751,10 +751,10 @@ namespace RagDoram
                     // Counts the points earned on the way from level 1 up to the minimum base
                     // level: it starts at 1 and raises MinLevelBoundary - 1 steps. For example, a
                     // minimum of 99 means 98 level-ups from 1.
-                    StatusChangeInfo info = this.CalculateStatusPointByLevelChanged(1, Convert.ToInt32(classInfo.MinLevelBoundary - 1), true);
+                    StatusChangeInfo info = this.CalculateStatusPointByLevelChanged(1, classInfo.MinLevelBoundary - 1, true);
 
                     // ステータスポイント
-                    this.textBlock_StatusPoint.Text = Convert.ToInt32(classInfo.InitialStatusPoint + info.StatusPoint).ToString();
+                    this.textBlock_StatusPoint.Text = (classInfo.InitialStatusPoint + info.StatusPoint).ToString();
 
                     // Only CLASS_DIMENTION_4TH classes start with trait points (7). Every other
                     // class starts with 0.
@@ -1061,12 +1061,12 @@ namespace RagDoram
                     // minimum were above the maximum, the minimum would win.
                     if (work1 > CurrentClassInfo.MaxJobLevelBoundary)
                     {
-                        work1 = (Int32)CurrentClassInfo.MaxJobLevelBoundary;
+                        work1 = CurrentClassInfo.MaxJobLevelBoundary;
                     }
 
                     if (work1 < CurrentClassInfo.MinJobLevelBoundary)
                     {
-                        work1 = (Int32)CurrentClassInfo.MinJobLevelBoundary;
+                        work1 = CurrentClassInfo.MinJobLevelBoundary;
                     }
 
                     // Only the model is written here. The job level text is read back on the next
@@ -1107,12 +1107,12 @@ namespace RagDoram
                     // minimum.
                     if (work1 > CurrentClassInfo.MaxJobLevelBoundary)
                     {
-                        work1 = (Int32)CurrentClassInfo.MaxJobLevelBoundary;
+                        work1 = CurrentClassInfo.MaxJobLevelBoundary;
                     }
 
                     if (work1 < CurrentClassInfo.MinJobLevelBoundary)
                     {
-                        work1 = (Int32)CurrentClassInfo.MinJobLevelBoundary;
+                        work1 = CurrentClassInfo.MinJobLevelBoundary;
                     }
 
                     this.g_statusCalc.job_level = work1;
