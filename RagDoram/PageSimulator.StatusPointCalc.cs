@@ -22,44 +22,44 @@ namespace RagDoram
             try
             {
                 int currLevel = Convert.ToInt32(textBlock_BaseLv.Text);
-                StatusChangeInfo Status = new StatusChangeInfo();
-                StatusChangeInfo AttrStatus = new StatusChangeInfo();
+                StatusChangeInfo statusPointInfo = new StatusChangeInfo();
+                StatusChangeInfo attrStatusPointInfo = new StatusChangeInfo();
 
 
                 if (Keyboard.IsKeyDown(Key.LeftShift) || Keyboard.IsKeyDown(Key.RightShift))
                 {
-                    // The level is clamped inside the calculation, so Status.CurrentLevel can be
+                    // The level is clamped inside the calculation, so statusPointInfo.CurrentLevel can be
                     // lower than currLevel + 10 near MaxLevelBoundary. The point delta covers only
                     // the levels really crossed.
-                    Status = this.CalculateStatusPointByLevelChanged(currLevel, 10, true);
+                    statusPointInfo = this.CalculateStatusPointByLevelChanged(currLevel, 10, true);
                 }
                 else
                 {
-                    Status = this.CalculateStatusPointByLevelChanged(currLevel, 1, true);
+                    statusPointInfo = this.CalculateStatusPointByLevelChanged(currLevel, 1, true);
                 }
 
-                // Only third-dimension classes earn attribute points. For other classes AttrStatus
+                // Only third-dimension classes earn attribute points. For other classes attrStatusPointInfo
                 // stays as constructed above and line 50 adds its StatusPoint unchanged.
                 if (CurrentClassInfo != null && CurrentClassInfo.ClassDimention == GlobalRagInfo.CLASS_DIMENTION_INFO.CLASS_DIMENTION_4TH)
                 {
                     if (Keyboard.IsKeyDown(Key.LeftShift) || Keyboard.IsKeyDown(Key.RightShift))
                     {
-                        // This is computed from the same starting level as Status and stops at the
+                        // This is computed from the same starting level as statusPointInfo and stops at the
                         // same MaxLevelBoundary, so both point totals cover the same span of
                         // levels.
-                        AttrStatus = this.CalculateAttrStatusPointByLevelChanged(currLevel, 10, true);
+                        attrStatusPointInfo = this.CalculateAttrStatusPointByLevelChanged(currLevel, 10, true);
                     }
                     else
                     {
-                        AttrStatus = this.CalculateAttrStatusPointByLevelChanged(currLevel, 1, true);
+                        attrStatusPointInfo = this.CalculateAttrStatusPointByLevelChanged(currLevel, 1, true);
                     }
                 }
 
-                textBlock_StatusPoint.Text = (Convert.ToInt32(textBlock_StatusPoint.Text) + Status.StatusPoint).ToString();
-                textBlock_AttrStatusPoint.Text = (Convert.ToInt32(textBlock_AttrStatusPoint.Text) + AttrStatus.StatusPoint).ToString();
+                textBlock_StatusPoint.Text = (Convert.ToInt32(textBlock_StatusPoint.Text) + statusPointInfo.StatusPoint).ToString();
+                textBlock_AttrStatusPoint.Text = (Convert.ToInt32(textBlock_AttrStatusPoint.Text) + attrStatusPointInfo.StatusPoint).ToString();
                 // The new level comes from the calculation result, not from the text block, so it
                 // is already clamped.
-                g_statusCalc.level = Status.CurrentLevel;
+                g_statusCalc.level = statusPointInfo.CurrentLevel;
                 this.UpdateAllInfo();
             }
             catch (Exception ex)
@@ -75,33 +75,33 @@ namespace RagDoram
             try
             {
                 int currLevel = Convert.ToInt32(textBlock_BaseLv.Text);
-                StatusChangeInfo Status = new StatusChangeInfo();
-                StatusChangeInfo AttrStatus = new StatusChangeInfo();
+                StatusChangeInfo statusPointInfo = new StatusChangeInfo();
+                StatusChangeInfo attrStatusPointInfo = new StatusChangeInfo();
 
                 if (Keyboard.IsKeyDown(Key.LeftShift) || Keyboard.IsKeyDown(Key.RightShift))
                 {
-                    Status = this.CalculateStatusPointByLevelChanged(currLevel, 10, false);
+                    statusPointInfo = this.CalculateStatusPointByLevelChanged(currLevel, 10, false);
                 }
                 else
                 {
-                    Status = this.CalculateStatusPointByLevelChanged(currLevel, 1, false);
+                    statusPointInfo = this.CalculateStatusPointByLevelChanged(currLevel, 1, false);
                 }
 
                 if (CurrentClassInfo != null && CurrentClassInfo.ClassDimention == GlobalRagInfo.CLASS_DIMENTION_INFO.CLASS_DIMENTION_4TH)
                 {
                     if (Keyboard.IsKeyDown(Key.LeftShift) || Keyboard.IsKeyDown(Key.RightShift))
                     {
-                        AttrStatus = this.CalculateAttrStatusPointByLevelChanged(currLevel, 10, false);
+                        attrStatusPointInfo = this.CalculateAttrStatusPointByLevelChanged(currLevel, 10, false);
                     }
                     else
                     {
-                        AttrStatus = this.CalculateAttrStatusPointByLevelChanged(currLevel, 1, false);
+                        attrStatusPointInfo = this.CalculateAttrStatusPointByLevelChanged(currLevel, 1, false);
                     }
                 }
 
-                textBlock_StatusPoint.Text = (Convert.ToInt32(textBlock_StatusPoint.Text) + Status.StatusPoint).ToString();
-                textBlock_AttrStatusPoint.Text = (Convert.ToInt32(textBlock_AttrStatusPoint.Text) + AttrStatus.StatusPoint).ToString();
-                g_statusCalc.level = Status.CurrentLevel;
+                textBlock_StatusPoint.Text = (Convert.ToInt32(textBlock_StatusPoint.Text) + statusPointInfo.StatusPoint).ToString();
+                textBlock_AttrStatusPoint.Text = (Convert.ToInt32(textBlock_AttrStatusPoint.Text) + attrStatusPointInfo.StatusPoint).ToString();
+                g_statusCalc.level = statusPointInfo.CurrentLevel;
                 this.UpdateAllInfo();
             }
             catch (Exception ex)

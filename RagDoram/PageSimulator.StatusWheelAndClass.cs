@@ -25,8 +25,8 @@ namespace RagDoram
                 // Both values are parsed from the displayed text. A non-numeric value throws here,
                 // before anything is assigned, so a failed parse leaves the model and display as
                 // they were.
-                int work1 = Convert.ToInt32(this.textBlock_Str.Text);
-                int work2 = Convert.ToInt32(this.textBlock_StatusPoint.Text);
+                int current_status_value = Convert.ToInt32(this.textBlock_Str.Text);
+                int status_point = Convert.ToInt32(this.textBlock_StatusPoint.Text);
 
                 StatusChangeInfo info = new StatusChangeInfo();
 
@@ -38,22 +38,22 @@ namespace RagDoram
                     // Shiftキーが押されているか?
                     if (Keyboard.IsKeyDown(Key.LeftShift) || Keyboard.IsKeyDown(Key.RightShift))
                     {
-                        info = this.CalculateStatusChanged(work1, 10, true);
+                        info = this.CalculateStatusChanged(current_status_value, 10, true);
                     }
                     else
                     {
-                        info = this.CalculateStatusChanged(work1, 1, true);
+                        info = this.CalculateStatusChanged(current_status_value, 1, true);
                     }
                 }
                 else
                 {
                     if (Keyboard.IsKeyDown(Key.LeftShift) || Keyboard.IsKeyDown(Key.RightShift))
                     {
-                        info = this.CalculateStatusChanged(work1, 10, false);
+                        info = this.CalculateStatusChanged(current_status_value, 10, false);
                     }
                     else
                     {
-                        info = this.CalculateStatusChanged(work1, 1, false);
+                        info = this.CalculateStatusChanged(current_status_value, 1, false);
                     }
                 }
 
@@ -63,7 +63,7 @@ namespace RagDoram
                 // info.StatusPoint is added to the remaining pool, so it carries the signed
                 // change. Raising a stat must return a negative amount and lowering a positive
                 // one, or the pool drifts.
-                this.textBlock_StatusPoint.Text = (work2 + info.StatusPoint).ToString();
+                this.textBlock_StatusPoint.Text = (status_point + info.StatusPoint).ToString();
                 // Only base stats show a weight. Trait stats further down have no such field.
                 this.textBlock_StrWeight.Text = this.FindStatusWeight(info.CurrentStatus).ToString();
 
@@ -83,8 +83,8 @@ namespace RagDoram
         {
             try
             {
-                int work1 = Convert.ToInt32(this.textBlock_Agi.Text);
-                int work2 = Convert.ToInt32(this.textBlock_StatusPoint.Text);
+                int current_status_value = Convert.ToInt32(this.textBlock_Agi.Text);
+                int status_point = Convert.ToInt32(this.textBlock_StatusPoint.Text);
 
                 StatusChangeInfo info = new StatusChangeInfo();
 
@@ -93,27 +93,27 @@ namespace RagDoram
                     // Shiftキーが押されているか?
                     if (Keyboard.IsKeyDown(Key.LeftShift) || Keyboard.IsKeyDown(Key.RightShift))
                     {
-                        info = this.CalculateStatusChanged(work1, 10, true);
+                        info = this.CalculateStatusChanged(current_status_value, 10, true);
                     }
                     else
                     {
-                        info = this.CalculateStatusChanged(work1, 1, true);
+                        info = this.CalculateStatusChanged(current_status_value, 1, true);
                     }
                 }
                 else
                 {
                     if (Keyboard.IsKeyDown(Key.LeftShift) || Keyboard.IsKeyDown(Key.RightShift))
                     {
-                        info = this.CalculateStatusChanged(work1, 10, false);
+                        info = this.CalculateStatusChanged(current_status_value, 10, false);
                     }
                     else
                     {
-                        info = this.CalculateStatusChanged(work1, 1, false);
+                        info = this.CalculateStatusChanged(current_status_value, 1, false);
                     }
                 }
 
                 this.g_statusCalc.status.Agi = info.CurrentStatus;
-                this.textBlock_StatusPoint.Text = (work2 + info.StatusPoint).ToString();
+                this.textBlock_StatusPoint.Text = (status_point + info.StatusPoint).ToString();
                 this.textBlock_AgiWeight.Text = this.FindStatusWeight(info.CurrentStatus).ToString();
 
                 this.UpdateAllInfo();
@@ -130,8 +130,8 @@ namespace RagDoram
         {
             try
             {
-                int work1 = Convert.ToInt32(this.textBlock_Vit.Text);
-                int work2 = Convert.ToInt32(this.textBlock_StatusPoint.Text);
+                int current_status_value = Convert.ToInt32(this.textBlock_Vit.Text);
+                int status_point = Convert.ToInt32(this.textBlock_StatusPoint.Text);
 
                 StatusChangeInfo info = new StatusChangeInfo();
 
@@ -140,27 +140,27 @@ namespace RagDoram
                     // Shiftキーが押されているか?
                     if (Keyboard.IsKeyDown(Key.LeftShift) || Keyboard.IsKeyDown(Key.RightShift))
                     {
-                        info = this.CalculateStatusChanged(work1, 10, true);
+                        info = this.CalculateStatusChanged(current_status_value, 10, true);
                     }
                     else
                     {
-                        info = this.CalculateStatusChanged(work1, 1, true);
+                        info = this.CalculateStatusChanged(current_status_value, 1, true);
                     }
                 }
                 else
                 {
                     if (Keyboard.IsKeyDown(Key.LeftShift) || Keyboard.IsKeyDown(Key.RightShift))
                     {
-                        info = this.CalculateStatusChanged(work1, 10, false);
+                        info = this.CalculateStatusChanged(current_status_value, 10, false);
                     }
                     else
                     {
-                        info = this.CalculateStatusChanged(work1, 1, false);
+                        info = this.CalculateStatusChanged(current_status_value, 1, false);
                     }
                 }
 
                 this.g_statusCalc.status.Vit = info.CurrentStatus;
-                this.textBlock_StatusPoint.Text = (work2 + info.StatusPoint).ToString();
+                this.textBlock_StatusPoint.Text = (status_point + info.StatusPoint).ToString();
                 this.textBlock_VitWeight.Text = this.FindStatusWeight(info.CurrentStatus).ToString();
 
                 this.UpdateAllInfo();
@@ -178,8 +178,8 @@ namespace RagDoram
         {
             try
             {
-                int work1 = Convert.ToInt32(this.textBlock_Int.Text);
-                int work2 = Convert.ToInt32(this.textBlock_StatusPoint.Text);
+                int current_status_value = Convert.ToInt32(this.textBlock_Int.Text);
+                int status_point = Convert.ToInt32(this.textBlock_StatusPoint.Text);
 
                 StatusChangeInfo info = new StatusChangeInfo();
 
@@ -198,15 +198,15 @@ namespace RagDoram
                 // Shiftキーが押されているか?
                 if (Keyboard.IsKeyDown(Key.LeftShift) || Keyboard.IsKeyDown(Key.RightShift))
                 {
-                    info = this.CalculateStatusChanged(work1, 10, direction);
+                    info = this.CalculateStatusChanged(current_status_value, 10, direction);
                 }
                 else
                 {
-                    info = this.CalculateStatusChanged(work1, 1, direction);
+                    info = this.CalculateStatusChanged(current_status_value, 1, direction);
                 }
 
                 this.g_statusCalc.status.Int = info.CurrentStatus;
-                this.textBlock_StatusPoint.Text = (work2 + info.StatusPoint).ToString();
+                this.textBlock_StatusPoint.Text = (status_point + info.StatusPoint).ToString();
                 this.textBlock_IntWeight.Text = this.FindStatusWeight(info.CurrentStatus).ToString();
 
                 this.UpdateAllInfo();
@@ -223,8 +223,8 @@ namespace RagDoram
         {
             try
             {
-                int work1 = Convert.ToInt32(this.textBlock_Dex.Text);
-                int work2 = Convert.ToInt32(this.textBlock_StatusPoint.Text);
+                int current_status_value = Convert.ToInt32(this.textBlock_Dex.Text);
+                int status_point = Convert.ToInt32(this.textBlock_StatusPoint.Text);
 
                 StatusChangeInfo info = new StatusChangeInfo();
 
@@ -242,15 +242,15 @@ namespace RagDoram
                 // Shiftキーが押されているか?
                 if (Keyboard.IsKeyDown(Key.LeftShift) || Keyboard.IsKeyDown(Key.RightShift))
                 {
-                    info = this.CalculateStatusChanged(work1, 10, direction);
+                    info = this.CalculateStatusChanged(current_status_value, 10, direction);
                 }
                 else
                 {
-                    info = this.CalculateStatusChanged(work1, 1, direction);
+                    info = this.CalculateStatusChanged(current_status_value, 1, direction);
                 }
 
                 this.g_statusCalc.status.Dex = info.CurrentStatus;
-                this.textBlock_StatusPoint.Text = (work2 + info.StatusPoint).ToString();
+                this.textBlock_StatusPoint.Text = (status_point + info.StatusPoint).ToString();
                 this.textBlock_DexWeight.Text = this.FindStatusWeight(info.CurrentStatus).ToString();
 
                 this.UpdateAllInfo();
@@ -267,8 +267,8 @@ namespace RagDoram
         {
             try
             {
-                int work1 = Convert.ToInt32(this.textBlock_Luk.Text);
-                int work2 = Convert.ToInt32(this.textBlock_StatusPoint.Text);
+                int current_status_value = Convert.ToInt32(this.textBlock_Luk.Text);
+                int status_point = Convert.ToInt32(this.textBlock_StatusPoint.Text);
 
                 StatusChangeInfo info = new StatusChangeInfo();
 
@@ -286,15 +286,15 @@ namespace RagDoram
                 // Shiftキーが押されているか?
                 if (Keyboard.IsKeyDown(Key.LeftShift) || Keyboard.IsKeyDown(Key.RightShift))
                 {
-                    info = this.CalculateStatusChanged(work1, 10, direction);
+                    info = this.CalculateStatusChanged(current_status_value, 10, direction);
                 }
                 else
                 {
-                    info = this.CalculateStatusChanged(work1, 1, direction);
+                    info = this.CalculateStatusChanged(current_status_value, 1, direction);
                 }
 
                 this.g_statusCalc.status.Luk = info.CurrentStatus;
-                this.textBlock_StatusPoint.Text = (work2 + info.StatusPoint).ToString();
+                this.textBlock_StatusPoint.Text = (status_point + info.StatusPoint).ToString();
                 this.textBlock_LukWeight.Text = this.FindStatusWeight(info.CurrentStatus).ToString();
 
                 this.UpdateAllInfo();
@@ -312,10 +312,10 @@ namespace RagDoram
         {
             try
             {
-                int work1 = Convert.ToInt32(this.textBlock_Pow.Text);
+                int current_status_value = Convert.ToInt32(this.textBlock_Pow.Text);
                 // The trait pool text is parsed here. A failure aborts the handler with no change,
                 // as it does for base stats.
-                int work2 = Convert.ToInt32(this.textBlock_AttrStatusPoint.Text);
+                int status_point = Convert.ToInt32(this.textBlock_AttrStatusPoint.Text);
 
                 StatusChangeInfo info = new StatusChangeInfo();
 
@@ -324,22 +324,22 @@ namespace RagDoram
                     // Shiftキーが押されているか?
                     if (Keyboard.IsKeyDown(Key.LeftShift) || Keyboard.IsKeyDown(Key.RightShift))
                     {
-                        info = this.CalculateAttrStatusChanged(work1, 10, true);
+                        info = this.CalculateAttrStatusChanged(current_status_value, 10, true);
                     }
                     else
                     {
-                        info = this.CalculateAttrStatusChanged(work1, 1, true);
+                        info = this.CalculateAttrStatusChanged(current_status_value, 1, true);
                     }
                 }
                 else
                 {
                     if (Keyboard.IsKeyDown(Key.LeftShift) || Keyboard.IsKeyDown(Key.RightShift))
                     {
-                        info = this.CalculateAttrStatusChanged(work1, 10, false);
+                        info = this.CalculateAttrStatusChanged(current_status_value, 10, false);
                     }
                     else
                     {
-                        info = this.CalculateAttrStatusChanged(work1, 1, false);
+                        info = this.CalculateAttrStatusChanged(current_status_value, 1, false);
                     }
                 }
 
@@ -347,7 +347,7 @@ namespace RagDoram
                 this.g_statusCalc.attr_status.Pow = info.CurrentStatus;
                 // The signed change is applied to the trait pool only. The base pool stays as it
                 // was.
-                this.textBlock_AttrStatusPoint.Text = (work2 + info.StatusPoint).ToString();
+                this.textBlock_AttrStatusPoint.Text = (status_point + info.StatusPoint).ToString();
 
                 this.UpdateAllInfo();
             }
@@ -363,8 +363,8 @@ namespace RagDoram
         {
             try
             {
-                int work1 = Convert.ToInt32(this.textBlock_Sta.Text);
-                int work2 = Convert.ToInt32(this.textBlock_AttrStatusPoint.Text);
+                int current_status_value = Convert.ToInt32(this.textBlock_Sta.Text);
+                int status_point = Convert.ToInt32(this.textBlock_AttrStatusPoint.Text);
 
                 StatusChangeInfo info = new StatusChangeInfo();
 
@@ -373,27 +373,27 @@ namespace RagDoram
                     // Shiftキーが押されているか?
                     if (Keyboard.IsKeyDown(Key.LeftShift) || Keyboard.IsKeyDown(Key.RightShift))
                     {
-                        info = this.CalculateAttrStatusChanged(work1, 10, true);
+                        info = this.CalculateAttrStatusChanged(current_status_value, 10, true);
                     }
                     else
                     {
-                        info = this.CalculateAttrStatusChanged(work1, 1, true);
+                        info = this.CalculateAttrStatusChanged(current_status_value, 1, true);
                     }
                 }
                 else
                 {
                     if (Keyboard.IsKeyDown(Key.LeftShift) || Keyboard.IsKeyDown(Key.RightShift))
                     {
-                        info = this.CalculateAttrStatusChanged(work1, 10, false);
+                        info = this.CalculateAttrStatusChanged(current_status_value, 10, false);
                     }
                     else
                     {
-                        info = this.CalculateAttrStatusChanged(work1, 1, false);
+                        info = this.CalculateAttrStatusChanged(current_status_value, 1, false);
                     }
                 }
 
                 this.g_statusCalc.attr_status.Sta = info.CurrentStatus;
-                this.textBlock_AttrStatusPoint.Text = (work2 + info.StatusPoint).ToString();
+                this.textBlock_AttrStatusPoint.Text = (status_point + info.StatusPoint).ToString();
 
                 this.UpdateAllInfo();
             }
@@ -409,8 +409,8 @@ namespace RagDoram
         {
             try
             {
-                int work1 = Convert.ToInt32(this.textBlock_Wis.Text);
-                int work2 = Convert.ToInt32(this.textBlock_AttrStatusPoint.Text);
+                int current_status_value = Convert.ToInt32(this.textBlock_Wis.Text);
+                int status_point = Convert.ToInt32(this.textBlock_AttrStatusPoint.Text);
 
                 StatusChangeInfo info = new StatusChangeInfo();
 
@@ -419,27 +419,27 @@ namespace RagDoram
                     // Shiftキーが押されているか?
                     if (Keyboard.IsKeyDown(Key.LeftShift) || Keyboard.IsKeyDown(Key.RightShift))
                     {
-                        info = this.CalculateAttrStatusChanged(work1, 10, true);
+                        info = this.CalculateAttrStatusChanged(current_status_value, 10, true);
                     }
                     else
                     {
-                        info = this.CalculateAttrStatusChanged(work1, 1, true);
+                        info = this.CalculateAttrStatusChanged(current_status_value, 1, true);
                     }
                 }
                 else
                 {
                     if (Keyboard.IsKeyDown(Key.LeftShift) || Keyboard.IsKeyDown(Key.RightShift))
                     {
-                        info = this.CalculateAttrStatusChanged(work1, 10, false);
+                        info = this.CalculateAttrStatusChanged(current_status_value, 10, false);
                     }
                     else
                     {
-                        info = this.CalculateAttrStatusChanged(work1, 1, false);
+                        info = this.CalculateAttrStatusChanged(current_status_value, 1, false);
                     }
                 }
 
                 this.g_statusCalc.attr_status.Wis = info.CurrentStatus;
-                this.textBlock_AttrStatusPoint.Text = (work2 + info.StatusPoint).ToString();
+                this.textBlock_AttrStatusPoint.Text = (status_point + info.StatusPoint).ToString();
 
                 this.UpdateAllInfo();
             }
@@ -455,8 +455,8 @@ namespace RagDoram
         {
             try
             {
-                int work1 = Convert.ToInt32(this.textBlock_Spl.Text);
-                int work2 = Convert.ToInt32(this.textBlock_AttrStatusPoint.Text);
+                int current_status_value = Convert.ToInt32(this.textBlock_Spl.Text);
+                int status_point = Convert.ToInt32(this.textBlock_AttrStatusPoint.Text);
 
                 StatusChangeInfo info = new StatusChangeInfo();
 
@@ -465,27 +465,27 @@ namespace RagDoram
                     // Shiftキーが押されているか?
                     if (Keyboard.IsKeyDown(Key.LeftShift) || Keyboard.IsKeyDown(Key.RightShift))
                     {
-                        info = this.CalculateAttrStatusChanged(work1, 10, true);
+                        info = this.CalculateAttrStatusChanged(current_status_value, 10, true);
                     }
                     else
                     {
-                        info = this.CalculateAttrStatusChanged(work1, 1, true);
+                        info = this.CalculateAttrStatusChanged(current_status_value, 1, true);
                     }
                 }
                 else
                 {
                     if (Keyboard.IsKeyDown(Key.LeftShift) || Keyboard.IsKeyDown(Key.RightShift))
                     {
-                        info = this.CalculateAttrStatusChanged(work1, 10, false);
+                        info = this.CalculateAttrStatusChanged(current_status_value, 10, false);
                     }
                     else
                     {
-                        info = this.CalculateAttrStatusChanged(work1, 1, false);
+                        info = this.CalculateAttrStatusChanged(current_status_value, 1, false);
                     }
                 }
 
                 this.g_statusCalc.attr_status.Spl = info.CurrentStatus;
-                this.textBlock_AttrStatusPoint.Text = (work2 + info.StatusPoint).ToString();
+                this.textBlock_AttrStatusPoint.Text = (status_point + info.StatusPoint).ToString();
 
                 this.UpdateAllInfo();
             }
@@ -501,8 +501,8 @@ namespace RagDoram
         {
             try
             {
-                int work1 = Convert.ToInt32(this.textBlock_Con.Text);
-                int work2 = Convert.ToInt32(this.textBlock_AttrStatusPoint.Text);
+                int current_status_value = Convert.ToInt32(this.textBlock_Con.Text);
+                int status_point = Convert.ToInt32(this.textBlock_AttrStatusPoint.Text);
 
                 StatusChangeInfo info = new StatusChangeInfo();
 
@@ -511,27 +511,27 @@ namespace RagDoram
                     // Shiftキーが押されているか?
                     if (Keyboard.IsKeyDown(Key.LeftShift) || Keyboard.IsKeyDown(Key.RightShift))
                     {
-                        info = this.CalculateAttrStatusChanged(work1, 10, true);
+                        info = this.CalculateAttrStatusChanged(current_status_value, 10, true);
                     }
                     else
                     {
-                        info = this.CalculateAttrStatusChanged(work1, 1, true);
+                        info = this.CalculateAttrStatusChanged(current_status_value, 1, true);
                     }
                 }
                 else
                 {
                     if (Keyboard.IsKeyDown(Key.LeftShift) || Keyboard.IsKeyDown(Key.RightShift))
                     {
-                        info = this.CalculateAttrStatusChanged(work1, 10, false);
+                        info = this.CalculateAttrStatusChanged(current_status_value, 10, false);
                     }
                     else
                     {
-                        info = this.CalculateAttrStatusChanged(work1, 1, false);
+                        info = this.CalculateAttrStatusChanged(current_status_value, 1, false);
                     }
                 }
 
                 this.g_statusCalc.attr_status.Con = info.CurrentStatus;
-                this.textBlock_AttrStatusPoint.Text = (work2 + info.StatusPoint).ToString();
+                this.textBlock_AttrStatusPoint.Text = (status_point + info.StatusPoint).ToString();
 
                 this.UpdateAllInfo();
             }
@@ -547,8 +547,8 @@ namespace RagDoram
         {
             try
             {
-                int work1 = Convert.ToInt32(this.textBlock_Crt.Text);
-                int work2 = Convert.ToInt32(this.textBlock_AttrStatusPoint.Text);
+                int current_status_value = Convert.ToInt32(this.textBlock_Crt.Text);
+                int status_point = Convert.ToInt32(this.textBlock_AttrStatusPoint.Text);
 
                 StatusChangeInfo info = new StatusChangeInfo();
 
@@ -557,27 +557,27 @@ namespace RagDoram
                     // Shiftキーが押されているか?
                     if (Keyboard.IsKeyDown(Key.LeftShift) || Keyboard.IsKeyDown(Key.RightShift))
                     {
-                        info = this.CalculateAttrStatusChanged(work1, 10, true);
+                        info = this.CalculateAttrStatusChanged(current_status_value, 10, true);
                     }
                     else
                     {
-                        info = this.CalculateAttrStatusChanged(work1, 1, true);
+                        info = this.CalculateAttrStatusChanged(current_status_value, 1, true);
                     }
                 }
                 else
                 {
                     if (Keyboard.IsKeyDown(Key.LeftShift) || Keyboard.IsKeyDown(Key.RightShift))
                     {
-                        info = this.CalculateAttrStatusChanged(work1, 10, false);
+                        info = this.CalculateAttrStatusChanged(current_status_value, 10, false);
                     }
                     else
                     {
-                        info = this.CalculateAttrStatusChanged(work1, 1, false);
+                        info = this.CalculateAttrStatusChanged(current_status_value, 1, false);
                     }
                 }
 
                 this.g_statusCalc.attr_status.Crt = info.CurrentStatus;
-                this.textBlock_AttrStatusPoint.Text = (work2 + info.StatusPoint).ToString();
+                this.textBlock_AttrStatusPoint.Text = (status_point + info.StatusPoint).ToString();
 
                 this.UpdateAllInfo();
             }
@@ -937,44 +937,44 @@ namespace RagDoram
             // nothing changed.
             try
             {
-                int work1 = Convert.ToInt32(this.textBlock_BaseLv.Text);
-                StatusChangeInfo info1 = new StatusChangeInfo();
-                StatusChangeInfo info2 = new StatusChangeInfo();
+                int current_level_value = Convert.ToInt32(this.textBlock_BaseLv.Text);
+                StatusChangeInfo status_point_info = new StatusChangeInfo();
+                StatusChangeInfo attr_status_point_info = new StatusChangeInfo();
 
                 // Shiftキーが押されているか?
                 if (Keyboard.IsKeyDown(Key.LeftShift) || Keyboard.IsKeyDown(Key.RightShift))
                 {
-                    // Lowers the level by 1, or by 10 with Shift. info1 holds the resulting level
+                    // Lowers the level by 1, or by 10 with Shift. status_point_info holds the resulting level
                     // and the signed change to the base pool.
-                    info1 = this.CalculateStatusPointByLevelChanged(work1, 10, false);
+                    status_point_info = this.CalculateStatusPointByLevelChanged(current_level_value, 10, false);
                 }
                 else
                 {
-                    info1 = this.CalculateStatusPointByLevelChanged(work1, 1, false);
+                    status_point_info = this.CalculateStatusPointByLevelChanged(current_level_value, 1, false);
                 }
 
-                // The trait pool changes only for CLASS_DIMENTION_4TH. For any other class info2
+                // The trait pool changes only for CLASS_DIMENTION_4TH. For any other class attr_status_point_info
                 // stays as constructed, and its StatusPoint is still added below.
                 if ((this.CurrentClassInfo != null) && (this.CurrentClassInfo.ClassDimention == CLASS_DIMENTION_INFO.CLASS_DIMENTION_4TH))
                 {
                     // Shiftキーが押されているか?
                     if (Keyboard.IsKeyDown(Key.LeftShift) || Keyboard.IsKeyDown(Key.RightShift))
                     {
-                        info2 = this.CalculateAttrStatusPointByLevelChanged(work1, 10, false);
+                        attr_status_point_info = this.CalculateAttrStatusPointByLevelChanged(current_level_value, 10, false);
                     }
                     else
                     {
-                        info2 = this.CalculateAttrStatusPointByLevelChanged(work1, 1, false);
+                        attr_status_point_info = this.CalculateAttrStatusPointByLevelChanged(current_level_value, 1, false);
                     }
                 }
                 // Both pools are re-read from the display and adjusted by their own signed
                 // amounts.
-                this.textBlock_StatusPoint.Text = (Convert.ToInt32(this.textBlock_StatusPoint.Text) + info1.StatusPoint).ToString();
-                this.textBlock_AttrStatusPoint.Text = (Convert.ToInt32(this.textBlock_AttrStatusPoint.Text) + info2.StatusPoint).ToString();
+                this.textBlock_StatusPoint.Text = (Convert.ToInt32(this.textBlock_StatusPoint.Text) + status_point_info.StatusPoint).ToString();
+                this.textBlock_AttrStatusPoint.Text = (Convert.ToInt32(this.textBlock_AttrStatusPoint.Text) + attr_status_point_info.StatusPoint).ToString();
 
-                // The level comes from the calculation's result rather than work1 - step, so any
+                // The level comes from the calculation's result rather than current_level_value - step, so any
                 // clamping done there is kept.
-                this.g_statusCalc.level = info1.CurrentLevel;
+                this.g_statusCalc.level = status_point_info.CurrentLevel;
 
                 // ステータス更新と各種表示
                 this.UpdateAllInfo();
@@ -994,18 +994,18 @@ namespace RagDoram
             // Mirror of the decrease handler, with direction true.
             try
             {
-                int work1 = Convert.ToInt32(this.textBlock_BaseLv.Text);
-                StatusChangeInfo info1 = new StatusChangeInfo();
-                StatusChangeInfo info2 = new StatusChangeInfo();
+                int current_level_value = Convert.ToInt32(this.textBlock_BaseLv.Text);
+                StatusChangeInfo status_point_info = new StatusChangeInfo();
+                StatusChangeInfo attr_status_point_info = new StatusChangeInfo();
 
                 // Shiftキーが押されているか?
                 if (Keyboard.IsKeyDown(Key.LeftShift) || Keyboard.IsKeyDown(Key.RightShift))
                 {
-                    info1 = this.CalculateStatusPointByLevelChanged(work1, 10, true);
+                    status_point_info = this.CalculateStatusPointByLevelChanged(current_level_value, 10, true);
                 }
                 else
                 {
-                    info1 = this.CalculateStatusPointByLevelChanged(work1, 1, true);
+                    status_point_info = this.CalculateStatusPointByLevelChanged(current_level_value, 1, true);
                 }
 
                 if ((this.CurrentClassInfo != null) && (this.CurrentClassInfo.ClassDimention == CLASS_DIMENTION_INFO.CLASS_DIMENTION_4TH))
@@ -1013,19 +1013,19 @@ namespace RagDoram
                     // Shiftキーが押されているか?
                     if (Keyboard.IsKeyDown(Key.LeftShift) || Keyboard.IsKeyDown(Key.RightShift))
                     {
-                        info2 = this.CalculateAttrStatusPointByLevelChanged(work1, 10, true);
+                        attr_status_point_info = this.CalculateAttrStatusPointByLevelChanged(current_level_value, 10, true);
                     }
                     else
                     {
-                        info2 = this.CalculateAttrStatusPointByLevelChanged(work1, 1, true);
+                        attr_status_point_info = this.CalculateAttrStatusPointByLevelChanged(current_level_value, 1, true);
                     }
                 }
 
-                this.textBlock_StatusPoint.Text = (Convert.ToInt32(this.textBlock_StatusPoint.Text) + info1.StatusPoint).ToString();
-                this.textBlock_AttrStatusPoint.Text = (Convert.ToInt32(this.textBlock_AttrStatusPoint.Text) + info2.StatusPoint).ToString();
+                this.textBlock_StatusPoint.Text = (Convert.ToInt32(this.textBlock_StatusPoint.Text) + status_point_info.StatusPoint).ToString();
+                this.textBlock_AttrStatusPoint.Text = (Convert.ToInt32(this.textBlock_AttrStatusPoint.Text) + attr_status_point_info.StatusPoint).ToString();
 
-                // Same as above: the level is taken from info1, not worked out here.
-                this.g_statusCalc.level = info1.CurrentLevel;
+                // Same as above: the level is taken from status_point_info, not worked out here.
+                this.g_statusCalc.level = status_point_info.CurrentLevel;
 
                 // ステータス更新と各種表示
                 this.UpdateAllInfo();
@@ -1046,32 +1046,32 @@ namespace RagDoram
             {
                 if ((this.CurrentClassInfo != null) && (this.CurrentClassInfo.ClassDimention == CLASS_DIMENTION_INFO.CLASS_DIMENTION_4TH))
                 {
-                    int work1 = Convert.ToInt32(this.textBlock_JobLv.Text);
+                    int current_job_value = Convert.ToInt32(this.textBlock_JobLv.Text);
 
                     if (Keyboard.IsKeyDown(Key.LeftShift) || Keyboard.IsKeyDown(Key.RightShift))
                     {
-                        work1 -= 10;
+                        current_job_value -= 10;
                     }
                     else
                     {
-                        work1 -= 1;
+                        current_job_value -= 1;
                     }
 
                     // The level is clamped to the maximum first and then to the minimum. If the
                     // minimum were above the maximum, the minimum would win.
-                    if (work1 > CurrentClassInfo.MaxJobLevelBoundary)
+                    if (current_job_value > CurrentClassInfo.MaxJobLevelBoundary)
                     {
-                        work1 = CurrentClassInfo.MaxJobLevelBoundary;
+                        current_job_value = CurrentClassInfo.MaxJobLevelBoundary;
                     }
 
-                    if (work1 < CurrentClassInfo.MinJobLevelBoundary)
+                    if (current_job_value < CurrentClassInfo.MinJobLevelBoundary)
                     {
-                        work1 = CurrentClassInfo.MinJobLevelBoundary;
+                        current_job_value = CurrentClassInfo.MinJobLevelBoundary;
                     }
 
                     // Only the model is written here. The job level text is read back on the next
                     // click.
-                    this.g_statusCalc.job_level = work1;
+                    this.g_statusCalc.job_level = current_job_value;
 
                     // ステータス更新と各種表示
                     this.UpdateAllInfo();
@@ -1092,30 +1092,30 @@ namespace RagDoram
             {
                 if ((this.CurrentClassInfo != null) && (this.CurrentClassInfo.ClassDimention == CLASS_DIMENTION_INFO.CLASS_DIMENTION_4TH))
                 {
-                    int work1 = Convert.ToInt32(this.textBlock_JobLv.Text);
+                    int current_job_value = Convert.ToInt32(this.textBlock_JobLv.Text);
 
                     if (Keyboard.IsKeyDown(Key.LeftShift) || Keyboard.IsKeyDown(Key.RightShift))
                     {
-                        work1 += 10;
+                        current_job_value += 10;
                     }
                     else
                     {
-                        work1 += 1;
+                        current_job_value += 1;
                     }
 
                     // The same clamp order as in the decrease handler: maximum first, then
                     // minimum.
-                    if (work1 > CurrentClassInfo.MaxJobLevelBoundary)
+                    if (current_job_value > CurrentClassInfo.MaxJobLevelBoundary)
                     {
-                        work1 = CurrentClassInfo.MaxJobLevelBoundary;
+                        current_job_value = CurrentClassInfo.MaxJobLevelBoundary;
                     }
 
-                    if (work1 < CurrentClassInfo.MinJobLevelBoundary)
+                    if (current_job_value < CurrentClassInfo.MinJobLevelBoundary)
                     {
-                        work1 = CurrentClassInfo.MinJobLevelBoundary;
+                        current_job_value = CurrentClassInfo.MinJobLevelBoundary;
                     }
 
-                    this.g_statusCalc.job_level = work1;
+                    this.g_statusCalc.job_level = current_job_value;
 
                     // ステータス更新と各種表示
                     this.UpdateAllInfo();
