@@ -228,12 +228,12 @@ namespace RagDoram
                 this.textBlock_Cri2.Text = Cri_extra.ToString();
 
                 
-                ItemOption option20 = null;
+                ItemOption refine_bonus = null;
 
                 if (g_ItemList.IsSelected(EquipLocation.RHAND) == true)
                 {
-                    option20 = (new EquipmentOptionInfo(g_ItemList.GetInfo(EquipLocation.RHAND)).GetTotalOption().SingleOrDefault(x => x.option_code == Convert.ToInt32(OPTION.ARMOR_WEIGHT_UP_BY_REFINE) && x.option_type == Convert.ToInt32(VALUE_TYPE.ADD)));
-                    if (option20 != null)
+                    refine_bonus = (new EquipmentOptionInfo(g_ItemList.GetInfo(EquipLocation.RHAND)).GetTotalOption().SingleOrDefault(x => x.option_code == Convert.ToInt32(OPTION.ARMOR_WEIGHT_UP_BY_REFINE) && x.option_type == Convert.ToInt32(VALUE_TYPE.ADD)));
+                    if (refine_bonus != null)
                     {
                         int plusAtk = 0;
                         var tmpItemInfo = new DBItemInfo(g_ItemList.GetInfo(EquipLocation.RHAND).item_info);
@@ -249,16 +249,16 @@ namespace RagDoram
                             switch (item_level)
                             {
                                 case 1:
-                                    plusAtk += option20.option_value * Convert.ToInt32(REINFORCE_WEIGHT_WEAPON.LEVEL1.GetStringValue());
+                                    plusAtk += refine_bonus.option_value * Convert.ToInt32(REINFORCE_WEIGHT_WEAPON.LEVEL1.GetStringValue());
                                     break;
                                 case 2:
-                                    plusAtk += option20.option_value * Convert.ToInt32(REINFORCE_WEIGHT_WEAPON.LEVEL2.GetStringValue());
+                                    plusAtk += refine_bonus.option_value * Convert.ToInt32(REINFORCE_WEIGHT_WEAPON.LEVEL2.GetStringValue());
                                     break;
                                 case 3:
-                                    plusAtk += option20.option_value * Convert.ToInt32(REINFORCE_WEIGHT_WEAPON.LEVEL3.GetStringValue());
+                                    plusAtk += refine_bonus.option_value * Convert.ToInt32(REINFORCE_WEIGHT_WEAPON.LEVEL3.GetStringValue());
                                     break;
                                 case 4:
-                                    plusAtk += option20.option_value * Convert.ToInt32(REINFORCE_WEIGHT_WEAPON.LEVEL4.GetStringValue());
+                                    plusAtk += refine_bonus.option_value * Convert.ToInt32(REINFORCE_WEIGHT_WEAPON.LEVEL4.GetStringValue());
                                     break;
                             }
                         }
@@ -275,17 +275,17 @@ namespace RagDoram
                     }
                 }
 
-                // This reuses option20; the RHAND result above has already been applied, so
+                // This reuses refine_bonus; the RHAND result above has already been applied, so
                 // overwriting it here is harmless.
                 if (g_ItemList.IsSelected(RagDoramSimulator.EquipLocation.RHAND_S) == true)
                 {
                     // The shadow weapon's ARMOR_WEIGHT_UP_BY_REFINE value is added unweighted, not scaled by item
                     // level like the main weapon's.
-                    option20 = (new EquipmentOptionInfo(g_ItemList.GetInfo(RagDoramSimulator.EquipLocation.RHAND_S)).GetTotalOption().SingleOrDefault(x => x.option_code == Convert.ToInt32(OPTION.ARMOR_WEIGHT_UP_BY_REFINE) && x.option_type == Convert.ToInt32(VALUE_TYPE.ADD)));
-                    if (option20 != null)
+                    refine_bonus = (new EquipmentOptionInfo(g_ItemList.GetInfo(RagDoramSimulator.EquipLocation.RHAND_S)).GetTotalOption().SingleOrDefault(x => x.option_code == Convert.ToInt32(OPTION.ARMOR_WEIGHT_UP_BY_REFINE) && x.option_type == Convert.ToInt32(VALUE_TYPE.ADD)));
+                    if (refine_bonus != null)
                     {
-                        this.textBlock_Atk2.Text = (Convert.ToInt32(this.textBlock_Atk2.Text) + option20.option_value).ToString();
-                        this.textBlock_Matk2.Text = (Convert.ToInt32(this.textBlock_Matk2.Text) + option20.option_value).ToString();
+                        this.textBlock_Atk2.Text = (Convert.ToInt32(this.textBlock_Atk2.Text) + refine_bonus.option_value).ToString();
+                        this.textBlock_Matk2.Text = (Convert.ToInt32(this.textBlock_Matk2.Text) + refine_bonus.option_value).ToString();
                     }
                 }
 
@@ -297,12 +297,12 @@ namespace RagDoram
                     {
                         if (g_ItemList.IsSelected(el))
                         {
-                            option20 = (new EquipmentOptionInfo(g_ItemList.GetInfo(el)).GetTotalOption().SingleOrDefault(x => x.option_code == Convert.ToInt32(OPTION.ARMOR_WEIGHT_UP_BY_REFINE) && x.option_type == Convert.ToInt32(VALUE_TYPE.ADD)));
-                            if (option20 != null)
+                            refine_bonus = (new EquipmentOptionInfo(g_ItemList.GetInfo(el)).GetTotalOption().SingleOrDefault(x => x.option_code == Convert.ToInt32(OPTION.ARMOR_WEIGHT_UP_BY_REFINE) && x.option_type == Convert.ToInt32(VALUE_TYPE.ADD)));
+                            if (refine_bonus != null)
                             {
                                 // Defence is added to the text written at line 202, so this must
                                 // run after it.
-                                this.textBlock_Def2.Text = (Convert.ToInt32(this.textBlock_Def2.Text) + RagDoramSimulator.EquipmentSetting.CalcDefIncrement(option20.option_value)).ToString();
+                                this.textBlock_Def2.Text = (Convert.ToInt32(this.textBlock_Def2.Text) + RagDoramSimulator.EquipmentSetting.CalcDefIncrement(refine_bonus.option_value)).ToString();
                             }
                         }
                     }
@@ -313,10 +313,10 @@ namespace RagDoram
                         // while a weapon's bonus was counted in the attack sums above.
                         if (GlobalRagInfo.StringEnum.GetStringValue(GlobalRagInfo.CATEGORY_ARMOR.SHIELD).Equals(eoi.item_info.ItemCategory))
                         {
-                            option20 = (eoi.GetTotalOption().SingleOrDefault(x => x.option_code == Convert.ToInt32(OPTION.ARMOR_WEIGHT_UP_BY_REFINE) && x.option_type == Convert.ToInt32(VALUE_TYPE.ADD)));
-                            if (option20 != null)
+                            refine_bonus = (eoi.GetTotalOption().SingleOrDefault(x => x.option_code == Convert.ToInt32(OPTION.ARMOR_WEIGHT_UP_BY_REFINE) && x.option_type == Convert.ToInt32(VALUE_TYPE.ADD)));
+                            if (refine_bonus != null)
                             {
-                                this.textBlock_Def2.Text = (Convert.ToInt32(this.textBlock_Def2.Text) + RagDoramSimulator.EquipmentSetting.CalcDefIncrement(option20.option_value)).ToString();
+                                this.textBlock_Def2.Text = (Convert.ToInt32(this.textBlock_Def2.Text) + RagDoramSimulator.EquipmentSetting.CalcDefIncrement(refine_bonus.option_value)).ToString();
                             }
                         }
                     }
