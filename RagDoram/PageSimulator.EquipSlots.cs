@@ -426,7 +426,7 @@ namespace RagDoram {
                     // false.
                     if (g_ItemList.IsSelected(EquipLocation.HEAD_TOP))
                     {
-                        EquipmentOptionInfo tempEquipIndo = g_ItemList.GetInfo(EquipLocation.HEAD_TOP);
+                        EquipmentOptionInfo tempEquipInfo = g_ItemList.GetInfo(EquipLocation.HEAD_TOP);
 
                         // Scans every armor category to find the one whose string value matches
                         // the item's category text. Only the first match is acted on: every path
@@ -436,7 +436,7 @@ namespace RagDoram {
                         {
                             // The enum's string value is the receiver of Equals, so a null
                             // ItemCategory makes the test false rather than throwing.
-                            if (GlobalRagInfo.StringEnum.GetStringValue(c_ArmorType).Equals(tempEquipIndo.item_info.ItemCategory))
+                            if (GlobalRagInfo.StringEnum.GetStringValue(c_ArmorType).Equals(tempEquipInfo.item_info.ItemCategory))
                             {
                                 // A HEAD_UPPER_LOWER item on the top slot also fills the bottom slot, so both
                                 // are cleared. The HeadBottom branch clears the top slot for the
@@ -478,11 +478,11 @@ namespace RagDoram {
                 {
                     if (g_ItemList.IsSelected(EquipLocation.HEAD_MIDDLE))
                     {
-                        EquipmentOptionInfo tempEquipIndo = g_ItemList.GetInfo(EquipLocation.HEAD_MIDDLE);
+                        EquipmentOptionInfo tempEquipInfo = g_ItemList.GetInfo(EquipLocation.HEAD_MIDDLE);
 
                         foreach (GlobalRagInfo.CATEGORY_ARMOR c_ArmorType in Enum.GetValues(typeof(GlobalRagInfo.CATEGORY_ARMOR)))
                         {
-                            if (GlobalRagInfo.StringEnum.GetStringValue(c_ArmorType).Equals(tempEquipIndo.item_info.ItemCategory))
+                            if (GlobalRagInfo.StringEnum.GetStringValue(c_ArmorType).Equals(tempEquipInfo.item_info.ItemCategory))
                             {
                                 // HEAD_MIDDLE_LOWER spans middle and bottom. The HeadBottom branch clears
                                 // HEAD_MIDDLE for the same category.
@@ -513,11 +513,11 @@ namespace RagDoram {
                 {
                     if (g_ItemList.IsSelected(EquipLocation.HEAD_BOTTOM))
                     {
-                        EquipmentOptionInfo tempEquipIndo = g_ItemList.GetInfo(EquipLocation.HEAD_BOTTOM);
+                        EquipmentOptionInfo tempEquipInfo = g_ItemList.GetInfo(EquipLocation.HEAD_BOTTOM);
 
                         foreach (GlobalRagInfo.CATEGORY_ARMOR c_ArmorType in Enum.GetValues(typeof(GlobalRagInfo.CATEGORY_ARMOR)))
                         {
-                            if (GlobalRagInfo.StringEnum.GetStringValue(c_ArmorType).Equals(tempEquipIndo.item_info.ItemCategory))
+                            if (GlobalRagInfo.StringEnum.GetStringValue(c_ArmorType).Equals(tempEquipInfo.item_info.ItemCategory))
                             {
                                 // This list of shared categories must stay paired with the HeadTop
                                 // and HeadMiddle branches. Otherwise, removing a multi-slot item
@@ -562,27 +562,27 @@ namespace RagDoram {
                 {
                     if (g_ItemList.IsSelected(EquipLocation.RHAND))
                     {
-                        EquipmentOptionInfo tempEquipIndo = g_ItemList.GetInfo(EquipLocation.RHAND);
-                        foreach (GlobalRagInfo.CATEGORY_WEAPON c_ArmorType in Enum.GetValues(typeof(GlobalRagInfo.CATEGORY_WEAPON)))
+                        EquipmentOptionInfo tempEquipInfo = g_ItemList.GetInfo(EquipLocation.RHAND);
+                        foreach (GlobalRagInfo.CATEGORY_WEAPON c_WeaponType in Enum.GetValues(typeof(GlobalRagInfo.CATEGORY_WEAPON)))
                         {
-                            if (GlobalRagInfo.StringEnum.GetStringValue(c_ArmorType).Equals(tempEquipIndo.item_info.ItemCategory))
+                            if (GlobalRagInfo.StringEnum.GetStringValue(c_WeaponType).Equals(tempEquipInfo.item_info.ItemCategory))
                             {
                                 // These weapon categories occupy both hands, so removing one from
                                 // the right hand also empties the left. The same list appears in
                                 // the Lhand branch. If the two lists differ, removal would behave
                                 // differently depending on which hand is cleared.
-                                if (GlobalRagInfo.CATEGORY_WEAPON.TWO_HAND_ROD == c_ArmorType ||
-                                    GlobalRagInfo.CATEGORY_WEAPON.TWO_HAND_SPEAR == c_ArmorType ||
-                                    GlobalRagInfo.CATEGORY_WEAPON.TWO_HAND_BLADE == c_ArmorType ||
-                                    GlobalRagInfo.CATEGORY_WEAPON.TWO_HAND_AXE == c_ArmorType ||
-                                    GlobalRagInfo.CATEGORY_WEAPON.REVOLVER == c_ArmorType ||
-                                    GlobalRagInfo.CATEGORY_WEAPON.RIFLE == c_ArmorType ||
-                                    GlobalRagInfo.CATEGORY_WEAPON.SHOTGUN == c_ArmorType ||
-                                    GlobalRagInfo.CATEGORY_WEAPON.GATLING == c_ArmorType ||
-                                    GlobalRagInfo.CATEGORY_WEAPON.BOW == c_ArmorType ||
-                                    GlobalRagInfo.CATEGORY_WEAPON.INSTRUMENT == c_ArmorType ||
-                                    GlobalRagInfo.CATEGORY_WEAPON.WHIP == c_ArmorType ||
-                                    GlobalRagInfo.CATEGORY_WEAPON.BOOK == c_ArmorType)
+                                if (GlobalRagInfo.CATEGORY_WEAPON.TWO_HAND_ROD == c_WeaponType ||
+                                    GlobalRagInfo.CATEGORY_WEAPON.TWO_HAND_SPEAR == c_WeaponType ||
+                                    GlobalRagInfo.CATEGORY_WEAPON.TWO_HAND_BLADE == c_WeaponType ||
+                                    GlobalRagInfo.CATEGORY_WEAPON.TWO_HAND_AXE == c_WeaponType ||
+                                    GlobalRagInfo.CATEGORY_WEAPON.REVOLVER == c_WeaponType ||
+                                    GlobalRagInfo.CATEGORY_WEAPON.RIFLE == c_WeaponType ||
+                                    GlobalRagInfo.CATEGORY_WEAPON.SHOTGUN == c_WeaponType ||
+                                    GlobalRagInfo.CATEGORY_WEAPON.GATLING == c_WeaponType ||
+                                    GlobalRagInfo.CATEGORY_WEAPON.BOW == c_WeaponType ||
+                                    GlobalRagInfo.CATEGORY_WEAPON.INSTRUMENT == c_WeaponType ||
+                                    GlobalRagInfo.CATEGORY_WEAPON.WHIP == c_WeaponType ||
+                                    GlobalRagInfo.CATEGORY_WEAPON.BOOK == c_WeaponType)
                                 {
                                     g_ItemList.SetInfo(null, EquipLocation.LHAND);
                                     break;
@@ -598,23 +598,23 @@ namespace RagDoram {
                 {
                     if (g_ItemList.IsSelected(EquipLocation.LHAND))
                     {
-                        EquipmentOptionInfo tempEquipIndo = g_ItemList.GetInfo(EquipLocation.LHAND);
-                        foreach (GlobalRagInfo.CATEGORY_WEAPON c_ArmorType in Enum.GetValues(typeof(GlobalRagInfo.CATEGORY_WEAPON)))
+                        EquipmentOptionInfo tempEquipInfo = g_ItemList.GetInfo(EquipLocation.LHAND);
+                        foreach (GlobalRagInfo.CATEGORY_WEAPON c_WeaponType in Enum.GetValues(typeof(GlobalRagInfo.CATEGORY_WEAPON)))
                         {
-                            if (GlobalRagInfo.StringEnum.GetStringValue(c_ArmorType).Equals(tempEquipIndo.item_info.ItemCategory))
+                            if (GlobalRagInfo.StringEnum.GetStringValue(c_WeaponType).Equals(tempEquipInfo.item_info.ItemCategory))
                             {
-                                if (GlobalRagInfo.CATEGORY_WEAPON.TWO_HAND_ROD == c_ArmorType ||
-                                    GlobalRagInfo.CATEGORY_WEAPON.TWO_HAND_SPEAR == c_ArmorType ||
-                                    GlobalRagInfo.CATEGORY_WEAPON.TWO_HAND_BLADE == c_ArmorType ||
-                                    GlobalRagInfo.CATEGORY_WEAPON.TWO_HAND_AXE == c_ArmorType ||
-                                    GlobalRagInfo.CATEGORY_WEAPON.REVOLVER == c_ArmorType ||
-                                    GlobalRagInfo.CATEGORY_WEAPON.RIFLE == c_ArmorType ||
-                                    GlobalRagInfo.CATEGORY_WEAPON.SHOTGUN == c_ArmorType ||
-                                    GlobalRagInfo.CATEGORY_WEAPON.GATLING == c_ArmorType ||
-                                    GlobalRagInfo.CATEGORY_WEAPON.BOW == c_ArmorType ||
-                                    GlobalRagInfo.CATEGORY_WEAPON.INSTRUMENT == c_ArmorType ||
-                                    GlobalRagInfo.CATEGORY_WEAPON.WHIP == c_ArmorType ||
-                                    GlobalRagInfo.CATEGORY_WEAPON.BOOK == c_ArmorType)
+                                if (GlobalRagInfo.CATEGORY_WEAPON.TWO_HAND_ROD == c_WeaponType ||
+                                    GlobalRagInfo.CATEGORY_WEAPON.TWO_HAND_SPEAR == c_WeaponType ||
+                                    GlobalRagInfo.CATEGORY_WEAPON.TWO_HAND_BLADE == c_WeaponType ||
+                                    GlobalRagInfo.CATEGORY_WEAPON.TWO_HAND_AXE == c_WeaponType ||
+                                    GlobalRagInfo.CATEGORY_WEAPON.REVOLVER == c_WeaponType ||
+                                    GlobalRagInfo.CATEGORY_WEAPON.RIFLE == c_WeaponType ||
+                                    GlobalRagInfo.CATEGORY_WEAPON.SHOTGUN == c_WeaponType ||
+                                    GlobalRagInfo.CATEGORY_WEAPON.GATLING == c_WeaponType ||
+                                    GlobalRagInfo.CATEGORY_WEAPON.BOW == c_WeaponType ||
+                                    GlobalRagInfo.CATEGORY_WEAPON.INSTRUMENT == c_WeaponType ||
+                                    GlobalRagInfo.CATEGORY_WEAPON.WHIP == c_WeaponType ||
+                                    GlobalRagInfo.CATEGORY_WEAPON.BOOK == c_WeaponType)
                                 {
                                     // This list matches the Rhand branch, so a two-handed weapon
                                     // is removed from both hands whichever side is cleared.
@@ -665,28 +665,28 @@ namespace RagDoram {
                     if (g_ItemList.IsSelected(EquipLocation.HEADTOP_S))
                     {
 
-                        EquipmentOptionInfo tempEquipIndo = g_ItemList.GetInfo(EquipLocation.HEADTOP_S);
+                        EquipmentOptionInfo tempEquipInfo = g_ItemList.GetInfo(EquipLocation.HEADTOP_S);
 
                         // Costume head slots use the CATEGORY_CLOTH categories. HEAD_UPPER_LOWER spans top and
                         // bottom, HEAD_UPPER_MIDDLE spans top and middle, HEAD_UPPER_MIDDLE_LOWER spans all three, and HEAD_MIDDLE_LOWER spans
                         // middle and bottom.
-                        foreach (GlobalRagInfo.CATEGORY_CLOTH c_ArmorType in Enum.GetValues(typeof(GlobalRagInfo.CATEGORY_CLOTH)))
+                        foreach (GlobalRagInfo.CATEGORY_CLOTH c_ClothType in Enum.GetValues(typeof(GlobalRagInfo.CATEGORY_CLOTH)))
                         {
-                            if (GlobalRagInfo.StringEnum.GetStringValue(c_ArmorType).Equals(tempEquipIndo.item_info.ItemCategory))
+                            if (GlobalRagInfo.StringEnum.GetStringValue(c_ClothType).Equals(tempEquipInfo.item_info.ItemCategory))
                             {
                                 // HEAD_UPPER_LOWER on the costume top also clears the costume bottom.
                                 // HeadBottomS clears HEADTOP_S for the same category.
-                                if (GlobalRagInfo.CATEGORY_CLOTH.HEAD_UPPER_LOWER == c_ArmorType)
+                                if (GlobalRagInfo.CATEGORY_CLOTH.HEAD_UPPER_LOWER == c_ClothType)
                                 {
                                     g_ItemList.SetInfo(null, EquipLocation.HEADBOTTOM_S);
                                     break;
                                 }
-                                else if (GlobalRagInfo.CATEGORY_CLOTH.HEAD_UPPER_MIDDLE == c_ArmorType)
+                                else if (GlobalRagInfo.CATEGORY_CLOTH.HEAD_UPPER_MIDDLE == c_ClothType)
                                 {
                                     g_ItemList.SetInfo(null, EquipLocation.HEADMIDDLE_S);
                                     break;
                                 }
-                                else if (GlobalRagInfo.CATEGORY_CLOTH.HEAD_UPPER_MIDDLE_LOWER == c_ArmorType)
+                                else if (GlobalRagInfo.CATEGORY_CLOTH.HEAD_UPPER_MIDDLE_LOWER == c_ClothType)
                                 {
                                     // HEAD_UPPER_MIDDLE_LOWER clears both of the other costume head slots.
                                     g_ItemList.SetInfo(null, EquipLocation.HEADMIDDLE_S);
@@ -707,27 +707,27 @@ namespace RagDoram {
                 {
                     if (g_ItemList.IsSelected(EquipLocation.HEADMIDDLE_S))
                     {
-                        EquipmentOptionInfo tempEquipIndo = g_ItemList.GetInfo(EquipLocation.HEADMIDDLE_S);
+                        EquipmentOptionInfo tempEquipInfo = g_ItemList.GetInfo(EquipLocation.HEADMIDDLE_S);
 
-                        foreach (GlobalRagInfo.CATEGORY_CLOTH c_ArmorType in Enum.GetValues(typeof(GlobalRagInfo.CATEGORY_CLOTH)))
+                        foreach (GlobalRagInfo.CATEGORY_CLOTH c_ClothType in Enum.GetValues(typeof(GlobalRagInfo.CATEGORY_CLOTH)))
                         {
-                            if (GlobalRagInfo.StringEnum.GetStringValue(c_ArmorType).Equals(tempEquipIndo.item_info.ItemCategory))
+                            if (GlobalRagInfo.StringEnum.GetStringValue(c_ClothType).Equals(tempEquipInfo.item_info.ItemCategory))
                             {
                                 // HEAD_MIDDLE_LOWER shares the middle and bottom costume slots, and the
                                 // HeadBottomS branch mirrors this. Top-slot removal has no HEAD_MIDDLE_LOWER
                                 // case, so a HEAD_MIDDLE_LOWER item is only cleared together with its partner
                                 // when taken from the middle or bottom slot.
-                                if (GlobalRagInfo.CATEGORY_CLOTH.HEAD_MIDDLE_LOWER == c_ArmorType)
+                                if (GlobalRagInfo.CATEGORY_CLOTH.HEAD_MIDDLE_LOWER == c_ClothType)
                                 {
                                     g_ItemList.SetInfo(null, EquipLocation.HEADBOTTOM_S);
                                     break;
                                 }
-                                else if (GlobalRagInfo.CATEGORY_CLOTH.HEAD_UPPER_MIDDLE == c_ArmorType)
+                                else if (GlobalRagInfo.CATEGORY_CLOTH.HEAD_UPPER_MIDDLE == c_ClothType)
                                 {
                                     g_ItemList.SetInfo(null, EquipLocation.HEADTOP_S);
                                     break;
                                 }
-                                else if (GlobalRagInfo.CATEGORY_CLOTH.HEAD_UPPER_MIDDLE_LOWER == c_ArmorType)
+                                else if (GlobalRagInfo.CATEGORY_CLOTH.HEAD_UPPER_MIDDLE_LOWER == c_ClothType)
                                 {
                                     g_ItemList.SetInfo(null, EquipLocation.HEADTOP_S);
                                     g_ItemList.SetInfo(null, EquipLocation.HEADBOTTOM_S);
@@ -745,23 +745,23 @@ namespace RagDoram {
                 {
                     if (g_ItemList.IsSelected(EquipLocation.HEADBOTTOM_S))
                     {
-                        EquipmentOptionInfo tempEquipIndo = g_ItemList.GetInfo(EquipLocation.HEADBOTTOM_S);
+                        EquipmentOptionInfo tempEquipInfo = g_ItemList.GetInfo(EquipLocation.HEADBOTTOM_S);
 
-                        foreach (GlobalRagInfo.CATEGORY_CLOTH c_ArmorType in Enum.GetValues(typeof(GlobalRagInfo.CATEGORY_CLOTH)))
+                        foreach (GlobalRagInfo.CATEGORY_CLOTH c_ClothType in Enum.GetValues(typeof(GlobalRagInfo.CATEGORY_CLOTH)))
                         {
-                            if (GlobalRagInfo.StringEnum.GetStringValue(c_ArmorType).Equals(tempEquipIndo.item_info.ItemCategory))
+                            if (GlobalRagInfo.StringEnum.GetStringValue(c_ClothType).Equals(tempEquipInfo.item_info.ItemCategory))
                             {
-                                if (GlobalRagInfo.CATEGORY_CLOTH.HEAD_MIDDLE_LOWER == c_ArmorType)
+                                if (GlobalRagInfo.CATEGORY_CLOTH.HEAD_MIDDLE_LOWER == c_ClothType)
                                 {
                                     g_ItemList.SetInfo(null, EquipLocation.HEADMIDDLE_S);
                                     break;
                                 }
-                                else if (GlobalRagInfo.CATEGORY_CLOTH.HEAD_UPPER_LOWER == c_ArmorType)
+                                else if (GlobalRagInfo.CATEGORY_CLOTH.HEAD_UPPER_LOWER == c_ClothType)
                                 {
                                     g_ItemList.SetInfo(null, EquipLocation.HEADTOP_S);
                                     break;
                                 }
-                                else if (GlobalRagInfo.CATEGORY_CLOTH.HEAD_UPPER_MIDDLE_LOWER == c_ArmorType)
+                                else if (GlobalRagInfo.CATEGORY_CLOTH.HEAD_UPPER_MIDDLE_LOWER == c_ClothType)
                                 {
                                     g_ItemList.SetInfo(null, EquipLocation.HEADTOP_S);
                                     g_ItemList.SetInfo(null, EquipLocation.HEADMIDDLE_S);
