@@ -61,19 +61,19 @@ namespace RagDoram
             try
             {
                 ObservableCollection<ItemOption> e_total = g_ItemList.GetTotalOption(EquipType.ALL);
-                ObservableCollection<BuffOption> a_option = g_buff.GetTotalOption();
+                ObservableCollection<BuffOption> buff_total = g_buff.GetTotalOption();
 
                 // 공격속도
                 int total_asp = 0;
                 int base_asp = 0;
-                BuffOption asp_aspd = null;
+                BuffOption buff_aspd = null;
                 // SingleOrDefault throws if more than one buff option has the same code and type.
                 // The outer catch then swallows the error, and every text block after that point
                 // keeps its old value for this pass.
-                asp_aspd = a_option.SingleOrDefault(x => x.option_code == Convert.ToInt32(OPTION.ASPD) && x.option_type == Convert.ToInt32(VALUE_TYPE.ADD));
-                if(asp_aspd != null)
+                buff_aspd = buff_total.SingleOrDefault(x => x.option_code == Convert.ToInt32(OPTION.ASPD) && x.option_type == Convert.ToInt32(VALUE_TYPE.ADD));
+                if(buff_aspd != null)
                 {
-                    total_asp += asp_aspd.option_value;
+                    total_asp += buff_aspd.option_value;
                 }
                 // Base attack speed is the class base plus the weapon and shield penalties, plus a
                 // truncated agility term. For example, Agi + AgiExtra = 100 with a flat buff total
@@ -81,18 +81,18 @@ namespace RagDoram
                 // truncation, so its fractional part only counts in combination with the agility
                 // term.
                 base_asp = GetBaseAspdByClass(CurrentClassInfo.Class) + GetAspdWeaponPenalty() + GetAspdShieldPenalty() + Convert.ToInt32(Math.Truncate((Convert.ToDouble(g_statusCalc.status.Agi + g_statusCalc.status.AgiExtra) * Convert.ToDouble(total_asp) / 200 ) + g_statusCalc.GetAspdIncreament()));
-                ItemOption e = null;
-                e = e_total.SingleOrDefault(x => x.option_code == Convert.ToInt32(OPTION.ASPD) && x.option_type == Convert.ToInt32(VALUE_TYPE.PERCENT));
-                BuffOption a_aspd = null;
-                a_aspd = a_option.SingleOrDefault(x => x.option_code == Convert.ToInt32(OPTION.ASPD) && x.option_type == Convert.ToInt32(VALUE_TYPE.PERCENT));
+                ItemOption e_per = null;
+                e_per = e_total.SingleOrDefault(x => x.option_code == Convert.ToInt32(OPTION.ASPD) && x.option_type == Convert.ToInt32(VALUE_TYPE.PERCENT));
+                BuffOption buff_aspd_per = null;
+                buff_aspd_per = buff_total.SingleOrDefault(x => x.option_code == Convert.ToInt32(OPTION.ASPD) && x.option_type == Convert.ToInt32(VALUE_TYPE.PERCENT));
                 int aspd_per = 0;
-                if(e != null)
+                if(e_per != null)
                 {
-                    aspd_per += e.option_value;
+                    aspd_per += e_per.option_value;
                 }
-                if(a_aspd != null)
+                if(buff_aspd_per != null)
                 {
-                    aspd_per += a_aspd.option_value;
+                    aspd_per += buff_aspd_per.option_value;
                 }
                 if (aspd_per != 0)
                 {
@@ -131,7 +131,7 @@ namespace RagDoram
                 }
 
                 BuffOption buff_flee1 = null;
-                buff_flee1 = a_option.SingleOrDefault(x => x.option_code == Convert.ToInt32(OPTION.FLEE_1) && x.option_type == Convert.ToInt32(VALUE_TYPE.ADD));
+                buff_flee1 = buff_total.SingleOrDefault(x => x.option_code == Convert.ToInt32(OPTION.FLEE_1) && x.option_type == Convert.ToInt32(VALUE_TYPE.ADD));
                 if (buff_flee1 != null)
                 {
                     total_flee1 += buff_flee1.option_value;
@@ -150,7 +150,7 @@ namespace RagDoram
                 }
 
                 BuffOption buff_flee2 = null;
-                buff_flee2 = a_option.SingleOrDefault(x => x.option_code == Convert.ToInt32(OPTION.FLEE_2) && x.option_type == Convert.ToInt32(VALUE_TYPE.ADD));
+                buff_flee2 = buff_total.SingleOrDefault(x => x.option_code == Convert.ToInt32(OPTION.FLEE_2) && x.option_type == Convert.ToInt32(VALUE_TYPE.ADD));
                 if (buff_flee2 != null)
                 {
                     total_flee2 += buff_flee2.option_value;
@@ -167,7 +167,7 @@ namespace RagDoram
                 }
 
                 BuffOption buff_hit = null;
-                buff_hit = a_option.SingleOrDefault(x => x.option_code == Convert.ToInt32(OPTION.HIT_1) && x.option_type == Convert.ToInt32(VALUE_TYPE.ADD));
+                buff_hit = buff_total.SingleOrDefault(x => x.option_code == Convert.ToInt32(OPTION.HIT_1) && x.option_type == Convert.ToInt32(VALUE_TYPE.ADD));
                 if (buff_hit != null)
                 {
                     total_hit += buff_hit.option_value;
