@@ -464,8 +464,7 @@ namespace RagDoram
 				g_buff = fullBuffInfo;
 				// Clearing ItemsSource first makes the list rebind to the new collection.
 				listboxBuffOption.ItemsSource = null;
-				ObservableCollection<BuffOption> cView = g_buff.GetTotalOption();
-				listboxBuffOption.ItemsSource = cView;
+				listboxBuffOption.ItemsSource = g_buff.GetTotalOption();
 				// A sort on option_name is added on each call, onto the list's existing sort
 				// descriptions.
 				listboxBuffOption.Items.SortDescriptions.Add(new System.ComponentModel.SortDescription("option_name", System.ComponentModel.ListSortDirection.Ascending));
@@ -485,8 +484,7 @@ namespace RagDoram
 			try
 			{
 				listboxBuffOption.ItemsSource = null;
-				ObservableCollection<BuffOption> cView = g_buff.GetTotalOption();
-				listboxBuffOption.ItemsSource = cView;
+				listboxBuffOption.ItemsSource = g_buff.GetTotalOption();
 				listboxBuffOption.Items.SortDescriptions.Add(new System.ComponentModel.SortDescription("option_name", System.ComponentModel.ListSortDirection.Ascending));
 			}
 			catch (Exception ex)

@@ -558,8 +558,7 @@ namespace RagDoram
                 // Clearing ItemsSource first makes the list box rebind to the new collection
                 // instead of keeping the old view.
                 listboxItemOption.ItemsSource = null;
-                ObservableCollection<RagDoramSimulator.ItemOption> list_item_option = g_ItemList.GetTotalOption(RagDoramSimulator.EquipType.ALL);
-                listboxItemOption.ItemsSource = list_item_option;
+                listboxItemOption.ItemsSource = g_ItemList.GetTotalOption(RagDoramSimulator.EquipType.ALL);
                 // A new ItemsSource brings a new default view, so the sort by option_name has to
                 // be added again after each rebind. Adding it before the rebind would apply it to
                 // the discarded view.

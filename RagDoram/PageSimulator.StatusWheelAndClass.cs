@@ -769,17 +769,14 @@ namespace RagDoram
 
                     // Per-job-level bonus rows for this class. InitExtraStatus looks rows up here
                     // by job level, so they have to be loaded before the refresh.
-                    var ladder = this.db.SelectInstance<JobLevelStatusWeightInfo>("SELECT * FROM job_level_status_weight WHERE ClassType=" + Convert.ToInt32(classInfo.Class).ToString());
-                    this.g_jobLvStatWeight = ladder; // 転職レベル毎のステータス追加分
+                    this.g_jobLvStatWeight = this.db.SelectInstance<JobLevelStatusWeightInfo>("SELECT * FROM job_level_status_weight WHERE ClassType=" + Convert.ToInt32(classInfo.Class).ToString()); // 転職レベル毎のステータス追加分
 
                     // Same as above for trait bonuses. These are used only by CLASS_DIMENTION_4TH
                     // classes.
-                    var attr_ladder = this.db.SelectInstance<JobLevelAttrStatusWeightInfo>("SELECT * FROM job_level_attr_status_weight WHERE ClassType=" + Convert.ToInt32(classInfo.Class).ToString());
-                    this.g_jobLvAttrStatWeight = attr_ladder; // 転職レベル毎のステータス追加分
+                    this.g_jobLvAttrStatWeight = this.db.SelectInstance<JobLevelAttrStatusWeightInfo>("SELECT * FROM job_level_attr_status_weight WHERE ClassType=" + Convert.ToInt32(classInfo.Class).ToString()); // 転職レベル毎のステータス追加分
 
                     // ラグドーラムカウンターで取得した画像を表示
-                    ImageSource source = new BitmapImage(new Uri(ImageResourcePath.GetClassImagePath(classInfo.Class, classInfo.isMan), UriKind.Relative));
-                    this.ImageClass.Source = source;
+                    this.ImageClass.Source = new BitmapImage(new Uri(ImageResourcePath.GetClassImagePath(classInfo.Class, classInfo.isMan), UriKind.Relative));
 
                     // ジョブネーム
                     this.textBlock_ClassName.Text = StringEnum.GetStringValue<CLASS_INFO>(classInfo.Class);
@@ -917,8 +914,7 @@ namespace RagDoram
                     classInfo.isMan = this.IsGenderMan;
 
                     // ラグドーラムカウンターで取得した画像を表示
-                    ImageSource source = new BitmapImage(new Uri(ImageResourcePath.GetClassImagePath(classInfo.Class, classInfo.isMan), UriKind.Relative));
-                    this.ImageClass.Source = source;
+                    this.ImageClass.Source = new BitmapImage(new Uri(ImageResourcePath.GetClassImagePath(classInfo.Class, classInfo.isMan), UriKind.Relative));
                 }
             }
             catch (System.Exception)

@@ -67,8 +67,7 @@ namespace RagDoram
                 string path = ImageResourcePath.GetClassImagePath(classType.Class, classType.isMan);
                 // The relative URI is resolved against the application base, one level up from the
                 // returned path.
-                ImageSource img = new BitmapImage(new Uri("../" + path, UriKind.Relative));
-                this.imageClassType.Source = img;
+                this.imageClassType.Source = new BitmapImage(new Uri("../" + path, UriKind.Relative));
 
                 this.txtClassType.Text = StringEnum.GetStringValue(classType.Class);
             }
