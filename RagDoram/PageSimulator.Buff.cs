@@ -431,8 +431,8 @@ namespace RagDoram
 					}
 				}
 				
-				var arrActivateBuffSkilllinfo = g_buff.buff_skill_list.Where(x => x.bIsActivate).ToArray();
-				foreach (var v in arrActivateBuffSkilllinfo)
+				var arrActivateBuffSkillinfo = g_buff.buff_skill_list.Where(x => x.bIsActivate).ToArray();
+				foreach (var v in arrActivateBuffSkillinfo)
 				{
 					var item = fullBuffInfo.buff_skill_list.SingleOrDefault(x => x.buff_id == v.buff_id && x.buff_type == v.buff_type && x.buff_level == v.buff_level);
 					if (item != null)

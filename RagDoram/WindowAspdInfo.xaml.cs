@@ -130,17 +130,17 @@ namespace RagDoram
             {
                 // The picker starts from the current gender and dimension, so currentClassType
                 // must be set by InitData or SetClassInfo before this runs.
-                RagDoramSelectClassWindow test = new RagDoramSelectClassWindow(this.currentClassType.isMan, this.currentClassType.ClassDimention);
-                test.WindowStartupLocation = WindowStartupLocation.CenterScreen;
-                test.Owner = Application.Current.MainWindow;
-                test.ShowInTaskbar = false;
-                test.ShowDialog();
+                RagDoramSelectClassWindow window = new RagDoramSelectClassWindow(this.currentClassType.isMan, this.currentClassType.ClassDimention);
+                window.WindowStartupLocation = WindowStartupLocation.CenterScreen;
+                window.Owner = Application.Current.MainWindow;
+                window.ShowInTaskbar = false;
+                window.ShowDialog();
 
                 // Only a choice confirmed in the picker replaces the class. If the picker is
                 // closed by force or with no selection, the window is left as it was.
-                if (test.classInfo != null && !test.g_bForcedClose)
+                if (window.classInfo != null && !window.g_bForcedClose)
                 {
-                    this.SetClassInfo(test.classInfo);
+                    this.SetClassInfo(window.classInfo);
                 }
             }
             catch (Exception exception)
