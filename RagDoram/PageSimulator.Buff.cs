@@ -298,7 +298,7 @@ namespace RagDoram
 					buff_item.buff_level = buff.buff_level;
 					// Options are matched on all three keys, so each level of the same buff keeps
 					// its own option rows.
-					option_list = db.SelectInstance<BuffOption>("SELECT * FROM buff_option_list WHERE buff_id=" + Convert.ToInt32(buff.buff_id).ToString() + " and buff_type=" + Convert.ToInt32(buff.buff_type).ToString() + " and buff_level=" + Convert.ToInt32(buff.buff_level).ToString());
+					option_list = db.SelectInstance<BuffOption>("SELECT * FROM buff_option_list WHERE buff_id=" + buff.buff_id.ToString() + " and buff_type=" + buff.buff_type.ToString() + " and buff_level=" + buff.buff_level.ToString());
 
 					buff_item.buff_option = option_list;
 					
@@ -376,7 +376,7 @@ namespace RagDoram
 					buff_item.buff_id = buff.buff_id;
 					buff_item.buff_type = buff.buff_type;
 					buff_item.buff_level = buff.buff_level;
-					option_list = db.SelectInstance<BuffOption>("SELECT * FROM buff_option_list WHERE buff_id=" + Convert.ToInt32(buff.buff_id).ToString() + " and buff_type=" + Convert.ToInt32(buff.buff_type).ToString() + " and buff_level=" + Convert.ToInt32(buff.buff_level).ToString());
+					option_list = db.SelectInstance<BuffOption>("SELECT * FROM buff_option_list WHERE buff_id=" + buff.buff_id.ToString() + " and buff_type=" + buff.buff_type.ToString() + " and buff_level=" + buff.buff_level.ToString());
 
 					buff_item.buff_option = option_list;
 					
@@ -431,8 +431,8 @@ namespace RagDoram
 					}
 				}
 				
-				var arrActivateBuffSkilllinfo = g_buff.buff_skill_list.Where(x => x.bIsActivate).ToArray();
-				foreach (var v in arrActivateBuffSkilllinfo)
+				var arrActivateBuffSkillinfo = g_buff.buff_skill_list.Where(x => x.bIsActivate).ToArray();
+				foreach (var v in arrActivateBuffSkillinfo)
 				{
 					var item = fullBuffInfo.buff_skill_list.SingleOrDefault(x => x.buff_id == v.buff_id && x.buff_type == v.buff_type && x.buff_level == v.buff_level);
 					if (item != null)
@@ -464,8 +464,7 @@ namespace RagDoram
 				g_buff = fullBuffInfo;
 				// Clearing ItemsSource first makes the list rebind to the new collection.
 				listboxBuffOption.ItemsSource = null;
-				ObservableCollection<BuffOption> cView = g_buff.GetTotalOption();
-				listboxBuffOption.ItemsSource = cView;
+				listboxBuffOption.ItemsSource = g_buff.GetTotalOption();
 				// A sort on option_name is added on each call, onto the list's existing sort
 				// descriptions.
 				listboxBuffOption.Items.SortDescriptions.Add(new System.ComponentModel.SortDescription("option_name", System.ComponentModel.ListSortDirection.Ascending));
@@ -485,8 +484,7 @@ namespace RagDoram
 			try
 			{
 				listboxBuffOption.ItemsSource = null;
-				ObservableCollection<BuffOption> cView = g_buff.GetTotalOption();
-				listboxBuffOption.ItemsSource = cView;
+				listboxBuffOption.ItemsSource = g_buff.GetTotalOption();
 				listboxBuffOption.Items.SortDescriptions.Add(new System.ComponentModel.SortDescription("option_name", System.ComponentModel.ListSortDirection.Ascending));
 			}
 			catch (Exception ex)
