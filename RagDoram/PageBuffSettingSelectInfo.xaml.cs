@@ -244,22 +244,22 @@ namespace RagDoram
                 foreach (BuffBriefInfo item in list)
                 {
 
-                    string imoPath = "";
+                    string imagePath = "";
 
                     // buff_type 1 reads a PNG from the "6" folder and 2 a BMP from the "skill"
                     // folder, both named by buff_id; a missing file falls back to the embedded
                     // no-img icon.
                     if (item.buff_type == 1)
                     {
-                        imoPath = this.imagePrePath + @"6\" + item.buff_id.ToString() + @".png";
+                        imagePath = this.imagePrePath + @"6\" + item.buff_id.ToString() + @".png";
 
-                        if (!System.IO.File.Exists(imoPath))
+                        if (!System.IO.File.Exists(imagePath))
                         {
                             item.buff_image = new BitmapImage(new Uri("pack://application:,,,/RagDoramResource;component/image/icon/no-img.gif"));
                         }
                         else
                         {
-                            item.buff_image = RagDoramUtil.BitmapFromUri(imoPath);
+                            item.buff_image = RagDoramUtil.BitmapFromUri(imagePath);
                         }
 
                         // Strips HTML from the detail so the grid column and the info popup show
@@ -269,15 +269,15 @@ namespace RagDoram
                     }
                     else if (item.buff_type == 2)
                     {
-                        imoPath = this.imagePrePath + @"skill\" + item.buff_id.ToString() + @".bmp";
+                        imagePath = this.imagePrePath + @"skill\" + item.buff_id.ToString() + @".bmp";
 
-                        if (!System.IO.File.Exists(imoPath))
+                        if (!System.IO.File.Exists(imagePath))
                         {
                             item.buff_image = new BitmapImage(new Uri("pack://application:,,,/RagDoramResource;component/image/icon/no-img.gif"));
                         }
                         else
                         {
-                            item.buff_image = RagDoramUtil.BitmapFromUri(imoPath);
+                            item.buff_image = RagDoramUtil.BitmapFromUri(imagePath);
                         }
 
                         item.buff_detail = RagDoramUtil.StripHTML(item.buff_detail);

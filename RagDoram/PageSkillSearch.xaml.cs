@@ -386,11 +386,11 @@ namespace RagDoram
                 {
                     SkillDamage selectedItem = (sender as FrameworkElement).DataContext as SkillDamage;
 
-                    WindowErrorMessage f2 = new WindowErrorMessage();
-                    f2.SetImage("../image/icon/notification.png");
-                    f2.WindowStartupLocation = WindowStartupLocation.CenterScreen;
-                    f2.Owner = System.Windows.Application.Current.MainWindow;
-                    f2.ShowInTaskbar = false;
+                    WindowErrorMessage errMsg = new WindowErrorMessage();
+                    errMsg.SetImage("../image/icon/notification.png");
+                    errMsg.WindowStartupLocation = WindowStartupLocation.CenterScreen;
+                    errMsg.Owner = System.Windows.Application.Current.MainWindow;
+                    errMsg.ShowInTaskbar = false;
 
 
                     // Each skill setting is keyed by skill_id and skill_level, so one delete
@@ -410,8 +410,8 @@ namespace RagDoram
                     }
                     else
                     {
-                        f2.ErrorMessage = "스킬 설정 정보 삭제에 실패하였습니다.";
-                        f2.ShowDialog();
+                        errMsg.ErrorMessage = "스킬 설정 정보 삭제에 실패하였습니다.";
+                        errMsg.ShowDialog();
                     }
                 }
             }
@@ -448,14 +448,14 @@ namespace RagDoram
 
                 foreach (SkillDamage item in list)
                 {
-                    string cardImageName = "";
+                    string imagePath = "";
 
                     // Each skill's icon is looked up by skill_id under _data\image\skill. If no
                     // such file exists, the built-in no-image icon is used.
-                    cardImageName = this.imagePrePath + @"skill\" + item.skill_id.ToString() + ".bmp";
-                    if (System.IO.File.Exists(cardImageName))
+                    imagePath = this.imagePrePath + @"skill\" + item.skill_id.ToString() + ".bmp";
+                    if (System.IO.File.Exists(imagePath))
                     {
-                        item.skill_image = RagDoramUtil.BitmapFromUri(cardImageName);
+                        item.skill_image = RagDoramUtil.BitmapFromUri(imagePath);
                     }
                     else
                     {
