@@ -473,7 +473,7 @@ namespace RagDoram
 			}
 		}
 
-		private void comboBoxSelectServer_SelectionChanged(object sender, SelectionChangedEventArgs e)
+		private void comboBoxSelectOption_SelectionChanged(object sender, SelectionChangedEventArgs e)
 		{
 			try
 			{

@@ -467,7 +467,7 @@ namespace RagDoram
 		}
 
 		/// <summary> 옵션 콤보박스 선택시 </summary>
-		private void comboBoxSelectServer_SelectionChanged(object sender, SelectionChangedEventArgs e)
+		private void comboBoxSelectOption_SelectionChanged(object sender, SelectionChangedEventArgs e)
 		{
 			try
 			{
