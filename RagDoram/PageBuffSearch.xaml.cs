@@ -416,7 +416,7 @@ namespace RagDoram
                         this.parentWindow = Window.GetWindow((DependencyObject)sender);
                     }
 
-                    ((WindowBuffManager)this.parentWindow).ModifyEquipOptionInfo(selectedItem, selectedItem.GetBuffBriefInfo());
+                    ((WindowBuffManager)this.parentWindow).ModifyBuffOptionInfo(selectedItem, selectedItem.GetBuffBriefInfo());
                 }
                 else if (btn.Tag.Equals("Delete"))
                 {
@@ -443,7 +443,7 @@ namespace RagDoram
                             this.parentWindow = Window.GetWindow((DependencyObject)sender);
                         }
 
-                        ((WindowBuffManager)this.parentWindow).ModifyEquipOptionInfo(null, null);
+                        ((WindowBuffManager)this.parentWindow).ModifyBuffOptionInfo(null, null);
                     }
                     else
                     {

@@ -380,7 +380,7 @@ namespace RagDoram
                         this.parentWindow = Window.GetWindow(sender as DependencyObject);
                     }
                     
-                    (this.parentWindow as WindowSkillManager).ModifyEquipOptionInfo(selectedItem);
+                    (this.parentWindow as WindowSkillManager).ModifySkillInfo(selectedItem);
                 }
                 else if (button.Tag.Equals("Delete"))
                 {
@@ -406,7 +406,7 @@ namespace RagDoram
                             this.parentWindow = Window.GetWindow(sender as DependencyObject);
                         }
 
-                        (this.parentWindow as WindowSkillManager).ModifyEquipOptionInfo(null);
+                        (this.parentWindow as WindowSkillManager).ModifySkillInfo(null);
                     }
                     else
                     {

@@ -110,7 +110,7 @@ namespace RagDoram
         /// A missing value on either side resets the option page without switching tabs.
         /// Only a full pair switches to the setting tab and opens that buff to modify.
         /// </summary>
-        public void ModifyEquipOptionInfo(BuffOptionInfo fullInfo, BuffBriefInfo buffInfo)
+        public void ModifyBuffOptionInfo(BuffOptionInfo fullInfo, BuffBriefInfo buffInfo)
         {
             try
             {

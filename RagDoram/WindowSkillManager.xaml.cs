@@ -96,7 +96,7 @@ namespace RagDoram
 		{
 			return pageSkillSearch.selectedItem;
 		}
-		public void ModifyEquipOptionInfo(SkillDamage skill)
+		public void ModifySkillInfo(SkillDamage skill)
 		{
 			try
 			{
