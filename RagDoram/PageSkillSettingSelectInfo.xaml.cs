@@ -131,7 +131,7 @@ namespace RagDoram
                             try
                             {
                                 // Single quotes are doubled so a keyword containing ' stays inside the
-                                // SQL string literal; GetBuffList must filter with the same expression
+                                // SQL string literal; GetSkillList must filter with the same expression
                                 // or the page count and the rows will disagree.
                                 string sqlTotalCountQuery = "SELECT COUNT(*) FROM skill_info"
                                     + " WHERE skill_name LIKE '%" + currSearchKeyword.Replace("'", "''") + "%';";
@@ -150,13 +150,13 @@ namespace RagDoram
                                     searchTotalPage = (dataTotalCount / RESULT_PAGE_SIZE) + 1;
                                 }
 
-                                // A new search always restarts at page 1 so the OFFSET in GetBuffList
+                                // A new search always restarts at page 1 so the OFFSET in GetSkillList
                                 // starts at 0.
                                 currPageNum = 1;
                                 currPageStartIndex = 1;
 
 
-                                List<SkillDamage> datalist = GetBuffList();
+                                List<SkillDamage> datalist = GetSkillList();
                                 LoadImages(ref datalist);
 
                                 this.dataGridItemList.ItemsSource = datalist;
@@ -236,7 +236,7 @@ namespace RagDoram
                 currPageNum = (int)(sender as Button).Tag;
                 List<SkillDamage> list = new List<SkillDamage>();
 
-                list = GetBuffList();
+                list = GetSkillList();
                 LoadImages(ref list);
                 this.dataGridItemList.ItemsSource = list;
 
@@ -280,7 +280,7 @@ namespace RagDoram
                     currPageNum = currPageStartIndex;
 
                     List<SkillDamage> list = new List<SkillDamage>();
-                    list = GetBuffList();
+                    list = GetSkillList();
                     LoadImages(ref list);
                     this.dataGridItemList.ItemsSource = list;
 
@@ -332,7 +332,7 @@ namespace RagDoram
                     this.stackPanelPaging.Children.Clear();
 
                     List<SkillDamage> list = new List<SkillDamage>();
-                    list = GetBuffList();
+                    list = GetSkillList();
                     LoadImages(ref list);
                     this.dataGridItemList.ItemsSource = list;
 
@@ -433,12 +433,12 @@ namespace RagDoram
             }
         }
 
-        private List<SkillDamage> GetBuffList()
+        private List<SkillDamage> GetSkillList()
         {
-            List<SkillDamage> buffList = new List<SkillDamage>();
+            List<SkillDamage> skillList = new List<SkillDamage>();
             try
             {
-                buffList = db.SelectInstanceByPaging<SkillDamage>("SELECT skill_id, skill_name, skill_detail"
+                skillList = db.SelectInstanceByPaging<SkillDamage>("SELECT skill_id, skill_name, skill_detail"
                 + " FROM skill_info"
                 + " WHERE skill_name LIKE '%" + currSearchKeyword.Replace("'", "''") + "%'"
                 + " ORDER BY skill_id ASC "
@@ -448,7 +448,7 @@ namespace RagDoram
             {
                 WindowErrorMessage.ShowFailure("스킬 정보 조회에 실패하였습니다.", e1);
             }
-            return buffList;
+            return skillList;
         }
     }
 }
