@@ -262,11 +262,11 @@ namespace RagDoram
                 // Magic has no doubled base term; matk1, matk2, over-reinforce and random matk all
                 // sit inside the scaled sum, and there is no final range or critical stage.
                 double matkFinalMax = 0;
-                matkFinalMax = System.Math.Truncate(((double)this.parentWnd.GetMatk1() + (double)this.parentWnd.GetMatk2() + this.parentWnd.CalcOverReinforceAtkMatk() + (double)this.parentWnd.CalcRandomMatk()) * this.parentWnd.GetPercentageIncreamental(OPTION.MATK) / 100 * this.parentWnd.GetPercentageIncreamental(OPTION.KIND_MATK_P) / 100 * this.parentWnd.GetPercentageIncreamental(OPTION.SIZE_MATK_P) / 100 * this.parentWnd.GetPercentageIncreamental(OPTION.ATTR_MATK_P) / 100 * this.parentWnd.GetPercentageIncreamental(OPTION.BOSS_MATK_P) / 100);
+                matkFinalMax = System.Math.Truncate(((double)this.parentWnd.GetMatk1() + (double)this.parentWnd.GetMatk2() + this.parentWnd.CalcOverReinforceAtkMatk() + this.parentWnd.CalcRandomMatk()) * this.parentWnd.GetPercentageIncreamental(OPTION.MATK) / 100 * this.parentWnd.GetPercentageIncreamental(OPTION.KIND_MATK_P) / 100 * this.parentWnd.GetPercentageIncreamental(OPTION.SIZE_MATK_P) / 100 * this.parentWnd.GetPercentageIncreamental(OPTION.ATTR_MATK_P) / 100 * this.parentWnd.GetPercentageIncreamental(OPTION.BOSS_MATK_P) / 100);
                 parseList.Add(new KeyValuePair<string, double>("matkFinalMax", matkFinalMax));
 
                 double matkFinalMin = 0;
-                matkFinalMin = System.Math.Truncate(((double)this.parentWnd.GetMatk1() + (double)this.parentWnd.GetMatk2() + this.parentWnd.CalcOverReinforceAtkMatk() - (double)this.parentWnd.CalcRandomMatk()) * this.parentWnd.GetPercentageIncreamental(OPTION.MATK) / 100 * this.parentWnd.GetPercentageIncreamental(OPTION.KIND_MATK_P) / 100 * this.parentWnd.GetPercentageIncreamental(OPTION.SIZE_MATK_P) / 100 * this.parentWnd.GetPercentageIncreamental(OPTION.ATTR_MATK_P) / 100 * this.parentWnd.GetPercentageIncreamental(OPTION.BOSS_MATK_P) / 100);
+                matkFinalMin = System.Math.Truncate(((double)this.parentWnd.GetMatk1() + (double)this.parentWnd.GetMatk2() + this.parentWnd.CalcOverReinforceAtkMatk() - this.parentWnd.CalcRandomMatk()) * this.parentWnd.GetPercentageIncreamental(OPTION.MATK) / 100 * this.parentWnd.GetPercentageIncreamental(OPTION.KIND_MATK_P) / 100 * this.parentWnd.GetPercentageIncreamental(OPTION.SIZE_MATK_P) / 100 * this.parentWnd.GetPercentageIncreamental(OPTION.ATTR_MATK_P) / 100 * this.parentWnd.GetPercentageIncreamental(OPTION.BOSS_MATK_P) / 100);
                 parseList.Add(new KeyValuePair<string, double>("matkFinalMin", matkFinalMin));
             }
             catch (System.Exception ex)

@@ -149,11 +149,11 @@ namespace RagDoram
                             // rows give 0 pages and no page buttons.
                             if (this.dataTotalCount % PageEquipmentOptionSettingSearch.RESULT_PAGE_SIZE == 0)
                             {
-                                this.searchTotalPage = (int)(this.dataTotalCount / PageEquipmentOptionSettingSearch.RESULT_PAGE_SIZE);
+                                this.searchTotalPage = this.dataTotalCount / PageEquipmentOptionSettingSearch.RESULT_PAGE_SIZE;
                             }
                             else
                             {
-                                this.searchTotalPage = (int)(this.dataTotalCount / PageEquipmentOptionSettingSearch.RESULT_PAGE_SIZE) + 1;
+                                this.searchTotalPage = (this.dataTotalCount / PageEquipmentOptionSettingSearch.RESULT_PAGE_SIZE) + 1;
                             }
 
                             this.currPageNum = 1;
@@ -173,7 +173,7 @@ namespace RagDoram
                             // many buttons are created.
                             if (this.searchTotalPage < createButtonNum)
                             {
-                                createButtonNum = (int)this.searchTotalPage;
+                                createButtonNum = this.searchTotalPage;
                             }
 
                             this.CreatePageButtons(this.currPageStartIndex, createButtonNum, this.currPageNum);

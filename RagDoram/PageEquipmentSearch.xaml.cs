@@ -151,11 +151,11 @@ namespace RagDoram
                         // With 0 pages no page button is created.
                         if (dataTotalCount % RESULT_PAGE_SIZE == 0)
                         {
-                            searchTotalPage = (int)(dataTotalCount / RESULT_PAGE_SIZE);
+                            searchTotalPage = dataTotalCount / RESULT_PAGE_SIZE;
                         }
                         else
                         {
-                            searchTotalPage = (int)(dataTotalCount / RESULT_PAGE_SIZE) + 1;
+                            searchTotalPage = (dataTotalCount / RESULT_PAGE_SIZE) + 1;
                         }
                         // A new search always restarts at page 1, with the button list starting at 1.
                         currPageNum = 1;
@@ -210,11 +210,11 @@ namespace RagDoram
 
                 if (dataTotalCount % RESULT_PAGE_SIZE == 0)
                 {
-                    searchTotalPage = (int)(dataTotalCount / RESULT_PAGE_SIZE);
+                    searchTotalPage = dataTotalCount / RESULT_PAGE_SIZE;
                 }
                 else
                 {
-                    searchTotalPage = (int)(dataTotalCount / RESULT_PAGE_SIZE) + 1;
+                    searchTotalPage = (dataTotalCount / RESULT_PAGE_SIZE) + 1;
                 }
 
                 RefreshItemInfo();
@@ -252,7 +252,7 @@ namespace RagDoram
                 }
                 else
                 {
-                    tempTagIndex = (int)(currPageNum / LIST_MAX_PAGE) * LIST_MAX_PAGE;
+                    tempTagIndex = (currPageNum / LIST_MAX_PAGE) * LIST_MAX_PAGE;
                 }
 
                 if (tempTagIndex > 0)
@@ -301,7 +301,7 @@ namespace RagDoram
                 }
                 else
                 {
-                    tempTagIndex = (int)(currPageNum / LIST_MAX_PAGE) * LIST_MAX_PAGE + LIST_MAX_PAGE;
+                    tempTagIndex = (currPageNum / LIST_MAX_PAGE) * LIST_MAX_PAGE + LIST_MAX_PAGE;
                 }
 
                 // The jump happens only if pages exist beyond the current group. With 10 total
@@ -706,11 +706,11 @@ namespace RagDoram
                 dataTotalCount = db.SelectInstanceCount(sql);
                 if (dataTotalCount % RESULT_PAGE_SIZE == 0)
                 {
-                    searchTotalPage = (int)(dataTotalCount / RESULT_PAGE_SIZE);
+                    searchTotalPage = dataTotalCount / RESULT_PAGE_SIZE;
                 }
                 else
                 {
-                    searchTotalPage = (int)(dataTotalCount / RESULT_PAGE_SIZE) + 1;
+                    searchTotalPage = (dataTotalCount / RESULT_PAGE_SIZE) + 1;
                 }
             }
             catch (Exception ex)

@@ -378,7 +378,7 @@ namespace RagDoram
                 // its highlight.
                 if (i == selectedIndex)
                 {
-                    btnCurrSelectPage = (Button)btn;
+                    btnCurrSelectPage = btn;
                     btnCurrSelectPage.Background = new SolidColorBrush(Colors.SlateGray);
                 }
             }
