@@ -97,7 +97,6 @@ namespace RagDoram
 
         private async void btnItemSearch_Click(object sender, RoutedEventArgs e)
         {
-            List<OptionInfo> resultList = new List<OptionInfo>();
             try
             {
                 this.buttonPreviousPage.Visibility = Visibility.Hidden;
@@ -397,8 +396,7 @@ namespace RagDoram
                 Button btn = (Button)sender;
                 if (btn.Tag.Equals("Select"))
                 {
-                    BuffOptionInfo selectedItem = (sender as FrameworkElement).DataContext as BuffOptionInfo;
-                    this.selectedItem = selectedItem;
+                    this.selectedItem = (sender as FrameworkElement).DataContext as BuffOptionInfo;
                     if (this.parentWindow == null)
                     {
                         // The host window is looked up once and then cached. Select closes it, so

@@ -105,8 +105,6 @@ namespace RagDoram
         /// <param name="e"></param>
         private async void btnItemSearch_Click(object sender, RoutedEventArgs e)
         {
-            List<OptionInfo> option_list = new List<OptionInfo>();
-
             try
             {
                 this.buttonPreviousPage.Visibility = Visibility.Hidden;
@@ -471,7 +469,6 @@ namespace RagDoram
                         return;
                     }
 
-                    ItemOption item_option = new ItemOption();
                     // After the option row is deleted, its links in equipment_option_list are
                     // removed by option_code. These links are not removed if the option row delete
                     // fails.

@@ -359,9 +359,7 @@ namespace RagDoram
                 {
                     // This reads the row of the clicked button, not the grid's selected row. The
                     // button click may not have changed the selection first.
-                    SkillDamage selectedItem = (sender as FrameworkElement).DataContext as SkillDamage;
-
-                    this.selectedItem = selectedItem;
+                    this.selectedItem = (sender as FrameworkElement).DataContext as SkillDamage;
 
                     if (this.parentWindow == null)
                     {

@@ -425,7 +425,7 @@ namespace RagDoram
                         Owner = System.Windows.Application.Current.MainWindow,
                         ShowInTaskbar = false
                     };
-                    var dialogResult = window.ShowDialog();
+                    window.ShowDialog();
                 }
             }
             catch (Exception e1)
