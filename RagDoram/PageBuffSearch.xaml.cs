@@ -341,9 +341,9 @@ namespace RagDoram
 
                     // Fills a full block of ten when enough pages remain, otherwise stops at the
                     // last page; with 23 pages, pages 21 through 23 are shown.
-                    if ((searchTotalPage - tempNext) >= 10)
+                    if ((searchTotalPage - tempNext) >= LIST_MAX_PAGE)
                     {
-                        CreatePageButtons(currPageNum, (tempNext + 10), currPageNum);
+                        CreatePageButtons(currPageNum, (tempNext + LIST_MAX_PAGE), currPageNum);
                     }
                     else
                     {
@@ -363,7 +363,7 @@ namespace RagDoram
         /// </summary>
         private void CreatePageButtons(int startIndex, int endIndex, int selectedIndex)
         {
-            for (int cnt = startIndex; cnt <= endIndex && (endIndex - startIndex) <= 10; cnt++)
+            for (int cnt = startIndex; cnt <= endIndex && (endIndex - startIndex) <= LIST_MAX_PAGE; cnt++)
             {
                 Button btn = new Button();
                 btn.Content = cnt.ToString();

@@ -682,7 +682,7 @@ namespace RagDoram
 						// 갱신된 옵션 리스트
 						List<RagDoramSimulator.ItemOption> newOptionlist = null;
 						newOptionlist = this.db.SelectInstanceByPaging<RagDoramSimulator.ItemOption>("equipment_option_list",
-							"equip_id", this.workingEquipItem.equip_id, "rowid", 0, 5);
+							"equip_id", this.workingEquipItem.equip_id, "rowid", 0, PAGE_SIZE);
 						dataGridItemList.ItemsSource = newOptionlist;
 
 						// 밑에 아이콘은 최대 10개 이므로 10개까지만 검색하게 수정

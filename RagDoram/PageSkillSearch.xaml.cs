@@ -34,7 +34,7 @@ namespace RagDoram
         private Button btnCurrSelectPage = null;
         
         /// <summary>
-        /// Rows per page. Other code also writes 10 in full, so change every copy together.
+        /// Rows per page.
         /// </summary>
         private const int RESULT_PAGE_SIZE = 10;
         /// <summary>
@@ -132,13 +132,13 @@ namespace RagDoram
                         this.dataTotalCount = this.db.SelectInstanceByScalar(countSql);
                         // Ceiling division by the page size. For example, 25 rows give 3 pages and 20
                         // rows give 2. No rows gives 0 pages, so no buttons are made.
-                        if (this.dataTotalCount % 10 == 0)
+                        if (this.dataTotalCount % RESULT_PAGE_SIZE == 0)
                         {
-                            this.searchTotalPage = this.dataTotalCount / 10;
+                            this.searchTotalPage = this.dataTotalCount / RESULT_PAGE_SIZE;
                         }
                         else
                         {
-                            this.searchTotalPage = (this.dataTotalCount / 10) + 1;
+                            this.searchTotalPage = (this.dataTotalCount / RESULT_PAGE_SIZE) + 1;
                         }
 
                         // Pages are 1-based. currPageNum 1 gives OFFSET 0 in RefreshItemInfo.
@@ -149,7 +149,7 @@ namespace RagDoram
 
                         this.stackPanelPaging.Children.Clear();
 
-                        int totalPage = 10;
+                        int totalPage = LIST_MAX_PAGE;
 
                         if (this.searchTotalPage < totalPage)
                         {
@@ -161,7 +161,7 @@ namespace RagDoram
 
                         // The block arrows are shown only when there is more than one block of ten
                         // pages.
-                        if (this.searchTotalPage > 10)
+                        if (this.searchTotalPage > LIST_MAX_PAGE)
                         {
                             this.buttonPreviousPage.Visibility = Visibility.Visible;
                             this.buttonNextPage.Visibility = Visibility.Visible;
@@ -197,13 +197,13 @@ namespace RagDoram
                 var countSql = "SELECT COUNT(*) FROM skill_formula, skill_info WHERE skill_formula.skill_id = skill_info.skill_id and skill_info.skill_name LIKE '%" + this.GetEscapedKeyword() + "%' ;";
 
                 this.dataTotalCount = this.db.SelectInstanceByScalar(countSql);
-                if (this.dataTotalCount % 10 == 0)
+                if (this.dataTotalCount % RESULT_PAGE_SIZE == 0)
                 {
-                    this.searchTotalPage = this.dataTotalCount / 10;
+                    this.searchTotalPage = this.dataTotalCount / RESULT_PAGE_SIZE;
                 }
                 else
                 {
-                    this.searchTotalPage = (this.dataTotalCount / 10) + 1;
+                    this.searchTotalPage = (this.dataTotalCount / RESULT_PAGE_SIZE) + 1;
                 }
 
                 this.RefreshItemInfo();
@@ -212,7 +212,7 @@ namespace RagDoram
                 // stays highlighted.
                 if (this.btnCurrSelectPage != null)
                 {
-                    this.btnCurrSelectPage.Background = new SolidColorBrush(System.Windows.Media.Color.FromArgb(0, 255, 255, 255));
+                    this.btnCurrSelectPage.Background = new SolidColorBrush(System.Windows.Media.Colors.Transparent);
                 }
 
                 this.btnCurrSelectPage = (sender as Button);
@@ -233,13 +233,13 @@ namespace RagDoram
                 // Finds the end of the block before the current page. For example, page 23 gives
                 // 20 and page 20 gives 10. Any page in the first block gives 0, so nothing
                 // happens.
-                if (this.currPageNum % 10 == 0)
+                if (this.currPageNum % LIST_MAX_PAGE == 0)
                 {
-                    nextPageIndex = (this.currPageNum / 10 * 10) - 10;
+                    nextPageIndex = (this.currPageNum / LIST_MAX_PAGE * LIST_MAX_PAGE) - LIST_MAX_PAGE;
                 }
                 else
                 {
-                    nextPageIndex = (this.currPageNum / 10) * 10;
+                    nextPageIndex = (this.currPageNum / LIST_MAX_PAGE) * LIST_MAX_PAGE;
                 }
 
                 if (nextPageIndex > 0)
@@ -253,7 +253,7 @@ namespace RagDoram
 
                     if (this.btnCurrSelectPage != null)
                     {
-                        this.btnCurrSelectPage.Background = new SolidColorBrush(System.Windows.Media.Color.FromArgb(0, 255, 255, 255));
+                        this.btnCurrSelectPage.Background = new SolidColorBrush(System.Windows.Media.Colors.Transparent);
                     }
 
                     this.btnCurrSelectPage.Background = new SolidColorBrush(System.Windows.Media.Colors.SlateGray);
@@ -276,13 +276,13 @@ namespace RagDoram
 
                 // Finds the end of the current block. For example, page 23 gives 30 and page 30
                 // gives 30. The block moves only if pages lie beyond it.
-                if (this.currPageNum % 10 == 0)
+                if (this.currPageNum % LIST_MAX_PAGE == 0)
                 {
                     nextPageIndex = (this.currPageNum);
                 }
                 else
                 {
-                    nextPageIndex = (this.currPageNum / 10 * 10) + 10;
+                    nextPageIndex = (this.currPageNum / LIST_MAX_PAGE * LIST_MAX_PAGE) + LIST_MAX_PAGE;
                 }
 
                 if (this.searchTotalPage > nextPageIndex)
@@ -292,7 +292,7 @@ namespace RagDoram
 
                     if (this.btnCurrSelectPage != null)
                     {
-                        this.btnCurrSelectPage.Background = new SolidColorBrush(System.Windows.Media.Color.FromArgb(0, 255, 255, 255));
+                        this.btnCurrSelectPage.Background = new SolidColorBrush(System.Windows.Media.Colors.Transparent);
                     }
 
                     this.btnCurrSelectPage.Background = new SolidColorBrush(System.Windows.Media.Colors.SlateGray);
@@ -303,9 +303,9 @@ namespace RagDoram
 
                     // The last block may be short. With 27 pages, moving from the block 11 to 20
                     // builds buttons 21 to 27 only.
-                    if (searchTotalPage - nextPageIndex >= 10)
+                    if (searchTotalPage - nextPageIndex >= LIST_MAX_PAGE)
                     {
-                        this.CreatePageButtons(this.currPageNum, nextPageIndex + 10, this.currPageNum);
+                        this.CreatePageButtons(this.currPageNum, nextPageIndex + LIST_MAX_PAGE, this.currPageNum);
                     }
                     else
                     {
@@ -474,13 +474,13 @@ namespace RagDoram
                 var countSql = "SELECT COUNT(*) FROM skill_formula, skill_info WHERE skill_formula.skill_id = skill_info.skill_id and skill_info.skill_name LIKE '%" + this.GetEscapedKeyword() + "%' ;";
 
                 this.dataTotalCount = this.db.SelectInstanceByScalar(countSql);
-                if (this.dataTotalCount % 10 == 0)
+                if (this.dataTotalCount % RESULT_PAGE_SIZE == 0)
                 {
-                    this.searchTotalPage = this.dataTotalCount / 10;
+                    this.searchTotalPage = this.dataTotalCount / RESULT_PAGE_SIZE;
                 }
                 else
                 {
-                    this.searchTotalPage = (this.dataTotalCount / 10) + 1;
+                    this.searchTotalPage = (this.dataTotalCount / RESULT_PAGE_SIZE) + 1;
                 }
             }
             catch (System.Exception e)
