@@ -356,24 +356,24 @@ namespace RagDoram
         {
             try
             {
-                int calcu = 0;
+                int blockEnd = 0;
 
                 // Finds the last page of the previous block. Page 20 gives 10, page 15 gives 10,
                 // page 7 gives 0, and 0 means there is no earlier block.
                 if (currPageNum % RESULT_PAGE_SIZE == 0)
                 {
-                    calcu = currPageNum - RESULT_PAGE_SIZE;
+                    blockEnd = currPageNum - RESULT_PAGE_SIZE;
                 }
                 else
                 {
-                    calcu = currPageNum / RESULT_PAGE_SIZE * RESULT_PAGE_SIZE;
+                    blockEnd = currPageNum / RESULT_PAGE_SIZE * RESULT_PAGE_SIZE;
                 }
 
-                if (calcu > 0)
+                if (blockEnd > 0)
                 {
 
                     // First page of that block: 10 gives 1, 20 gives 11.
-                    currPageStartIndex = calcu - (RESULT_PAGE_SIZE - 1);
+                    currPageStartIndex = blockEnd - (RESULT_PAGE_SIZE - 1);
                     currPageNum = currPageStartIndex;
 
                     List<BuffBriefInfo> list = new List<BuffBriefInfo>(); ;
@@ -397,9 +397,9 @@ namespace RagDoram
 
                     dataGridItemList.ItemsSource = list;
 
-                    // Rebuilds buttons from the block start to calcu, so calcu 20 shows 11 to 20
+                    // Rebuilds buttons from the block start to blockEnd, so blockEnd 20 shows 11 to 20
                     // with 11 selected.
-                    CreatePageButtons(currPageNum, calcu, currPageNum);
+                    CreatePageButtons(currPageNum, blockEnd, currPageNum);
                 }
             }
             catch (System.Exception ex)
@@ -413,24 +413,24 @@ namespace RagDoram
         {
             try
             {
-                int calcu = 0;
+                int blockEnd = 0;
 
                 // Finds the last page of the current block. Page 10 gives 10, page 13 gives 20.
                 if (currPageNum % RESULT_PAGE_SIZE == 0)
                 {
-                    calcu = currPageNum;
+                    blockEnd = currPageNum;
                 }
                 else
                 {
-                    calcu = currPageNum / RESULT_PAGE_SIZE * RESULT_PAGE_SIZE + RESULT_PAGE_SIZE;
+                    blockEnd = currPageNum / RESULT_PAGE_SIZE * RESULT_PAGE_SIZE + RESULT_PAGE_SIZE;
                 }
 
-                // Moves only when pages remain past this block; with 20 total and calcu 20 nothing
+                // Moves only when pages remain past this block; with 20 total and blockEnd 20 nothing
                 // happens.
-                if (searchTotalPage > calcu)
+                if (searchTotalPage > blockEnd)
                 {
 
-                    currPageStartIndex = calcu + 1;
+                    currPageStartIndex = blockEnd + 1;
                     currPageNum = currPageStartIndex;
 
                     // 버튼 이전 처리
@@ -453,10 +453,10 @@ namespace RagDoram
                     dataGridItemList.ItemsSource = list;
 
                     // A full next block shows ten buttons; otherwise it stops at searchTotalPage,
-                    // so with 25 pages and calcu 20 it shows 21 to 25.
-                    if ((searchTotalPage - calcu) >= RESULT_PAGE_SIZE)
+                    // so with 25 pages and blockEnd 20 it shows 21 to 25.
+                    if ((searchTotalPage - blockEnd) >= RESULT_PAGE_SIZE)
                     {
-                        CreatePageButtons(currPageNum, calcu + RESULT_PAGE_SIZE, currPageNum);
+                        CreatePageButtons(currPageNum, blockEnd + RESULT_PAGE_SIZE, currPageNum);
                     }
                     else
                     {
