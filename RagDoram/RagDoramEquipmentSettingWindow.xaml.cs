@@ -130,12 +130,12 @@ namespace RagDoram
         {
             if (this.isDraging == false)
                 return;
-            Point center = RagDoramWpfUtil.PointToScreenDip(this, e.GetPosition(this));
-            Left += (center.X - anchorPoint.X);
-            Top += (center.Y - anchorPoint.Y);
+            Point dragPoint = RagDoramWpfUtil.PointToScreenDip(this, e.GetPosition(this));
+            Left += (dragPoint.X - anchorPoint.X);
+            Top += (dragPoint.Y - anchorPoint.Y);
             // Re-anchoring after each move makes the offsets step by step instead of adding up;
             // for example, 200 to 203 moves Top by 3.
-            anchorPoint = center;
+            anchorPoint = dragPoint;
         }
 
         private void Window_MouseLeftButtonUp(object sender, MouseButtonEventArgs e)

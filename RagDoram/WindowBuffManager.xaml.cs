@@ -55,12 +55,12 @@ namespace RagDoram
         {
             if (this.isDraging == false)
                 return;
-            Point center = RagDoramWpfUtil.PointToScreenDip(this, e.GetPosition(this));
-            Left += (center.X - anchorPoint.X);
-            Top += (center.Y - anchorPoint.Y);
+            Point dragPoint = RagDoramWpfUtil.PointToScreenDip(this, e.GetPosition(this));
+            Left += (dragPoint.X - anchorPoint.X);
+            Top += (dragPoint.Y - anchorPoint.Y);
             // The anchor moves each step, so every move adds only the change since the last event;
             // for example, 100 to 104 moves Left by 4.
-            anchorPoint = center;
+            anchorPoint = dragPoint;
         }
 
         private void Window_MouseLeftButtonUp(object sender, MouseButtonEventArgs e)
