@@ -440,7 +440,7 @@ namespace RagDoram
             }
         }
 
-        private void Button_Click_1(object sender, RoutedEventArgs e)
+        private void btnCopyAtkFormula_Click(object sender, RoutedEventArgs e)
         {
             try
             {
@@ -451,7 +451,7 @@ namespace RagDoram
             }
         }
 
-        private void Button_Click_2(object sender, RoutedEventArgs e)
+        private void btnCopyMatkFormula_Click(object sender, RoutedEventArgs e)
         {
             try
             {
