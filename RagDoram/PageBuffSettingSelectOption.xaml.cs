@@ -152,7 +152,7 @@ namespace RagDoram
 				// set to 1, so this loads the first five options.
 				scriptForFindList = "SELECT * FROM buff_option_list WHERE buff_id=" + this.workingSavedBuff.buff_id.ToString() + " and buff_type=" + this.workingSavedBuff.buff_type.ToString() + " and buff_level=" + this.workingSavedBuff.buff_level.ToString() + " ORDER BY buff_id ASC, rowid ASC" + " LIMIT " + PageBuffSettingSelectOption.PAGE_SIZE.ToString() + " OFFSET " + ((currPageNum - 1) * PageBuffSettingSelectOption.PAGE_SIZE).ToString();
 
-				var temp = db.SelectInstanceByPaging<BuffOption>(scriptForFindList);
+				var optionList = db.SelectInstanceByPaging<BuffOption>(scriptForFindList);
 				int maxCount = db.SelectInstanceByScalar("SELECT COUNT(*) FROM buff_option_list WHERE buff_id=" + this.workingSavedBuff.buff_id.ToString() + " and buff_type=" + this.workingSavedBuff.buff_type.ToString() + " and buff_level=" + this.workingSavedBuff.buff_level.ToString());
 
 				// Rounds the page count up: 12 options give 3 pages and 10 give 2. With 0 options
@@ -166,7 +166,7 @@ namespace RagDoram
 					searchTotalPage = (maxCount / PageBuffSettingSelectOption.PAGE_SIZE) + 1;
 				}
 
-				this.dataGridItemList.ItemsSource = temp;
+				this.dataGridItemList.ItemsSource = optionList;
 
 				// At most ten page buttons show at once. The arrows appear only past ten pages,
 				// that is more than 50 options.
@@ -420,7 +420,7 @@ namespace RagDoram
 							String scriptForFindList = String.Empty;
 							scriptForFindList = "SELECT * FROM buff_option_list WHERE buff_id=" + tempInfo.buff_id.ToString() + " and buff_type=" + tempInfo.buff_type.ToString() + " and buff_level=" + tempInfo.buff_level.ToString() + " ORDER BY buff_id ASC, rowid ASC" + " LIMIT " + PageBuffSettingSelectOption.PAGE_SIZE.ToString() + " OFFSET " + ((currPageNum - 1) * PageBuffSettingSelectOption.PAGE_SIZE).ToString();
 
-							var temp = this.db.SelectInstanceByPaging<BuffOption>(scriptForFindList);
+							var optionList = this.db.SelectInstanceByPaging<BuffOption>(scriptForFindList);
 							int maxCount = this.db.SelectInstanceByScalar("SELECT COUNT(*) FROM buff_option_list WHERE buff_id=" + tempInfo.buff_id.ToString() + " and buff_type=" + tempInfo.buff_type.ToString() + " and buff_level=" + tempInfo.buff_level.ToString());
 
 							if (maxCount % PageBuffSettingSelectOption.PAGE_SIZE == 0)
@@ -432,7 +432,7 @@ namespace RagDoram
 								this.searchTotalPage = (maxCount / PageBuffSettingSelectOption.PAGE_SIZE) + 1;
 							}
 
-							this.dataGridItemList.ItemsSource = temp;
+							this.dataGridItemList.ItemsSource = optionList;
 
 							int tempTotalPage = 10;
 							if (this.searchTotalPage < tempTotalPage)
@@ -683,7 +683,7 @@ namespace RagDoram
 						String scriptForFindList = String.Empty;
 						scriptForFindList = "SELECT * FROM buff_option_list WHERE buff_id=" + this.workingSavedBuff.buff_id.ToString() + " and buff_type=" + this.workingSavedBuff.buff_type.ToString() + " and buff_level=" + this.workingSavedBuff.buff_level.ToString() + " ORDER BY buff_id ASC, rowid ASC" + " LIMIT " + PageBuffSettingSelectOption.PAGE_SIZE.ToString() + " OFFSET " + ((currPageNum - 1) * PageBuffSettingSelectOption.PAGE_SIZE).ToString();
 
-						var temp = this.db.SelectInstanceByPaging<BuffOption>(scriptForFindList);
+						var optionList = this.db.SelectInstanceByPaging<BuffOption>(scriptForFindList);
 						int maxCount = this.db.SelectInstanceByScalar("SELECT COUNT(*) FROM buff_option_list WHERE buff_id=" + this.workingSavedBuff.buff_id.ToString() + " and buff_type=" + this.workingSavedBuff.buff_type.ToString() + " and buff_level=" + this.workingSavedBuff.buff_level.ToString());
 
 						if (maxCount % PageBuffSettingSelectOption.PAGE_SIZE == 0)
@@ -695,7 +695,7 @@ namespace RagDoram
 							this.searchTotalPage = (maxCount / PageBuffSettingSelectOption.PAGE_SIZE) + 1;
 						}
 
-						this.dataGridItemList.ItemsSource = temp;
+						this.dataGridItemList.ItemsSource = optionList;
 
 						int tempTotalPage = 10;
 						if (this.searchTotalPage < tempTotalPage)
@@ -752,8 +752,8 @@ namespace RagDoram
 				String scriptForFindList = String.Empty;
 				scriptForFindList = "SELECT * FROM buff_option_list WHERE buff_id=" + buff_id.ToString() + " and buff_type=" + buff_type.ToString() + " and buff_level=" + buff_level.ToString() + " ORDER BY buff_id ASC, rowid ASC" + " LIMIT " + PageBuffSettingSelectOption.PAGE_SIZE.ToString() + " OFFSET " + ((currPageNum - 1) * PageBuffSettingSelectOption.PAGE_SIZE).ToString();
 
-				var temp = this.db.SelectInstanceByPaging<BuffOption>(scriptForFindList);
-				this.dataGridItemList.ItemsSource = temp;
+				var optionList = this.db.SelectInstanceByPaging<BuffOption>(scriptForFindList);
+				this.dataGridItemList.ItemsSource = optionList;
 
 				// The count reads workingSavedBuff rather than the parameters, so this must run
 				// after workingSavedBuff is set.
