@@ -97,7 +97,6 @@ namespace RagDoram
 
         private async void btnItemSearch_Click(object sender, RoutedEventArgs e)
         {
-            List<OptionInfo> resultList = new List<OptionInfo>();
             try
             {
                 this.buttonPreviousPage.Visibility = Visibility.Hidden;
@@ -342,9 +341,9 @@ namespace RagDoram
 
                     // Fills a full block of ten when enough pages remain, otherwise stops at the
                     // last page; with 23 pages, pages 21 through 23 are shown.
-                    if ((searchTotalPage - tempNext) >= 10)
+                    if ((searchTotalPage - tempNext) >= LIST_MAX_PAGE)
                     {
-                        CreatePageButtons(currPageNum, (tempNext + 10), currPageNum);
+                        CreatePageButtons(currPageNum, (tempNext + LIST_MAX_PAGE), currPageNum);
                     }
                     else
                     {
@@ -364,7 +363,7 @@ namespace RagDoram
         /// </summary>
         private void CreatePageButtons(int startIndex, int endIndex, int selectedIndex)
         {
-            for (int cnt = startIndex; cnt <= endIndex && (endIndex - startIndex) <= 10; cnt++)
+            for (int cnt = startIndex; cnt <= endIndex && (endIndex - startIndex) <= LIST_MAX_PAGE; cnt++)
             {
                 Button btn = new Button();
                 btn.Content = cnt.ToString();
@@ -397,8 +396,7 @@ namespace RagDoram
                 Button btn = (Button)sender;
                 if (btn.Tag.Equals("Select"))
                 {
-                    BuffOptionInfo selectedItem = (sender as FrameworkElement).DataContext as BuffOptionInfo;
-                    this.selectedItem = selectedItem;
+                    this.selectedItem = (sender as FrameworkElement).DataContext as BuffOptionInfo;
                     if (this.parentWindow == null)
                     {
                         // The host window is looked up once and then cached. Select closes it, so
@@ -416,7 +414,7 @@ namespace RagDoram
                         this.parentWindow = Window.GetWindow((DependencyObject)sender);
                     }
 
-                    ((WindowBuffManager)this.parentWindow).ModifyEquipOptionInfo(selectedItem, selectedItem.GetBuffBriefInfo());
+                    ((WindowBuffManager)this.parentWindow).ModifyBuffOptionInfo(selectedItem, selectedItem.GetBuffBriefInfo());
                 }
                 else if (btn.Tag.Equals("Delete"))
                 {
@@ -443,7 +441,7 @@ namespace RagDoram
                             this.parentWindow = Window.GetWindow((DependencyObject)sender);
                         }
 
-                        ((WindowBuffManager)this.parentWindow).ModifyEquipOptionInfo(null, null);
+                        ((WindowBuffManager)this.parentWindow).ModifyBuffOptionInfo(null, null);
                     }
                     else
                     {

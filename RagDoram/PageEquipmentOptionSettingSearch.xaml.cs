@@ -105,8 +105,6 @@ namespace RagDoram
         /// <param name="e"></param>
         private async void btnItemSearch_Click(object sender, RoutedEventArgs e)
         {
-            List<OptionInfo> option_list = new List<OptionInfo>();
-
             try
             {
                 this.buttonPreviousPage.Visibility = Visibility.Hidden;
@@ -149,11 +147,11 @@ namespace RagDoram
                             // rows give 0 pages and no page buttons.
                             if (this.dataTotalCount % PageEquipmentOptionSettingSearch.RESULT_PAGE_SIZE == 0)
                             {
-                                this.searchTotalPage = (int)(this.dataTotalCount / PageEquipmentOptionSettingSearch.RESULT_PAGE_SIZE);
+                                this.searchTotalPage = this.dataTotalCount / PageEquipmentOptionSettingSearch.RESULT_PAGE_SIZE;
                             }
                             else
                             {
-                                this.searchTotalPage = (int)(this.dataTotalCount / PageEquipmentOptionSettingSearch.RESULT_PAGE_SIZE) + 1;
+                                this.searchTotalPage = (this.dataTotalCount / PageEquipmentOptionSettingSearch.RESULT_PAGE_SIZE) + 1;
                             }
 
                             this.currPageNum = 1;
@@ -173,7 +171,7 @@ namespace RagDoram
                             // many buttons are created.
                             if (this.searchTotalPage < createButtonNum)
                             {
-                                createButtonNum = (int)this.searchTotalPage;
+                                createButtonNum = this.searchTotalPage;
                             }
 
                             this.CreatePageButtons(this.currPageStartIndex, createButtonNum, this.currPageNum);
@@ -471,7 +469,6 @@ namespace RagDoram
                         return;
                     }
 
-                    ItemOption item_option = new ItemOption();
                     // After the option row is deleted, its links in equipment_option_list are
                     // removed by option_code. These links are not removed if the option row delete
                     // fails.
