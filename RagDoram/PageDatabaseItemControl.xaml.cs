@@ -187,8 +187,8 @@ namespace RagDoram {
             try
             {
                 int blockLastPage = 0;
-                // This finds the last page of the previous block. Page 15 gives blockLastPage 10, so
-                // the block becomes 1..10. Page 20 also gives 10. Page 7 gives 0, so nothing happens
+                // This finds the last page of the previous block. Page 15 gives blockLastPage 10, so the
+                // block becomes 1..10. Page 20 also gives 10. Page 7 gives 0, so nothing happens
                 // because the first block is already shown.
                 if (currPageNum % RESULT_PAGE_SIZE == 0)
                     blockLastPage = currPageNum - RESULT_PAGE_SIZE;
@@ -196,8 +196,8 @@ namespace RagDoram {
                     blockLastPage = (currPageNum / RESULT_PAGE_SIZE) * RESULT_PAGE_SIZE;
                 if (blockLastPage > 0)
                 {
-                    // blockLastPage is a multiple of ten here, so blockLastPage - 9 is the first page of
-                    // that block, e.g. 10 - 9 = 1.
+                    // blockLastPage is a multiple of ten here, so blockLastPage - 9 is the first page of that block,
+                    // e.g. 10 - 9 = 1.
                     currPageStartIndex = blockLastPage - 9;
                     currPageNum = currPageStartIndex;
 
@@ -222,9 +222,8 @@ namespace RagDoram {
             try
             {
                 int blockLastPage = 0;
-                // This finds the last page of the current block. Page 7 gives blockLastPage 10 and
-                // page 20 gives 20. The next block starts at blockLastPage + 1 only if more pages
-                // exist.
+                // This finds the last page of the current block. Page 7 gives blockLastPage 10 and page 20
+                // gives 20. The next block starts at blockLastPage + 1 only if more pages exist.
                 if (currPageNum % RESULT_PAGE_SIZE == 0)
                     blockLastPage = currPageNum;
                 else
@@ -243,8 +242,8 @@ namespace RagDoram {
                     LoadImages(ref list);
 
                     dataGridItemList.ItemsSource = list;
-                    // The last block may be short. With 23 pages and blockLastPage 20, the buttons
-                    // are 21..23.
+                    // The last block may be short. With 23 pages and blockLastPage 20, the buttons are
+                    // 21..23.
                     if ((searchTotalPage - blockLastPage) >= RESULT_PAGE_SIZE)
                         CreatePageButtons(currPageNum, blockLastPage + RESULT_PAGE_SIZE, currPageNum);
                     else
